@@ -1,0 +1,12 @@
+namespace TalriBex.Database.Models
+{
+    /// <summary>
+    /// Has no members; instances carry only their type.
+    /// </summary>
+    public class BaseConvertidaDb
+    {
+        public BaseConvertidaDb()
+        {
+        }
+    }
+}

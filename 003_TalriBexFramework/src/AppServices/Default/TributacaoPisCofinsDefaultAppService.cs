@@ -1,0 +1,22 @@
+using TalriBex.Framework.AppServices.Interfaces;
+using TalriBex.Framework.Models.Cadastros.TributacoesFederais;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace TalriBex.Framework.AppServices.Default
+{
+    /// <summary>
+    /// Fallback for sources without PIS/COFINS rules. The empty sequence skips this step.
+    /// </summary>
+    public class TributacaoPisCofinsDefaultAppService : ITributacaoPisCofinsAppService
+    {
+        /// <summary>
+        /// The result is an empty sequence and never null.
+        /// </summary>
+        public Task<IEnumerable<TributacaoPisCofinsConversao>> ObterListaDeTributacoesPisCofins()
+        {
+            return Task.FromResult(Enumerable.Empty<TributacaoPisCofinsConversao>());
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace TalriBex.Framework.Models.Enums.Pessoa
+{
+    /// <summary>
+    /// Starts at 2, with no 0 or 1. A default value matches no kind of person.
+    /// </summary>
+    public enum TipoPessoa
+    {
+        Fisica = 2,
+        Juridica = 3,
+        Estrangeira = 4,
+        Consumidor = 5,
+    }
+}

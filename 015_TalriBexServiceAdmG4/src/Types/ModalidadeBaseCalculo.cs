@@ -1,0 +1,10 @@
+namespace TalriBex.ServiceAdmG4.Types
+{
+    /// <summary>
+    /// Zero is the only defined member, so a default value already means this mode.
+    /// </summary>
+    public enum ModalidadeBaseCalculo
+    {
+        MargemValorAgregado = 0,
+    }
+}

@@ -1,0 +1,20 @@
+namespace TalriBex.ServiceG5.Mappers.Base.Bombas
+{
+    using TalriBex.Dapper.Framework.Mapper;
+    using TalriBex.ServiceG5.Objects.TanquesBombas;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    /// <summary>
+    /// Collapses the joined rows into one BombaBicos per Id.
+    /// </summary>
+    public class MapperProjectionBombaBico : MapperBaseProjection<BombaBicos>
+    {
+        public override IEnumerable<BombaBicos> Get(IEnumerable<object[]> allObjs)
+        {
+            // The first instance per Id is kept. The result is lazy and regroups on every
+            // enumeration.
+            return allObjs.SelectMany(x => x).OfType<BombaBicos>().GroupBy(x => x.Id).Select(x => x.FirstOrDefault());
+        }
+    }
+}

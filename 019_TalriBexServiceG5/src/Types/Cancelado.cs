@@ -1,0 +1,13 @@
+using System.ComponentModel;
+
+namespace TalriBex.ServiceG5.Types
+{
+    public enum Cancelado
+    {
+        [Description("Sim")]
+        Sim = 1,
+
+        [Description("Não")]
+        Nao = 0
+    }
+}

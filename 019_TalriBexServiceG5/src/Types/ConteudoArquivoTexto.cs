@@ -1,0 +1,7 @@
+namespace TalriBex.ServiceG5.Types
+{
+    public enum ConteudoArquivoTexto
+    {
+        ExtratoDeDocumentosFiscais = 91,
+    }
+}

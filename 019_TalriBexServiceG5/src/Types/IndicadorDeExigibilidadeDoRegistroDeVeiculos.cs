@@ -1,0 +1,11 @@
+namespace TalriBex.ServiceG5.Types
+{
+    /// <summary>
+    /// Sim is 0 and Nao is 1, the reverse of a bool cast.
+    /// </summary>
+    public enum IndicadorDeExigibilidadeDoRegistroDeVeiculos
+    {
+        Sim = 0,
+        Nao = 1
+    }
+}

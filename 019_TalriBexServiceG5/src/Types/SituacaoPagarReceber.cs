@@ -1,0 +1,26 @@
+using System.ComponentModel;
+
+namespace TalriBex.ServiceG5.Types
+{
+    /// <summary>
+    /// Member names are plural while the Descriptions are singular; Todas at 4 is a filter choice
+    /// that sits between real states.
+    /// </summary>
+    public enum SituacaoPagarReceber
+    {
+        [Description("Atrasada")]
+        Atrasados,
+        [Description("Pendente")]
+        Pendentes,
+        [Description("Quitada")]
+        Quitados,
+        [Description("Estornada")]
+        Estornados,
+        [Description("Todas")]
+        Todas,
+        [Description("Cancelados")]
+        Cancelados,
+        [Description("Aguardando")]
+        Aguardando
+    }
+}

@@ -1,0 +1,11 @@
+namespace TalriBex.ServiceRalnora.Types
+{
+    /// <summary>
+    /// 0 means pending, the default of an unset field.
+    /// </summary>
+    public enum SituacaoPagarReceber
+    {
+        Pendentes = 0,
+        Quitados = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace TalriBex.ServiceRalnora.Types
+{
+    /// <summary>
+    /// Tells the two contributions apart.
+    /// </summary>
+    public enum TipoPisCofins
+    {
+        Pis = 0,
+        Cofins = 1
+    }
+}

@@ -1,0 +1,12 @@
+using MelriRa.Infrastructure.Crosscutting.Attribute;
+
+namespace MelriRa.Infrastructure.Crosscutting.Interface
+{
+    public enum Departamento
+    {
+        [Descricao("Único")]
+        Unico = 0,
+        [Descricao("De acordo com o subgrupo")]
+        Subgrupo = 1,
+    }
+}

@@ -1,0 +1,14 @@
+using Akka.Actor;
+
+namespace MelriRa.Infrastructure.Crosscutting.Interface
+{
+    public interface IClientActorSystem : IActorSystem
+    {
+        /// <summary>
+        /// nome defaults to null, so a call without a name leaves naming to the implementation.
+        /// </summary>
+        IActorRef Criar<T>(string nome = null);
+        void Finalizar(IActorRef actor);
+        void Reload();
+    }
+}

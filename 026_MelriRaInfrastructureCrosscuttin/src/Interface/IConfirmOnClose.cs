@@ -1,0 +1,10 @@
+namespace MelriRa.Infrastructure.Crosscutting.Interface
+{
+    public interface IConfirmOnClose
+    {
+        /// <summary>
+        /// Turns off the confirmation that would otherwise be asked when closing.
+        /// </summary>
+        void DisableConfirmOnClose();
+    }
+}

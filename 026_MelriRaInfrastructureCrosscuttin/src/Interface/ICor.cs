@@ -1,0 +1,7 @@
+namespace MelriRa.Infrastructure.Crosscutting.Interface
+{
+    public interface ICor
+    {
+        string Codigo { get; }
+    }
+}

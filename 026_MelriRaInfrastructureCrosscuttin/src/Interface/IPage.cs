@@ -1,0 +1,11 @@
+namespace MelriRa.Infrastructure.Crosscutting.Interface
+{
+    public interface IPage
+    {
+        /// <summary>
+        /// Pagina is a short and Tamanho an int, while the repository methods take short for both.
+        /// </summary>
+        short Pagina { get; }
+        int Tamanho { get; }
+    }
+}

@@ -1,0 +1,16 @@
+using MelriRa.Infrastructure.Crosscutting.Attribute;
+
+namespace MelriRa.Infrastructure.Crosscutting.Interface
+{
+    public enum TerminalConsulta
+    {
+        [Descricao("Elgin")]
+        Elgin = 0,
+
+        [Descricao("Gertec")]
+        Gertec = 1,
+
+        [Descricao("Sweda")]
+        Sweda = 2,
+    }
+}

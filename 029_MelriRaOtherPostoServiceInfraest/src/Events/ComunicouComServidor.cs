@@ -1,0 +1,7 @@
+namespace MelriRa.Other.PostoService.Infraestrutura.Events
+{
+    public class ComunicouComServidor
+    {
+        public string Mensagem = "Comunicou com Servidor!";
+    }
+}

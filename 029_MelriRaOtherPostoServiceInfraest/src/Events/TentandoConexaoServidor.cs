@@ -1,0 +1,7 @@
+namespace MelriRa.Other.PostoService.Infraestrutura.Events
+{
+    public class TentandoConexaoServidor
+    {
+        public string Mensagem = "Aguardando comunicação com Servidor...";
+    }
+}

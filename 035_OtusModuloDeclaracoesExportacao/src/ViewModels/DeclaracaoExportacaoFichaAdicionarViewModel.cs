@@ -1,0 +1,23 @@
+using MelriRa.Application.Main.Dto.Auxiliares.DeclaracoesExportacao;
+using MelriRa.Distributed.Wcf.Main.Contracts.AuxiliaresModulo;
+using MelriRa.Infrastructure.Crosscutting.Interfaces;
+using Otus.Infraestrutura.ViewModels;
+
+namespace Otus.Modulo.DeclaracoesExportacao.ViewModels
+{
+    /// <summary>
+    /// Classe de abstração da ficha de adicionar da declaração de exportação.
+    /// </summary>
+    public class DeclaracaoExportacaoFichaAdicionarViewModel
+        : FichaBaseAdicionar<DeclaracaoExportacaoDto, DeclaracaoExportacaoViewModel, IDeclaracaoExportacaoModuleService>
+    {
+        /// <summary>
+        /// Construtor da classe <see cref="DeclaracaoExportacaoFichaAdicionarViewModel"/>.
+        /// </summary>
+        /// <param name="service">Instância do <see cref="IWService"/>.</param>
+        public DeclaracaoExportacaoFichaAdicionarViewModel(IWService service)
+            : base(service)
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Otus.Modulo.Inutilizacoes.Views
+{
+    public partial class InutilizacaoFichaAtualizarView : UserControl
+    {
+        /// <summary>
+        /// The view holds only the shared persist form, and the view model supplies its content.
+        /// </summary>
+        public InutilizacaoFichaAtualizarView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Otus.Infraestrutura.Events
+{
+    /// <summary>
+    /// Evento informado que MenuLateralView foi criado com sucesso.
+    /// </summary>
+    public class CriouMenuLateralViewEvent
+    {
+    }
+}

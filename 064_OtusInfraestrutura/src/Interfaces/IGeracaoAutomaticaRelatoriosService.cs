@@ -1,0 +1,10 @@
+namespace Otus.Infraestrutura.Interfaces
+{
+    /// <summary>
+    /// Runs automatic report generation.
+    /// </summary>
+    public interface IGeracaoAutomaticaRelatoriosService
+    {
+        void Executar();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Otus.Infraestrutura.Interfaces
+{
+    /// <summary>
+    /// Navigates to the initial screen.
+    /// </summary>
+    public interface INavegacaoInicialService
+    {
+        void Navegar();
+    }
+}

@@ -1,0 +1,18 @@
+using MelriRa.Infrastructure.Crosscutting.Model;
+
+namespace Otus.Infraestrutura.Models.Cores
+{
+    /// <summary>
+    /// Colour model for this menu area, keyed by the colour code passed in.
+    /// </summary>
+    public class CorAuxiliares : Cor
+    {
+        /// <summary>
+        /// The colour code is handed straight to Cor unchanged.
+        /// </summary>
+        public CorAuxiliares(string codigoCor)
+            : base(codigoCor)
+        {
+        }
+    }
+}

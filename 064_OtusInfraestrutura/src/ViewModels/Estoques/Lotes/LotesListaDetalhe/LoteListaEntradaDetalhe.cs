@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Otus.Infraestrutura.ViewModels.Estoques.Lotes.LotesFichaDetalhe;
+using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
+
+namespace Otus.Infraestrutura.ViewModels.Estoques.Lotes.LotesListaDetalhe
+{
+	/// <summary>
+	/// Entry list; its base also receives the product's company stock for the cards.
+	/// </summary>
+	public class LoteListaEntradaDetalhe : LoteListaManutencaoDetalhe<LoteFichaEntradaDetalhe>
+	{
+		public LoteListaEntradaDetalhe(IEnumerable<LoteDto> dtos, EstoqueLoteDto estoqueProdutoEmpresa)
+			: base(dtos, estoqueProdutoEmpresa)
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Otus.Infraestrutura.Views {
+   
+    public partial class InclusaoCarteiraDigitalView : UserControl {
+        
+        public InclusaoCarteiraDigitalView() {
+            InitializeComponent();
+        }
+        
+    }
+}

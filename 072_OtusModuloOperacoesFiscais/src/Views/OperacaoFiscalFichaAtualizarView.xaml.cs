@@ -1,0 +1,16 @@
+using Otus.Modulo.OperacoesFiscais.ViewModels;
+using System.Windows.Controls;
+
+namespace Otus.Modulo.OperacoesFiscais.Views
+{
+    public partial class OperacaoFiscalFichaAtualizarView : UserControl
+    {
+        /// <summary>
+        /// Edit sheet; all layout comes from the shared persist sheet in the XAML.
+        /// </summary>
+        public OperacaoFiscalFichaAtualizarView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.EmailsModelo;
+
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes
+{
+    public class ConfiguracaoEmailDav : ConfiguracaoEmail
+    {
+        /// <summary>
+        /// Separate from the base template, and nothing here sets it besides subclasses.
+        /// </summary>
+        public virtual EmailModelo ModeloEmailDav { get; protected set; }
+
+        public ConfiguracaoEmailDav() : base() { }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Runtime.CompilerServices;
+
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas
+{
+    /// <summary>
+    /// Decimal threshold with only a parameterless constructor, so no label is set here.
+    /// </summary>
+    public class ValorEstipuladoSolicitarCashbackDocumentoFiscal : Tipos.Decimal
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ValorEstipuladoSolicitarCashbackDocumentoFiscal()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos {
+    /// <summary>
+    /// Setting value for a yes/no option, which the factory reads for flags.
+    /// </summary>
+    public class Boleano : Tipo {
+        /// <summary>
+        /// An unset value reads as false, so it cannot be told apart from an explicit "no".
+        /// </summary>
+        public virtual bool Valor { get; protected set; }
+    }
+}

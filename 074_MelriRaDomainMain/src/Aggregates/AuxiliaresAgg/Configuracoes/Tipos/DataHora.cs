@@ -1,0 +1,13 @@
+using System;
+
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos {
+    /// <summary>
+    /// Setting value that holds a date and time.
+    /// </summary>
+    public class DataHora : Tipo {
+        /// <summary>
+        /// DateTime is a value type, so an unset value reads as DateTime.MinValue, not null.
+        /// </summary>
+        public virtual DateTime Valor { get; protected set; }
+    }
+}

@@ -1,0 +1,24 @@
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos
+{
+    /// <summary>
+    /// Setting holding a whole number; with no constructor here, Valor starts at 0.
+    /// </summary>
+    public class Inteiro : Tipo
+    {
+        #region FIELDS
+
+        private int valor;
+
+        #endregion FIELDS
+
+        #region PROPERTIES
+
+        public virtual int Valor
+        {
+            get { return this.valor; }
+            protected set { this.valor = value; }
+        }
+
+        #endregion PROPERTIES
+    }
+}

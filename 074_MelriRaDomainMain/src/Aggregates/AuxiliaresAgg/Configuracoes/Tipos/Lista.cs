@@ -1,0 +1,13 @@
+using System.Collections;
+
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos {
+    /// <summary>
+    /// Setting value that holds a non-generic sequence of items.
+    /// </summary>
+    public class Lista : Tipo {
+        /// <summary>
+        /// The sequence is untyped, so callers must cast each item themselves.
+        /// </summary>
+        public virtual IEnumerable Valor { get; protected set; }
+    }
+}

@@ -1,0 +1,24 @@
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos
+{
+    /// <summary>
+    /// Setting holding free text; Valor may be null when nothing set it.
+    /// </summary>
+    public class Texto : Tipo
+    {
+        #region FIELDS
+
+        private string valor;
+
+        #endregion FIELDS
+
+        #region PROPERTIES
+
+        public virtual string Valor
+        {
+            get { return this.valor; }
+            protected set { this.valor = value; }
+        }
+
+        #endregion PROPERTIES
+    }
+}

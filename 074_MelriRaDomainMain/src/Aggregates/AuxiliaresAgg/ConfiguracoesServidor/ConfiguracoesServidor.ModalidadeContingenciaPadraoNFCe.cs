@@ -1,0 +1,20 @@
+using MelriRa.Domain.Core.Models;
+using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Enums;
+using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
+using MelriRa.Domain.Main.Aggregates.LojaAgg;
+using MelriRa.Infrastructure.Crosscutting.DFe.Util.Configuracoes;
+using MelriRa.Infrastructure.Crosscutting.Utils.ExtensionMethods;
+using MelriRa.Domain.Main.Aggregates.ContaAgg;
+
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor
+{
+    public class ModalidadeContingenciaPadraoNFCe : ComboBox
+    {
+        public virtual TipoEmissao TipoEmissao => (int)Valor == 9 ? TipoEmissao.teOffline : TipoEmissao.teNormal;
+
+        public ModalidadeContingenciaPadraoNFCe()
+        {
+            Autenticidade = AutenticidadeConfiguracao.ByServidor;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Caixas;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Formulas;
+using MelriRa.Infrastructure.Crosscutting.Function.Backup;
+using MelriRa.Infrastructure.Crosscutting.Interfaces;
+using MelriRa.Infrastructure.Data.Core.Exceptions;
+
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor
+{
+    /// <summary>
+    /// Backup slot on a single weekday, adding the day on top of the hour and minute checked by
+    /// HorarioBackup.
+    /// </summary>
+    public class DiaBackup : HorarioBackup
+    {
+        #region .: CONSTRUTORES :.
+
+        /// <summary>
+        /// Construtor do DiaBackup.
+        /// </summary>
+        /// <param name="dia">Dia do backup.</param>
+        /// <param name="hora">Hora do backup.</param>
+        /// <param name="minuto">Min do backup.</param>
+        public DiaBackup(DayOfWeek dia, int hora, int minuto) : base(hora, minuto)
+        {
+            // The hour and minute ranges are left to the base constructor; any DayOfWeek value is
+            // accepted here.
+            Dia = dia;
+        }
+
+        #endregion
+
+        #region .: PROPRIEDADES :.
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private DayOfWeek _dia;
+        public virtual DayOfWeek Dia
+        {
+            get { return _dia; }
+            protected set { _dia = value; }
+        }
+        #endregion
+
+        #region .: MÉTODOS :.
+
+        public override bool ValidarHorario(DateTime data)
+        {
+            // Both conditions must hold: the base time check and a matching weekday. For example,
+            // Monday 02:30 fits only DiaBackup(Monday, 2, 30) when the base time also matches.
+            return base.ValidarHorario(data) && data.DayOfWeek == Dia;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using MelriRa.Infrastructure.Crosscutting.Enum;
+using MongoDB.Bson;
+
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.SequenciaisMovimentacoes
+{
+    /// <summary>
+    /// Running number for self-service orders, kept per company; the base class holds the counter,
+    /// active flag and version.
+    /// </summary>
+    public class SequenciaComandaAutoatendimento : SequenciaMovimentacao
+    {
+        public SequenciaComandaAutoatendimento(
+            Int64 contador,
+            ObjectId empresaReferencia,
+            bool ativo = true,
+            TimeSpan versao = default(TimeSpan),
+            ObjectId id = default(ObjectId))
+            : base(contador, empresaReferencia, ativo, versao, id)
+        {
+
+        }
+
+        /// <summary>
+        /// Fixed kind, so self-service order sequences are told apart from the other types.
+        /// </summary>
+        public override TipoSequenciaMovimentacao Tipo
+        {
+            get { return TipoSequenciaMovimentacao.ComandaAutoatendimento; }
+        }
+
+        public SequenciaComandaAutoatendimento()
+            : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using MelriRa.Infrastructure.Crosscutting.Enum;
+using MongoDB.Bson;
+
+namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.SequenciaisMovimentacoes
+{
+    public class SequenciaLoteNFCe : SequenciaMovimentacao
+    {
+        /// <summary>
+        /// Counter and company are checked by the base constructor; this type keeps no series.
+        /// </summary>
+        public SequenciaLoteNFCe(long contador, ObjectId empresaReferencia, bool ativo = true, TimeSpan versao = default(TimeSpan), ObjectId id = default(ObjectId))
+            : base(contador, empresaReferencia, ativo, versao, id)
+        {
+        }
+
+        public override TipoSequenciaMovimentacao Tipo => TipoSequenciaMovimentacao.LoteNFCe;
+
+        /// <summary>
+        /// Parameterless constructor skips the base checks.
+        /// </summary>
+        public SequenciaLoteNFCe()
+        {
+        }
+    }
+}

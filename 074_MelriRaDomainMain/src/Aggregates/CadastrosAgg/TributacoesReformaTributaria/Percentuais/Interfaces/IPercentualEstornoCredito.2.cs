@@ -1,0 +1,12 @@
+namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces
+{
+    /// <summary>
+    /// IBS and CBS amounts whose credit is to be reversed.
+    /// </summary>
+    public interface IPercentualEstornoCredito
+    {
+        decimal ValorIbsASerEstornado { get; }
+
+        decimal ValorCbsASerEstornado { get; }
+    }
+}

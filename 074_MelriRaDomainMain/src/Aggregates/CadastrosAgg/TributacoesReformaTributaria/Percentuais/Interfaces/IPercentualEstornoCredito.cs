@@ -1,0 +1,10 @@
+namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces
+{
+    /// <summary>
+    /// Marker with no members for credit reversal.
+    /// </summary>
+    public interface IPercentualEstornoCredito
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces
+{
+    /// <summary>
+    /// Municipal IBS rate and value.
+    /// </summary>
+    public interface IPercentualIbsMunicipio
+    {
+        decimal AliquotaIbsMunicipio { get; }
+
+        decimal ValorIbsMunicipio { get; }
+    }
+}

@@ -1,0 +1,20 @@
+namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces
+{
+    /// <summary>
+    /// Reduced reform rates with the resulting effective rates for IBS, municipal IBS and CBS.
+    /// </summary>
+    public interface IPercentualReducaoAliquota
+    {
+        decimal PercentualReducaoAliquotaIbs { get; }
+
+        decimal PercentualReducaoAliquotaIbsMunicipio { get; }
+
+        decimal PercentualReducaoAliquotaCbs { get; }
+
+        decimal PercentualEfetivoIbs { get; }
+
+        decimal PercentualEfetivoIbsMunicipio { get; }
+
+        decimal PercentualEfetivoCbs { get; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces
+{
+    /// <summary>
+    /// Regular IBS, municipal IBS and CBS values for a regular rate.
+    /// </summary>
+    public interface IPercentualRegular
+    {
+        PercentualRegular PercentualRegular { get; }
+
+        decimal ValorIbsRegular { get; }
+
+        decimal ValorIbsRegularMunicipio { get; }
+
+        decimal ValorCbsRegular { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Parcelas;
+using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.TotalDocumentoAuxiliar;
+
+namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.FormasPagamento
+{
+    public interface IFormaPagamentoDiasPrimeiroVencimento
+    {
+        /// <summary>
+        /// Days from the document to the first installment's due date.
+        /// </summary>
+        int DiasPrimeiraParcela { get; }      
+    }
+}

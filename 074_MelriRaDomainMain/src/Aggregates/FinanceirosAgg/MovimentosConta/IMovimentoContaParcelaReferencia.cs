@@ -1,0 +1,13 @@
+using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.ContasReceberPagarAgg.Parcelas;
+using MongoDB.Bson;
+
+namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.MovimentosConta
+{
+    /// <summary>
+    /// Ties an account movement to an installment.
+    /// </summary>
+    public interface IMovimentoContaParcelaReferencia
+    {
+        ObjectId ParcelaReferencia { get; set; }
+    }
+}

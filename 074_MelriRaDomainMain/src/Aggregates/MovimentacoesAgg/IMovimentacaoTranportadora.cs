@@ -1,0 +1,12 @@
+using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
+
+namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
+{
+    /// <summary>
+    /// Implemented by movements that record a carrier as a historical person snapshot.
+    /// </summary>
+    public interface IMovimentacaoTranportadora
+    {
+        PessoaHistorico Transportadora { get; }
+    }
+}

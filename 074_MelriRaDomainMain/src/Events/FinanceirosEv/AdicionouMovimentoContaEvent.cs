@@ -1,0 +1,17 @@
+using MelriRa.Domain.Core.Events;
+using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.MovimentosConta;
+
+namespace MelriRa.Domain.Main.Events.FinanceirosEv
+{
+    /// <summary>
+    /// Announces a bank-account entry that was added, carried through the EntityEvent base.
+    /// </summary>
+    public class AdicionouMovimentoContaEvent : EntityEvent<MovimentoConta>
+    {
+        public AdicionouMovimentoContaEvent(MovimentoConta entity) : base(entity) { }
+        /// <summary>
+        /// Builds an event whose entity is never set.
+        /// </summary>
+        public AdicionouMovimentoContaEvent() { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos
+{
+    public interface IDocumentoFiscalStrategy
+    {
+        string ConsultarSituacaoServico();
+    }
+}

@@ -1,0 +1,8 @@
+using MelriRa.Application.Core.Contracts.AuxiliaresModulo;
+
+namespace MelriRa.Application.Main.AuxiliaresModulo.Services
+{
+    public partial class RestauranteAppService : IRestauranteAppService
+    {
+    }
+}

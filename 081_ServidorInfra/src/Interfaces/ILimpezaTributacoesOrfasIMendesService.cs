@@ -1,0 +1,11 @@
+namespace Servidor.Infra.Interfaces
+{
+    /// <summary>
+    /// Start/Stop pair for a background job.
+    /// </summary>
+    public interface ILimpezaTributacoesOrfasIMendesService
+    {
+        void Start();
+        void Stop();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Servidor.Infra.Interfaces
+{
+    public interface IScanntechReceberInformacaoService
+    {
+        /// <summary>
+        /// Start/Stop pair for a background job.
+        /// </summary>
+        void Start();
+        void Stop();
+    }
+}

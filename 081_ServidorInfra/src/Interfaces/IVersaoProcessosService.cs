@@ -1,0 +1,10 @@
+namespace Servidor.Infra.Interfaces
+{
+    public interface IVersaoProcessosService
+    {
+        /// <summary>
+        /// Starts the process version check.
+        /// </summary>
+        void IniciarVerificacaoVersaoProcessos();
+    }
+}

@@ -1,0 +1,36 @@
+using MelriRa.Infrastructure.Data.Core;
+using Otus.Modulo.PontoDeVendas.Aggregates;
+
+namespace Otus.Modulo.PontoDeVendas.Repositories
+{
+    /// <summary>
+    /// Adds no members of its own: every read of MapaResumoLocal comes from the generic
+    /// RepositoryRead base, exposed through IMapaResumoLocalRepositoryRead.
+    /// </summary>
+    public class MapaResumoLocalRepositoryRead : RepositoryRead<MapaResumoLocal>, IMapaResumoLocalRepositoryRead
+    {
+        #region Constants and Fields
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// Parameterless and empty, so construction depends only on the base class.
+        /// </summary>
+        public MapaResumoLocalRepositoryRead()
+        {
+           
+        }
+
+        #endregion
+
+        #region Public Methods
+
+        #endregion
+
+        #region Private Methods
+
+        #endregion
+    }
+}

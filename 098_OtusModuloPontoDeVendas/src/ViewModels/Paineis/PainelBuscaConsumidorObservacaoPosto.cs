@@ -1,0 +1,32 @@
+namespace Otus.Modulo.PontoDeVendas.ViewModels.Paineis
+{
+    using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
+    using MelriRa.Infrastructure.Crosscutting.Interfaces;
+    using MelriRa.Infrastructure.Crosscutting.Mvvm;
+    using MelriRa.Infrastructure.Crosscutting.Mvvm.Interfaces;
+    using Interfaces;
+    using Prism.Wpf.Region.Attributes;
+
+    /// <summary>
+    /// Consumer search opened from the station observation panel; selection goes back to
+    /// PainelObservacaoPosto.
+    /// </summary>
+    [PainelLocal]
+    public class PainelBuscaConsumidorObservacaoPosto : PainelBuscaConsumidorGenerico<PainelObservacaoPosto>
+    {
+        #region Construtores
+
+        public PainelBuscaConsumidorObservacaoPosto()
+        { }
+
+        public PainelBuscaConsumidorObservacaoPosto(IEmissorService emissorService,
+            IWService service,
+            IPessoaRepositoryRead pessoaRepositoryRead,
+            Seletor<IPainel> seletor)
+            : base(emissorService, service, pessoaRepositoryRead, seletor)
+        { }
+
+        #endregion
+        
+    }
+}

@@ -1,0 +1,7 @@
+namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces
+{
+    public interface INumeroFabricacao
+    {
+        string NumeroDeFabricacao { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces
+{
+    public interface IRegistroD2
+    {
+        long NumeroDoDav { get; set; }
+    }
+}

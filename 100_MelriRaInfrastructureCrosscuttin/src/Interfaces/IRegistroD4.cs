@@ -1,0 +1,32 @@
+using System;
+using MelriRa.Infrastructure.Crosscutting.File;
+using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
+using MelriRa.Infrastructure.Crosscutting.Enum;
+
+namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces
+{
+    /// <summary>
+    /// Defines the data for a changed DAV item, adding the date, time and kind of change to the
+    /// item fields.
+    /// </summary>
+    public interface IRegistroD4 : IRegistroPafEcf
+    {
+        long NumeroDoDav { get; set; }
+        DateTime DataAlteracao { get; set; }
+        DateTime HoraAlteracao { get; set; }
+        string CodigoDoProdutoOuServico { get; set; }
+        string Descricao { get; set; }
+        decimal Quantidade { get; set; }
+        string Unidade { get; set; }
+        decimal ValorUnitario { get; set; }
+        decimal DescontoSobreItem { get; set; }
+        decimal AcrescimoSobreItem { get; set; }
+        decimal ValorTotalLiquido { get; set; }
+        Tributacao SituacaoTributaria { get; set; }
+        decimal Aliquota { get; set; }
+        IndicadorDeCancelamento IndicadorDeCancelamento { get; set; }
+        int CasasDecimaisDaQuantidade { get; set; }
+        int CasasDecimaisDoValorUnitario { get; set; }
+        TipoDeAlteracao TipoDeAlteracao { get; set; }
+    }
+}

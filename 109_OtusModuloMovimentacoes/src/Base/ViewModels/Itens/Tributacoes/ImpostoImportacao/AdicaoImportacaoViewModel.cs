@@ -1,0 +1,6 @@
+namespace Otus.Modulo.Movimentacoes.Base.ViewModels.Itens.Tributacoes.ImpostoImportacao
+{
+    public class AdicaoImportacaoViewModel
+    {
+    }
+}

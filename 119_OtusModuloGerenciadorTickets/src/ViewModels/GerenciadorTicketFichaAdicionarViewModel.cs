@@ -1,0 +1,18 @@
+using MelriRa.Application.Main.Dto.Movimentacoes.Tickets;
+using MelriRa.Distributed.Wcf.Main.Contracts.SaidasModulo;
+using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting.Interfaces;
+using Otus.Infraestrutura.ViewModels;
+
+namespace Otus.Modulo.GerenciadorTickets.ViewModels
+{
+    /// <summary>
+    /// Add form: all behaviour comes from the generic base, bound to the ticket service contract.
+    /// </summary>
+    public class GerenciadorTicketFichaAdicionarViewModel : FichaBaseAdicionar<TicketDto, GerenciadorTicketViewModel, ITicketModuleService>
+    {
+        public GerenciadorTicketFichaAdicionarViewModel(IWService service) : base(service)
+        {
+        }
+    }
+}

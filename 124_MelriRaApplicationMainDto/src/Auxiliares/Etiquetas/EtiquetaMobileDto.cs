@@ -1,0 +1,13 @@
+using System.Runtime.Serialization;
+using MelriRa.Infrastructure.Crosscutting;
+
+namespace MelriRa.Application.Main.Dto.Auxiliares.Etiquetas
+{
+    [KnownType(typeof(EtiquetaMobileDtoNull))]
+    public class EtiquetaMobileDto
+    {
+        public virtual decimal Altura { get; set; }
+
+        public virtual decimal Largura { get; set; }
+    }
+}

@@ -1,0 +1,3 @@
+namespace MelriRa.Application.Main.Dto.Auxiliares.Turnos
+{
+}

@@ -1,0 +1,13 @@
+using NullGuard;
+using System.Collections.Generic;
+
+namespace MelriRa.Application.Main.Dto.Cadastros.Hunit
+{
+    public class DailyRatesDtoNull : DailyRatesDto
+    {
+        /// <summary>
+        /// Returns a new empty list on every read; this override has no setter.
+        /// </summary>
+        public override IEnumerable<DailyRateDto> DailyRate => new List<DailyRateDtoNull>();
+    }
+}

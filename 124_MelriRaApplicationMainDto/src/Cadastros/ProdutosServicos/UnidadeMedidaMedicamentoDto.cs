@@ -1,0 +1,31 @@
+using System.Runtime.Serialization;
+using NullGuard;
+
+namespace MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos
+{
+    /// <summary>
+    /// KnownType lets a data contract serializer accept an UnidadeMedidaMedicamentoDtoNull where an
+    /// UnidadeMedidaMedicamentoDto is declared.
+    /// </summary>
+    [KnownType(typeof(UnidadeMedidaMedicamentoDtoNull))]
+    public class UnidadeMedidaMedicamentoDto
+    {
+        public virtual int Codigo { get; set; }
+        /// <summary>
+        /// Never returns null: starts empty, and a null write throws.
+        /// </summary>
+        [AllowNull]
+        public virtual string Descricao
+        {
+            get { return _descricao; }
+            set
+            {
+                if (value == null)
+                    throw new System.ArgumentNullException(nameof(value));
+                _descricao = value;
+            }
+        }
+
+        private string _descricao = string.Empty;
+    }
+}

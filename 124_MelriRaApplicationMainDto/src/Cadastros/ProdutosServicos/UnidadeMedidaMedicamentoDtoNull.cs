@@ -1,0 +1,20 @@
+using NullGuard;
+
+namespace MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos
+{
+    /// <summary>
+    /// Always reads as code 0 with an empty description, whatever is assigned.
+    /// </summary>
+    public class UnidadeMedidaMedicamentoDtoNull : UnidadeMedidaMedicamentoDto
+    {
+        public override int Codigo
+        {
+            get { return 0; }
+        }
+
+        public override string Descricao
+        {
+            get { return string.Empty; }
+        }
+    }
+}

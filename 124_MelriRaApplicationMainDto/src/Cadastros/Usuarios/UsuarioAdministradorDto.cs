@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+using MelriRa.Application.Main.Dto.Cadastros.Enums;
+
+namespace MelriRa.Application.Main.Dto.Cadastros.Usuarios
+{
+  /// <summary>
+  /// Lets the serializer accept the null variant in place of this type.
+  /// </summary>
+  [KnownType(typeof(UsuarioAdministradorDtoNull))]
+  public class UsuarioAdministradorDto
+  {
+  }
+
+  public class UsuarioAdministradorDtoNull :  UsuarioAdministradorDto
+  {
+  }
+}

@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+using MelriRa.Application.Main.Dto.Cadastros.Enums;
+
+namespace MelriRa.Application.Main.Dto.Cadastros.Usuarios
+{
+  /// <summary>
+  /// Lets the serializer accept the null variant.
+  /// </summary>
+  [KnownType(typeof(UsuarioRevendaDtoNull))]
+  public class UsuarioRevendaDto
+  {
+  }
+
+  public class UsuarioRevendaDtoNull :  UsuarioRevendaDto
+  {
+  }
+}

@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+using MelriRa.Application.Main.Dto.Cadastros.Enums;
+
+namespace MelriRa.Application.Main.Dto.Cadastros.Usuarios
+{
+  /// <summary>
+  /// Registers the null variant for serialization.
+  /// </summary>
+  [KnownType(typeof(UsuarioSuporteDtoNull))]
+  public class UsuarioSuporteDto
+  {
+  }
+
+  public class UsuarioSuporteDtoNull :  UsuarioSuporteDto
+  {
+  }
+}

@@ -1,0 +1,12 @@
+namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.Dominio.Interfaces
+{
+    /// <summary>
+    /// Tipo identifies which record kind a line belongs to.
+    /// </summary>
+    public interface IRegistro
+    {
+        string Tipo { get; }
+
+        string ObterLinha();
+    }
+}

@@ -1,0 +1,23 @@
+using MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.TributacoesFederal.PsISCOFINS;
+using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS;
+using Otus.Infraestrutura.ViewModels;
+using Otus.Infraestrutura.ViewModels.Options;
+
+namespace Otus.Modulo.ObjetosValor.ViewModels
+{
+    /// <summary>
+    /// List of CST PIS/COFINS codes for exits, sharing the item view model with the entry list but
+    /// using its own service.
+    /// </summary>
+    public class CSTPISCOFINSSaidaListaViewModel : ListaValueObject<CSTPISCOFINSDto, CSTPISCOFINSViewModel, CSTPISCOFINSSaidaValueObjectService>
+    {
+        public CSTPISCOFINSSaidaListaViewModel(IValueObjectTodos<CSTPISCOFINSSaidaValueObjectService> valueObjectTodos)
+            : base(valueObjectTodos)
+        {
+            // Searches straight away so the list opens filled; the boxed 1 is the command
+            // parameter.
+            Pesquisa.Contexto.PesquisarCommand.Execute((object)1);
+            Itens.FocoItemSelecionado = true;
+        }
+    }
+}

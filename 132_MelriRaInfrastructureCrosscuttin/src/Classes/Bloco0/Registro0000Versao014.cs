@@ -1,0 +1,15 @@
+using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.Bloco0;
+
+namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco0
+{
+    /// <summary>
+    /// Version 014 opening record that creates the 014 version of record 0001.
+    /// </summary>
+    public class Registro0000Versao014 : Registro0000Versao011
+    {
+        public override void CriarRegistro0001()
+        {
+            Registro0001 = new Registro0001Versao014();
+        }
+    }
+}

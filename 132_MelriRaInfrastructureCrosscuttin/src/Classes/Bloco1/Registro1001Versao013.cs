@@ -1,0 +1,13 @@
+namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
+{
+    /// <summary>
+    /// Only the 1010 record differs in version 013.
+    /// </summary>
+    public class Registro1001Versao013 : Registro1001Default
+    {
+        public override void CriarRegistro1010()
+        {
+            Registro1010 = new Registro1010Versao013();
+        }
+    }
+}

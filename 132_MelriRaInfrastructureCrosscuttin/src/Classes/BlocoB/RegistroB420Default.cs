@@ -1,0 +1,44 @@
+using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
+using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoB;
+using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Types;
+
+namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoB
+{
+    /// <summary>
+    /// Period totals per rate, with no children, so its count is its own line only.
+    /// </summary>
+    public class RegistroB420Default : NetFramework.File.Registro, IRegistroB420
+    {
+        public override string REG => "B420";
+
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Nacional;
+
+        public decimal VL_CONT { get; set; }
+        public decimal VL_BC_ISS { get; set; }
+        public decimal ALIQ_ISS { get; set; }
+        public decimal VL_ISNT_ISS { get; set; }
+        public decimal VL_ISS { get; set; }
+        public int COD_SERV { get; set; }
+        /// <summary>
+        /// Field order here is the written order; the exempt value precedes the ISS value as in
+        /// B035.
+        /// </summary>
+        public override string Layout()
+        {
+            var line = "";
+            line += Formatos.FormatarAlfanumericoSpedFiscal(REG, 4);
+            line += Formatos.FormatarNumericoSpedFiscal(VL_CONT,0,2,true);
+            line += Formatos.FormatarNumericoSpedFiscal(VL_BC_ISS,0,2,true);
+            // The rate is written with two decimals, like the money values.
+            line += Formatos.FormatarNumericoSpedFiscal(ALIQ_ISS,0,2,true);
+            line += Formatos.FormatarNumericoSpedFiscal(VL_ISNT_ISS,0,2,true);
+            line += Formatos.FormatarNumericoSpedFiscal(VL_ISS,0,2,true);
+            // The service code is left-padded with zeros to four characters, so 107 is written as
+            // 0107.
+            line += Formatos.FormatarAlfanumericoSpedFiscal(COD_SERV, 4, Direcao.Esquerda, '0') + Formatos.Delimitador;
+
+            return line.Trim();
+        }
+    }
+}

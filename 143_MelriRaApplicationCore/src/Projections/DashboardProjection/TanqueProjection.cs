@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using MelriRa.Application.Core.Queries.DashboardQuery;
+using MelriRa.Domain.Core.Interfaces.Queries;
+using MelriRa.Infrastructure.Crosscutting;
+using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Application.Core.Extensions;
+using MongoDB.Bson;
+using MelriRa.Domain.Core;
+
+
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PostosCombustiveis;
+using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndComposicaoAgg;
+using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndItemAgg;
+using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndPreCompraAgg;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.RegraNegociosPrecosNotas;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
+using MelriRa.Application.Main.Dto.PostosCombustiveis;
+using MelriRa.Application.Main.Dto.PosVenda.TipoArranjos;
+using MelriRa.Application.Main.Dto.PosVenda.Parceiros;
+using MelriRa.Application.Main.Dto.PreVendasBase;
+using MelriRa.Application.Core.Projections.CadastrosProjection.ProdutosServicos;
+using MelriRa.Application.Main.Dto.Enderecos;
+using MelriRa.Application.Main.Dto.PosVenda.TiposArranjoTributacao;
+using MelriRa.Application.Main.Dto.PreVendasAgg.PreVendas.OrPreVndComposicao;
+using MelriRa.Application.Main.Dto.PreVendasAgg.PreVendas.OrPreVndItem;
+using MelriRa.Application.Main.Dto.PreVendasAgg.PreVendas.OrPreVndPreCompra;
+using MelriRa.Application.Main.Dto.CadastrosAgg.Pessoas.Juridicas.Emitentes;
+using MelriRa.Application.Main.Dto.CadastrosAgg.Pessoas;
+using MelriRa.Application.Main.Dto.CadastrosAgg.Pessoas.Juridicas.RegraNegociosPrecosNotas;
+using MelriRa.Application.Main.Dto.CadastrosAgg.Pessoas.Juridicas.RamosAtividades;
+using MelriRa.Domain.Main.Aggregates.PosVendaAgg.TipoArranjoAgg;
+using MelriRa.Domain.Main.Aggregates.PosVendaAgg.TipoArranjoTributacaoAgg;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
+using MelriRa.Domain.Main.Aggregates.PreVendasAgg;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Servicos;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.RamosAtividades;
+using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CarteirasRecebimentos;
+using MelriRa.Domain.Main.Aggregates.PosVendaAgg.TipoArranjoItemAgg;
+using MelriRa.Domain.Main.Aggregates.PosVendaAgg.ParceiroAgg;
+using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndItemAgg.ReferenciasArranjos;
+using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndItemArranjoAgg;
+using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndItemAgg.ReferenciasComissoes;
+
+
+
+
+using MelriRa.Infrastructure.Crosscutting.Service.DigiWeb.Classes;
+
+namespace MelriRa.Application.Core.Projections.DashboardProjection
+{
+    /// <summary>
+    /// Maps a fuel-station tank to the dashboard's transfer object, resolving the owning company
+    /// from the supplied list.
+    /// </summary>
+    public static class  TanqueProjection
+    {
+        public static TanqueDigiWeb Morfar(this Tanque tanque, IEnumerable<Emitente> empresas)
+        {
+            // If no company matches the tank's company reference, empresa is null and the final
+            // ComEmpresaId call throws.
+            var empresa = empresas.FirstOrDefault(x => x.Id.Equals(tanque.EmpresaReferencia));
+            
+            // Stock is summed across every nozzle of every pump. Nozzles whose product is not a
+            // ProdutoEmpresa are dropped by OfType. Grouping by stock Id and balance counts a
+            // stock record shared by several nozzles only once; for example, two nozzles on one
+            // stock with balance 500 plus another stock at 300 gives 800, not 1300.
+            var quantidadeEmEstoque = tanque
+                .Bombas
+                .SelectMany(bomba => bomba.Bicos, (bomba, bico) => bico.ProdutoEmpresa)
+                .OfType<ProdutoEmpresa>()
+                .Select(produto => produto.Estoque)
+                .ToListEmptyWhenNull()
+                .GroupBy(g => new
+                {
+                    g.Id, 
+                    g.QuantidadeSaldo
+                })
+                .Sum(item => item.Key.QuantidadeSaldo);
+
+            // Capacity and current stock are truncated to 4 decimal places and the description is
+            // cut to 150 characters before being sent.
+            return  TanqueDigiWeb.Criar()
+                .Comcapacidade(HelperDecimal.TruncarValor(tanque.CapacidadeNominal, 4))
+                .Comdescricao(HelperString.CopiarTexto(tanque.Descricao, 150))
+                .Comnumero(tanque.Numero)
+                .Comestoque_atual(HelperDecimal.TruncarValor(quantidadeEmEstoque, 4))
+                .ComExternalCode(tanque.Id.ToStringEmptyWhenDefault())
+                .ComAtivo(tanque.Ativo)
+                .ComEmpresaId(empresa.DigiWebExternalCode);
+            
+        }
+        
+    }
+}

@@ -1,0 +1,6 @@
+namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
+{
+    public partial class DarumaDefault : EcfDefault
+    {
+    }
+}

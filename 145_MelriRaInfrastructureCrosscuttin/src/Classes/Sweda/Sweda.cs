@@ -1,0 +1,26 @@
+using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.Enum;
+
+namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
+{
+    public partial class Sweda : IEcfMarcaFactory
+    {
+        #region Construtores
+
+        public Sweda()
+        {
+            // The constructor registers this factory through InjetarEcf.
+            InjetarEcf(this);
+        }
+
+        /// <summary>
+        /// Every call returns a new SwedaDefault instance.
+        /// </summary>
+        public IEcf CriarEcf()
+        {
+            return new SwedaDefault();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,6 @@
+namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
+{
+    public partial class SwedaDefault : EcfDefault
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions
+{
+    /// <summary>
+    /// Carries its text only through Mensagem; there is no message constructor.
+    /// </summary>
+    public class EcfGrandeTotalInvalidoException : EcfBaseException
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using System.Runtime.CompilerServices;
+
+namespace ModuleInitialization
+{
+	internal partial class ModuleInitializer
+	{
+		/// <summary>
+		/// Empty body, so callers may invoke it any number of times at no cost.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void Initialize()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ModuleInitializer()
+		{
+			ModuleInitializer.RP9dusM3cS8VDNom7Ut(this);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static ModuleInitializer()
+		{
+		}
+
+		/// <summary>
+		/// No method shown here reads or writes this flag.
+		/// </summary>
+		private static bool initialized;
+	}
+}

@@ -1,0 +1,20 @@
+using Otus.Infraestrutura.Interfaces;
+using Otus.Modulo.Menus.Models.Icones;
+using Otus.Modulo.Menus.Models.Menus.Classificacao;
+using Otus.Modulo.Menus.Services;
+
+namespace Otus.Modulo.Menus.Models.Menus.Principal
+{
+    /// <summary>
+    /// Main menu entry for e-mail templates, filed as a secondary entry.
+    /// </summary>
+    public class EmailModeloItemMenuPrincipal : ItemMenuPrincipal
+	{
+		/// <summary>
+		/// The module and view strings must match their registered targets exactly.
+		/// </summary>
+		public EmailModeloItemMenuPrincipal(IGrupo grupo, ITilesService tilesService, DalroTorRapidoService acessoRapidoService) :
+			base(grupo, new Secundario(), new IconeEmailModelo(), "Modelos de e-mail", "EmailModeloModulo", "EmailsModeloView", tilesService, acessoRapidoService)
+		{ }
+	}
+}

@@ -1,0 +1,26 @@
+using MelriRa.Application.Main.Dto.Cadastros.TributacoesEstadual;
+using Otus.Modulo.TributacoesEstaduais.ViewModels.Percentuais.SituacoesTributaria.Itens;
+
+namespace Otus.Modulo.TributacoesEstaduais.ViewModels.Percentuais.SituacoesTributaria
+{
+    /// <summary>
+    /// CSOSN editor that builds the interstate variants of the detail editors.
+    /// </summary>
+    public class CSOSNInterestadualViewModel : CSOSNViewModel
+    {
+        public CSOSNInterestadualViewModel(PercentualDto percentualDto) : base(percentualDto)
+        {
+        }
+
+        /// <summary>
+        /// Same as the base, but uses the interstate factory.
+        /// </summary>
+        protected override void OnSituacaoTributariaChanged()
+        {
+            ViewModel = new SituacaoTributariaInterestadualFactory()
+                .SetarSituacaoTributaria(SituacaoTributaria)
+                .SetarPercentual(Dto)
+                .Criar();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace MelriRa.Distributed.Wcf.Main.Contracts.CadastrosModulo
+{
+    using Application.Main.Dto;
+    using Application.Main.Dto.Cadastros.Mobile;
+    using MelriRa.Distributed.Wcf.Core.Attributes;
+    using global::MelriRa.Distributed.Wcf.Core.Infra.AutoMapper;
+    using System.Collections.Generic;
+    using System.ServiceModel;
+    using System.ServiceModel.Web;
+    using System.Threading.Tasks;
+
+    [ServiceContract]
+    [WebHttpAttribute]
+    public interface IDepartamentoApiService
+    {
+        /// <summary>
+        /// pagina and tamanho come from URI path segments as strings. The implementation must parse
+        /// them and handle non-numeric input.
+        /// </summary>
+        [OperationContract]
+        [WebInvoke(Method = "GET", UriTemplate = "/obter/{pagina}/{tamanho}", ResponseFormat = WebMessageFormat.Json, RequestFormat = WebMessageFormat.Json)]
+        Task<ApiData<IEnumerable<DepartamentoMobileDto>>> obter(string pagina, string tamanho);
+    }
+}

@@ -1,0 +1,21 @@
+using System.ServiceModel;
+using System.ServiceModel.Web;
+using System.Threading.Tasks;
+using MelriRa.Application.Main.Dto;
+using MelriRa.Application.Main.Dto.Mobiles;
+using MelriRa.Distributed.Wcf.Core.Attributes;
+
+namespace MelriRa.Distributed.Wcf.Main.Contracts.Controllers
+{
+    [ServiceContract]
+    [WebHttp]
+    public interface IConfiguracaoController
+    {
+        /// <summary>
+        /// Returns a single configuration object, not a list.
+        /// </summary>
+        [OperationContract]
+        [WebInvoke(Method = "GET", UriTemplate = "v1/", RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json)]
+        Task<ApiData<ConfiguracaoMobileDto>> Obter();
+    }
+}

@@ -1,0 +1,6 @@
+namespace MelriRa.Distributed.Wcf.Main.Events
+{
+    public class VerificacaoRecorrenteDeProcessosDoArquivoHabilitacaoEvent
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using MelriRa.Application.Main.Dto.Cadastros.PlanoContasContabeis;
+using MelriRa.Distributed.Wcf.Main.Contracts.CadastrosModulo;
+using MelriRa.Infrastructure.Crosscutting.Interfaces;
+using Otus.Infraestrutura.ViewModels;
+
+namespace Otus.Modulo.ProdutosServicos.ViewModels.PlanosContaContabil
+{
+  /// <summary>
+  /// This screen edits an existing chart-of-accounts entry through
+  /// IPlanoContaContabilModuleService. All the behaviour comes from the generic base class.
+  /// </summary>
+  public class PlanoContaContabilFichaAtualizarViewModel : FichaBaseAtualizar<PlanoContaContabilDto, PlanoContaContabilViewModel, IPlanoContaContabilModuleService>
+  {
+    public PlanoContaContabilFichaAtualizarViewModel(IWService service)
+      : base(service)
+    {
+    }
+  }
+}

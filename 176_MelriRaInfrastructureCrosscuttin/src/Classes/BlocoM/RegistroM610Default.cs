@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using System.Linq;
+using static MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
+using static MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Functions.Formatos;
+using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Interfaces.BlocoM;
+using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
+
+namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoM
+{
+    /// <summary>
+    /// M610 line with PIS/COFINS contribution fields; it can hold nested M610 records, which are
+    /// counted but not written by Layout.
+    /// </summary>
+    public class RegistroM610Default : Registro, IRegistroM610
+    {
+        public RegistroM610Default()
+        {
+            // Starts empty so AdicionarRegistroM610 works at once; a later null assignment is
+            // handled by Contador.
+            RegistroM610 = new List<IRegistroM610>();
+        }
+
+        public override TipoDeOcorrencia Ocorrencia
+        {
+            get { return TipoDeOcorrencia.Falha; }
+        }
+
+        public override string REG
+        {
+            get { return "M610"; }
+        }
+
+        public int COD_CONT { get; set; }
+
+        public decimal VL_REC_BRT { get; set; }
+
+        public decimal VL_BC_CONT { get; set; }
+
+        public decimal VL_AJUS_ACRES_BC_PIS { get; set; }
+
+        public decimal VL_AJUS_REDUC_BC_PIS { get; set; }
+
+        public decimal VL_BC_CONT_AJUS { get; set; }
+
+        public decimal ALIQ_PIS { get; set; }
+
+        public decimal QUANT_BC_PIS { get; set; }
+
+        public decimal ALIQ_PIS_QUANT { get; set; }
+
+        public decimal VL_CONT_APUR { get; set; }
+
+        public decimal VL_AJUS_ACRES { get; set; }
+
+        public decimal VL_AJUS_REDUC { get; set; }
+
+        public decimal VL_CONT_DIFER { get; set; }
+
+        public decimal VL_CONT_DIFER_ANT { get; set; }
+
+        public decimal VL_CONT_PER { get; set; }
+
+        public List<IRegistroM610> RegistroM610 { get; set; }
+
+        public IRegistroM610 CriarRegistroM610()
+        {
+            return new RegistroM610Default();
+        }
+
+        /// <param name="registroM610"></param>
+        public void AdicionarRegistroM610(IRegistroM610 registroM610)
+        {
+            RegistroM610.Add(registroM610);
+        }
+
+        /// <summary>
+        /// Writes fields in a fixed order: REG, COD_CONT in two characters, then each decimal with
+        /// two decimal places. The field order decides the position of each value on the line, so
+        /// moving one shifts all the values after it.
+        /// </summary>
+        public override string Layout()
+        {
+            var str = string.Empty +
+                      FormatarAlfanumericoEfdContribuicoes(REG, 4) +
+                      FormatarAlfanumericoEfdContribuicoes(COD_CONT, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_REC_BRT, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_BC_CONT, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_AJUS_ACRES_BC_PIS, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_AJUS_REDUC_BC_PIS, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_BC_CONT_AJUS, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(ALIQ_PIS, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(QUANT_BC_PIS, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(ALIQ_PIS_QUANT, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_CONT_APUR, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_AJUS_ACRES, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_AJUS_REDUC, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_CONT_DIFER, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_CONT_DIFER_ANT, 0, 2) +
+                      FormatarNumericoEfdContribuicoes(VL_CONT_PER, 0, 2) +
+                      Delimitador;
+            // Trim removes only whitespace at the ends of the finished line.
+            var layout = str.Trim();
+
+            return layout;
+        }
+
+        /// <summary>
+        /// Own line plus the recursive counts of the nested M610 records; a null list adds zero.
+        /// For example, one child with one nested record of its own gives 1 + 2 = 3.
+        /// </summary>
+        public override int Contador
+        {
+            get
+            {
+                var contador = base.Contador +
+                               (RegistroM610 == null ? 0 : RegistroM610.Sum(r => r.Contador));
+
+                return contador;
+            }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using MelriRa.Infrastructure.Crosscutting.File;
+using MelriRa.Infrastructure.Crosscutting.Service.ApiZenrizoDominio.Classes;
+using System.IO;
+using System.Text;
+using System.Xml.Serialization;
+
+namespace MelriRa.Infrastructure.Crosscutting.NetFramework.File
+{
+    /// <summary>
+    /// Serializes with XmlSerializer, not DataContractSerializer, and returns text instead of
+    /// writing a file.
+    /// </summary>
+    public class XmlSngpc : XmlFile, IXmlFile
+    {
+        public string ToXml<T>(T dados)
+        {
+            // The writer's encoding sets the encoding named in the XML declaration.
+            using (var stringWriter = new StringWriterWithEncoding(Encoding.GetEncoding("ISO-8859-1")))
+            {
+                // Uses the runtime type, so subclasses serialize fully. A null dados throws here.
+                var serializer = new XmlSerializer(dados.GetType());
+                serializer.Serialize(stringWriter, dados);
+
+                return stringWriter.ToString();
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using MelriRa.Application.Main.Dto.Cadastros.TributacoesFederal.IsPI;
+using MelriRa.Infrastructure.Crosscutting.Adapter;
+
+namespace Otus.Modulo.TributacoesFederais.ViewModels.Ipi
+{
+    /// <summary>
+    /// Entry shipment settings, using the entry CST list.
+    /// </summary>
+    public class TributacaoIpiRemessaEntradaViewModel : TributacaoIpiRemessaViewModel
+    {
+        public TributacaoIpiRemessaEntradaViewModel(IPIDto dto) : base(dto)
+        {
+        }
+
+        protected override string CSTIPIView
+        {
+            get { return "CSTIPIEntradaListaView"; }
+        }
+
+        public override void AtualizarDto<T>(ref T dto)
+        {
+            var tributacaoIpiDto = dto as TributacaoIpiDto;
+            if (tributacaoIpiDto == null) return;
+
+            // With no CST chosen, a null-object DTO is stored, so the shipment setting stays
+            // optional.
+            tributacaoIpiDto.IPIRemessaEntrada = IPIViewModel?.Dto() ?? new IPIDtoNull();
+            base.AtualizarDto(ref tributacaoIpiDto);
+        }
+
+        public override string Titulo
+        {
+            get { return "IPI Remessa Entrada"; }
+        }
+    }
+}

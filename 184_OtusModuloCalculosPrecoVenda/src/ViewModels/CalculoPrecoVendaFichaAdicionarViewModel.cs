@@ -1,0 +1,20 @@
+using MelriRa.Application.Main.Dto.Cadastros.AlteracoesPreco;
+using MelriRa.Distributed.Wcf.Main.Contracts.CadastrosModulo;
+using MelriRa.Infrastructure.Crosscutting.Interfaces;
+using Otus.Infraestrutura.ViewModels;
+
+namespace Otus.Modulo.CalculosPrecoVenda.ViewModels
+{
+    public class CalculoPrecoVendaFichaAdicionarViewModel :
+        FichaBaseAdicionar<AlteracaoPrecoDto, CalculoPrecoVendaViewModel, IAlteracaoPrecoModuleService>
+    {
+        /// <summary>
+        /// Add form view model; all behaviour comes from the generic base typed to the rule DTO and
+        /// service.
+        /// </summary>
+        public CalculoPrecoVendaFichaAdicionarViewModel(IWService service)
+            : base(service)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace Otus.Modulo.Feriados.Views
+{
+    public partial class FeriadoFichaAtualizarView : UserControl
+    {
+        /// <summary>
+        /// The view model is attached by Prism's ViewModelLocator through AutoWireViewModel in the
+        /// XAML.
+        /// </summary>
+        public FeriadoFichaAtualizarView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Concentrador.Types
+{
+    public enum SituacaoBico
+    {
+        Indefinido,
+        Bloquear,
+        Liberar
+    }
+}

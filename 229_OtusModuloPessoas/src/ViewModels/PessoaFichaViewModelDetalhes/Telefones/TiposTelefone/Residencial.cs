@@ -1,0 +1,16 @@
+namespace Otus.Modulo.Pessoas.ViewModels.PessoaFichaViewModelDetalhes.Telefones.TiposTelefone
+{
+    public class Residencial : TipoTelefone
+    {
+        public override string Descricao
+        {
+            get { return "Residencial"; }
+        }
+
+        public override int Codigo
+        {
+            // Must stay unique among phone types because availability is grouped by Codigo.
+            get { return 4; }
+        }
+    }
+}

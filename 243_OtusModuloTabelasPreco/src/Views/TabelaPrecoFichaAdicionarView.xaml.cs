@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Otus.Modulo.TabelasPreco.Views
+{
+    public partial class TabelaPrecoFichaAdicionarView : UserControl
+    {
+        /// <summary>
+        /// The view body is the shared FichaBasePersistir control declared in XAML.
+        /// </summary>
+        public TabelaPrecoFichaAdicionarView()
+        {
+            InitializeComponent();
+        }
+    }
+}
