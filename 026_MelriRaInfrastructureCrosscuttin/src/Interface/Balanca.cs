@@ -1,6 +1,6 @@
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     /// <summary>
     /// The numeric values are explicit, so renumbering them would change any stored or serialized

@@ -1,6 +1,6 @@
 using Akka.Actor;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     public interface IClientActorSystem : IActorSystem
     {

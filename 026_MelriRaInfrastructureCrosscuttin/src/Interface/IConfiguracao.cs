@@ -1,6 +1,6 @@
 using MelriRa.Infrastructure.Crosscutting.Config;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     public interface IConfiguracaoClientService : IConfiguracaoService
     {

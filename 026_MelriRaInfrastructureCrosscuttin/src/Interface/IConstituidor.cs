@@ -1,4 +1,4 @@
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     public interface IConstituidor
     {

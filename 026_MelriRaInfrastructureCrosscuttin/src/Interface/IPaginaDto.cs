@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using MelriRa.Infrastructure.Crosscutting.Dto;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     public interface IPaginaDto
     {

@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     public interface IResolucao
     {

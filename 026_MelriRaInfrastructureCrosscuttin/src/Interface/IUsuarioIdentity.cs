@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     public interface IUsuarioIdentity
     {

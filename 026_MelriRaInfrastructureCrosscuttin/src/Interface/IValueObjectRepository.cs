@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
 
     public interface IValueObjectRepository<TClass>

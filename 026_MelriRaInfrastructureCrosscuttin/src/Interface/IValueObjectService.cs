@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using MelriRa.Infrastructure.Crosscutting.Dto;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     public interface IValueObjectService
     {

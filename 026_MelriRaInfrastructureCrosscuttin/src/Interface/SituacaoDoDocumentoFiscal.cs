@@ -1,6 +1,6 @@
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     /// <summary>
     /// The numeric values 0 to 8 are explicit, so they must not be renumbered.

@@ -1,6 +1,6 @@
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     public enum TerminalConsulta
     {

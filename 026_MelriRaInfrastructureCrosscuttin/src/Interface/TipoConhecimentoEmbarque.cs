@@ -1,6 +1,6 @@
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 
-namespace MelriRa.Infrastructure.Crosscutting.Interface
+namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 {
     /// <summary>
     /// Values start at 1 and skip 5, 15 and 21 to 90, so the enum is not contiguous and

@@ -1,4 +1,4 @@
-using MelriRa.Infrastructure.Crosscutting.Interface;
+using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Right;
 
 namespace MelriRa.Infrastructure.Crosscutting.Module
