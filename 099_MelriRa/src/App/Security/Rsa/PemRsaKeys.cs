@@ -6,7 +6,7 @@ namespace App.Security.Rsa
 {
     internal static class PemRsaKeys
     {
-        private static readonly byte[] RsaEncryptionOid;
+        private static readonly byte[] RsaEncryptionOid = { 0x2A, 0x86, 0x48, 0x86, 0xF7, 0x0D, 0x01, 0x01, 0x01 };
 
         public static byte[] ProcessRsaBlock(object block, object pemKey, bool usePrivateKey, bool requireExactLength)
         {
