@@ -1,0 +1,7 @@
+namespace MelriRa.Infrastructure.Crosscutting.Cryptography
+{
+    public interface ICryptoFactory
+    {
+        ICrypto Create();
+    }
+}

@@ -1,0 +1,7 @@
+namespace MelriRa.Infrastructure.Crosscutting.File
+{
+    public interface IIBPTFileFactory
+    {
+        IIBPTFile Create();
+    }
+}

@@ -1,0 +1,12 @@
+namespace MelriRa.Infrastructure.Crosscutting.File
+{
+    /// <summary>
+    /// One record of a layout file: its type code and the line it writes.
+    /// </summary>
+    public interface IRegistro
+    {
+        string REG { get; }
+
+        string Layout();
+    }
+}

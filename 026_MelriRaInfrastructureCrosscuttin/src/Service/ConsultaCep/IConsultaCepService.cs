@@ -1,0 +1,7 @@
+namespace MelriRa.Infrastructure.Crosscutting.Service.ConsultaCep
+{
+    public interface IConsultaCepService
+    {
+        CepInfo ObterCep(string cep);
+    }
+}

@@ -1,0 +1,7 @@
+namespace MelriRa.Infrastructure.Crosscutting.Service.LeitorBiometrico
+{
+    public interface ILeitorBiometricoServiceFactory
+    {
+        ILeitorBiometricoService Criar();
+    }
+}
