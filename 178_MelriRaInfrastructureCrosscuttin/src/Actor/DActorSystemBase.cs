@@ -51,7 +51,7 @@ namespace MelriRa.Infrastructure.Crosscutting.NetFramework.Actor
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected Config ObterConfiguracao() => ConfigurationFactory.ParseString($@"
+        protected Akka.Configuration.Config ObterConfiguracao() => ConfigurationFactory.ParseString($@"
    akka {{
        log-dead-letters-during-shutdown = off
        actor {{

@@ -112,5 +112,37 @@ namespace MelriRa.Infrastructure.Crosscutting.NetFramework.Cryptography
         {
 
         }
+
+        /// <summary>
+        /// AES-256 in CBC mode with PKCS7 padding. The IV is fixed at zero: the random bytes that
+        /// Encrypt puts before the text make each ciphertext differ.
+        /// </summary>
+        private byte[] EncryptBytes(byte[] data, byte[] key)
+        {
+            using (var aes = CriarAes(key))
+            using (var encryptor = aes.CreateEncryptor())
+            {
+                return encryptor.TransformFinalBlock(data, 0, data.Length);
+            }
+        }
+
+        private byte[] DecryptBytes(byte[] data, byte[] key)
+        {
+            using (var aes = CriarAes(key))
+            using (var decryptor = aes.CreateDecryptor())
+            {
+                return decryptor.TransformFinalBlock(data, 0, data.Length);
+            }
+        }
+
+        private static Aes CriarAes(byte[] key)
+        {
+            var aes = Aes.Create();
+            aes.Mode = CipherMode.CBC;
+            aes.Padding = PaddingMode.PKCS7;
+            aes.Key = key;
+            aes.IV = new byte[aes.BlockSize / 8];
+            return aes;
+        }
     }
 }

@@ -16,6 +16,15 @@ namespace MelriRa.Infrastructure.Crosscutting.NetFramework.File
             layout = string.Concat(this.GetType().Name, Delimitador, this.GetType().GetProperties().Length);
         }
 
+        private CorrelacaoNcm(string empresa, string codigoInterno, string descricao, string ncmAnterior, string ncmAtual) : this()
+        {
+            Empresa = empresa;
+            CodigoInterno = codigoInterno;
+            Descricao = descricao;
+            NcmAnterior = ncmAnterior;
+            NcmAtual = ncmAtual;
+        }
+
         public string Empresa { get; protected set; }
 
         public string CodigoInterno { get; protected set; }

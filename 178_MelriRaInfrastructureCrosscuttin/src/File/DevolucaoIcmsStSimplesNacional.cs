@@ -19,6 +19,25 @@ namespace MelriRa.Infrastructure.Crosscutting.NetFramework.File
             layout = string.Concat(this.GetType().Name, Delimitador, this.GetType().GetProperties().Length);
         }
 
+        private DevolucaoIcmsStSimplesNacional(string cnpj, string razaoSocial, string chaveAcesso, DateTime dataEmissao, long numero, int numeroItem, string descricaoItem, string ncm, decimal quantidade, decimal icmsStTotal, decimal icmsStUnitario, decimal quantidadeInventario, string descricaoItemInventario, decimal valorRestituir, decimal custo) : this()
+        {
+            Cnpj = cnpj;
+            RazaoSocial = razaoSocial;
+            ChaveAcesso = chaveAcesso;
+            DataEmissao = dataEmissao;
+            Numero = numero;
+            NumeroItem = numeroItem;
+            DescricaoItem = descricaoItem;
+            Ncm = ncm;
+            Quantidade = quantidade;
+            IcmsStTotal = icmsStTotal;
+            IcmsStUnitario = icmsStUnitario;
+            QuantidadeInventario = quantidadeInventario;
+            DescricaoItemInventario = descricaoItemInventario;
+            ValorRestituir = valorRestituir;
+            Custo = custo;
+        }
+
         /// <summary>
         /// These setters are public, unlike CorrelacaoNcm's. Values can be assigned directly,
         /// bypassing the Com* methods.

@@ -29,6 +29,16 @@ namespace MelriRa.Infrastructure.Crosscutting.NetFramework.File
         {
         }
 
+        private ProdutoDivergente(string ativo, string codigoInterno, string descricao, decimal quantidadeEstoque, decimal quantidadeFisico, string divergente)
+        {
+            Ativo = ativo;
+            CodigoInterno = codigoInterno;
+            Descricao = descricao;
+            QuantidadeEstoque = quantidadeEstoque;
+            QuantidadeFisico = quantidadeFisico;
+            Divergente = divergente;
+        }
+
         #endregion
 
         #region Propriedades

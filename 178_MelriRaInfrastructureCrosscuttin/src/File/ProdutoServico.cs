@@ -69,6 +69,37 @@ namespace MelriRa.Infrastructure.Crosscutting.NetFramework.File
         {
         }
 
+        private ProdutoServico(string id, string idProduto, string codigoInterno, string codigoBarras, string descricao, string ncm, string cest, string cst, decimal percentualIcms, string cstIpi, decimal percentualIpi, string cstPis, decimal percentualPis, string cstCofins, decimal percentualCofins, decimal quantidadeEstoque, decimal precoCusto, decimal precoVenda, string cfop, string cstIbsCbs, decimal baseCalculoIbsCbs, decimal percentualIbs, decimal percentualCbs, string classificacaoFiscal, string codigoBeneficioFiscal, string codigoBeneficioFiscalPresumido, decimal percentualPresumido)
+        {
+            Id = id;
+            IdProduto = idProduto;
+            CodigoInterno = codigoInterno;
+            CodigoBarras = codigoBarras;
+            Descricao = descricao;
+            Ncm = ncm;
+            Cest = cest;
+            Cst = cst;
+            PercentualIcms = percentualIcms;
+            CstIpi = cstIpi;
+            PercentualIpi = percentualIpi;
+            CstPis = cstPis;
+            PercentualPis = percentualPis;
+            CstCofins = cstCofins;
+            PercentualCofins = percentualCofins;
+            QuantidadeEstoque = quantidadeEstoque;
+            PrecoCusto = precoCusto;
+            PrecoVenda = precoVenda;
+            Cfop = cfop;
+            CstIbsCbs = cstIbsCbs;
+            BaseCalculoIbsCbs = baseCalculoIbsCbs;
+            PercentualIbs = percentualIbs;
+            PercentualCbs = percentualCbs;
+            ClassificacaoFiscal = classificacaoFiscal;
+            CodigoBeneficioFiscal = codigoBeneficioFiscal;
+            CodigoBeneficioFiscalPresumido = codigoBeneficioFiscalPresumido;
+            PercentualPresumido = percentualPresumido;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static ProdutoServico Criar()
         {

@@ -27,6 +27,26 @@ namespace MelriRa.Infrastructure.Crosscutting.NetFramework.File
         {
         }
 
+        private ProdutoServicoAdvIntegra(string idProdutoServicoEmpresa, string descricao, string codigoBarras, string cfop, string ncm, string cest, decimal percentualIcms, string cstOuCsosn, string cstCofins, decimal percentualCofins, string cstPis, decimal percentualPis, string cstIpi, decimal percentualIpi, string codigoNaturezaReceitaPis, string codigoNaturezaReceitaCofins)
+        {
+            IdProdutoServicoEmpresa = idProdutoServicoEmpresa;
+            Descricao = descricao;
+            CodigoBarras = codigoBarras;
+            Cfop = cfop;
+            Ncm = ncm;
+            Cest = cest;
+            PercentualIcms = percentualIcms;
+            CstOuCsosn = cstOuCsosn;
+            CstCofins = cstCofins;
+            PercentualCofins = percentualCofins;
+            CstPis = cstPis;
+            PercentualPis = percentualPis;
+            CstIpi = cstIpi;
+            PercentualIpi = percentualIpi;
+            CodigoNaturezaReceitaPis = codigoNaturezaReceitaPis;
+            CodigoNaturezaReceitaCofins = codigoNaturezaReceitaCofins;
+        }
+
 		public static ProdutoServicoAdvIntegra Criar()
         {
             return new ProdutoServicoAdvIntegra();

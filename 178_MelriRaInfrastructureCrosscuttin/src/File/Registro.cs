@@ -6,8 +6,8 @@ namespace MelriRa.Infrastructure.Crosscutting.NetFramework.File
     using System.Reflection;
     using System.ComponentModel;
     using Crosscutting.Enum;
+    using ArquivoTipo = Crosscutting.Enum.ArquivoTipo;
     using Crosscutting.File;
-    using Crosscutting.Messages;
 
     /// <summary>
     /// Implementa a interface IRegistro e deve ser

@@ -3,7 +3,6 @@ namespace MelriRa.Infrastructure.Crosscutting.NetFramework.File
     using System;
     using System.Globalization;
     using Crosscutting.Helper;
-    using Crosscutting.Messages;
 
     /// <summary>
     /// Registro para armazenamento das informações de ajuste do estoque de um produto.

@@ -1,5 +1,4 @@
 using MelriRa.Infrastructure.Crosscutting.File;
-using MelriRa.Infrastructure.Crosscutting.Service.ApiZenrizoDominio.Classes;
 using System.IO;
 using System.Text;
 using System.Xml.Serialization;
@@ -12,6 +11,16 @@ namespace MelriRa.Infrastructure.Crosscutting.NetFramework.File
     /// </summary>
     public class XmlSngpc : XmlFile, IXmlFile
     {
+        public T Read<T>() where T : class
+        {
+            return base.Read<T>();
+        }
+
+        public void Save<T>(T objeto)
+        {
+            base.Save<T>(objeto);
+        }
+
         public string ToXml<T>(T dados)
         {
             // The writer's encoding sets the encoding named in the XML declaration.

@@ -6,6 +6,8 @@ using MelriRa.Infrastructure.Crosscutting.Criptografia;
 
 namespace MelriRa.Infrastructure.Crosscutting.NetFramework.Signature
 {
+	using File = System.IO.File;
+
 	public static class Assinaturas
 	{
 		public static string CalcularAssinaturaPafecfArquivo(string chavePrivada, string nomeArquivo)

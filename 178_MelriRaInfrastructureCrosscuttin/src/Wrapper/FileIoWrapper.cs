@@ -10,6 +10,8 @@ using MelriRa.Infrastructure.Crosscutting.Wrapper;
 
 namespace MelriRa.Infrastructure.Crosscutting.NetFramework.Wrapper
 {
+	using File = System.IO.File;
+
 	public class FileIoWrapper:IFileIoWrapper
 	{
 		public bool Exists(string nomeArquivo)
