@@ -47,6 +47,16 @@ namespace MelriRa.Infrastructure.Data.Core
             }
         }
 
+        /// <summary>
+        /// Whether the collection was created capped (fixed size, oldest documents dropped first).
+        /// </summary>
+        public virtual bool IsCapped()
+        {
+            var colecao = _collection.Database.ListCollections(new ListCollectionsOptions { Filter = new BsonDocument("name", Name) }).FirstOrDefault();
+            var opcoes = colecao?.GetValue("options", new BsonDocument()).AsBsonDocument;
+            return opcoes != null && opcoes.GetValue("capped", false).ToBoolean();
+        }
+
         public virtual async Task Drop()
         {
             await _collection.Database.DropCollectionAsync(Name);

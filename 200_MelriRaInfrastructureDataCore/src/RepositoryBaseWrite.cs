@@ -225,7 +225,7 @@ namespace MelriRa.Infrastructure.Data.Core
             IMongoCollection<TEntity> collection = GetCollection<TEntity>();
             // Returns the document as it is after the update, or null when no document has this
             // Id.
-            return collection.FindOneAndUpdate(x => x.Id.Equals(id),
+            return collection.FindOneAndUpdate<TEntity>(x => x.Id.Equals(id),
                                                Builders<TEntity>.Update.Set(campo, valor),
                                                new FindOneAndUpdateOptions<TEntity> { ReturnDocument = ReturnDocument.After });
         }

@@ -98,7 +98,7 @@ namespace MelriRa.Infrastructure.Data.Core
 
 
             filtros.Add(ToFilter(specification));
-            filtros.Add(GetFilterInformacaoPesquisa(x => x.InformacoesPesquisa, informacao));
+            filtros.Add(GetFilterInformacaoPesquisa<TEntity>(x => x.InformacoesPesquisa, informacao));
 
             var filtro = Builders<TEntity>.Filter.And(filtros);
             return filtro;

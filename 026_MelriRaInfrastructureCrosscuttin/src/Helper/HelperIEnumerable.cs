@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -9,5 +10,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// A list of the items, or an empty list for null, so callers can enumerate without a test.
         /// </summary>
         public static List<T> ToListEmptyWhenNull<T>(this IEnumerable<T> itens) => itens?.ToList() ?? new List<T>();
+
+        /// <summary>
+        /// The items in their order, keeping only the first of those with the same key.
+        /// </summary>
+        public static IEnumerable<T> DistinctBy<T, TKey>(this IEnumerable<T> itens, Func<T, TKey> chave)
+        {
+            var vistas = new HashSet<TKey>();
+            return itens.Where(item => vistas.Add(chave(item)));
+        }
     }
 }

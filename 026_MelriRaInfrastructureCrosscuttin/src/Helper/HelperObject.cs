@@ -1,12 +1,17 @@
 namespace MelriRa.Infrastructure.Crosscutting.Helper
 {
     /// <summary>
-    /// Null tests usable as extension methods on any object.
+    /// Null tests and casts usable as extension methods on any object.
     /// </summary>
     public static class HelperObject
     {
         public static bool IsNull(this object objeto) => objeto == null;
 
         public static bool IsNotNull(this object objeto) => objeto != null;
+
+        /// <summary>
+        /// The object as a T; null (or T's default) when it is not one.
+        /// </summary>
+        public static T To<T>(this object objeto) => objeto is T valor ? valor : default(T);
     }
 }

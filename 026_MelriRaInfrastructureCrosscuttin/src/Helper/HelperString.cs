@@ -18,6 +18,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
+        /// The text without plus signs.
+        /// </summary>
+        public static string RemoverSinalMais(this string texto)
+        {
+            return texto?.Replace("+", string.Empty);
+        }
+
+        /// <summary>
         /// Letters lose their accents: "Ação" becomes "Acao".
         /// </summary>
         public static string RemoveDiacritics(this string texto)

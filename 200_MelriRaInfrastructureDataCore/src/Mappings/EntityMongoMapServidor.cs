@@ -1,7 +1,6 @@
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Constant;
 using MelriRa.Infrastructure.Crosscutting.Logging;
-using MelriRa.Infrastructure.Crosscutting.Model;
 using MongoDB.Bson;
 using MongoDB.Driver;
 using System;

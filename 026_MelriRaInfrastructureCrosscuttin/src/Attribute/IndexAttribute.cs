@@ -1,0 +1,18 @@
+using System;
+
+namespace MelriRa.Infrastructure.Crosscutting.Attribute
+{
+    /// <summary>
+    /// Asks for a MongoDB index on the named field of the entity's collection.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    public class IndexAttribute : System.Attribute
+    {
+        public IndexAttribute(string campo)
+        {
+            Campo = campo;
+        }
+
+        public string Campo { get; }
+    }
+}

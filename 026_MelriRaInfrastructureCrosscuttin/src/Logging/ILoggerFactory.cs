@@ -1,0 +1,7 @@
+namespace MelriRa.Infrastructure.Crosscutting.Logging
+{
+    public interface ILoggerFactory
+    {
+        ILogger Create();
+    }
+}

@@ -1,0 +1,11 @@
+using MongoDB.Bson;
+
+namespace MelriRa.Infrastructure.Data.Core.Interfaces
+{
+    /// <summary>
+    /// Collection management for entities keyed by ObjectId.
+    /// </summary>
+    public interface IRepositoryManager<TEntity> : IRepositoryManager<TEntity, ObjectId> where TEntity : IEntity<ObjectId>
+    {
+    }
+}
