@@ -1,4 +1,6 @@
+using System;
 using System.Runtime.CompilerServices;
+using MongoDB.Bson;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 
 namespace MelriRa.Domain.Core
@@ -7,6 +9,12 @@ namespace MelriRa.Domain.Core
     {
         public Entity()
         {
+        }
+
+        protected Entity(bool ativo, TimeSpan versao = default(TimeSpan), ObjectId id = default(ObjectId))
+            : base(versao, id)
+        {
+            Ativo = ativo;
         }
 
         /// <summary>

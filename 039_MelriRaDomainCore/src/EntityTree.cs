@@ -3,7 +3,9 @@ namespace MelriRa.Domain.Core
   using MelriRa.Infrastructure.Crosscutting.Helper;
   using MelriRa.Infrastructure.Data.Core.Interfaces;
   using MongoDB.Bson;
+  using System;
   using System.Collections.Generic;
+  using System.Linq;
 
   public abstract partial class EntityTree<T> : Entity, IEntityTree where T : EntityTree<T>
   {
@@ -79,6 +81,95 @@ namespace MelriRa.Domain.Core
     /// </summary>
     public EntityTree()
     {
+    }
+
+    /// <summary>
+    /// A root has no predecessor; a node without branches is on the last level.
+    /// </summary>
+    public virtual bool IsPrincipal => string.IsNullOrEmpty(CodigoUnicoAntecessor);
+
+    public virtual bool IsUltimoNivel => !_branches.ToListEmptyWhenNull().Any();
+
+    /// <summary>
+    /// The node's own movements and those of every node below it.
+    /// </summary>
+    public virtual decimal Valor => _itens.ToListEmptyWhenNull().Sum(x => x.Valor) + _branches.ToListEmptyWhenNull().Sum(x => x.Valor);
+
+    public virtual IEnumerable<IItemAgrupamento> Itens =>
+      _itens.ToListEmptyWhenNull().SelectMany(x => x.Itens.ToListEmptyWhenNull()).Concat(_branches.ToListEmptyWhenNull().SelectMany(x => x.Itens)).ToList();
+
+    protected void Atualizar(string descricao, string codigoUnico, string codigoUnicoAntecessor, bool ativo, TimeSpan versao, ObjectId id)
+    {
+      Descricao = descricao;
+      CodigoUnico = codigoUnico;
+      CodigoUnicoAntecessor = codigoUnicoAntecessor;
+      Ativo = ativo;
+      Versao = versao;
+      if (!id.IsDefaultOrEmpty())
+        Id = id;
+    }
+
+    /// <summary>
+    /// Takes the description and the active flag of the given node and returns this one.
+    /// </summary>
+    public virtual T Atualizar(T entity)
+    {
+      Descricao = entity.Descricao;
+      Ativo = entity.Ativo;
+      return (T)this;
+    }
+
+    public virtual void SetarCodigoUnico(string codigoUnico)
+    {
+      CodigoUnico = codigoUnico;
+    }
+
+    /// <summary>
+    /// Renumbers the branches below this node from its code and records every code of the subtree
+    /// in CodigosUnico.
+    /// </summary>
+    public virtual void ContruirHerarquia(string codigoUnicoAntecessor)
+    {
+      CodigoUnicoAntecessor = codigoUnicoAntecessor;
+      if (_branches == null)
+        _branches = new List<T>();
+
+      InicioBuildForNivelInferior(CodigoUnico);
+      CodigosUnico = new[] { CodigoUnico }.Concat(_branches.SelectMany(x => x.CodigosUnico.ToListEmptyWhenNull())).ToList();
+    }
+
+    /// <summary>
+    /// Gives each node of the subtree the movements booked under its code.
+    /// </summary>
+    public virtual void ProcessarItens(IEnumerable<IItemEntityTreeValor> itens)
+    {
+      var lista = itens.ToListEmptyWhenNull();
+      _itens = lista.Where(x => x.CodigoUnico == CodigoUnico).ToList();
+      foreach (var branch in _branches.ToListEmptyWhenNull())
+        branch.ProcessarItens(lista);
+    }
+
+    /// <summary>
+    /// This node and every node below it, each parent before its branches.
+    /// </summary>
+    public virtual IEnumerable<T> Obter()
+    {
+      return new[] { (T)this }.Concat(_branches.ToListEmptyWhenNull().SelectMany(x => x.Obter()));
+    }
+
+    /// <summary>
+    /// The node of the subtree with the given code; null when there is none.
+    /// </summary>
+    public virtual T Obter(string codigoUnico)
+    {
+      return Obter().FirstOrDefault(x => x.CodigoUnico == codigoUnico);
+    }
+
+    public virtual void DesativarTodos()
+    {
+      VerificarValorPainel(false);
+      foreach (var branch in _branches.ToListEmptyWhenNull())
+        branch.DesativarTodos();
     }
   }
 }

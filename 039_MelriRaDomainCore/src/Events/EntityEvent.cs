@@ -8,6 +8,11 @@ namespace MelriRa.Domain.Core.Events
         {
         }
 
+        protected EntityEvent(T entity)
+        {
+            Entity = entity;
+        }
+
         public virtual T Entity
         {
             get
