@@ -97,11 +97,11 @@ namespace Suite.Tests.TalriBex
         private class MapperProjectionPedido : MapperProjection<Pedido>
         {
             public override IEnumerable<Pedido> Map(IEnumerable<object[]> allObjs)
-                => allObjs.GroupBy(linha => linha.To<Pedido>().Id).Select(linhas =>
+                => allObjs.GroupBy(linha => ((Pedido)linha[0]).Id).Select(linhas =>
                 {
-                    var pedido = linhas.First().To<Pedido>();
-                    pedido.Cliente = linhas.First().To<Cliente>();
-                    pedido.Itens = linhas.Select(linha => linha.To<ItemPedido>()).Where(item => item != null).ToList();
+                    var pedido = (Pedido)linhas.First()[0];
+                    pedido.Cliente = linhas.First()[1] as Cliente;
+                    pedido.Itens = linhas.Select(linha => linha[2]).OfType<ItemPedido>().ToList();
                     return pedido;
                 }).ToList();
         }

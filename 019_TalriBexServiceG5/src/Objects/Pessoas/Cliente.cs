@@ -1,5 +1,4 @@
 using System;
-using TalriBex.ServiceG5.Objects.Historico;
 using TalriBex.ServiceG5.Objects.Pessoas;
 
 namespace TalriBex.ServiceG5.Objects.Pessoas

@@ -89,7 +89,7 @@ namespace TalriBex.ServiceG5.Objects.ProdutosEServicos
         /// </summary>
         public int NcmId { get; set; }
 
-        public CodigoFiscalTributario Ncm { get; set; }
+        public CodigosFiscaisTributarios.CodigoFiscalTributario Ncm { get; set; }
 
         public int NaturezaReceitaId { get; set; }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TalriBex.Framework.Helpers;
-using TalriBex.ServiceG5.Objects.Pessoas.ClassesBase;
 using TalriBex.ServiceG5.Objects.Seriais;
 
 namespace TalriBex.ServiceG5.Mappers.Base.ProdutosServicosEmpresa
