@@ -58,7 +58,7 @@ using MelriRa.Infrastructure.Crosscutting.Model.FinalidadesEmissaoNFe;
 using MelriRa.Infrastructure.Crosscutting.Model.NaturezasOperacao;
 using MelriRa.Infrastructure.Crosscutting.Wcf;
 using MongoDB.Bson.Serialization;
-using NClone.Clone;
+using NClone;
 using MelriRa.Application.Core.Projections.MovimentacoesProjection;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens.Medicamento;
 using MelriRa.Application.Core.Projections.TransmissoesModulo;

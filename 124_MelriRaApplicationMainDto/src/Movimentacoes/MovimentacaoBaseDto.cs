@@ -17,6 +17,7 @@ using MelriRa.Application.Main.Dto.Auxiliares.Autorizacoes.NullObject;
 using MelriRa.Infrastructure.Crosscutting;
 using System.Collections.Generic;
 using System.Collections;
+using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.Movimentacoes
 {

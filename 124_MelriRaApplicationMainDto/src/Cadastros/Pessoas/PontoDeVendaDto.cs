@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using MelriRa.Application.Main.Dto.Cadastros.Usuarios;
 using MelriRa.Infrastructure.Crosscutting.Attributes;
+using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Pessoas
 {

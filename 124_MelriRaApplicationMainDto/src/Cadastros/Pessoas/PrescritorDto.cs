@@ -1,6 +1,7 @@
 using System.Runtime.Serialization;
 using MelriRa.Infrastructure.Crosscutting.Attributes;
 using MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.UFs;
+using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Pessoas
 {

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using MelriRa.Infrastructure.Crosscutting.Attributes;
 using MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.UFs;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Pessoas
 {

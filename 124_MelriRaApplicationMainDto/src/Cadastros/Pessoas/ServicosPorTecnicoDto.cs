@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Attributes;
+using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Pessoas
 {

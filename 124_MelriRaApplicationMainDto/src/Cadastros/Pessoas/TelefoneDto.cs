@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using MelriRa.Infrastructure.Crosscutting.Attributes;
+using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Pessoas
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Infrastructure.Crosscutting.NullGuard;
+using NullGuard;
 namespace MelriRa.Application.Main.Dto.Financeiros.Balancetes
 {
     /// <summary>

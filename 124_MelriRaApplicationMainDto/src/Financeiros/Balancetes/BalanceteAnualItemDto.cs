@@ -1,5 +1,5 @@
 using System.Windows;
-using MelriRa.Infrastructure.Crosscutting.NullGuard;
+using NullGuard;
 namespace MelriRa.Application.Main.Dto.Financeiros.Balancetes
 {
     [NullGuard(ValidationFlags.All)]

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting;
-using MelriRa.Infrastructure.Crosscutting.NullGuard;
+using NullGuard;
 namespace MelriRa.Application.Main.Dto.Financeiros.Balancetes
 {
     /// <summary>

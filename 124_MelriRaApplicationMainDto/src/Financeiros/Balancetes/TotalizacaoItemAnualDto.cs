@@ -1,4 +1,4 @@
-using MelriRa.Infrastructure.Crosscutting.NullGuard;
+using NullGuard;
 namespace MelriRa.Application.Main.Dto.Financeiros.Balancetes
 {
     [NullGuard(ValidationFlags.All)]

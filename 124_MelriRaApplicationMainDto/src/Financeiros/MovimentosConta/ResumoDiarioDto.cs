@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Application.Main.Dto.Financeiros.PagamentosRecebimentos;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
-using MelriRa.Infrastructure.Crosscutting.NullGuard;
+using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.Financeiros.MovimentosConta
 {

@@ -1,5 +1,5 @@
 using System.Runtime.Serialization;
-using MelriRa.Infrastructure.Crosscutting.NullGuard;
+using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.Financeiros.PagamentosRecebimentos
 {
