@@ -7,7 +7,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using Nancy.Responses.Negotiation;
@@ -93,7 +92,12 @@ namespace Nancy
 
         private static string Substitute(string text, Scope scope)
         {
-            return Value.Replace(text, match => WebUtility.HtmlEncode(Convert.ToString(scope.Resolve(match.Value.Substring(1)))));
+            return Value.Replace(text, match => Encode(Convert.ToString(scope.Resolve(match.Value.Substring(1)))));
+        }
+
+        private static string Encode(string text)
+        {
+            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;").Replace("'", "&#39;");
         }
 
         private class Scope
