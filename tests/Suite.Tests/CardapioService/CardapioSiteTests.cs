@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
@@ -12,6 +13,7 @@ using CardapioService.Repositories;
 using Nancy;
 using Nancy.Hosting.Self;
 using Xunit;
+using HttpStatusCode = System.Net.HttpStatusCode;
 
 namespace Suite.Tests.CardapioService
 {
@@ -95,6 +97,26 @@ namespace Suite.Tests.CardapioService
             using (var cliente = new HttpClient())
             {
                 Assert.Equal(imagem, cliente.GetByteArrayAsync($"http://127.0.0.1:{_porta}/Content/img/cardapio/cardapio_C1.png").Result);
+            }
+        }
+
+        [Fact]
+        public void Panel_answers_unauthorized_without_sign_in_and_a_refused_sign_in_returns_to_the_login_with_the_error()
+        {
+            using (var cliente = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
+            {
+                Assert.Equal(HttpStatusCode.Unauthorized, cliente.GetAsync($"http://127.0.0.1:{_porta}/configuracao/servidor").Result.StatusCode);
+
+                var formulario = new FormUrlEncodedContent(new[]
+                {
+                    new KeyValuePair<string, string>("Username", "ana"),
+                    new KeyValuePair<string, string>("Password", "errada")
+                });
+                var resposta = cliente.PostAsync($"http://127.0.0.1:{_porta}/login", formulario).Result;
+
+                Assert.Equal(HttpStatusCode.SeeOther, resposta.StatusCode);
+                Assert.Equal("/login?error=true&username=ana", resposta.Headers.Location.OriginalString);
+                Assert.Contains("Usuário ou senha inválidos.", Obter(resposta.Headers.Location.OriginalString));
             }
         }
 
