@@ -55,7 +55,7 @@ namespace Nancy
             }
             catch (Exception e)
             {
-                context.Response = new TextResponse(e.GetBaseException().ToString(), "text/plain") { StatusCode = HttpStatusCode.InternalServerError };
+                context.Response = new TextResponse(e.GetBaseException().Message, "text/plain") { StatusCode = HttpStatusCode.InternalServerError };
             }
 
             return context;
@@ -123,7 +123,7 @@ namespace Nancy
                 return null;
             }
 
-            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Uri.UnescapeDataString(request.Path.TrimStart('/')));
+            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, request.Path.TrimStart('/'));
             if (!File.Exists(path))
             {
                 return null;
