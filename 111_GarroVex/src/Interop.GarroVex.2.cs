@@ -10,7 +10,7 @@ namespace GarroVex
     /// list or any DispId breaks the binding at run time, not at compile time.
     /// </summary>
     [ComImport, ComSourceInterfaces("GarroVex.IGalvolioEvents\0\0"), TypeLibType((short) 2), ClassInterface((short) 0), Guid("2276708D-2206-4FDE-8E3E-78809562E5F8")]
-    public class GalvolioClass : IGalvolio, Galvolio, IGalvolioEvents_Event
+    public partial class GalvolioClass : IGalvolio, Galvolio, IGalvolioEvents_Event
     {
         /// <summary>
         /// PreserveSig makes each call return the component's int result as is, so failures show up
