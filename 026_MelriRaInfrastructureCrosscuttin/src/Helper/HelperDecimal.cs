@@ -18,5 +18,26 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 texto = texto.Replace(".", string.Empty).Replace(",", string.Empty);
             return tamanho > 0 ? texto.PadLeft(tamanho, '0') : texto;
         }
+
+        /// <summary>
+        /// The value cut, not rounded, to casasDecimais places: 49.99853 to 2 places is 49.99.
+        /// </summary>
+        public static decimal TruncarValor(this decimal valor, int casasDecimais)
+        {
+            var fator = 1m;
+            for (var i = 0; i < casasDecimais; i++)
+                fator *= 10;
+
+            return decimal.Truncate(valor * fator) / fator;
+        }
+
+        public static decimal TruncarDuasCasasDecimais(this decimal valor) => TruncarValor(valor, 2);
+
+        /// <summary>
+        /// The value rounded to casasDecimais places, a half going away from zero.
+        /// </summary>
+        public static decimal Arredondar(this decimal valor, int casasDecimais) => decimal.Round(valor, casasDecimais, System.MidpointRounding.AwayFromZero);
+
+        public static decimal ArredondarParaDuasCasasDecimais(this decimal valor) => Arredondar(valor, 2);
     }
 }

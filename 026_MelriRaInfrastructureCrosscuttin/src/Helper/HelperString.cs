@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
+using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Infrastructure.Crosscutting.Helper
 {
@@ -93,6 +95,105 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             return decimal.TryParse(numero, NumberStyles.Number, cultura, out var valor)
                 ? Math.Round(valor, casasDecimais, MidpointRounding.AwayFromZero)
                 : decimal.Zero;
+        }
+
+        /// <summary>
+        /// The first (Esquerda) or the last (Direita) tamanho characters; the whole text when it is
+        /// shorter.
+        /// </summary>
+        public static string CopiarTexto(this string texto, Sentido sentido, int tamanho)
+        {
+            if (texto == null || texto.Length <= tamanho)
+                return texto;
+
+            return sentido == Sentido.Direita ? texto.Substring(texto.Length - tamanho) : texto.Substring(0, tamanho);
+        }
+
+        /// <summary>
+        /// The text between the first inicio and the next fim after it; empty when either is
+        /// missing.
+        /// </summary>
+        public static string CopiarTexto(this string texto, string inicio, string fim)
+        {
+            var posicaoInicio = texto?.IndexOf(inicio, StringComparison.Ordinal) ?? -1;
+            if (posicaoInicio < 0)
+                return string.Empty;
+
+            posicaoInicio += inicio.Length;
+            var posicaoFim = texto.IndexOf(fim, posicaoInicio, StringComparison.Ordinal);
+            return posicaoFim < 0 ? string.Empty : texto.Substring(posicaoInicio, posicaoFim - posicaoInicio);
+        }
+
+        public static bool IsNullOrEmpty(string texto) => string.IsNullOrEmpty(texto);
+
+        /// <summary>
+        /// The digits of the text, in order.
+        /// </summary>
+        public static string ApenasNumeros(this string texto)
+        {
+            return texto == null ? string.Empty : new string(texto.Where(char.IsDigit).ToArray());
+        }
+
+        public static bool ContemAlgumaLetra(this string texto) => texto != null && texto.Any(char.IsLetter);
+
+        /// <summary>
+        /// The text without spaces at its ends and with each run of spaces inside made one.
+        /// </summary>
+        public static string LimparEspacos(this string texto)
+        {
+            return texto == null ? null : Regex.Replace(texto.Trim(), @"\s+", " ");
+        }
+
+        /// <summary>
+        /// The whole number in the text; a text with marks between its digits (such as 5,899) counts
+        /// its digits (5899); zero when it holds none.
+        /// </summary>
+        public static int ToInt(this string texto)
+        {
+            if (string.IsNullOrWhiteSpace(texto))
+                return 0;
+
+            if (int.TryParse(texto.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var numero))
+                return numero;
+
+            var digitos = ApenasNumeros(texto);
+            if (!int.TryParse(digitos, NumberStyles.None, CultureInfo.InvariantCulture, out numero))
+                return 0;
+
+            return texto.TrimStart().StartsWith("-") ? -numero : numero;
+        }
+
+        /// <summary>
+        /// The digits of the text as a number whose last casasDecimais digits are decimals, as
+        /// devices send amounts: "0001234567" with 2 places is 12345.67. A leading minus sign is
+        /// kept; zero when there are no digits.
+        /// </summary>
+        public static decimal FormatarParaDecimal(this string texto, int casasDecimais)
+        {
+            var digitos = ApenasNumeros(texto);
+            if (digitos.Length == 0)
+                return decimal.Zero;
+
+            var valor = decimal.Parse(digitos, NumberStyles.None, CultureInfo.InvariantCulture);
+            for (var i = 0; i < casasDecimais; i++)
+                valor /= 10;
+
+            return texto.TrimStart().StartsWith("-") ? -valor : valor;
+        }
+
+        /// <summary>
+        /// The text filled with caractere up to tamanho characters, on the left (Esquerda) or on the
+        /// right (Direita); a longer text stays as it is.
+        /// </summary>
+        public static string PreencherComCaractere(this string texto, Direcao direcao, int tamanho, char caractere = ' ')
+        {
+            texto = texto ?? string.Empty;
+            return direcao == Direcao.Esquerda ? texto.PadLeft(tamanho, caractere) : texto.PadRight(tamanho, caractere);
+        }
+
+        public static string PreencherComCaractereEsquerda(this string texto, int tamanho, char caractere)
+        {
+            return PreencherComCaractere(texto, Direcao.Esquerda, tamanho, caractere);
         }
     }
 }

@@ -33,5 +33,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 return new XmlSerializer(tipo).Deserialize(stream);
             }
         }
+
+        public static void SerializeToXmlFile<T>(T dados, string nomeArquivo) => GerarArquivo(dados, nomeArquivo);
+
+        public static T DeserializeFromXmlFile<T>(string nomeArquivo) => (T)Ler(nomeArquivo, typeof(T));
     }
 }
