@@ -16,6 +16,7 @@ using Sentido = MelriRa.Infrastructure.Crosscutting.Enum.Sentido;
 
 namespace MelriRa.Infrastructure.Crosscutting.Concentrador.Classes
 {
+    using File = System.IO.File;
     public class Bico : IBico, IDisposable
     {
         private IConcentradorNotificacao _concentradorNotificacao;

@@ -1,4 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using HelperSwitch = MelriRa.Infrastructure.Crosscutting.Helper.HelperSwitch;
 using MelriRa.Infrastructure.Crosscutting.Concentrador.Classes.Events;
 using MelriRa.Infrastructure.Crosscutting.Concentrador.Interfaces;
 using System.Linq;

@@ -2,6 +2,7 @@ using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Concentrador.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Helper.HelperSwitch;
+using HelperSwitch = MelriRa.Infrastructure.Crosscutting.Helper.HelperSwitch;
 
 namespace MelriRa.Infrastructure.Crosscutting.Concentrador.Classes.VWTech
 {
