@@ -9,7 +9,6 @@ using System.Threading;
 using MelriRa.Infrastructure.Crosscutting.Balanca.Events;
 using MelriRa.Infrastructure.Crosscutting.Balanca.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.Extension;
 using MelriRa.Infrastructure.Crosscutting.Function;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Service.Serial;

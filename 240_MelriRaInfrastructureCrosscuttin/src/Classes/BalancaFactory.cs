@@ -5,7 +5,6 @@ using System.Reactive.Linq;
 using MelriRa.Infrastructure.Crosscutting.Balanca.Events;
 using MelriRa.Infrastructure.Crosscutting.Balanca.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Balanca.Types;
-using MelriRa.Infrastructure.Crosscutting.Extension;
 using MelriRa.Infrastructure.Crosscutting.Function;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Service.Serial;
