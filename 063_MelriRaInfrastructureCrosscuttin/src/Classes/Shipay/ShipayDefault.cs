@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 
 namespace MelriRa.Infrastructure.Crosscutting.PixPinPad.Classes.Shipay
 {
+    using File = System.IO.File;
     /// <summary>
     /// Fachada C# para a PIX7.dll:
     /// - WK via RSA OAEP/SHA-256;
