@@ -145,9 +145,7 @@ namespace MelriRa.Infrastructure.Crosscutting.PixPinPad.Classes.Shipay
             long now =
                 GetUnixTimeMillisecondsUtc();
 
-            // Offset 1 writes the timestamp over the reserved bytes, covering bytes 1 to 8 and
-            // leaving bytes 9 to 11 zero.
-            WriteInt64BigEndian(inner, 1, now);
+            WriteInt64BigEndian(inner, 1 + InnerReservedSize, now);
 
             Buffer.BlockCopy(
                 plainBytes,
