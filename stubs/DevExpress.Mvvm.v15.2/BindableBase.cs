@@ -69,7 +69,7 @@ namespace DevExpress.Mvvm
         }
 
         /// <summary>The name of the member that the lambda reads: () => Prop, () => A.B (gives B), () => Method().</summary>
-        static string GetPropertyName(LambdaExpression expression)
+        protected static string GetPropertyName<T>(Expression<Func<T>> expression)
         {
             var body = expression.Body is UnaryExpression unary ? unary.Operand : expression.Body;
             if (body is MethodCallExpression call)

@@ -7,7 +7,7 @@ using System.Windows.Input;
 
 namespace DevExpress.Mvvm
 {
-    public abstract class CommandBase<T> : IDelegateCommand
+    public abstract class CommandBase<T> : IDelegateCommand, ICommand<T>
     {
         readonly Func<T, bool> canExecuteMethod;
         readonly bool useCommandManager;

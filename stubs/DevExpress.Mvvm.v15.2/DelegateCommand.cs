@@ -30,10 +30,8 @@ namespace DevExpress.Mvvm
         }
     }
 
-    public class DelegateCommand : CommandBase<object>
+    public class DelegateCommand : DelegateCommand<object>
     {
-        readonly Action executeMethod;
-
         public DelegateCommand(Action executeMethod)
             : this(executeMethod, null, null)
         {
@@ -45,14 +43,8 @@ namespace DevExpress.Mvvm
         }
 
         public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod, bool? useCommandManager = null)
-            : base(canExecuteMethod == null ? (Func<object, bool>)null : parameter => canExecuteMethod(), useCommandManager)
+            : base(parameter => executeMethod(), canExecuteMethod == null ? (Func<object, bool>)null : parameter => canExecuteMethod(), useCommandManager)
         {
-            this.executeMethod = executeMethod;
-        }
-
-        public override void Execute(object parameter)
-        {
-            executeMethod();
         }
     }
 }
