@@ -17,18 +17,8 @@ namespace DevExpress.Mvvm
         {
         }
 
-        public AsyncCommand(Func<T, Task> executeMethod, bool useCommandManager)
-            : this(executeMethod, null, false, useCommandManager)
-        {
-        }
-
         public AsyncCommand(Func<T, Task> executeMethod, Func<T, bool> canExecuteMethod)
             : this(executeMethod, canExecuteMethod, false, null)
-        {
-        }
-
-        public AsyncCommand(Func<T, Task> executeMethod, Func<T, bool> canExecuteMethod, bool? useCommandManager)
-            : this(executeMethod, canExecuteMethod, false, useCommandManager)
         {
         }
 

@@ -7,10 +7,8 @@ using System.Linq.Expressions;
 
 namespace DevExpress.Mvvm
 {
-    [Serializable]
     public abstract class BindableBase : INotifyPropertyChanged
     {
-        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         readonly Dictionary<string, object> propertyValues = new Dictionary<string, object>();

@@ -57,14 +57,18 @@ namespace DevExpress.Mvvm
 
         public abstract void Execute(object parameter);
 
-        /// <summary>The command parameter as T: null gives default(T); another type (a XAML string) is converted.</summary>
+        /// <summary>
+        /// The command parameter as T. A number or a XAML string is converted to a T that is a number or a
+        /// string (a page number given as 1 to a command of short); null or any other object gives default(T).
+        /// </summary>
         protected static T ConvertParameter(object parameter)
         {
-            if (parameter == null)
-                return default(T);
             if (parameter is T value)
                 return value;
-            return (T)Convert.ChangeType(parameter, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T), CultureInfo.InvariantCulture);
+            var type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            if (parameter is IConvertible && typeof(IConvertible).IsAssignableFrom(type))
+                return (T)Convert.ChangeType(parameter, type, CultureInfo.InvariantCulture);
+            return default(T);
         }
     }
 }
