@@ -2,7 +2,6 @@
 // context menus: BarItem with its content, command and ItemClick event, BarButtonItem, BarSubItem with its
 // items, BarItemLink and the link collection of a PopupMenu. Showing the menu and clicking its items is a
 // renderer's job.
-using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
@@ -11,9 +10,10 @@ namespace DevExpress.Xpf.Bars
 {
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
-    public class ItemClickEventArgs : EventArgs
+    public class ItemClickEventArgs : RoutedEventArgs
     {
         public ItemClickEventArgs(BarItem item)
+            : base(BarItem.ItemClickEvent, item)
         {
             Item = item;
         }
@@ -29,6 +29,9 @@ namespace DevExpress.Xpf.Bars
         public static readonly DependencyProperty CommandProperty = DependencyProperty.Register(
             nameof(Command), typeof(ICommand), typeof(BarItem), new PropertyMetadata(null));
 
+        public static readonly RoutedEvent ItemClickEvent = EventManager.RegisterRoutedEvent(
+            nameof(ItemClick), RoutingStrategy.Direct, typeof(ItemClickEventHandler), typeof(BarItem));
+
         public object Content
         {
             get { return GetValue(ContentProperty); }
@@ -41,14 +44,10 @@ namespace DevExpress.Xpf.Bars
             set { SetValue(CommandProperty, value); }
         }
 
-        public event ItemClickEventHandler ItemClick;
-
-        /// <summary>What a click on the item does: runs its command, then raises ItemClick.</summary>
-        public void PerformClick()
+        public event ItemClickEventHandler ItemClick
         {
-            if (Command != null && Command.CanExecute(null))
-                Command.Execute(null);
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this));
+            add { AddHandler(ItemClickEvent, value); }
+            remove { RemoveHandler(ItemClickEvent, value); }
         }
     }
 
