@@ -101,7 +101,7 @@ namespace DevExpress.Xpf.Grid
     {
     }
 
-    /// <summary>A cell's new value under validation: a handler that rejects it clears IsValid and sets the error.</summary>
+    /// <summary>A cell's new value under validation: a handler that rejects it clears IsValid.</summary>
     public class GridCellValidationEventArgs : RoutedEventArgs
     {
         public GridCellValidationEventArgs(object value)
@@ -111,11 +111,5 @@ namespace DevExpress.Xpf.Grid
 
         public object Value { get; }
         public bool IsValid { get; set; } = true;
-        public object ErrorContent { get; private set; }
-
-        public void SetError(object errorContent)
-        {
-            ErrorContent = errorContent;
-        }
     }
 }
