@@ -8,7 +8,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Criptografia
         SHA1,
         SHA256, 
         SHA384,
-        SHA512
+        SHA512,
+        Md5
     }
 
     /// <summary>
