@@ -23,11 +23,27 @@ namespace Nancy
         {
             try
             {
-                return assembly.GetTypes();
+                return assembly.GetTypes().Where(Carrega).ToArray();
             }
             catch (ReflectionTypeLoadException e)
             {
-                return e.Types.Where(type => type != null).ToArray();
+                return e.Types.Where(type => type != null && Carrega(type)).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// A type whose fields name an assembly the runtime lacks (WPF under Mono) cannot be
+        /// compared with others, so it is left out of the scan.
+        /// </summary>
+        private static bool Carrega(Type type)
+        {
+            try
+            {
+                return typeof(object).IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
             }
         }
     }
