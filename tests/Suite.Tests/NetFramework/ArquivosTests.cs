@@ -63,6 +63,24 @@ namespace Suite.Tests.NetFramework
         }
 
         [Fact]
+        public void The_IBPT_table_is_read_per_state_from_its_zip()
+        {
+            var pasta = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IBPT");
+            Directory.CreateDirectory(pasta);
+            using (var zip = new Ionic.Zip.ZipFile())
+            {
+                zip.AddEntry("TabelaIBPTaxSP24.1.A.csv", "codigo;ex;tabela\r\n22021000;;0;Refrigerante");
+                zip.Save(Path.Combine(pasta, "IBPT.zip"));
+            }
+
+            var tabela = new IBPTZipFileFactory().Create().Read();
+            Directory.Delete(pasta, true);
+
+            Assert.Equal(new[] { "SP" }, tabela.Keys);
+            Assert.Equal("22021000;;0;Refrigerante", tabela["SP"][1]);
+        }
+
+        [Fact]
         public void Events_reach_only_the_subscribers_of_their_type()
         {
             var eventos = new EventPublisher();
