@@ -5,6 +5,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
     /// </summary>
     public enum FormatoData
     {
-        yyyy_MM_dd
+        yyyy_MM_dd,
+        DiaMesAno,
+        DdMmAaaa,
+        AaaaMmDd,
+        ddmmaa,
+        DiaMesAnoSemBarraAbreviado,
+        MMdd
     }
 }

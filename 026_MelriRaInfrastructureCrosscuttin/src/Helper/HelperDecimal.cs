@@ -18,5 +18,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 texto = texto.Replace(".", string.Empty).Replace(",", string.Empty);
             return tamanho > 0 ? texto.PadLeft(tamanho, '0') : texto;
         }
+
+        /// <summary>
+        /// The amount cut, not rounded, to two decimal places: 2.999 gives 2.99.
+        /// </summary>
+        public static decimal TruncarDuasCasasDecimais(this decimal valor)
+        {
+            return decimal.Truncate(valor * 100m) / 100m;
+        }
     }
 }

@@ -94,5 +94,51 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 ? Math.Round(valor, casasDecimais, MidpointRounding.AwayFromZero)
                 : decimal.Zero;
         }
+
+        /// <summary>
+        /// The text padded on the left with caractere up to tamanho characters: "7" with 3 and '0'
+        /// gives "007". Longer text is kept whole.
+        /// </summary>
+        public static string PreencherComCaractereEsquerda(this string texto, int tamanho, char caractere)
+        {
+            return texto.PadLeft(tamanho, caractere);
+        }
+
+        /// <summary>
+        /// Only the digits of the text: "12.345-6" gives "123456"; null gives an empty text.
+        /// </summary>
+        public static string ApenasNumeros(this string texto)
+        {
+            return texto == null ? string.Empty : new string(texto.Where(char.IsDigit).ToArray());
+        }
+
+        /// <summary>
+        /// The whole number in the text; zero when it holds none.
+        /// </summary>
+        public static int ToInt(this string texto)
+        {
+            int.TryParse(texto, NumberStyles.Integer, CultureInfo.InvariantCulture, out var valor);
+            return valor;
+        }
+
+        /// <summary>
+        /// Runs of blanks become one space and the ends are trimmed: "  a   b " gives "a b". Null
+        /// gives an empty text.
+        /// </summary>
+        public static string LimparEspacos(this string texto)
+        {
+            if (texto == null)
+                return string.Empty;
+
+            return string.Join(" ", texto.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        /// <summary>
+        /// Null for blank text, so blank and missing read the same; other text as it is.
+        /// </summary>
+        public static string IsEmptyUseNull(this string texto)
+        {
+            return string.IsNullOrWhiteSpace(texto) ? null : texto;
+        }
     }
 }

@@ -77,7 +77,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Farmacia.Pbms
 
             // The file name has no sequence number, so a second request of the same type
             // overwrites a file that has not yet been consumed.
-            File.WriteAllLines(Path.Combine(DiretorioEnvio, nomeArquivo), arquivo);
+            System.IO.File.WriteAllLines(Path.Combine(DiretorioEnvio, nomeArquivo), arquivo);
             GerarLog(arquivo, nomeArquivo);
         }
 
@@ -120,7 +120,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Farmacia.Pbms
                         continue;
 
                     nomeArquivo = fileInfo.FullName;
-                    retorno = File.ReadAllLines(nomeArquivo, System.Text.Encoding.Default);
+                    retorno = System.IO.File.ReadAllLines(nomeArquivo, System.Text.Encoding.Default);
 
                     // A file with the right name but another sequence number is left in place and
                     // checked again on later passes.
@@ -140,7 +140,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Farmacia.Pbms
             }
 
             // Removes the reply so that a later request of the same type cannot read it again.
-            File.Delete(Path.Combine(DiretorioResposta, nomeArquivo));
+            System.IO.File.Delete(Path.Combine(DiretorioResposta, nomeArquivo));
 
             return retorno;
         }
@@ -153,7 +153,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Farmacia.Pbms
 
         private bool VerificarArquivoEmUso(string arquivo)
         {
-            try { File.ReadAllLines(arquivo); return false; }
+            try { System.IO.File.ReadAllLines(arquivo); return false; }
             catch (Exception) { return true; }
         }
 
@@ -185,7 +185,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Farmacia.Pbms
                 return;
 
             nomeArquivo = nomeArquivo + "_" + DateTime.Now.ToString("ddMMyyyy_HHmmss");
-            File.WriteAllLines(Path.Combine(caminhoLog, nomeArquivo), arquivo);
+            System.IO.File.WriteAllLines(Path.Combine(caminhoLog, nomeArquivo), arquivo);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Farmacia.Pbms
             var linha0 = Retorno.First();
             // Only the exact text "OK" at columns 6 and 7 counts as success. A line shorter than
             // eight characters throws.
-            Status = linha0.Substring(6, 2) == "OK" ? Status.Sucesso : Status.Erro;
+            Status = linha0.Substring(6, 2) == "OK" ? Status.Ok : Status.Erro;
 
             // The message occupies columns 8 to 47. A shorter line throws on this substring, and
             // the exception is caught, so the message becomes empty instead of holding the partial

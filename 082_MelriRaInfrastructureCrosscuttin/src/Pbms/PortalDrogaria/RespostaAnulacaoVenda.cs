@@ -14,7 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Farmacia.Pbms.PortalDrogaria {
             var resposta = new EnvioAnulacaoVendaResp();
             resposta.Assign(arquivoPortalDrogaria);
 
-            Status = resposta.StatusMensagem <= 9 ? Status.Sucesso : Status.Erro;
+            Status = resposta.StatusMensagem <= 9 ? Status.Ok : Status.Erro;
             MensagemRetorno = resposta.InstrucoesAtendendente.LimparEspacos();
         }
 

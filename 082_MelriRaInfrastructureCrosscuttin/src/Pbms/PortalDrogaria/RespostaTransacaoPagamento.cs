@@ -18,7 +18,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Farmacia.Pbms.PortalDrogaria
             resposta.Assign(arquivoPortalDrogaria);
 
             // Any status up to 9 counts as success, and a missing status (0) does too.
-            Status = resposta.StatusMensagem <= 9 ? Status.Sucesso : Status.Erro;
+            Status = resposta.StatusMensagem <= 9 ? Status.Ok : Status.Erro;
             MensagemRetorno = resposta.InstrucoesAtendendente.LimparEspacos();
             NumeroAutorizacao = resposta.NsuAdministradora;
             ReciboImpressao = resposta.Comprovante;

@@ -49,7 +49,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Farmacia.Pbms.VidaLink
             // authorization (12). Larger numbers widen the line and shift the later fields.
             arquivo.Add(NumeroSequencial + Funcao + NumeroPdv.ToString("0000") + NumeroDocumentoFiscal.ToString("000000") + NumeroAutorizacao);
             // ProdutosVendidos must be set before the file is built, or Select throws.
-            arquivo.AddRange(ProdutosVendidos.Select(x => (string) x.Obter().Conteudo));
+            arquivo.AddRange(ProdutosVendidos.Select(x => (string)((dynamic)x.Obter()).Conteudo));
             return arquivo;
         }
     }
