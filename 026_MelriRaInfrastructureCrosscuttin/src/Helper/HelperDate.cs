@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Infrastructure.Crosscutting.Helper
 {

@@ -26,5 +26,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         {
             return decimal.Truncate(valor * 100m) / 100m;
         }
+
+        /// <summary>
+        /// The amount rounded to two decimal places, halves away from zero: 1.005 gives 1.01.
+        /// </summary>
+        public static decimal ArredondarParaDuasCasasDecimais(this decimal valor)
+        {
+            return decimal.Round(valor, 2, System.MidpointRounding.AwayFromZero);
+        }
     }
 }

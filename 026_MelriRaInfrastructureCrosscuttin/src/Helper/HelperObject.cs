@@ -13,5 +13,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// The object as a T; null (or T's default) when it is not one.
         /// </summary>
         public static T To<T>(this object objeto) => objeto is T valor ? valor : default(T);
+
+        /// <summary>
+        /// The value as text; an empty text for null.
+        /// </summary>
+        public static string ToStringOrEmpty(this object objeto) => objeto?.ToString() ?? string.Empty;
     }
 }

@@ -113,7 +113,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Tef.Classes
         /// </summary>
         public void LerArquivo(String nomeArquivo)
         {
-            if (!File.Exists(nomeArquivo))
+            if (!System.IO.File.Exists(nomeArquivo))
             {
                 throw new TefArquivoNaoEncontradoException(nomeArquivo);
             }

@@ -20,8 +20,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Tef.Classes
             {
                 Directory.CreateDirectory(vDiretorio);
             }
-            if (File.Exists(arquivo)) { File.Delete(arquivo); }
-            if (File.Exists(arquivo))
+            if (System.IO.File.Exists(arquivo)) { System.IO.File.Delete(arquivo); }
+            if (System.IO.File.Exists(arquivo))
             {
                 throw new Exception("Erro ao apagar o arquivo:" + Environment.NewLine + arquivo);
             }

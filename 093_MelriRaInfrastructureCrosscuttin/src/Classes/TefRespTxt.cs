@@ -178,13 +178,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Tef.Classes
                         leuQtdParcelas = true;
                         break;
                     case 22:
-                        // Round-trips the date through text and DateTime.Parse under the current
-                        // culture. Field 23 then adds the time of day.
-                        var tmpDataAux = DateTime.Parse(HelperDate.FormatarData(linha.Informacao.AsDate, Enum.FormatoData.DDMMYYYY));
-                        DataHoraTransacaoComprovante = new DateTime(tmpDataAux.Ticks);
+                        // The date of the receipt; field 23 then adds the time of day.
+                        DataHoraTransacaoComprovante = linha.Informacao.AsDate.Date;
                         break;
                     case 23:
-                        var tmpHora = DateTime.Parse(HelperTime.FormatarHora(linha.Informacao.AsTime, Enum.FormatoHora.HHMMSS));
+                        var tmpHora = linha.Informacao.AsTime;
 
                         // Only hours, minutes and seconds are added. If field 22 is missing, the
                         // time lands on the ticks-0 date.
@@ -558,7 +556,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Tef.Classes
             // that file turns logging on.
             string caminhoLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LogTef.txt");
 
-            if (!File.Exists(caminhoLog))
+            if (!System.IO.File.Exists(caminhoLog))
                 return;
 
             using (System.IO.StreamWriter writer = new System.IO.StreamWriter(caminhoLog, true))

@@ -71,9 +71,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Tef.Classes
         /// </summary>
         public static void ApagarArquivoDeControleSitef(string nome)
         {
-            if (File.Exists(nome))
+            if (System.IO.File.Exists(nome))
             {
-                File.Delete(nome);
+                System.IO.File.Delete(nome);
             }
         }
 

@@ -1,4 +1,4 @@
-namespace MelriRa.Infrastructure.Crosscutting.Helper
+namespace MelriRa.Infrastructure.Crosscutting.Enum
 {
     /// <summary>
     /// Date layouts written by HelperDate.FormatarData; each name spells its pattern.

@@ -1,4 +1,4 @@
-namespace MelriRa.Infrastructure.Crosscutting.Helper
+namespace MelriRa.Infrastructure.Crosscutting.Enum
 {
     /// <summary>
     /// Time layouts written by HelperTime.FormatarHora.
