@@ -1,6 +1,7 @@
 namespace MelriRa.Application.ServiceAgents.ServiceReferenceHabilitacao {
     using System.Runtime.Serialization;
     using System;
+    using MelriRa.Application.Dtos.Common;
     
     
     /// <summary>

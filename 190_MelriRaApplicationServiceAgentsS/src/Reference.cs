@@ -101,7 +101,7 @@ namespace MelriRa.Application.ServiceAgents.ServiceReferenceHabilitacao {
             return base.Channel.RetornarXml(habilitarCompletoDto);
         }
         
-        public string[] GerarNovosSeriais(MelriRa.Domain.Enumerations.SerialSistema serialSistema, MelriRa.Domain.Enumerations.SerialSistema sistemaOrigem, int quantidade, string versao, bool atualizacao) {
+        public string[] GerarNovosSeriais(SerialSistema serialSistema, SerialSistema sistemaOrigem, int quantidade, string versao, bool atualizacao) {
             return base.Channel.GerarNovosSeriais(serialSistema, sistemaOrigem, quantidade, versao, atualizacao);
         }
         
@@ -133,7 +133,7 @@ namespace MelriRa.Application.ServiceAgents.ServiceReferenceHabilitacao {
             return base.Channel.AdicionarLicencas(idHabilitacao, quantidade, numeroNota);
         }
         
-        public bool AlterarVersaoSistema(string serial, MelriRa.Domain.Enumerations.SerialSistema sistema, string justificativa, string nomeUsuario) {
+        public bool AlterarVersaoSistema(string serial, SerialSistema sistema, string justificativa, string nomeUsuario) {
             return base.Channel.AlterarVersaoSistema(serial, sistema, justificativa, nomeUsuario);
         }
         
@@ -445,7 +445,7 @@ namespace MelriRa.Application.ServiceAgents.ServiceReferenceHabilitacao {
                 base(binding, remoteAddress) {
         }
         
-        public string ProcessarHabilitacaoPeloDocumentoDoUsuario(string documentoRevenda, string documento, string nomeUsuario, MelriRa.Domain.Enumerations.SerialSistema sistema, string versao) {
+        public string ProcessarHabilitacaoPeloDocumentoDoUsuario(string documentoRevenda, string documento, string nomeUsuario, SerialSistema sistema, string versao) {
             return base.Channel.ProcessarHabilitacaoPeloDocumentoDoUsuario(documentoRevenda, documento, nomeUsuario, sistema, versao);
         }
         
@@ -658,7 +658,7 @@ namespace MelriRa.Application.ServiceAgents.ServiceReferenceHabilitacao {
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHabilitacaoG4Service/ProcessarHabilitacaoPeloDocumentoDoUsuari" +
             "o", ReplyAction="http://tempuri.org/IHabilitacaoG4Service/ProcessarHabilitacaoPeloDocumentoDoUsuari" +
             "oResponse")]
-        string ProcessarHabilitacaoPeloDocumentoDoUsuario(string documentoRevenda, string documento, string nomeUsuario, MelriRa.Domain.Enumerations.SerialSistema sistema, string versao);
+        string ProcessarHabilitacaoPeloDocumentoDoUsuario(string documentoRevenda, string documento, string nomeUsuario, SerialSistema sistema, string versao);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IHabilitacaoG4Service/RetornarNomeUsuarioHabilitacaoG4PorDocum" +
             "ento", ReplyAction="http://tempuri.org/IHabilitacaoG4Service/RetornarNomeUsuarioHabilitacaoG4PorDocum" +
