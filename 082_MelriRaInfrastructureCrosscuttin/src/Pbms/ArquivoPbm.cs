@@ -179,7 +179,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Farmacia.Pbms
         /// </summary>
         protected void GerarLog(IEnumerable<string> arquivo, string nomeArquivo)
         {
-            var caminhoLog = Path.Combine(Path.GetPathRoot(Environment.SystemDirectory), "LOG_PBM");
+            // The system folder ends in a separator so that its root is found also where it is empty
+            // (Mono on Linux), where the root is "/".
+            var caminhoLog = Path.Combine(Path.GetPathRoot(Environment.SystemDirectory + Path.DirectorySeparatorChar), "LOG_PBM");
 
             if (!Directory.Exists(caminhoLog))
                 return;
