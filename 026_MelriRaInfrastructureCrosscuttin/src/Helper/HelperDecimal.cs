@@ -20,19 +20,24 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
-        /// The amount cut, not rounded, to two decimal places: 2.999 gives 2.99.
+        /// The value cut, not rounded, to casasDecimais places: 49.99853 to 2 places is 49.99.
         /// </summary>
-        public static decimal TruncarDuasCasasDecimais(this decimal valor)
+        public static decimal TruncarValor(this decimal valor, int casasDecimais)
         {
-            return decimal.Truncate(valor * 100m) / 100m;
+            var fator = 1m;
+            for (var i = 0; i < casasDecimais; i++)
+                fator *= 10;
+
+            return decimal.Truncate(valor * fator) / fator;
         }
 
+        public static decimal TruncarDuasCasasDecimais(this decimal valor) => TruncarValor(valor, 2);
+
         /// <summary>
-        /// The amount rounded to two decimal places, halves away from zero: 1.005 gives 1.01.
+        /// The value rounded to casasDecimais places, a half going away from zero.
         /// </summary>
-        public static decimal ArredondarParaDuasCasasDecimais(this decimal valor)
-        {
-            return decimal.Round(valor, 2, System.MidpointRounding.AwayFromZero);
-        }
+        public static decimal Arredondar(this decimal valor, int casasDecimais) => decimal.Round(valor, casasDecimais, System.MidpointRounding.AwayFromZero);
+
+        public static decimal ArredondarParaDuasCasasDecimais(this decimal valor) => Arredondar(valor, 2);
     }
 }
