@@ -11,6 +11,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         AaaaMmDd,
         ddmmaa,
         DiaMesAnoSemBarraAbreviado,
-        MMdd
+        MMdd,
+        MesDiaAno,
+        Ano,
+        DataExtenso
     }
 }

@@ -31,6 +31,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("ddMMyy", CultureInfo.InvariantCulture);
                 case FormatoData.MMdd:
                     return data.ToString("MMdd", CultureInfo.InvariantCulture);
+                case FormatoData.MesDiaAno:
+                    return data.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+                case FormatoData.Ano:
+                    return data.ToString("yyyy", CultureInfo.InvariantCulture);
+                case FormatoData.DataExtenso:
+                    return data.ToString("d 'de' MMMM 'de' yyyy", new CultureInfo("pt-BR"));
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }

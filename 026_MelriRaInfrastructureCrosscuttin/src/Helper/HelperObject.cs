@@ -18,5 +18,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// The value as text; an empty text for null.
         /// </summary>
         public static string ToStringOrEmpty(this object objeto) => objeto?.ToString() ?? string.Empty;
+
+        /// <summary>
+        /// True when the object is a T itself, not a class derived from it; false for null.
+        /// </summary>
+        public static bool IsExactlyObject<T>(this object objeto) => objeto != null && objeto.GetType() == typeof(T);
     }
 }

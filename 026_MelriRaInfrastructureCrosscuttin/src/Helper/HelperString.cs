@@ -197,6 +197,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
+        /// The text without dots, slashes and hyphens: "12.345/6-7" gives "1234567".
+        /// </summary>
+        public static string RemoverPontoBarraHifen(this string texto)
+        {
+            return texto?.Replace(".", string.Empty).Replace("/", string.Empty).Replace("-", string.Empty);
+        }
+
+        /// <summary>
         /// Null for blank text, so blank and missing read the same; other text as it is.
         /// </summary>
         public static string IsEmptyUseNull(this string texto)

@@ -1,10 +1,11 @@
+using MelriRa.Infrastructure.Crosscutting.File;
 using System;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using static MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
+using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
@@ -110,7 +111,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// Copies the same fields into the NFC-e layout, which writes a mapped document code
         /// instead of the raw enum value.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return RegistroA2PafNfce.Criar()
             .ComData(Data)

@@ -4,7 +4,7 @@ using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using static MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
+using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {

@@ -1,5 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Extensions;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
@@ -91,8 +91,8 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 Formatos.FormatarNumericoPafEcf(CNPJ, 14) +
                 Formatos.FormatarAlfanumericoPafEcf(NumeroDaBomba, 3) +
                 Formatos.FormatarAlfanumericoPafEcf(NumeroDoBico, 3) +
-                HelperDate.FormatarData(DataHoraDaSubstituicao, Enum.FormatoData.DDMMYYYY) +
-                HelperTime.FormatarHora(DataHoraDaSubstituicao, Enum.FormatoHora.HHMMSS) +
+                HelperDate.FormatarData(DataHoraDaSubstituicao, Enum.FormatoData.DdMmAaaa) +
+                HelperTime.FormatarHora(DataHoraDaSubstituicao, Enum.FormatoHora.HHmmss) +
                 Formatos.Evidenciar(Formatos.FormatarAlfanumericoPafEcf(MotivoDaSubstituicao, 50, false), ChaveValida) +
                 Formatos.FormatarNumericoPafEcf(CNPJDaEmpresaQueEfetuouASubstituicao, 14) +
                 Formatos.FormatarNumericoPafEcf(CPFDoTecnicoQueEfetuouASubstituicao, 11) +
@@ -105,7 +105,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// B2 has no electronic consumer invoice form, so callers must handle a null result.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return null;
         }

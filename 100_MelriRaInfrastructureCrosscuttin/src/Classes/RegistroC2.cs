@@ -1,5 +1,5 @@
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Extensions;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
@@ -157,22 +157,22 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         {
             return Formatos.FormatarAlfanumericoPafEcf(REG, 2, false) +
                 Formatos.FormatarNumericoPafEcf(CNPJ, 14) + 
-                Formatos.FormatarAlfanumericoPafEcf(HelperString.CopiarTextoDaDireitaParaEsquerda(HelperString.RemoverPontoBarraHifen(IdDoAbastecimento), 15),15, false) +
+                Formatos.FormatarAlfanumericoPafEcf(HelperString.CopiarTexto(HelperString.RemoverPontoBarraHifen(IdDoAbastecimento), Sentido.Direita, 15),15, false) +
                 Formatos.FormatarAlfanumericoPafEcf(NumeroDoTanque, 3, false) +
                 Formatos.FormatarAlfanumericoPafEcf(NumeroDaBomba, 3, false) +
                 Formatos.FormatarAlfanumericoPafEcf(NumeroDoBico, 3) +
                 Formatos.Evidenciar(Formatos.FormatarAlfanumericoPafEcf(Combustivel, 20, false), ChaveValida) +
-                HelperDate.FormatarData(DataDoAbastecimento, Enum.FormatoData.DDMMYYYY) +
-                HelperTime.FormatarHora(HorarioDoAbastecimento, Enum.FormatoHora.HHMMSS) +
+                HelperDate.FormatarData(DataDoAbastecimento, Enum.FormatoData.DdMmAaaa) +
+                HelperTime.FormatarHora(HorarioDoAbastecimento, Enum.FormatoHora.HHmmss) +
                 Formatos.FormatarNumericoPafEcf(EncerranteInicial, 15, 3, false) +
                 Formatos.FormatarNumericoPafEcf(EncerranteFinal, 15, 3, false) +
                 Formatos.FormatarAlfanumericoPafEcf(HelperEnum.RetornarDescricaoPeloValor<DescricaoAttribute>(StatusDoAbastecimento), 10, false) +
                 Formatos.FormatarAlfanumericoPafEcf(NumeroDeFabricacaoDoEcf, 20, false) +
 
                 (Data != DateTime.MinValue ? 
-                HelperDate.FormatarData(Data, FormatoData.DDMMYYYY) : Formatos.FormatarNumericoPafEcf(0, 8 ))+
+                HelperDate.FormatarData(Data, FormatoData.DdMmAaaa) : Formatos.FormatarNumericoPafEcf(0, 8 ))+
 
-                (Hora != DateTime.MinValue ? HelperTime.FormatarHora(Hora, FormatoHora.HHMMSS) : Formatos.FormatarNumericoPafEcf(0, 6)) +
+                (Hora != DateTime.MinValue ? HelperTime.FormatarHora(Hora, FormatoHora.HHmmss) : Formatos.FormatarNumericoPafEcf(0, 6)) +
 
                 (COO > 0 ? Formatos.FormatarNumericoPafEcf(COO, 9) : Formatos.FormatarNumericoPafEcf(0, 9)) +
 
@@ -181,7 +181,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 Formatos.FormatarNumericoPafEcf(VolumeComercializado, 10, 3, false);
         }
 
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return null;
         }

@@ -1,5 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Extensions;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
@@ -91,7 +91,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 // The check compares the formatted text with "01/01/0001", meaning an unset
                 // DateTime. Every read of an unset date adds another entry to Erros, so Layout
                 // followed by ObterRegistroPafNfce records it twice.
-                if ( HelperDate.FormatarData(_dataDoDav, Enum.FormatoData.YYYYMMDD) == "01/01/0001")
+                if ( HelperDate.FormatarData(_dataDoDav, Enum.FormatoData.AaaaMmDd) == "01/01/0001")
                 {
                     Erros.Add("Campo Data não foi informado.");
                 }
@@ -124,7 +124,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 Formatos.Evidenciar(Formatos.FormatarAlfanumericoPafEcf(ModeloDoEcf, 20, false), ChaveValida) +
                 Formatos.FormatarNumericoPafEcf(COO, 9) +
                 Formatos.FormatarAlfanumericoPafEcf(NumeroDoDav, 13) +
-                HelperDate.FormatarData(DataDoDav, FormatoData.DDMMYYYY) +
+                HelperDate.FormatarData(DataDoDav, FormatoData.DdMmAaaa) +
                 Formatos.FormatarAlfanumericoPafEcf(HelperEnum.RetornarDescricaoPeloValor<DescricaoPafEcfAttribute>(Tipo), 30, false) +
                 Formatos.FormatarNumericoPafEcf(ValorTotalDoDav, 8, 2, false) +
                 Formatos.FormatarNumericoPafEcf(COODocumentoFiscalVinculado, 9) +
@@ -137,7 +137,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// Copies only the fields the invoice form has. Device data, COO and the linked-document
         /// numbers are dropped, and reading DataDoDav here can log the missing-date error.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return RegistroD2PafNfce.Criar()
                 .ComCNPJ(CNPJ)

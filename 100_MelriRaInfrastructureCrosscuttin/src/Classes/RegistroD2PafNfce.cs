@@ -1,5 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Extensions;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
@@ -16,7 +16,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     /// The short D2 form for electronic consumer invoices: the same REG as the full D2, but without
     /// the device fields. Instances come only from Criar and the Com… chain.
     /// </summary>
-    public class RegistroD2PafNfce : Registro, IRegistroD2, IRegistroPafNfce
+    public class RegistroD2PafNfce : Registro, IRegistroD2, IRegistro
     {
 
         private RegistroD2PafNfce()
@@ -75,7 +75,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             return Formatos.FormatarAlfanumericoPafEcf(REG, 2, false) +
                 Formatos.FormatarNumericoPafEcf(CNPJ, 14) +
                 Formatos.FormatarAlfanumericoPafEcf(NumeroDoDav, 13) +
-                HelperDate.FormatarData(DataDoDav, FormatoData.DDMMYYYY) +
+                HelperDate.FormatarData(DataDoDav, FormatoData.DdMmAaaa) +
                 Formatos.FormatarAlfanumericoPafEcf(HelperEnum.RetornarDescricaoPeloValor<DescricaoPafEcfAttribute>(Tipo), 30, false) +
                 Formatos.FormatarNumericoPafEcf(ValorTotalDoDav, 8, 2, false) +
                 Formatos.FormatarAlfanumericoPafEcf(NomeDoAdquirente, 40, false) +

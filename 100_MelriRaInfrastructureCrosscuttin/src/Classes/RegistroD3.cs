@@ -1,7 +1,9 @@
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
+    using MelriRa.Infrastructure.Crosscutting.File;
     using Attribute;
     using Enum;
+    using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
     using Helper;
     using Interfaces;
     using NetFramework.File;
@@ -39,9 +41,9 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                             decimal valorTotalLiquido, Tributacao situacaoTributaria, IndicadorDeCancelamento indicadorDeCancelamento, int casasDecimaisDaQuantidade, int casasDecimaisDoValorUnitario)
         {
             this._dataInclusao = dataInclusao;
-            // The rate is kept only for the FF and SUBSTITUICAO_TRIBUTARIA tax situations; for
+            // The rate is kept only for the taxed and substitution situations; for
             // every other situation it is forced to zero, whatever the caller passes.
-            this.Aliquota = situacaoTributaria == Tributacao.FF || situacaoTributaria == Tributacao.SUBSTITUICAO_TRIBUTARIA ? aliquota : decimal.Zero;
+            this.Aliquota = situacaoTributaria == Tributacao.Tributado || situacaoTributaria == Tributacao.SubstituicaoTributaria ? aliquota : decimal.Zero;
             this.NumeroDoDav = numeroDoDav;
             this.NumeroDoItem = numeroDoItem;
             this.CodigoDoProdutoOuServico = codigoDoProdutoOuServico;
@@ -89,7 +91,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 // The default DateTime formats as "01/01/0001", so an unset date adds an error to
                 // Erros each time this getter is read, while the value is still returned and
                 // written to the line.
-                if (_dataInclusao.FormatarData(FormatoData.DDMMYYYY) == "01/01/0001")
+                if (_dataInclusao.FormatarData(FormatoData.DdMmAaaa) == "01/01/0001")
                     Erros.Add("Campo Data não foi informado.");
                 return _dataInclusao;
             }
@@ -178,7 +180,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // eight digits.
             return Types.Formatos.FormatarAlfanumericoPafEcf(REG, 2, false)
                  + Types.Formatos.FormatarAlfanumericoPafEcf(NumeroDoDav, 13)
-                 + Helper.HelperDate.FormatarData(DataInclusao, FormatoData.YYYYMMDD)
+                 + Helper.HelperDate.FormatarData(DataInclusao, FormatoData.AaaaMmDd)
                  + Types.Formatos.FormatarNumericoPafEcf(NumeroDoItem, 3)
                  + Types.Formatos.FormatarAlfanumericoPafEcf(CodigoDoProdutoOuServico, 14, false)
                  + Types.Formatos.Evidenciar(Types.Formatos.FormatarAlfanumericoPafEcf(Descricao, 100, false), ChaveValida)
@@ -199,7 +201,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// Obtem Registro
         /// </summary>
         /// <returns>Cupom Fiscal</returns>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return this;
         }

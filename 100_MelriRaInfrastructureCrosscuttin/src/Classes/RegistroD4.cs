@@ -1,7 +1,9 @@
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
+    using MelriRa.Infrastructure.Crosscutting.File;
     using Attribute;
     using Enum;
+    using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
     using Helper;
     using Interfaces;
     using NetFramework.File;
@@ -52,9 +54,9 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                             TipoDeAlteracao tipoDeAlteracao)
         {
             this._dataAlteracao = dataAlteracao;
-            // Same rule as D3: the rate is kept only for FF and SUBSTITUICAO_TRIBUTARIA and zeroed
+            // Same rule as D3: the rate is kept only for taxed and substitution items and zeroed
             // otherwise. When built from a D3 it is already filtered, so this does nothing more.
-            this.Aliquota = situacaoTributaria == Tributacao.FF || situacaoTributaria == Tributacao.SUBSTITUICAO_TRIBUTARIA ? aliquota : decimal.Zero;
+            this.Aliquota = situacaoTributaria == Tributacao.Tributado || situacaoTributaria == Tributacao.SubstituicaoTributaria ? aliquota : decimal.Zero;
             this.NumeroDoDav = numeroDoDav;
             // Date and time come from the same value. The date field writes only the day part and
             // HoraAlteracao writes only the time part.
@@ -104,7 +106,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             {
                 // An unset DateTime formats as "01/01/0001", and reading it adds an error to Erros
                 // but still returns the value.
-                if (_dataAlteracao.FormatarData(FormatoData.DDMMYYYY) == "01/01/0001")
+                if (_dataAlteracao.FormatarData(FormatoData.DdMmAaaa) == "01/01/0001")
                     Erros.Add("Campo Data não foi informado.");
                 return _dataAlteracao;
             }
@@ -197,8 +199,8 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // 2+13+8+6+14+100+7+3+8+8+8+14+1+4+1+1+1+1 = 200 characters.
             return Types.Formatos.FormatarAlfanumericoPafEcf(REG, 2, false)
                     + Types.Formatos.FormatarAlfanumericoPafEcf(NumeroDoDav, 13)
-                    + Helper.HelperDate.FormatarData(DataAlteracao, FormatoData.YYYYMMDD)
-                    + HelperTime.FormatarHora(HoraAlteracao, FormatoHora.HHMMSS)
+                    + Helper.HelperDate.FormatarData(DataAlteracao, FormatoData.AaaaMmDd)
+                    + HelperTime.FormatarHora(HoraAlteracao, FormatoHora.HHmmss)
                     + Types.Formatos.FormatarAlfanumericoPafEcf(CodigoDoProdutoOuServico, 14, false)
                     + Types.Formatos.Evidenciar(Types.Formatos.FormatarAlfanumericoPafEcf(Descricao, 100, false), ChaveValida)
                     + Types.Formatos.FormatarNumericoPafEcf(Quantidade, 7, CasasDecimaisDaQuantidade, false)
@@ -219,7 +221,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// Obtem Registro
         /// </summary>
         /// <returns>Log de Alterção do Cupom Fiscal</returns>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return this;
         }

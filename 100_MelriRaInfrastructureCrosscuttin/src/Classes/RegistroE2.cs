@@ -1,7 +1,9 @@
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
+    using MelriRa.Infrastructure.Crosscutting.File;
     using Attribute;
     using Enum;
+    using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
     using Helper;
     using Interfaces;
     using NetFramework.File;
@@ -36,7 +38,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             this.QuantidadeEmEstoque = quantidadeEmEstoque;
             // The measure is derived once from the quantity here. If QuantidadeEmEstoque is set
             // later, the measure is not recalculated. Zero counts as positive.
-            this.MensuracaoDoEstoque = quantidadeEmEstoque < decimal.Zero ? MensuracaoDoEstoque.NEGATIVA : MensuracaoDoEstoque.POSITIVA;
+            this.MensuracaoDoEstoque = quantidadeEmEstoque < decimal.Zero ? MensuracaoDoEstoque.Negativo : MensuracaoDoEstoque.Positivo;
         }
 
         /// <summary>
@@ -123,7 +125,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// Obtem Registro
         /// </summary>
         /// <returns>Inventário</returns>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return this;
         }

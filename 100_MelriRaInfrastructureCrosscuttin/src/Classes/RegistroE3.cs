@@ -1,6 +1,8 @@
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
+    using MelriRa.Infrastructure.Crosscutting.File;
     using Enum;
+    using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
     using Helper;
     using Interfaces;
     using NetFramework.File;
@@ -94,15 +96,15 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 + Types.Formatos.FormatarAlfanumericoPafEcf(TipoDeEcf, 7, false)
                 + Types.Formatos.FormatarAlfanumericoPafEcf(MarcaDoEcf, 20, false)
                 + Types.Formatos.Evidenciar(Types.Formatos.FormatarAlfanumericoPafEcf(ModeloDoEcf, 20, false), ChaveValida)
-                + Helper.HelperDate.FormatarData(DataHoraDoEstoque, FormatoData.YYYYMMDD)
-                + HelperTime.FormatarHora(DataHoraDoEstoque, FormatoHora.HHMMSS);
+                + Helper.HelperDate.FormatarData(DataHoraDoEstoque, FormatoData.AaaaMmDd)
+                + HelperTime.FormatarHora(DataHoraDoEstoque, FormatoHora.HHmmss);
         }
 
         /// <summary>
         /// Esse Registro Não Possui Esta Referência.
         /// </summary>
         /// <returns>Null - Esse Registro Não Possui Esta Referência</returns>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             // This record has no PAF-NFC-e counterpart, so callers get null here and must handle
             // it.

@@ -1,6 +1,7 @@
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
     using Enum;
+    using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
     using Interfaces;
     using NetFramework.File;
     using System;
@@ -111,7 +112,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                     + Types.Formatos.FormatarNumericoPafEcf(COO, 9)
                     + Types.Formatos.FormatarNumericoPafEcf(CCF, 9)
                     + Types.Formatos.FormatarNumericoPafEcf(ValorTroco, 13, 2, false)
-                    + Helper.HelperDate.FormatarData(DataDoTroco, FormatoData.YYYYMMDD)
+                    + Helper.HelperDate.FormatarData(DataDoTroco, FormatoData.AaaaMmDd)
                     + Types.Formatos.FormatarNumericoPafEcf(CPFDoAdquirenteDoTitulo, 14)
                     + Types.Formatos.FormatarNumericoPafEcf(NumeroDoTituloDeCapitalizacaoAdquirido, 7)
                     + Types.Formatos.FormatarNumericoPafEcf(CnpjDaEntidadeRecebedoraDaDoacao, 14);

@@ -1,5 +1,6 @@
 using System;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
@@ -48,7 +49,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // The order flag is derived only from whether a discount exists, not from the
             // surcharge. For example, a discount of 0 with a surcharge of 5 still yields
             // AcrescimoAntesDoDesconto.
-            IndicadorOrdemAplicacaoDescontoAcrescimoSubtotal = (DescontoSubtotal > 0 ? IndicadorDeOrdemDeAplicacaoDeDescontoEAcrescimoEmSubtotal.DescontoAntesdoAcrescimo : IndicadorDeOrdemDeAplicacaoDeDescontoEAcrescimoEmSubtotal.AcrescimoAntesDoDesconto);
+            IndicadorOrdemAplicacaoDescontoAcrescimoSubtotal = (DescontoSubtotal > 0 ? IndicadorDeOrdemDeAplicacaoDeDescontoEAcrescimoEmSubtotal.Desconto : IndicadorDeOrdemDeAplicacaoDeDescontoEAcrescimoEmSubtotal.Acrescimo);
             NomeAdquirente = nomeAdquirente;
             CPFCNPJAdquirente = cpfcnpjAdquirente;
             NumeroNotaFiscal = numeroNotaFiscal;
@@ -79,7 +80,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 // An unset DateTime formats as 01/01/0001, which is treated as "not informed".
                 // Every read of DataEmissao, including each call to Layout, appends another error
                 // entry for the same missing date.
-                if (_dataEmissao.FormatarData(Enum.FormatoData.dd_MM_yyyy).Equals("01/01/0001"))
+                if (_dataEmissao.FormatarData(Enum.FormatoData.DiaMesAno).Equals("01/01/0001"))
                 {
                     Erros.Add("Campo Data não foi informado.");
                 }
@@ -139,7 +140,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // written as its numeric enum value in 1 digit.
             return Formatos.FormatarAlfanumericoPafEcf(REG, 2)
                                     + Formatos.FormatarNumericoPafEcf(CNPJ, 14)
-                                    + DataEmissao.FormatarData(Enum.FormatoData.yyyyMMdd)
+                                    + DataEmissao.FormatarData(Enum.FormatoData.AaaaMmDd)
                                     + Formatos.FormatarNumericoPafEcf(Subtotal, 14, 2)
                                     + Formatos.FormatarNumericoPafEcf(DescontoSubtotal, 13, 2)
                                     + Formatos.FormatarAlfanumericoPafEcf(IndicadorTipoDescontoSubtotal.RetornarDescricaoPeloValor<Attribute.DescricaoAttribute>(), 1)
@@ -164,7 +165,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// check for null. Buyer name, cancellation flag and order flag are not carried over,
         /// because the derived record has no such fields.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             if(TipoDocumento != TipoDocumentoRegistroJ.NotaFiscalConsumidorEletronica)
             {

@@ -1,5 +1,6 @@
 using System;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
@@ -14,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     /// different field order: after the net total come the emission type, access key, number,
     /// series and buyer document. It has no cancellation, order or buyer name fields.
     /// </summary>
-    public class RegistroJ1PafNfce : Registro, IRegistroJ1, IRegistroPafNfce
+    public class RegistroJ1PafNfce : Registro, IRegistroJ1, IRegistro
     {
         #region Construtores
         private RegistroJ1PafNfce() : base() { }
@@ -100,7 +101,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // field order in step with the layout expected for this variant.
             return Formatos.FormatarAlfanumericoPafEcf(REG, 2)
                                     + Formatos.FormatarNumericoPafEcf(CNPJ, 14)
-                                    + DataEmissao.FormatarData(Enum.FormatoData.yyyyMMdd)
+                                    + DataEmissao.FormatarData(Enum.FormatoData.AaaaMmDd)
                                     + Formatos.FormatarNumericoPafEcf(Subtotal, 14, 2)
                                     + Formatos.FormatarNumericoPafEcf(DescontoSubtotal, 13, 2)
                                     + Formatos.FormatarAlfanumericoPafEcf(IndicadorTipoDescontoSubtotal.RetornarDescricaoPeloValor<Attribute.DescricaoAttribute>(), 1)

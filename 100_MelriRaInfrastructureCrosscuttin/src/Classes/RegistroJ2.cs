@@ -1,3 +1,4 @@
+using MelriRa.Infrastructure.Crosscutting.File;
 using System;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
@@ -60,7 +61,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 // An unset DateTime formats as 01/01/0001, and that is taken to mean no date was
                 // given. Each read of an unset date adds one more error, and Layout reads it once
                 // per call.
-                if (_dataEmissao.FormatarData(FormatoData.SemMascara) == "01/01/0001")
+                if (_dataEmissao.FormatarData(FormatoData.AaaaMmDd) == "01/01/0001")
                     Erros.Add("Campo Data não foi informado.");
 
                 // The default date is still returned after the error is logged, so the line is
@@ -110,7 +111,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         {
             return Formatos.FormatarAlfanumericoPafEcf(REG, 2, false) +
                    Formatos.FormatarNumericoPafEcf(CNPJ, 14) +
-                   DataEmissao.FormatarData(FormatoData.SemMascaraNoPipe) +
+                   DataEmissao.FormatarData(FormatoData.AaaaMmDd) +
                    Formatos.FormatarNumericoPafEcf(NumeroItem, 3) +
                    Formatos.FormatarAlfanumericoPafEcf(CodigoProdutoServico, 14, false) +
                    Formatos.FormatarAlfanumericoPafEcf(Descricao, 100, false) +
@@ -134,7 +135,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// Only a consumer e-invoice has an NFC-e form. Any other document type gives null, so
         /// callers must check for null before use.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             if (TipoDocumento == TipoDocumentoRegistroJ.NotaFiscalConsumidorEletronica)
                 return RegistroJ2PafNfce.Criar()

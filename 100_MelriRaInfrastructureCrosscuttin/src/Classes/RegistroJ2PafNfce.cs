@@ -1,3 +1,4 @@
+using MelriRa.Infrastructure.Crosscutting.File;
 using System;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
@@ -12,7 +13,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     /// The NFC-e form of the J2 item line. It is built only through Criar and the chained With
     /// methods, because both constructors are private.
     /// </summary>
-    public class RegistroJ2PafNfce : Registro, IRegistroJ2, IRegistroPafNfce
+    public class RegistroJ2PafNfce : Registro, IRegistroJ2, IRegistro
     {
         private RegistroJ2PafNfce()
         {
@@ -101,7 +102,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         {
             return Formatos.FormatarAlfanumericoPafEcf(REG, 2, false) +
                    Formatos.FormatarNumericoPafEcf(CNPJ, 14) +
-                   DataEmissao.FormatarData(FormatoData.SemMascaraNoPipe) +
+                   DataEmissao.FormatarData(FormatoData.AaaaMmDd) +
                    Formatos.FormatarNumericoPafEcf(NumeroItem, 3) +
                    Formatos.FormatarAlfanumericoPafEcf(CodigoProdutoServico, 14, false) +
                    Formatos.FormatarAlfanumericoPafEcf(Descricao, 100, false) +

@@ -1,3 +1,4 @@
+using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
@@ -71,7 +72,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         }
 
         /// <summary>
-        /// The stored rate is reported only for tax substitution or zero-rate items, and every
+        /// The stored rate is reported only for taxed and tax substitution items, and every
         /// other tax situation reads as 0. For example, a setter value of 18 with any other
         /// situation is written as 0 in the layout.
         /// </summary>
@@ -80,7 +81,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             get
             {
                 if (_situacaoTributaria == Tributacao.SubstituicaoTributaria ||
-                    _situacaoTributaria == Tributacao.AliquotaZero)
+                    _situacaoTributaria == Tributacao.Tributado)
                     return _aliquota;
                 return 0;
             }
@@ -109,7 +110,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// Returns this same object instead of a copy, so changes made through the NFC-e view also
         /// change this record.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return this;
         }

@@ -8,7 +8,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     using System.Diagnostics.CodeAnalysis;
     using Types;
     using Enum;
-    using static Enum.ArquivoTipo;
+    using Enum.ArquivoTipo;
 
     /// <summary>
     /// Registro R01 do Arquivo Mínimo do PAF-ECF.
@@ -198,9 +198,9 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         {
             // An unset DateTime (default 01/01/0001) is written as eight zeros instead of a
             // year-0001 date. Any other value is written as YYYYMMDD.
-            return DataHoraDeInstalacaoDoSoftwareBasico.FormatarData(FormatoData.DD_MM_YYYY) == "01/01/0001"
+            return DataHoraDeInstalacaoDoSoftwareBasico.FormatarData(FormatoData.DiaMesAno) == "01/01/0001"
                 ? 0.FormatarNumericoPafEcf(8)
-                : DataHoraDeInstalacaoDoSoftwareBasico.FormatarData(FormatoData.YYYYMMDD);
+                : DataHoraDeInstalacaoDoSoftwareBasico.FormatarData(FormatoData.AaaaMmDd);
         }
 
         /// <summary>
@@ -212,9 +212,9 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // This uses the same unset-date test as the date part, so an unset install time
             // becomes six zeros rather than "000000" from a real midnight. Both halves must keep
             // the same test so they agree.
-            return DataHoraDeInstalacaoDoSoftwareBasico.FormatarData(FormatoData.DD_MM_YYYY) == "01/01/0001"
+            return DataHoraDeInstalacaoDoSoftwareBasico.FormatarData(FormatoData.DiaMesAno) == "01/01/0001"
                 ? 0.FormatarNumericoPafEcf(6)
-                : DataHoraDeInstalacaoDoSoftwareBasico.FormatarHora(FormatoHora.HHMMSS);
+                : DataHoraDeInstalacaoDoSoftwareBasico.FormatarHora(FormatoHora.HHmmss);
         }
 
         /// <summary>
@@ -287,15 +287,15 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 + NomeDoPafEcf.FormatarAlfanumericoPafEcf(40)
                 + VersaoDoPafEcf.FormatarAlfanumericoPafEcf(10)
                 + CodigoMd5DoPafEcf.FormatarAlfanumericoPafEcf(32)
-                + DataInicial.FormatarData(FormatoData.YYYYMMDD)
-                + DataFinal.FormatarData(FormatoData.YYYYMMDD)
+                + DataInicial.FormatarData(FormatoData.AaaaMmDd)
+                + DataFinal.FormatarData(FormatoData.AaaaMmDd)
                 + VersaoDaErPafEcf.RemoveDiacritics().FormatarAlfanumericoPafEcf(4);
         }
 
         /// <summary>
         /// R01 has no PAF-NFC-e counterpart, so callers always get null here.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return null;
         }

@@ -8,7 +8,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     using System.Diagnostics.CodeAnalysis;
     using Types;
     using Enum;
-    using static Enum.ArquivoTipo;
+    using Enum.ArquivoTipo;
 
     /// <summary>
     /// Registro R02 do Arquivo Mínimo do PAF-ECF.
@@ -130,9 +130,9 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 + CRZ.FormatarNumericoPafEcf(6)
                 + COO.FormatarNumericoPafEcf(9)
                 + CRO.FormatarNumericoPafEcf(6)
-                + DataDoMovimento.FormatarData(FormatoData.YYYYMMDD)
-                + DataHoraDeEmissao.FormatarData(FormatoData.YYYYMMDD)
-                + DataHoraDeEmissao.FormatarHora(FormatoHora.HHMMSS)
+                + DataDoMovimento.FormatarData(FormatoData.AaaaMmDd)
+                + DataHoraDeEmissao.FormatarData(FormatoData.AaaaMmDd)
+                + DataHoraDeEmissao.FormatarHora(FormatoHora.HHmmss)
                 + VendaBrutaDiaria.FormatarNumericoPafEcf(14, 2, false)
                 + ParametroDoEcfParaIncidenciaDeDescontoDoIssqn.RetornarDescricao().FormatarAlfanumericoPafEcf(1);
         }
@@ -151,7 +151,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// R02 has no PAF-NFC-e counterpart, so this always returns null.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return null;
         }

@@ -9,7 +9,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     using System.Linq;
     using Types;
     using Enum;
-    using static Enum.ArquivoTipo;
+    using Enum.ArquivoTipo;
 
     /// <summary>
     /// Registro R03 do Arquivo Mínimo do PAF-ECF.
@@ -210,7 +210,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// R03 has no PAF-NFC-e counterpart, so this always returns null.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return null;
         }

@@ -8,7 +8,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     using System.Diagnostics.CodeAnalysis;
     using Types;
     using Enum;
-    using static Enum.ArquivoTipo;
+    using Enum.ArquivoTipo;
 
     /// <summary>
     /// Registro R04 do Arquivo Mínimo do PAF-ECF.
@@ -57,7 +57,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             AcrescimoSobreSubTotal = cancelamentoCupomFiscalAberto ? 0.0m : acrescimoSobreSubTotal;
             IndicadorDoTipoDeAcrescimoSobreSubtotal = IndicadorDoTipoDeDescontoOuAcrescimoSobreSubtotal.ValorMonetario;
             ValorTotalLiquido = cancelamentoCupomFiscalAberto ? 0.0m : valorTotalLiquido;
-            IndicadorDeCancelamento = cancelado ? IndicadorDeCancelamento.Cancelado : IndicadorDeCancelamento.NaoCancelado;
+            IndicadorDeCancelamento = cancelado ? IndicadorDeCancelamento.Sim : IndicadorDeCancelamento.Nao;
             // Surcharge cancellation is always written as zero.
             CancelamentoDeAcrescimoNoSubTotal = 0.0m;
             NomeDoAdquirente = nomeDoAdquirente;
@@ -65,7 +65,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // assigned. Because of that, an open-receipt cancellation (discount forced to 0)
             // always gets "surcharge before discount". Any positive discount means discount is
             // applied first.
-            IndicadorDeOrdemDeAplicacaoDeDescontoEAcrescimoEmSubtotal = DescontoSobreSubTotal > 0.0m ? IndicadorDeOrdemDeAplicacaoDeDescontoEAcrescimoEmSubtotal.AplicaDescontoAntesAcrescimo : IndicadorDeOrdemDeAplicacaoDeDescontoEAcrescimoEmSubtotal.AplicaAcrescimoAntesDesconto;
+            IndicadorDeOrdemDeAplicacaoDeDescontoEAcrescimoEmSubtotal = DescontoSobreSubTotal > 0.0m ? IndicadorDeOrdemDeAplicacaoDeDescontoEAcrescimoEmSubtotal.Desconto : IndicadorDeOrdemDeAplicacaoDeDescontoEAcrescimoEmSubtotal.Acrescimo;
             CPFCNPJDoAdquirente = cpfcnpjDoAdquirente;
         }
 
@@ -196,7 +196,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 + NumeroDoUsuario.FormatarNumericoPafEcf(2)
                 + CCFOuCVCOuCBP.FormatarNumericoPafEcf(9)
                 + COO.FormatarNumericoPafEcf(9)
-                + DataDeInicioDaEmissao.FormatarData(FormatoData.YYYYMMDD)
+                + DataDeInicioDaEmissao.FormatarData(FormatoData.AaaaMmDd)
                 + SubTotalDoDocumento.FormatarNumericoPafEcf(14, 2, false)
                 + DescontoSobreSubTotal.FormatarNumericoPafEcf(13, 2, false)
                 + IndicadorDoTipoDeDescontoSobreSubtotal.RetornarDescricao().FormatarAlfanumericoPafEcf(1)
@@ -213,7 +213,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// R04 has no PAF-NFC-e counterpart, so this always returns null.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return null;
         }

@@ -1,6 +1,8 @@
+using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
@@ -60,14 +62,14 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // Every tax kind starts from the code in its SiglaPaf attribute; only taxed and
             // substitution items get more added to it.
             TotalizadorParcial = tributacao.RetornarDescricaoPeloValor<SiglaPafAttribute>();
-            if (tributacao == Tributacao.Tributada || tributacao == Tributacao.Substituicao)
+            if (tributacao == Tributacao.Tributado || tributacao == Tributacao.SubstituicaoTributaria)
             {
                 // Taxed and substitution items get a two-digit ECF rate index in front and the
                 // rate digits after the code. Index 1, code T and rate 18 give "01T" plus the
                 // digits of "18.00", so "01T1800".
                 TotalizadorParcial = $"{indiceAliquotaEcf:00}{TotalizadorParcial}" + string.Format("{0:00.00}", aliquota).ApenasNumeros();
             }
-            IndicadorDeCancelamento = cancelado ? IndicadorDeCancelamento.Cancelado : IndicadorDeCancelamento.Normal;
+            IndicadorDeCancelamento = cancelado ? IndicadorDeCancelamento.Sim : IndicadorDeCancelamento.Nao;
             // The cancelled quantity and the two cancelled values always start at zero, even when
             // the item is flagged cancelled. Callers must set them afterwards.
             QuantidadeCancelada = 0;
@@ -146,7 +148,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// No matching consumer invoice record exists for this line, so this always returns null.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return null;
         }

@@ -1,4 +1,6 @@
+using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
@@ -44,8 +46,8 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 Formatos.FormatarNumericoPafEcf(GRG, 6) +
                 Formatos.FormatarNumericoPafEcf(CDC, 4) +
                 Formatos.FormatarAlfanumericoPafEcf(Denominacao.RetornarDescricao(), 2, false) +
-                HelperDate.FormatarData(DataHoraFinalDeEmissao, FormatoData.SemMascara) +
-                HelperTime.FormatarHora(DataHoraFinalDeEmissao, FormatoHora.SemMascara);
+                HelperDate.FormatarData(DataHoraFinalDeEmissao, FormatoData.AaaaMmDd) +
+                HelperTime.FormatarHora(DataHoraFinalDeEmissao, FormatoHora.HHmmss);
         }
 
         /// <summary>
@@ -60,7 +62,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// R06 has no consumer invoice counterpart, so this always returns null.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return null;
         }

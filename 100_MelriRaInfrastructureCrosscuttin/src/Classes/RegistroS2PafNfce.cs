@@ -1,5 +1,6 @@
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
@@ -47,8 +48,8 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             return
                 Formatos.FormatarAlfanumericoPafEcf(REG, 2, false) +
                 Formatos.FormatarNumericoPafEcf(CNPJ, 14) +
-                HelperDate.FormatarData(DataHoraDeAbertura, FormatoData.SemMascara) +
-                HelperTime.FormatarHora(DataHoraDeAbertura, FormatoHora.SemMascara) +
+                HelperDate.FormatarData(DataHoraDeAbertura, FormatoData.AaaaMmDd) +
+                HelperTime.FormatarHora(DataHoraDeAbertura, FormatoHora.HHmmss) +
                 Formatos.Evidenciar(Formatos.FormatarAlfanumericoPafEcf(NumeroMesaContaCliente.ToString(), 13, false), ChaveValida) +
                 Formatos.FormatarNumericoPafEcf(ValorTotal, 13, 2, false) +
                 Formatos.FormatarAlfanumericoPafEcf(

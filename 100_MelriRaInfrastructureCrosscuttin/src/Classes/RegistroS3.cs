@@ -1,5 +1,6 @@
 using System;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.File;
@@ -40,7 +41,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// Every S3 line is emitted as an inclusion occurrence, whatever the state of Cancelado.
         /// </summary>
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Incluir;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Inclusao;
 
         public string CNPJ { get; set; }
 
@@ -86,7 +87,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             return
                 $"{Formatos.FormatarAlfanumericoPafEcf(REG, 2)}" +
                 $"{Formatos.FormatarNumericoPafEcf(CNPJ, 14)}" +
-                $"{HelperDate.FormatarData(DataHoraDeAbertura, FormatoData.Tradicional)}" +
+                $"{HelperDate.FormatarData(DataHoraDeAbertura, FormatoData.DiaMesAno)}" +
                 $"{HelperTime.FormatarHora(DataHoraDeAbertura)}" +
                 $"{Formatos.Evidenciar(Formatos.FormatarAlfanumericoPafEcf(NumeroMesaContaCliente.ToString(), 13), ChaveValida)}" +
                 $"{Formatos.FormatarAlfanumericoPafEcf(CodigoDoProdutoOuServico, 14)}" +
@@ -234,7 +235,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// The instance itself serves as the PAF-NFC-e record, with no conversion applied.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return this;
         }

@@ -39,10 +39,10 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 Formatos.FormatarAlfanumericoPafEcf(REG, 2, false) +
                 Formatos.FormatarNumericoPafEcf(CNPJ, 14) +
                 Formatos.FormatarNumericoPafEcf(TotalizacaoMensal, 14, 2, false) +
-                HelperDate.FormatarData(DataInicialVendas, FormatoData.Sped) +
-                HelperDate.FormatarData(DataFinalVendas, FormatoData.Sped) +
-                HelperDate.FormatarData(DataHoraGeracaoRelatorio, FormatoData.Sped) +
-                HelperTime.FormatarHora(DataHoraGeracaoRelatorio, FormatoHora.Sem_Dois_Pontos);
+                HelperDate.FormatarData(DataInicialVendas, FormatoData.DdMmAaaa) +
+                HelperDate.FormatarData(DataFinalVendas, FormatoData.DdMmAaaa) +
+                HelperDate.FormatarData(DataHoraGeracaoRelatorio, FormatoData.DdMmAaaa) +
+                HelperTime.FormatarHora(DataHoraGeracaoRelatorio, FormatoHora.HHmmss);
         }
     }
 }

@@ -7,6 +7,6 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces
     /// </summary>
     public interface IRegistroPafEcf : IRegistro
     {
-        IRegistroPafNfce ObterRegistroPafNfce();
+        IRegistro ObterRegistroPafNfce();
     }
 }

@@ -5,7 +5,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces
     /// <summary>
     /// Identification of the taxpayer that issues the file.
     /// </summary>
-    public interface IRegistroU1 : IRegistro
+    public partial interface IRegistroU1 : IRegistro
     {
         string CNPJ { get; set; }
         string InscricaoEstadual { get; set; }

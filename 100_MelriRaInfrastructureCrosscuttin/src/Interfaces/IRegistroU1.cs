@@ -5,7 +5,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces
     /// <summary>
     /// A type marker only; it adds no members.
     /// </summary>
-    public interface IRegistroU1 : IRegistro
+    public partial interface IRegistroU1 : IRegistro
     {
     }
 }
