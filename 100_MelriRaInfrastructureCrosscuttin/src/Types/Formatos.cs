@@ -29,7 +29,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types
         {
             // Text fields keep their punctuation; only line breaks and the excess length are
             // removed before padding.
-            return Formatar(valor, tamanho, false, false, maiusculo, Direcao.Esquerda, ' ');
+            return Formatar(valor, tamanho, false, false, maiusculo, Direcao.Direita, ' ');
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types
             // cleaning step, which also strips '-', so a negative value loses its sign.
             var culture = new CultureInfo("pt-BR");
             return Formatar(valor.ToString(culture), tamanho, true, false, false, 
-                Direcao.Esquerda, ' ');
+                Direcao.Direita, ' ');
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types
         {
             var culture = new CultureInfo("pt-BR");
             return Formatar(valor.ToString(culture), tamanho, true, false, false,
-                Direcao.Esquerda, ' ');
+                Direcao.Direita, ' ');
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types
             // A null value becomes an empty string, which is then padded with spaces to the full
             // field width.
             return Formatar(valor == null ? string.Empty : valor.ToString(), tamanho, true, false, false,
-                Direcao.Esquerda, ' ');
+                Direcao.Direita, ' ');
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types
             // pt-BR writes the decimal separator as ','. The cleaning step removes it, so 12.5m
             // becomes "125" before padding.
             var culture = new CultureInfo("pt-BR");
-            return Formatar(valor.ToString(culture), tamanho, true, false, false, Direcao.Esquerda, ' ');
+            return Formatar(valor.ToString(culture), tamanho, true, false, false, Direcao.Direita, ' ');
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types
         public static string FormatarNumericoPafEcf(this string valor, int tamanho)
         {
             // Numeric fields lose punctuation and spaces and are filled with '0' instead of ' '.
-            return Formatar(valor, tamanho, true, true, false, Direcao.Direita, '0');
+            return Formatar(valor, tamanho, true, true, false, Direcao.Esquerda, '0');
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types
         {
             // Unlike the alphanumeric variant, '|' is not replaced here; the cleaning step removes
             // punctuation and spaces, then the value is zero-filled to tamanho.
-            return Delimitador + Formatar(valor, tamanho, true, true, false, Direcao.Direita, '0');
+            return Delimitador + Formatar(valor, tamanho, true, true, false, Direcao.Esquerda, '0');
         }
 
         /// <summary>
