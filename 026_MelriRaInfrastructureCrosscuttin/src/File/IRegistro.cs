@@ -8,5 +8,10 @@ namespace MelriRa.Infrastructure.Crosscutting.File
         string REG { get; }
 
         string Layout();
+
+        /// <summary>
+        /// Marks whether the record's stored key still matches it; returns the record itself.
+        /// </summary>
+        IRegistro SetarChaveValida(bool valor);
     }
 }
