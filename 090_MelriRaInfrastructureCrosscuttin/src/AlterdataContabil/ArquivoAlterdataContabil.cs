@@ -13,7 +13,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Inventario.AlterdataContabil
         /// </summary>
         public override string Nome
         {
-            get { return "INVENTARIO_" + HelperDate.FormatarData(DataInventario, Enum.FormatoData.Amd) + ".txt"; }
+            get { return "INVENTARIO_" + HelperDate.FormatarData(DataInventario, Enum.FormatoData.AaaaMmDd) + ".txt"; }
             set { }
         }
 

@@ -14,7 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Inventario.ModeloP7
         /// </summary>
         public override string Nome
         {
-            get { return "INVENTARIO_" + HelperDate.FormatarData(DataInventario, Enum.FormatoData.Amd) + ".txt"; }
+            get { return "INVENTARIO_" + HelperDate.FormatarData(DataInventario, Enum.FormatoData.AaaaMmDd) + ".txt"; }
             set { }
         }
 
