@@ -31,18 +31,17 @@ namespace DevExpress.XtraReports.UI
     public abstract class GroupBand : Band
     {
         public int Level { get; set; }
-        public bool RepeatEveryPage { get; set; }
     }
 
     public class GroupHeaderBand : GroupBand
     {
+        public bool RepeatEveryPage { get; set; }
         public GroupFieldCollection GroupFields { get; } = new GroupFieldCollection();
         public XRGroupSortingSummary SortingSummary { get; set; }
     }
 
     public class GroupFooterBand : GroupBand
     {
-        public bool PrintAtBottom { get; set; }
     }
 
     public class PageHeaderBand : Band

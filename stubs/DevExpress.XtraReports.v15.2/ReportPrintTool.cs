@@ -1,6 +1,6 @@
-// Stand-in for DevExpress.XtraReports.UI.ReportPrintTool and the report print extensions (a WinForms
-// printing assembly in the product, merged here since the code never tells them apart): preview and
-// print calls show and print nothing, as no document is laid out.
+// Stand-in for DevExpress.XtraReports.UI.ReportPrintTool (a WinForms printing assembly in the product,
+// merged here since the code never tells them apart): preview and print calls show and print nothing,
+// as no document is laid out.
 using System;
 using System.Drawing.Printing;
 
@@ -25,17 +25,6 @@ namespace DevExpress.XtraReports.UI
         }
 
         public void Dispose()
-        {
-        }
-    }
-
-    public static class ReportPrintToolExtensions
-    {
-        public static void ShowPreviewDialog(this IReport report)
-        {
-        }
-
-        public static void Print(this IReport report)
         {
         }
     }

@@ -88,6 +88,10 @@ namespace DevExpress.XtraReports.UI
 
     public class XRBindingCollection : XRCollection<XRBinding>
     {
+        public void Add(string propertyName, object dataSource, string dataMember)
+        {
+            Add(new XRBinding(propertyName, dataSource, dataMember));
+        }
     }
 
     public class FormattingRuleCollection : XRCollection<FormattingRule>

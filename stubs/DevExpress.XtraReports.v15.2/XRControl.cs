@@ -21,7 +21,6 @@ namespace DevExpress.XtraReports.UI
 
         public string Name { get; set; }
         public virtual string Text { get; set; }
-        public object Tag { get; set; }
         public bool Visible { get; set; } = true;
         public float Dpi { get; set; } = 100F;
 
@@ -71,12 +70,6 @@ namespace DevExpress.XtraReports.UI
             set { _location.X = value; }
         }
 
-        public int Top
-        {
-            get { return (int)_location.Y; }
-            set { _location.Y = value; }
-        }
-
         public float TopF
         {
             get { return _location.Y; }
@@ -123,7 +116,6 @@ namespace DevExpress.XtraReports.UI
         public bool LockedInUserDesigner { get; set; }
         public HorizontalAnchorStyles AnchorHorizontal { get; set; }
         public VerticalAnchorStyles AnchorVertical { get; set; }
-        public string StyleName { get; set; }
         public string EvenStyleName { get; set; }
         public string OddStyleName { get; set; }
 

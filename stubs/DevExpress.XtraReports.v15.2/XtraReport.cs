@@ -65,6 +65,16 @@ namespace DevExpress.XtraReports.UI
         {
         }
 
+        /// <summary>Shows no preview, as no document is laid out.</summary>
+        public void ShowPreviewDialog()
+        {
+        }
+
+        /// <summary>Sends nothing to the printer, as no document is laid out.</summary>
+        public void Print()
+        {
+        }
+
         public void ExportToPdf(string path)
         {
         }

@@ -7,12 +7,6 @@ namespace DevExpress.XtraScheduler
 {
     public class PersistentObjectCancelEventArgs : CancelEventArgs
     {
-        public PersistentObjectCancelEventArgs(object obj)
-        {
-            Object = obj;
-        }
-
-        public object Object { get; }
     }
 
     public class AppointmentResizeEventArgs : System.EventArgs

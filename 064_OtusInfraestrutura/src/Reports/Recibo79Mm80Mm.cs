@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing.Printing;
 using System.Windows;
 using DevExpress.XtraReports.UI;
+using PaddingInfo = DevExpress.XtraPrinting.PaddingInfo;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Mvvm;
 using MelriRa.Infrastructure.Crosscutting.Mvvm.Interfaces;

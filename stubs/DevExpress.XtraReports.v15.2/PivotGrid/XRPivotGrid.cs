@@ -112,6 +112,7 @@ namespace DevExpress.XtraReports.UI.PivotGrid
         public bool ShowDataHeaders { get; set; } = true;
         public bool ShowFilterHeaders { get; set; } = true;
         public bool ShowFilterSeparatorBar { get; set; } = true;
+        public bool ShowColumnTotals { get; set; } = true;
         public bool ShowColumnGrandTotals { get; set; } = true;
         public bool ShowColumnGrandTotalHeader { get; set; } = true;
         public bool ShowRowGrandTotals { get; set; } = true;

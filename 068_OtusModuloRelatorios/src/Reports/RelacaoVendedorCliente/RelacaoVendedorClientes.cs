@@ -8,6 +8,7 @@ using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
+using TextAlignment = DevExpress.XtraPrinting.TextAlignment;
 
 using Otus.Infraestrutura.Interfaces;
 using Otus.Infraestrutura.ViewModels.Tipos;
