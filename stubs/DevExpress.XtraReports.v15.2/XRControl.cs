@@ -20,7 +20,7 @@ namespace DevExpress.XtraReports.UI
         }
 
         public string Name { get; set; }
-        public virtual string Text { get; set; }
+        public string Text { get; set; }
         public bool Visible { get; set; } = true;
         public float Dpi { get; set; } = 100F;
 
@@ -82,7 +82,7 @@ namespace DevExpress.XtraReports.UI
             set { _size.Width = value; }
         }
 
-        public virtual int Height
+        public int Height
         {
             get { return (int)_size.Height; }
             set { _size.Height = value; }
@@ -94,7 +94,7 @@ namespace DevExpress.XtraReports.UI
             set { _size.Width = value; }
         }
 
-        public virtual float HeightF
+        public float HeightF
         {
             get { return _size.Height; }
             set { _size.Height = value; }

@@ -12,10 +12,9 @@ using DevExpress.XtraReports.Parameters;
 
 namespace DevExpress.XtraReports
 {
-    public interface IReport : IComponent
+    /// <summary>What print tools and preview windows accept as a report.</summary>
+    public interface IReport
     {
-        PrintingSystemBase PrintingSystem { get; }
-        void CreateDocument();
     }
 }
 
