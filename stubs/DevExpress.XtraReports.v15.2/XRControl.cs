@@ -20,8 +20,7 @@ namespace DevExpress.XtraReports.UI
         }
 
         public string Name { get; set; }
-        public virtual string Text { get; set; }
-        public object Tag { get; set; }
+        public string Text { get; set; }
         public bool Visible { get; set; } = true;
         public float Dpi { get; set; } = 100F;
 
@@ -71,12 +70,6 @@ namespace DevExpress.XtraReports.UI
             set { _location.X = value; }
         }
 
-        public int Top
-        {
-            get { return (int)_location.Y; }
-            set { _location.Y = value; }
-        }
-
         public float TopF
         {
             get { return _location.Y; }
@@ -89,7 +82,7 @@ namespace DevExpress.XtraReports.UI
             set { _size.Width = value; }
         }
 
-        public virtual int Height
+        public int Height
         {
             get { return (int)_size.Height; }
             set { _size.Height = value; }
@@ -101,7 +94,7 @@ namespace DevExpress.XtraReports.UI
             set { _size.Width = value; }
         }
 
-        public virtual float HeightF
+        public float HeightF
         {
             get { return _size.Height; }
             set { _size.Height = value; }
@@ -123,7 +116,6 @@ namespace DevExpress.XtraReports.UI
         public bool LockedInUserDesigner { get; set; }
         public HorizontalAnchorStyles AnchorHorizontal { get; set; }
         public VerticalAnchorStyles AnchorVertical { get; set; }
-        public string StyleName { get; set; }
         public string EvenStyleName { get; set; }
         public string OddStyleName { get; set; }
 
