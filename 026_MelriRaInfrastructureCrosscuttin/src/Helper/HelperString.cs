@@ -195,5 +195,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         {
             return PreencherComCaractere(texto, Direcao.Esquerda, tamanho, caractere);
         }
+
+        /// <summary>
+        /// Null for blank text, so blank and missing read the same; other text as it is.
+        /// </summary>
+        public static string IsEmptyUseNull(this string texto)
+        {
+            return string.IsNullOrWhiteSpace(texto) ? null : texto;
+        }
     }
 }

@@ -1,0 +1,16 @@
+namespace MelriRa.Infrastructure.Crosscutting.Enum
+{
+    /// <summary>
+    /// Date layouts written by HelperDate.FormatarData; each name spells its pattern.
+    /// </summary>
+    public enum FormatoData
+    {
+        yyyy_MM_dd,
+        DiaMesAno,
+        DdMmAaaa,
+        AaaaMmDd,
+        ddmmaa,
+        DiaMesAnoSemBarraAbreviado,
+        MMdd
+    }
+}
