@@ -2,6 +2,7 @@ using Microsoft.Practices.Unity;
 using Otus.Modulo.GeradorArquivosEfdContribuicao.ViewModels;
 using Otus.Modulo.GeradorArquivosEfdContribuicao.Views;
 using Prism.Modularity;
+using Prism.Unity;
 
 namespace Otus.Modulo.GeradorArquivosEfdContribuicao
 {
