@@ -1,23 +1,12 @@
-// Stand-in for System.Windows.Interactivity's IAttachedObject and Behavior<T>: an object attached to
-// one element, told when it is attached and detached.
+// Stand-in for System.Windows.Interactivity's Behavior<T>: an object attached to one element, told
+// when it is attached and detached.
 using System.Windows.Media.Animation;
 
 namespace System.Windows.Interactivity
 {
-    public interface IAttachedObject
-    {
-        DependencyObject AssociatedObject { get; }
-
-        void Attach(DependencyObject dependencyObject);
-
-        void Detach();
-    }
-
-    public abstract class Behavior<T> : Animatable, IAttachedObject where T : DependencyObject
+    public abstract class Behavior<T> : Animatable where T : DependencyObject
     {
         protected T AssociatedObject { get; private set; }
-
-        DependencyObject IAttachedObject.AssociatedObject => AssociatedObject;
 
         /// <summary>Attaches to the element, of type T, and calls OnAttached.</summary>
         public void Attach(DependencyObject dependencyObject)

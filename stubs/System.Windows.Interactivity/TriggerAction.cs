@@ -4,12 +4,11 @@ using System.Windows.Media.Animation;
 
 namespace System.Windows.Interactivity
 {
-    public abstract class TriggerAction<T> : Animatable, IAttachedObject where T : DependencyObject
+    public abstract class TriggerAction<T> : Animatable where T : DependencyObject
     {
         protected T AssociatedObject { get; private set; }
 
-        DependencyObject IAttachedObject.AssociatedObject => AssociatedObject;
-
+        /// <summary>Attaches to the element, of type T.</summary>
         public void Attach(DependencyObject dependencyObject)
         {
             if (AssociatedObject != null)

@@ -6,9 +6,9 @@ namespace Prism.Events
 {
     public class PubSubEvent : EventBase
     {
-        public SubscriptionToken Subscribe(Action action, bool keepSubscriberReferenceAlive = false)
+        public void Subscribe(Action action)
         {
-            return InternalSubscribe(action, keepSubscriberReferenceAlive);
+            InternalSubscribe(action);
         }
 
         public virtual void Publish()
@@ -22,9 +22,9 @@ namespace Prism.Events
 
     public class PubSubEvent<TPayload> : EventBase
     {
-        public SubscriptionToken Subscribe(Action<TPayload> action, bool keepSubscriberReferenceAlive = false)
+        public void Subscribe(Action<TPayload> action)
         {
-            return InternalSubscribe(action, keepSubscriberReferenceAlive);
+            InternalSubscribe(action);
         }
 
         public virtual void Publish(TPayload payload)

@@ -74,7 +74,5 @@ namespace Prism.Regions
 
         /// <summary>The exception that stopped the navigation; null when a view refused it.</summary>
         public Exception Error { get; }
-
-        public Uri Uri => NavigationContext.Uri;
     }
 }

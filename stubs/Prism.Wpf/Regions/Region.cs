@@ -131,11 +131,6 @@ namespace Prism.Regions
             }
         }
 
-        public void RequestNavigate(Uri target, Action<NavigationResult> navigationCallback)
-        {
-            RequestNavigate(target, navigationCallback, null);
-        }
-
         public void RequestNavigate(Uri target, Action<NavigationResult> navigationCallback, NavigationParameters navigationParameters)
         {
             NavigationService.RequestNavigate(target, navigationCallback, navigationParameters);

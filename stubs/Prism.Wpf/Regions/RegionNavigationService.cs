@@ -12,8 +12,6 @@ namespace Prism.Regions
 {
     public interface INavigateAsync
     {
-        void RequestNavigate(Uri target, Action<NavigationResult> navigationCallback);
-
         void RequestNavigate(Uri target, Action<NavigationResult> navigationCallback, NavigationParameters navigationParameters);
     }
 
@@ -44,11 +42,6 @@ namespace Prism.Regions
         public event EventHandler<RegionNavigationEventArgs> Navigated;
 
         public event EventHandler<RegionNavigationFailedEventArgs> NavigationFailed;
-
-        public void RequestNavigate(Uri target, Action<NavigationResult> navigationCallback)
-        {
-            RequestNavigate(target, navigationCallback, null);
-        }
 
         public void RequestNavigate(Uri target, Action<NavigationResult> navigationCallback, NavigationParameters navigationParameters)
         {
