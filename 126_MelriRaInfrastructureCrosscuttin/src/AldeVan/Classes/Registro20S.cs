@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Helpers;
-using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Helpers;
+using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 
-namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Classes
+namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Classes
 {
     /// <summary>
     /// Outgoing-invoice header record, rendered by ObterLinha as one fixed-width line that starts

@@ -1,6 +1,6 @@
-using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Interfaces;
 
-namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Classes
+namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Classes
 {
     /// <summary>
     /// Value breakdown for ordinary taxpayers. It adds ValorFunrural to the fields shared in the

@@ -1,6 +1,6 @@
-using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Interfaces;
 
-namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Classes
+namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Classes
 {
     /// <summary>
     /// Customer record. All fields and their layout come from the participant base class; this

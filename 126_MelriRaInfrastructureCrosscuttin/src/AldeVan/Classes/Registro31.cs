@@ -1,6 +1,6 @@
-using Types = MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Types;
+using Types = MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Types;
 
-namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Classes
+namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Classes
 {
     /// <summary>
     /// Record type 31 holds the resale and differentiated-rate amounts. It is filled through the

@@ -1,4 +1,4 @@
-namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Classes
+namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Classes
 {
     /// <summary>
     /// Record type 33 holds one service item, with its ISS and INSS withholding bases, rates and

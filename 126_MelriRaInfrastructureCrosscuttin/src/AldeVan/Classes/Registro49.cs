@@ -1,8 +1,8 @@
-using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Strings;
+using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares;
 using System;
 
-namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Classes
+namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Classes
 {
     /// <summary>
     /// Builds one type-49 line for a transport dispatch: sender, recipient, pickup and delivery

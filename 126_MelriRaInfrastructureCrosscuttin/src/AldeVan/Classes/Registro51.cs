@@ -1,6 +1,6 @@
-using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Interfaces;
 
-namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Classes
+namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Classes
 {
     /// <summary>
     /// Type-51 record. It has no builder methods, so its properties always keep their defaults.

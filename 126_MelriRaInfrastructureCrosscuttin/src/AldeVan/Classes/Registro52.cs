@@ -1,7 +1,7 @@
-using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Interfaces;
 using System;
 
-namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Classes
+namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Classes
 {
     /// <summary>
     /// Type-52 record for a tax payment slip. Its properties have no public setters and no builder.
