@@ -1,0 +1,6 @@
+namespace MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal
+{
+    public interface IgDevTribFacade : IDocumentoFiscalCoreFacade
+    {
+    }
+}
