@@ -204,7 +204,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalServicoEletronica
 
         /// <summary>
         /// Yes/no coding depends on the standard. Padrao101Betha uses "1"/"2" and every other
-        /// standard uses "S"/"N". Only Isento and Imune count as the first value, so any other tax
+        /// standard uses "S"/"N". Only IsencaoIss and Imune count as the first value, so any other tax
         /// type gives "2" or "N".
         /// </summary>
         public string Tributavel
@@ -214,7 +214,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalServicoEletronica
                 switch (_padraoNfse)
                 {
                     case PadraoNfse.Padrao101Betha:
-                        if (_tipoTributacao != TipoTributacaoIss.Isento && _tipoTributacao != TipoTributacaoIss.Imune)
+                        if (_tipoTributacao != TipoTributacaoIss.IsencaoIss && _tipoTributacao != TipoTributacaoIss.Imune)
                         {
                             return "2";
                         }
@@ -222,7 +222,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalServicoEletronica
                         return "1";
 
                     default:
-                        if (_tipoTributacao != TipoTributacaoIss.Isento && _tipoTributacao != TipoTributacaoIss.Imune)
+                        if (_tipoTributacao != TipoTributacaoIss.IsencaoIss && _tipoTributacao != TipoTributacaoIss.Imune)
                         {
                             return "N";
                         }

@@ -702,15 +702,15 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalServicoEletronica
 
             switch (_tipoImunidade)
             {
-                case Crosscutting.Enum.TipoImunidade.NI_0:
+                case Crosscutting.Enum.TipoImunidade.NaoTemImunidade:
                     return "0";
-                case Crosscutting.Enum.TipoImunidade.I1_1:
+                case Crosscutting.Enum.TipoImunidade.ImunidadeIPI:
                     return "1";
-                case Crosscutting.Enum.TipoImunidade.I2_2:
+                case Crosscutting.Enum.TipoImunidade.ImunidadeICMS:
                     return "2";
-                case Crosscutting.Enum.TipoImunidade.I3_3:
+                case Crosscutting.Enum.TipoImunidade.ImunidadeISS:
                     return "3";
-                case Crosscutting.Enum.TipoImunidade.I4_4:
+                case Crosscutting.Enum.TipoImunidade.ImunidadeRendasServicosFuncoesDelegadasSenacSescCOFINS:
                     return "4";
                 default:
                     return "5";

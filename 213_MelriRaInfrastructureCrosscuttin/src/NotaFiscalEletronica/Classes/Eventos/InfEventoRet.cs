@@ -1,6 +1,6 @@
 using System;
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.ConsultaSituacaoLoteNotaFiscal;
-using MelriRa.Infrastructure.Crosscutting.Util;
+using MelriRa.Infrastructure.Crosscutting.DFe.Util;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.Eventos
 {

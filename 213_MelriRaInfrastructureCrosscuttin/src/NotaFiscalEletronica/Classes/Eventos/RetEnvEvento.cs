@@ -3,7 +3,7 @@ using System.Net.Security;
 using System.Xml.Serialization;
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.ConsultaSituacaoLoteNotaFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Util;
+using MelriRa.Infrastructure.Crosscutting.DFe.Util;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.Eventos
 {

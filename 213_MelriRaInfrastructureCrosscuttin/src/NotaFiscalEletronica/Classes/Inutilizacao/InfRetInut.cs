@@ -1,5 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Util;
+using MelriRa.Infrastructure.Crosscutting.DFe.Util;
 using System;
 using System.Xml.Serialization;
 

@@ -78,7 +78,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.ConhecimentoTransporteEletroni
         }
 
         /// <summary>
-        /// Only ASubTipoTomador yields a Toma4. Every other type yields a Toma3, and the name,
+        /// Only Outros yields a Toma4. Every other type yields a Toma3, and the name,
         /// address and document data are ignored for it.
         /// </summary>
         public TomaBase Criar()
@@ -86,7 +86,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.ConhecimentoTransporteEletroni
             TomaBase tomador;
             switch (_tipoTomador)
             {
-                case TipoTomador.ASubTipoTomador:
+                case TipoTomador.Outros:
                     tomador = Toma4.Criar()
                         .ComNome(_nome)
                         .ComFantasia(_fantasia)

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Xml.Serialization;
-using MelriRa.Infrastructure.Crosscutting.Util;
+using MelriRa.Infrastructure.Crosscutting.DFe.Util;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.ConhecimentoTransporteEletronico.Classes.ConhecimentoTransporte.InfCTeNormal.Cobrancas
 {

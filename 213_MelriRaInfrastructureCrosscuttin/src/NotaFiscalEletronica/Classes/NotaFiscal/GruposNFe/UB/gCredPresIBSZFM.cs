@@ -1,4 +1,4 @@
-using MelriRa.Infrastructure.Crosscutting.Util;
+using MelriRa.Infrastructure.Crosscutting.DFe.Util;
 using System;
 using System.Globalization;
 using System.Xml.Serialization;

@@ -1,0 +1,14 @@
+namespace MelriRa.Infrastructure.Crosscutting.Enum
+{
+    /// <summary>
+    /// Who pays for the transport (toma of the CT-e): one of the parties of the document, or another (Outros) given in full.
+    /// </summary>
+    public enum TipoTomador
+    {
+        Remetente = 0,
+        Expedidor = 1,
+        Recebedor = 2,
+        Destinatario = 3,
+        Outros = 4
+    }
+}

@@ -1,0 +1,14 @@
+namespace MelriRa.Infrastructure.Crosscutting.Enum
+{
+    /// <summary>
+    /// How the service tax (ISS) applies to a service invoice; the number is written to the file.
+    /// </summary>
+    public enum TipoTributacaoIss
+    {
+        TributavelDentroMunicipio = 1,
+        TributavelForaMunicipio = 2,
+        IsencaoIss = 3,
+        Imune = 4,
+        RetidoFontePagador = 5
+    }
+}

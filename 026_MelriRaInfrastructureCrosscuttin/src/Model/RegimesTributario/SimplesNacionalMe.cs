@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario
+{
+    /// <summary>
+    /// Simples Nacional as a micro or small company (ME/EPP).
+    /// </summary>
+    public class SimplesNacionalMe : RegimeTributario
+    {
+    }
+}
