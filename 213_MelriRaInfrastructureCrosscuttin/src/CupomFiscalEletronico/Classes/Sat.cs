@@ -203,6 +203,27 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes
             return SatExtrairLogsRetorno.Criar().ComRetorno(retorno);
         }
 
+        /// <summary>
+        /// Trocar o código de ativação do equipamento SAT (Função:TrocarCodigoDeAtivacao); the
+        /// request carries the code in use, regular or emergency as its option says.
+        /// </summary>
+        public ISatTrocarCodigoDeAtivacaoRetorno TrocarCodigoDeAtivacao(ISatTrocarCodigoDeAtivacao trocarCodigoDeAtivacao)
+        {
+            var retorno = _satDeclaracoes.TrocarCodigoDeAtivacao(trocarCodigoDeAtivacao.NumeroSessao, trocarCodigoDeAtivacao.CodigoDeAtivacao,
+                (int)trocarCodigoDeAtivacao.OpcaoCodigoAtivacao, trocarCodigoDeAtivacao.NovoCodigo, trocarCodigoDeAtivacao.CofirmacaoNovoCodigo);
+            return SatTrocarCodigoDeAtivacaoRetorno.Criar().ComRetorno(retorno);
+        }
+
+        /// <summary>
+        /// Consultar o resultado de uma sessão anterior (Função:ConsultarNumeroSessao).
+        /// </summary>
+        public ISatConsultarNumeroSessaoRetorno ConsultarNumeroSessao(ISatConsultarNumeroSessao consultarNumeroSessao)
+        {
+            var retorno = _satDeclaracoes.ConsultarNumeroSessao(consultarNumeroSessao.NumeroSessao, consultarNumeroSessao.CodigoDeAtivacao,
+                consultarNumeroSessao.NumeroSessaoConsultado);
+            return SatConsultarNumeroSessaoRetorno.Criar().ComRetorno(retorno);
+        }
+
         #endregion
 
         #endregion

@@ -27,6 +27,11 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes
         /// Takes fields that are already split. The same array is shared with the returned
         /// instance, and that instance is the one validated.
         /// </summary>
+        public ISatConsultarNumeroSessaoRetorno ComRetorno(IntPtr retorno)
+        {
+            return ComRetorno(TratarRetorno(retorno));
+        }
+
         public ISatConsultarNumeroSessaoRetorno ComRetorno(string[] retorno)
         {
             _retorno = retorno;

@@ -41,6 +41,11 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes
         /// <summary>
         /// Takes an already split reply, so splitting and empty-reply checks are up to the caller.
         /// </summary>
+        public ISatTrocarCodigoDeAtivacaoRetorno ComRetorno(IntPtr retorno)
+        {
+            return ComRetorno(TratarRetorno(retorno));
+        }
+
         public ISatTrocarCodigoDeAtivacaoRetorno ComRetorno(string[] retorno)
         {
             _retorno = retorno;

@@ -1,3 +1,5 @@
+using System;
+
 namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Interfaces
 {
     /// <summary>
@@ -6,5 +8,6 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Interfac
     public interface ISatConsultarNumeroSessaoRetorno : ISatRetornoDefault
     {
         ISatConsultarNumeroSessaoRetorno ComRetorno(string[] retorno);
+        ISatConsultarNumeroSessaoRetorno ComRetorno(IntPtr retorno);
     }
 }

@@ -32,5 +32,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Interfac
         /// </summary>
         IntPtr CancelarUltimaVenda(int numeroSessao, string codigoAtivacao, string chave, string xml);
         IntPtr ExtrairLogs(int numeroSessao, string codigoAtivacao);
+        IntPtr TrocarCodigoDeAtivacao(int numeroSessao, string codigoAtivacao, int opcao, string novoCodigo, string confirmacaoNovoCodigo);
+        IntPtr ConsultarNumeroSessao(int numeroSessao, string codigoAtivacao, int numeroSessaoConsultado);
     }
 }

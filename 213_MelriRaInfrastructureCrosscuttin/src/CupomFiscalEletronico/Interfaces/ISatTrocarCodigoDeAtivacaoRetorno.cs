@@ -1,3 +1,4 @@
+using System;
 using System.Xml.Serialization;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Interfaces
@@ -8,5 +9,6 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Interfac
         /// This is the only result built from a string array instead of a pointer.
         /// </summary>
         ISatTrocarCodigoDeAtivacaoRetorno ComRetorno(string[] retorno);
+        ISatTrocarCodigoDeAtivacaoRetorno ComRetorno(IntPtr retorno);
     }
 }

@@ -187,6 +187,22 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes.
             return _extrairLogs(numeroSessao, codigoAtivacao);
         }
 
+        [DllImport(NomeDll, EntryPoint = "TrocarCodigoDeAtivacao", CallingConvention = CallingConvention.StdCall)]
+        private static extern IntPtr _trocarCodigoDeAtivacao(int numeroSessao, string codigoDeAtivacao, int opcao, string novoCodigo, string confNovoCodigo);
+
+        public IntPtr TrocarCodigoDeAtivacao(int numeroSessao, string codigoAtivacao, int opcao, string novoCodigo, string confirmacaoNovoCodigo)
+        {
+            return _trocarCodigoDeAtivacao(numeroSessao, codigoAtivacao, opcao, novoCodigo, confirmacaoNovoCodigo);
+        }
+
+        [DllImport(NomeDll, EntryPoint = "ConsultarNumeroSessao", CallingConvention = CallingConvention.StdCall)]
+        private static extern IntPtr _consultarNumeroSessao(int numeroSessao, string codigoDeAtivacao, int cNumeroDeSessao);
+
+        public IntPtr ConsultarNumeroSessao(int numeroSessao, string codigoAtivacao, int numeroSessaoConsultado)
+        {
+            return _consultarNumeroSessao(numeroSessao, codigoAtivacao, numeroSessaoConsultado);
+        }
+
         #endregion
 
         /// <summary>

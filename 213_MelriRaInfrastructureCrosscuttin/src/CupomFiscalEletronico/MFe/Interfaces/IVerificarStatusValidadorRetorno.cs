@@ -1,5 +1,3 @@
-using MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Interfaces;
-
 namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.MFe.Interfaces
 {
     /// <summary>

@@ -1,4 +1,4 @@
-namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Interfaces
+namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.MFe.Interfaces
 {
     /// <summary>
     /// Reply of the fiscal integrator to a payment (VFP-e) request: its code and message.
