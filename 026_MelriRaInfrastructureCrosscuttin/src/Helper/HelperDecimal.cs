@@ -20,7 +20,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
-<<<<<<< HEAD
         /// The value cut, not rounded, to casasDecimais places: 49.99853 to 2 places is 49.99.
         /// </summary>
         public static decimal TruncarValor(this decimal valor, int casasDecimais)
@@ -40,21 +39,5 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         public static decimal Arredondar(this decimal valor, int casasDecimais) => decimal.Round(valor, casasDecimais, System.MidpointRounding.AwayFromZero);
 
         public static decimal ArredondarParaDuasCasasDecimais(this decimal valor) => Arredondar(valor, 2);
-=======
-        /// The amount cut, not rounded, to two decimal places: 2.999 gives 2.99.
-        /// </summary>
-        public static decimal TruncarDuasCasasDecimais(this decimal valor)
-        {
-            return decimal.Truncate(valor * 100m) / 100m;
-        }
-
-        /// <summary>
-        /// The amount rounded to two decimal places, halves away from zero: 1.005 gives 1.01.
-        /// </summary>
-        public static decimal ArredondarParaDuasCasasDecimais(this decimal valor)
-        {
-            return decimal.Round(valor, 2, System.MidpointRounding.AwayFromZero);
-        }
->>>>>>> base-services
     }
 }

@@ -98,7 +98,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
-<<<<<<< HEAD
         /// The first (Esquerda) or the last (Direita) tamanho characters; the whole text when it is
         /// shorter.
         /// </summary>
@@ -129,25 +128,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
 
         /// <summary>
         /// The digits of the text, in order.
-=======
-        /// The text padded on the left with caractere up to tamanho characters: "7" with 3 and '0'
-        /// gives "007". Longer text is kept whole.
-        /// </summary>
-        public static string PreencherComCaractereEsquerda(this string texto, int tamanho, char caractere)
-        {
-            return texto.PadLeft(tamanho, caractere);
-        }
-
-        /// <summary>
-        /// Only the digits of the text: "12.345-6" gives "123456"; null gives an empty text.
->>>>>>> base-services
         /// </summary>
         public static string ApenasNumeros(this string texto)
         {
             return texto == null ? string.Empty : new string(texto.Where(char.IsDigit).ToArray());
         }
 
-<<<<<<< HEAD
         public static bool ContemAlgumaLetra(this string texto) => texto != null && texto.Any(char.IsLetter);
 
         /// <summary>
@@ -208,26 +194,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         public static string PreencherComCaractereEsquerda(this string texto, int tamanho, char caractere)
         {
             return PreencherComCaractere(texto, Direcao.Esquerda, tamanho, caractere);
-=======
-        /// <summary>
-        /// The whole number in the text; zero when it holds none.
-        /// </summary>
-        public static int ToInt(this string texto)
-        {
-            int.TryParse(texto, NumberStyles.Integer, CultureInfo.InvariantCulture, out var valor);
-            return valor;
-        }
-
-        /// <summary>
-        /// Runs of blanks become one space and the ends are trimmed: "  a   b " gives "a b". Null
-        /// gives an empty text.
-        /// </summary>
-        public static string LimparEspacos(this string texto)
-        {
-            if (texto == null)
-                return string.Empty;
-
-            return string.Join(" ", texto.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
         }
 
         /// <summary>
@@ -236,7 +202,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         public static string IsEmptyUseNull(this string texto)
         {
             return string.IsNullOrWhiteSpace(texto) ? null : texto;
->>>>>>> base-services
         }
     }
 }
