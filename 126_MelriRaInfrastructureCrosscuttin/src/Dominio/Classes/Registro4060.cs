@@ -1,4 +1,4 @@
-using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AldeVan.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.Dominio.Interfaces;
 
 namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.Dominio.Classes
 {

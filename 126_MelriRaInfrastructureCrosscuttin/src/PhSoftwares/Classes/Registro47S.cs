@@ -8,7 +8,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.C
     /// Base for "47S" records. T is the concrete subclass, so the chained setters return the
     /// derived type without a cast.
     /// </summary>
-    public abstract class Registro47S<T> where T : Registro47S<T>, new()
+    public abstract class Registro47S<T> : IRegistro47 where T : Registro47S<T>, new()
     {
         #region Construtores
 

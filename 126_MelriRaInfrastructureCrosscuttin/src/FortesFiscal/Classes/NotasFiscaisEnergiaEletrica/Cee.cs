@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using static MelriRa.Infrastructure.Crosscutting.Helper.HelperEnum;
 using static MelriRa.Infrastructure.Crosscutting.Helper.HelperInteger;
 using static MelriRa.Infrastructure.Crosscutting.Helper.HelperString;
-using static MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Classes.Formatos;
+using static MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Formatos;
 
 namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Classes.NotasFiscaisEnergiaEletrica
 {

@@ -29,11 +29,11 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.
         {
             // Fields are concatenated in a fixed order after the three-letter type code, and that
             // order defines the line layout, so reordering these calls shifts every later column.
-            return Tipo + Helpers.Formatos.FormatarNumerico(BaseCalculo, 2)
-                        + Helpers.Formatos.FormatarNumerico(AliquotaOrigem, 2)
-                        + Helpers.Formatos.FormatarNumerico(AliquotaInterna, 2)
-                        + Helpers.Formatos.FormatarNumerico(ValorTotal, 2)
-                        + Helpers.Formatos.FormatarNumerico(AlquotaCredito, 2);
+            return Tipo + Formatos.FormatarNumerico(BaseCalculo, 2)
+                        + Formatos.FormatarNumerico(AliquotaOrigem, 2)
+                        + Formatos.FormatarNumerico(AliquotaInterna, 2)
+                        + Formatos.FormatarNumerico(ValorTotal, 2)
+                        + Formatos.FormatarNumerico(AlquotaCredito, 2);
         }
 
         /// <summary>

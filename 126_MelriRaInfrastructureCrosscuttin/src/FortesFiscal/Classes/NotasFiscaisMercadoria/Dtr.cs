@@ -72,21 +72,21 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.
             // Field order and widths here fix the column layout of the line, for example 7
             // characters for the plate, 2 for its state and 11 for the driver's CPF. Text longer
             // or shorter than a width is handled by FormatarAlfanumerico.
-            return Tipo + Helpers.Formatos.FormatarInteiro(CodigoParticipante)
-                        + Helpers.Formatos.FormatarAlfanumerico(CodigoRntc, 20)
-                        + Helpers.Formatos.FormatarAlfanumerico(PlacaVeiculo, 7)
-                        + Helpers.Formatos.FormatarAlfanumerico(UfPlacaVeiculo, 2)
-                        + Helpers.Formatos.FormatarNumerico(Quantidade, 2)
-                        + Helpers.Formatos.FormatarAlfanumerico(Especie, 60)
-                        + Helpers.Formatos.FormatarAlfanumerico(Marca, 60)
-                        + Helpers.Formatos.FormatarAlfanumerico(Numeracao, 60)
-                        + Helpers.Formatos.FormatarNumerico(PesoBruto, 2)
-                        + Helpers.Formatos.FormatarNumerico(PesoLiquido, 2)
-                        + Helpers.Formatos.FormatarAlfanumerico(CodigoAutorizacao, 60)
-                        + Helpers.Formatos.FormatarAlfanumerico(NumeroPasseFiscal, 60)
-                        + Helpers.Formatos.FormatarNumerico(Temperatura, 2)
-                        + Helpers.Formatos.FormatarAlfanumerico(NomeMotorista, 60)
-                        + Helpers.Formatos.FormatarAlfanumerico(CpfMotorista, 11);
+            return Tipo + Formatos.FormatarInteiro(CodigoParticipante)
+                        + Formatos.FormatarAlfanumerico(CodigoRntc, 20)
+                        + Formatos.FormatarAlfanumerico(PlacaVeiculo, 7)
+                        + Formatos.FormatarAlfanumerico(UfPlacaVeiculo, 2)
+                        + Formatos.FormatarNumerico(Quantidade, 2)
+                        + Formatos.FormatarAlfanumerico(Especie, 60)
+                        + Formatos.FormatarAlfanumerico(Marca, 60)
+                        + Formatos.FormatarAlfanumerico(Numeracao, 60)
+                        + Formatos.FormatarNumerico(PesoBruto, 2)
+                        + Formatos.FormatarNumerico(PesoLiquido, 2)
+                        + Formatos.FormatarAlfanumerico(CodigoAutorizacao, 60)
+                        + Formatos.FormatarAlfanumerico(NumeroPasseFiscal, 60)
+                        + Formatos.FormatarNumerico(Temperatura, 2)
+                        + Formatos.FormatarAlfanumerico(NomeMotorista, 60)
+                        + Formatos.FormatarAlfanumerico(CpfMotorista, 11);
         }
 
         protected Dtr Build()

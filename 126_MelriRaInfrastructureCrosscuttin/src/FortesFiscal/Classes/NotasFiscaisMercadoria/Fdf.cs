@@ -48,11 +48,11 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.
             // The layout is the type code, then 60 for the invoice number, 1 for the operation, 6
             // for the document type, and then the two amounts with 2 decimals.
             return Tipo 
-                    + Helpers.Formatos.FormatarAlfanumerico(NumeroFatura, 60)
-                    + Helpers.Formatos.FormatarAlfanumerico(TipoOperacao, 1)
-                    + Helpers.Formatos.FormatarAlfanumerico(TipoDocumentoFatura, 6)
-                    + Helpers.Formatos.FormatarNumerico(ValorFatura, 2)
-                    + Helpers.Formatos.FormatarNumerico(ValorDesconto, 2);
+                    + Formatos.FormatarAlfanumerico(NumeroFatura, 60)
+                    + Formatos.FormatarAlfanumerico(TipoOperacao, 1)
+                    + Formatos.FormatarAlfanumerico(TipoDocumentoFatura, 6)
+                    + Formatos.FormatarNumerico(ValorFatura, 2)
+                    + Formatos.FormatarNumerico(ValorDesconto, 2);
         }
 
         protected Fdf Build()

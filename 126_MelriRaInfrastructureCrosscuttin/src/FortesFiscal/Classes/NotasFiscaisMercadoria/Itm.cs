@@ -50,12 +50,12 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.
             // quantity, the 1-character ST reference and the maximum price. Dates that were never
             // set keep DateTime's default value and are passed to FormatarData as they are.
             return Tipo
-                    + Helpers.Formatos.FormatarAlfanumerico(NumeroLote, 20)
-                    + Helpers.Formatos.FormatarData(DataFabricacao)
-                    + Helpers.Formatos.FormatarData(DataValidade)
-                    + Helpers.Formatos.FormatarNumerico(QuantidadeItensLote, 2)
-                    + Helpers.Formatos.FormatarAlfanumerico(ReferenciaBaseCalculoIcmsSt, 1)
-                    + Helpers.Formatos.FormatarNumerico(PrecoMaximoConsumidor, 2);
+                    + Formatos.FormatarAlfanumerico(NumeroLote, 20)
+                    + Formatos.FormatarData(DataFabricacao)
+                    + Formatos.FormatarData(DataValidade)
+                    + Formatos.FormatarNumerico(QuantidadeItensLote, 2)
+                    + Formatos.FormatarAlfanumerico(ReferenciaBaseCalculoIcmsSt, 1)
+                    + Formatos.FormatarNumerico(PrecoMaximoConsumidor, 2);
         }
 
         protected Itm Build()
