@@ -11,6 +11,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         AaaaMmDd,
         ddmmaa,
         DiaMesAnoSemBarraAbreviado,
-        MMdd
+        MMdd,
+        Extenso
     }
 }

@@ -9,6 +9,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         TributavelForaMunicipio = 2,
         IsencaoIss = 3,
         Imune = 4,
-        RetidoFontePagador = 5
+        RetidoFontePagador = 5,
+        TributadaPrestadoFora = 6,
+        MicroServico = 7,
+        NaoTributavel = 8,
+        NaoIncidencia = 9
     }
 }

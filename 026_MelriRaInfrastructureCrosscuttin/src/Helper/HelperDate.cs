@@ -29,11 +29,25 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 case FormatoData.ddmmaa:
                 case FormatoData.DiaMesAnoSemBarraAbreviado:
                     return data.ToString("ddMMyy", CultureInfo.InvariantCulture);
+                case FormatoData.Extenso:
+                    return data.ToString("dd 'de' MMMM 'de' yyyy", new CultureInfo("pt-BR"));
                 case FormatoData.MMdd:
                     return data.ToString("MMdd", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }
+        }
+
+        /// <summary>
+        /// The date written in the text, read as dd/MM/yyyy (with or without the time) or in ISO
+        /// order; DateTime.MinValue when it holds none.
+        /// </summary>
+        public static DateTime TryToDateTime(string texto)
+        {
+            if (DateTime.TryParse(texto, new CultureInfo("pt-BR"), DateTimeStyles.None, out var data))
+                return data;
+
+            return DateTime.TryParse(texto, CultureInfo.InvariantCulture, DateTimeStyles.None, out data) ? data : DateTime.MinValue;
         }
     }
 }

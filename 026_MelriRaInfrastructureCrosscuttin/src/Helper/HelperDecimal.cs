@@ -39,5 +39,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         public static decimal Arredondar(this decimal valor, int casasDecimais) => decimal.Round(valor, casasDecimais, System.MidpointRounding.AwayFromZero);
 
         public static decimal ArredondarParaDuasCasasDecimais(this decimal valor) => Arredondar(valor, 2);
+
+        /// <summary>
+        /// The value with quantidadeDecimais places and a dot, as a file field: rounded, or cut
+        /// when arredondarValor is false (2.999 gives "2.99").
+        /// </summary>
+        public static string FormatarCampoValor(this decimal valor, int quantidadeDecimais, bool arredondarValor)
+        {
+            var ajustado = arredondarValor ? Arredondar(valor, quantidadeDecimais) : TruncarValor(valor, quantidadeDecimais);
+            return ajustado.ToString("F" + quantidadeDecimais, CultureInfo.InvariantCulture);
+        }
     }
 }

@@ -29,5 +29,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 .FirstOrDefault();
             return texto ?? valor.ToString();
         }
+
+        public static int ToInt(this System.Enum valor) => System.Convert.ToInt32(valor);
     }
 }

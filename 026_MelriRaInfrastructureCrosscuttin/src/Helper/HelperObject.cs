@@ -18,5 +18,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// The value as text; an empty text for null.
         /// </summary>
         public static string ToStringOrEmpty(this object objeto) => objeto?.ToString() ?? string.Empty;
+
+        public static bool Is<T>(this object objeto) => objeto is T;
+
+        /// <summary>
+        /// Runs the action on the object when it is a T; does nothing otherwise.
+        /// </summary>
+        public static void ToDo<T>(this object objeto, System.Action<T> acao)
+        {
+            if (objeto is T valor)
+                acao(valor);
+        }
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -124,7 +127,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             return posicaoFim < 0 ? string.Empty : texto.Substring(posicaoInicio, posicaoFim - posicaoInicio);
         }
 
-        public static bool IsNullOrEmpty(string texto) => string.IsNullOrEmpty(texto);
+        public static bool IsNullOrEmpty(this string texto) => string.IsNullOrEmpty(texto);
 
         /// <summary>
         /// The digits of the text, in order.
@@ -202,6 +205,189 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         public static string IsEmptyUseNull(this string texto)
         {
             return string.IsNullOrWhiteSpace(texto) ? null : texto;
+        }
+
+        /// <summary>
+        /// Only the letters and digits of the text: "12.345.678/0001-90" gives "12345678000190";
+        /// null gives an empty text.
+        /// </summary>
+        public static string RemoveCaracteresAlfanumerico(this string texto)
+        {
+            return texto == null ? string.Empty : new string(texto.Where(char.IsLetterOrDigit).ToArray());
+        }
+
+        /// <summary>
+        /// The text without the characters an electronic invoice field refuses: the XML markup
+        /// characters (&lt; &gt; &amp; quotes) and control characters; null stays null.
+        /// </summary>
+        public static string RemoverCaracteresEspeciaisParaNfe(this string texto)
+        {
+            return texto == null ? null : new string(texto.Where(c => !char.IsControl(c) && "<>&\"'".IndexOf(c) < 0).ToArray());
+        }
+
+        /// <summary>
+        /// The text without the characters a service invoice field refuses: those an electronic
+        /// invoice refuses and the field separators of the municipal files (| ; and ~).
+        /// </summary>
+        public static string RemoverCaracteresEspeciaisParaNFSe(this string texto)
+        {
+            return texto == null ? null : new string(RemoverCaracteresEspeciaisParaNfe(texto).Where(c => "|;~".IndexOf(c) < 0).ToArray());
+        }
+
+        /// <summary>
+        /// The 44-digit access key inside the text ("NFe3519...", "[chNFe:3519...]"); when it holds
+        /// no such run, its digits. Null gives an empty text.
+        /// </summary>
+        public static string ExtrairChaveDfe(this string texto)
+        {
+            if (texto == null)
+                return string.Empty;
+
+            var chave = Regex.Match(texto, @"\d{44}");
+            return chave.Success ? chave.Value : ApenasNumeros(texto);
+        }
+
+        /// <summary>
+        /// The whole number in the text, from its digits when it holds marks between them; zero when
+        /// it holds none.
+        /// </summary>
+        public static long ToLong(this string texto)
+        {
+            if (string.IsNullOrWhiteSpace(texto))
+                return 0;
+
+            if (long.TryParse(texto.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var numero))
+                return numero;
+
+            long.TryParse(ApenasNumeros(texto), NumberStyles.None, CultureInfo.InvariantCulture, out numero);
+            return numero;
+        }
+
+        /// <summary>
+        /// The text without dots, slashes and hyphens: "123.456.789-00" gives "12345678900".
+        /// </summary>
+        public static string RemoverPontoBarraHifen(this string texto)
+        {
+            return texto?.Replace(".", string.Empty).Replace("/", string.Empty).Replace("-", string.Empty);
+        }
+
+        public static bool VerificarBase64Valida(string texto)
+        {
+            if (string.IsNullOrWhiteSpace(texto) || texto.Trim().Length % 4 != 0)
+                return false;
+
+            try
+            {
+                Convert.FromBase64String(texto.Trim());
+                return true;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+        }
+
+        public static string DecodificarBase64ParaString(string texto)
+        {
+            return Encoding.UTF8.GetString(Convert.FromBase64String(texto.Trim()));
+        }
+
+        /// <summary>
+        /// The text compressed with GZip and written in Base64, as the distribution web services
+        /// take documents.
+        /// </summary>
+        public static string CodificarStringParaBase64CompactoGzip(this string texto)
+        {
+            using (var saida = new MemoryStream())
+            {
+                using (var gzip = new GZipStream(saida, CompressionMode.Compress))
+                {
+                    var bytes = Encoding.UTF8.GetBytes(texto);
+                    gzip.Write(bytes, 0, bytes.Length);
+                }
+
+                return Convert.ToBase64String(saida.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The text of a document that the distribution web services send compressed with GZip
+        /// and written in Base64.
+        /// </summary>
+        public static string DecodificarBase64CompactoGzipParaString(this string texto)
+        {
+            using (var entrada = new MemoryStream(Convert.FromBase64String(texto)))
+            using (var gzip = new GZipStream(entrada, CompressionMode.Decompress))
+            using (var leitor = new StreamReader(gzip, Encoding.UTF8))
+            {
+                return leitor.ReadToEnd();
+            }
+        }
+
+        /// <summary>
+        /// The characters of the text as hexadecimal pairs, lower case: "AB" gives "4142".
+        /// </summary>
+        public static string ToHexa(this string texto)
+        {
+            return string.Concat(Encoding.UTF8.GetBytes(texto).Select(b => b.ToString("x2")));
+        }
+
+        /// <summary>
+        /// The lines joined, one after the other, each on a line of its own.
+        /// </summary>
+        public static string LinhasParaTexto(this string[] linhas)
+        {
+            return linhas == null ? string.Empty : string.Join(Environment.NewLine, linhas);
+        }
+
+        public static string ToStringEmptyWhenNull(this string texto) => texto ?? string.Empty;
+
+        public static string PreencherComCaractereDireita(string texto, int tamanho, char caractere)
+        {
+            return PreencherComCaractere(texto, Direcao.Direita, tamanho, caractere);
+        }
+
+        /// <summary>
+        /// The last tamanho characters of the text; the whole text when it is shorter.
+        /// </summary>
+        public static string CopiarTextoDaDireitaParaEsquerda(string texto, int tamanho)
+        {
+            return CopiarTexto(texto, Sentido.Direita, tamanho);
+        }
+
+        /// <summary>
+        /// The text cut into pieces of tamanho characters, the last one shorter: 350 characters
+        /// in pieces of 160 give 160, 160 and 30.
+        /// </summary>
+        public static IEnumerable<string> SplitInParts(this string texto, int tamanho)
+        {
+            for (var inicio = 0; inicio < (texto ?? string.Empty).Length; inicio += tamanho)
+                yield return texto.Substring(inicio, Math.Min(tamanho, texto.Length - inicio));
+        }
+
+        /// <summary>
+        /// The value of enum T whose Descricao is the text; T's default when none is.
+        /// </summary>
+        public static T RetornarValorPelaDescription<T>(this string texto) where T : struct
+        {
+            return System.Enum.GetValues(typeof(T)).Cast<T>()
+                .FirstOrDefault(valor => HelperEnum.RetornarDescricao((System.Enum)(object)valor) == texto);
+        }
+
+        public static bool IsEmpty(this string texto) => string.IsNullOrEmpty(texto);
+
+        /// <summary>
+        /// The tamanho characters that follow the first inicio in the text (fewer at its end);
+        /// empty when inicio is missing.
+        /// </summary>
+        public static string CopiarTexto(this string texto, string inicio, int tamanho)
+        {
+            var posicao = texto?.IndexOf(inicio, StringComparison.Ordinal) ?? -1;
+            if (posicao < 0)
+                return string.Empty;
+
+            posicao += inicio.Length;
+            return texto.Substring(posicao, Math.Min(tamanho, texto.Length - posicao));
         }
     }
 }

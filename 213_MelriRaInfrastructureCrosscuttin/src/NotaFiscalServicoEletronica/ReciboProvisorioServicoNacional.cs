@@ -406,7 +406,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalServicoEletronica
         {
             switch (tipoTributacao)
             {
-                case Enum.TipoTributacaoIss.TributadaForaMunicipio:
+                case Enum.TipoTributacaoIss.TributavelForaMunicipio:
                 case Enum.TipoTributacaoIss.TributadaPrestadoFora:
                 case Enum.TipoTributacaoIss.MicroServico:
                     _tipoTributacao = 2;
@@ -417,7 +417,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalServicoEletronica
                 // Non-incidence and immunity share the default code 1, and the status is carried
                 // by the immunity fields instead.
                 case Enum.TipoTributacaoIss.NaoIncidencia:
-                case Enum.TipoTributacaoIss.Imunidade:
+                case Enum.TipoTributacaoIss.Imune:
                     _tipoTributacao = 1;
                     break;
                 default:

@@ -5,6 +5,8 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalServicoEletronica
 {
+    using File = System.IO.File;
+
     public class RetornoConsultaLote
     {
         public RetornoConsultaLote(string protocolo, string cnpj, string inscricaoMunicipal, string serieRps, string numeroRps, string numeroNfSe, string dataEmissao, string codigoVerificacao, string situacao, string dataCancelamento, string chaveCancelamento, string tipo, string motivo, string xml, string dataAutorizacao, string xmlEnvio, string xmlResposta, string arquivoTx2)

@@ -4,7 +4,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.Util
 {
     public static class FormatoDataHora
     {
-        public static DateTime FormatarDataHora(this string dataHora, char separadorData, char separadorEntreDataHora, char separadorHora)
+        public static DateTime FormatarDataHora(this string dataHora, char separadorData = '-', char separadorEntreDataHora = 'T', char separadorHora = ':')
         {
             // Any failure, including text with fewer parts than expected, returns DateTime.Now
             // instead of throwing.
@@ -33,7 +33,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.Util
             }
         }
 
-        public static DateTime FormatarData(this string data, char separador)
+        public static DateTime FormatarData(this string data, char separador = '-')
         {
             try
             {

@@ -8,6 +8,8 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.Util
 {
+    using File = System.IO.File;
+
     public class GeradorArquivos
     {
         private readonly String _cnpjEmitente;

@@ -27,7 +27,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.ConhecimentoTransporteEletroni
                     : null;
             }
             // Read through FormatoDataHora with the same separators the getter writes.
-            set { dhRetorno = Crosscutting.Util.FormatoDataHora.FormatarDataHora(value, '-', 'T', ':'); }
+            set { dhRetorno = DFe.Util.FormatoDataHora.FormatarDataHora(value, '-', 'T', ':'); }
         }
 
         [XmlElement(ElementName = "xObs")]

@@ -20,7 +20,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Function
         /// parsed with the current culture. Empty input, fewer than three parts or a failed parse
         /// returns DateTime.Now.
         /// </summary>
-        public static DateTime FormatarDataSat(this string data, char separador)
+        public static DateTime FormatarDataSat(this string data, char separador = '-')
         {
             try
             {

@@ -6,6 +6,8 @@ using System.Linq;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.MFe
 {
+    using File = System.IO.File;
+
     /// <summary>
     /// Shared plumbing for integrator calls: it writes a request file, then polls the response
     /// folder for the reply tagged with this till number.

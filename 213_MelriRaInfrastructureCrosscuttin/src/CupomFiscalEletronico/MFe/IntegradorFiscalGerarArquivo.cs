@@ -7,6 +7,8 @@ using System.Xml.Serialization;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.MFe
 {
+    using File = System.IO.File;
+
     public abstract class IntegradorFiscalGerarArquivo
     {
         protected string DiretorioRequisicao;

@@ -10,6 +10,8 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.MFe
 {
+    using File = System.IO.File;
+
     /// <summary>
     /// Sends queued request files one at a time on a background worker and passes each reply's
     /// bytes to the callback of the request that queued it.

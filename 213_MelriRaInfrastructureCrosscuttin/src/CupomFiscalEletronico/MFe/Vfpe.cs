@@ -11,6 +11,8 @@ using MelriRa.Infrastructure.Crosscutting.Util;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.MFe
 {
+    using File = System.IO.File;
+
     /// <summary>
     /// Builds VFP-e requests as XML files, hands them to the integrator through the request
     /// directory and reads back the reply.

@@ -7,6 +7,8 @@ using MelriRa.Infrastructure.Crosscutting.DFe.ManifestoEletronicoDocumentoFiscal
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.ManifestoEletronicoDocumentoFiscal.Services
 {
+    using File = System.IO.File;
+
     /// <summary>
     /// Loads the CIOT generator assembly for each environment once and reuses it. The key is the
     /// isHomologacao flag, so at most two entries exist.

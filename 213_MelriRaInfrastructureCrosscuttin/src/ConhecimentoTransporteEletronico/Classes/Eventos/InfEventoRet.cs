@@ -58,7 +58,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.ConhecimentoTransporteEletroni
                     ? $"{dhRegEvento:yyyy-MM-dd}T{dhRegEvento:HH:mm:ss}{dhRegEvento:zzz}"
                     : null;
             }
-            set { dhRegEvento = Crosscutting.Util.FormatoDataHora.FormatarDataHora(value, '-', 'T', ':'); }
+            set { dhRegEvento = DFe.Util.FormatoDataHora.FormatarDataHora(value, '-', 'T', ':'); }
         }
 
 		[XmlElement(ElementName = "nProt")]

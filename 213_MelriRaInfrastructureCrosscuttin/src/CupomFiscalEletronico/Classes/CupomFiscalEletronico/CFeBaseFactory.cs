@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes.CupomFiscalEletronico.Base;
 using MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes.CupomFiscalEletronico.GruposCFe.WA01;
 using MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes.CupomFiscalEletronico.GruposCFe.Z01;
 using MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Types;
@@ -11,6 +10,8 @@ using MelriRa.Infrastructure.Crosscutting.Util;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes.CupomFiscalEletronico
 {
+    using File = System.IO.File;
+
     /// <summary>
     /// Fluent builder base: each setter returns the concrete builder type T, so calls chain without
     /// casts in subclasses.

@@ -7,6 +7,8 @@ using MelriRa.Infrastructure.Crosscutting.Util;
 namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes.CupomFiscalEletronico
 
 {
+    using File = System.IO.File;
+
     /// <summary>
     /// Fluent builder for cancellations, using the same self-referencing generic pattern as the
     /// sale builder.

@@ -1,4 +1,3 @@
-using MelriRa.Infrastructure.Crosscutting.WebService;
 using System;
 using System.Globalization;
 using System.Xml.Serialization;

@@ -1,4 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Enums;
+using MelriRa.Infrastructure.Crosscutting.DFe.Util;
 using MelriRa.Infrastructure.Crosscutting.DFe.Util.Configuracoes;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.Eventos

@@ -1,4 +1,3 @@
-using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Ws.Genericos;
 using System;
 using System.Globalization;
 using System.Xml.Serialization;

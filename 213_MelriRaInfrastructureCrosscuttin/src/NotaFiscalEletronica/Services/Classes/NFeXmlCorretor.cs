@@ -9,7 +9,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Services.
 	/// </summary>
 	internal static class NFeXmlCorretor
 	{
-		internal static void CorrigirCodigosBarraInvalidos(NFe notaFiscal)
+		internal static void CorrigirCodigosBarraInvalidos(this NFe notaFiscal)
 		{
 			foreach (var item in notaFiscal.InfNFe.Det)
 			{
@@ -38,7 +38,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Services.
 		}
 
 		
-		internal static void CorrigircBenefInvalidos(NFe notaFiscal)
+		internal static void CorrigircBenefInvalidos(this NFe notaFiscal)
 		{
 			foreach (var item in notaFiscal.InfNFe.Det)
 			{
@@ -76,7 +76,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Services.
 			return cBenef.Length == 8 || cBenef.Length == 10;
 		}
 		
-		internal static void CorrigirNcmInvalido(NFe notaFiscal)
+		internal static void CorrigirNcmInvalido(this NFe notaFiscal)
 		{
 			foreach (var item in notaFiscal.InfNFe.Det)
 			{
@@ -92,7 +92,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Services.
 			}
 		}
 		
-		internal static void CorrigirCestInvalido(NFe notaFiscal)
+		internal static void CorrigirCestInvalido(this NFe notaFiscal)
 		{
 			foreach (var item in notaFiscal.InfNFe.Det)
 			{

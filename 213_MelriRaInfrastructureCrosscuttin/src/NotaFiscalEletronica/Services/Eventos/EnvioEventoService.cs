@@ -10,6 +10,8 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Services.Eventos
 {
+    using File = System.IO.File;
+
     /// <summary>
     /// Sends a single event; the remote service is chosen from the event itself through
     /// ObterTipoServico.

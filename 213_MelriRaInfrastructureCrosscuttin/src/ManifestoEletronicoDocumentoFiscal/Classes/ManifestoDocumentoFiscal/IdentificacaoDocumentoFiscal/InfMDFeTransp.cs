@@ -1,4 +1,3 @@
-using MelriRa.Infrastructure.Crosscutting.DFe.ManifestoEletronicoDocumentoFiscal.Classes.ManifestoDocumentoFiscal.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Collections.Generic;
 using System.Xml.Serialization;

@@ -56,7 +56,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes.
             {
                 // Left-padded with '0' to six characters, e.g. 5 becomes "5.00" and then "005.00";
                 // a longer result such as "100.00" is six characters already.
-                return HelperString.PreencherComCaractere(vAliq.ToString("F2", System.Globalization.CultureInfo.InvariantCulture), Direcao.ESQUERDA, 6, '0');
+                return HelperString.PreencherComCaractere(vAliq.ToString("F2", System.Globalization.CultureInfo.InvariantCulture), Direcao.Esquerda, 6, '0');
             }
             set
             {

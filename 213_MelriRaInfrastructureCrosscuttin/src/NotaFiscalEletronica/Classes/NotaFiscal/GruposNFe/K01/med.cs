@@ -78,7 +78,7 @@ public class med
 		}
 		set
 		{
-			dFab = Crosscutting.Util.FormatoDataHora.FormatarData(value, '-');
+			dFab = DFe.Util.FormatoDataHora.FormatarData(value, '-');
 		}
 	}
 
@@ -95,7 +95,7 @@ public class med
 		}
 		set
 		{
-			dVal = Crosscutting.Util.FormatoDataHora.FormatarData(value, '-');
+			dVal = DFe.Util.FormatoDataHora.FormatarData(value, '-');
 		}
 	}
 

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Utils;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.L01
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Globalization;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Utils;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.L01
 {

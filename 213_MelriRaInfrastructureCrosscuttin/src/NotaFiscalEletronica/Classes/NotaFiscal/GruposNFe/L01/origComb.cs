@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Xml.Serialization;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Utils;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.L01
 {

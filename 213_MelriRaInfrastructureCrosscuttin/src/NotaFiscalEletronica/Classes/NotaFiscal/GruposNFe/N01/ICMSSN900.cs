@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
 using System.Xml.Serialization;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Utils;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Enum.NotaFiscal;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.N01
 {

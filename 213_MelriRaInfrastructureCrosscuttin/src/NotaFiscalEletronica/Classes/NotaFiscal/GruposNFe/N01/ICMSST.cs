@@ -1,6 +1,4 @@
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Services.Classes;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Enum.NotaFiscal;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Utils;
 using System;
 using System.Globalization;
 using System.Xml.Serialization;

@@ -1,5 +1,3 @@
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Enum.NotaFiscal;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Utils;
 using System.Globalization;
 using System.Xml.Serialization;
 

@@ -1,0 +1,18 @@
+using System;
+
+namespace MelriRa.Infrastructure.Crosscutting.Helper
+{
+    public static class HelperException
+    {
+        /// <summary>
+        /// The innermost exception, the one that says what went wrong first.
+        /// </summary>
+        public static Exception GetLastException(Exception excecao)
+        {
+            while (excecao?.InnerException != null)
+                excecao = excecao.InnerException;
+
+            return excecao;
+        }
+    }
+}

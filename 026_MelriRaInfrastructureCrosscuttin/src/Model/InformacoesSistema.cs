@@ -1,0 +1,20 @@
+using System.Reflection;
+
+namespace MelriRa.Infrastructure.Crosscutting.Model
+{
+    /// <summary>
+    /// Facts about the running program that the documents it writes carry.
+    /// </summary>
+    public static class InformacoesSistema
+    {
+        /// <summary>
+        /// The release of the running program: the version of its entry assembly, or of this
+        /// library when it runs without one.
+        /// </summary>
+        public static string ObterReleaseSistema()
+        {
+            var programa = Assembly.GetEntryAssembly() ?? typeof(InformacoesSistema).Assembly;
+            return programa.GetName().Version.ToString();
+        }
+    }
+}
