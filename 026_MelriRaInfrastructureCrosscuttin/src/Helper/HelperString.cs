@@ -127,8 +127,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             return posicaoFim < 0 ? string.Empty : texto.Substring(posicaoInicio, posicaoFim - posicaoInicio);
         }
 
-        public static bool IsNullOrEmpty(string texto) => string.IsNullOrEmpty(texto);
-
         public static bool IsNullOrEmpty(this string texto) => string.IsNullOrEmpty(texto);
 
         /// <summary>
