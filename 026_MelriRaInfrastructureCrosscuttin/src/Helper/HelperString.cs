@@ -389,5 +389,33 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             posicao += inicio.Length;
             return texto.Substring(posicao, Math.Min(tamanho, texto.Length - posicao));
         }
+
+        /// <summary>
+        /// Whether the text is one of the codes given; each argument may hold several codes joined
+        /// by hyphens, so "55".StringIn("01-1B-04-55") is true and "5".StringIn("55") false.
+        /// </summary>
+        public static bool StringIn(this string texto, params string[] codigos)
+        {
+            return texto != null && codigos.SelectMany(codigo => (codigo ?? string.Empty).Split('-')).Contains(texto);
+        }
+
+        /// <summary>
+        /// The text as a fixed-width field: without the marks . / - ( ) when removerFormatacao, its
+        /// digits only when apenasNumeros, without accents when removerAcentos; cut to tamanho and
+        /// filled with caractere up to tamanho on the side direcao names. Null gives a filled field.
+        /// </summary>
+        public static string Formatar(this string texto, int tamanho, bool removerFormatacao, bool apenasNumeros, bool removerAcentos, Direcao direcao, char caractere)
+        {
+            texto = RemoverQuebraDeLinha((texto ?? string.Empty).Trim());
+            if (removerFormatacao)
+                texto = Regex.Replace(texto, "[./()-]", string.Empty);
+            if (apenasNumeros)
+                texto = ApenasNumeros(texto);
+            if (removerAcentos)
+                texto = RemoveDiacritics(texto);
+            if (texto.Length > tamanho)
+                texto = texto.Substring(0, tamanho);
+            return PreencherComCaractere(texto, direcao, tamanho, caractere);
+        }
     }
 }

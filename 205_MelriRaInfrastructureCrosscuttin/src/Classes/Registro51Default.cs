@@ -187,7 +187,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Sintegra.Classes
                     Formatos.FormatarDataSintegra(DataDeEmissaoRecebimento) +
                     Formatos.FormatarAlfanumericoSintegra(UnidadeDaFederacao, 2, true) +
                     Formatos.FormatarAlfanumericoSintegra(Serie, 3, true) +
-                    Formatos.FormatarNumericoSintegra(HelperString.CopiarTexto(Numero.ToString(CultureInfo.InvariantCulture), Enum.Sentido.EsquerdaParaDireita, 6), 6, true) +
+                    Formatos.FormatarNumericoSintegra(HelperString.CopiarTexto(Numero.ToString(CultureInfo.InvariantCulture), Enum.Sentido.Direita, 6), 6, true) +
                     Formatos.FormatarNumericoSintegra(Cfop, 4) +
                     Formatos.FormatarNumericoSintegra(ValorTotal, 13, 2, true) +
                     Formatos.FormatarNumericoSintegra(ValorDoIpi, 13, 2, true) +

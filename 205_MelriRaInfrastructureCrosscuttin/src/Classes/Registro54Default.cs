@@ -171,7 +171,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Sintegra.Classes
                     Formatos.FormatarNumericoSintegra(Cnpj, 14, true) +
                     Formatos.FormatarNumericoSintegra(Modelo, 2, true) +
                     Formatos.FormatarAlfanumericoSintegra(Serie, 3, true) +
-                    Formatos.FormatarNumericoSintegra(HelperString.CopiarTexto(Numero.ToString(CultureInfo.InvariantCulture), Enum.Sentido.EsquerdaParaDireita, 6), 6, true) +
+                    Formatos.FormatarNumericoSintegra(HelperString.CopiarTexto(Numero.ToString(CultureInfo.InvariantCulture), Enum.Sentido.Direita, 6), 6, true) +
                     Formatos.FormatarNumericoSintegra(Cfop, 4) +
                     (NumeroDoItem >= 990 && NumeroDoItem <= 999 ? Formatos.FormatarAlfanumericoSintegra(string.Empty, 3, true) : Formatos.FormatarNumericoSintegra(Cst, 3)) +        
                     Formatos.FormatarNumericoSintegra(NumeroDoItem, 3) +

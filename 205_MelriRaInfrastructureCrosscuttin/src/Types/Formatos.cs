@@ -67,7 +67,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Sintegra.Types
             // Any time on the DateTime.MinValue day counts as an empty date and is written as
             // eight zeros, so a real date must never fall on that day.
             if (data.Date != System.DateTime.MinValue.Date)
-                return data.FormatarData(FormatoData.AAAAMMDDsComTraco);
+                return data.FormatarData(FormatoData.AaaaMmDd);
             else
                 return FormatarNumericoSintegra(0, 8);
         }
