@@ -12,8 +12,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         ddmmaa,
         DiaMesAnoSemBarraAbreviado,
         MMdd,
+        Extenso,
         MesDiaAno,
-        Ano,
-        DataExtenso
+        Ano
     }
 }

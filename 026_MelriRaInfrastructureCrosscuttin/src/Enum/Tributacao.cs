@@ -3,14 +3,30 @@ using MelriRa.Infrastructure.Crosscutting.Attribute;
 namespace MelriRa.Infrastructure.Crosscutting.Enum
 {
     /// <summary>
-    /// Tax situation of an item sold; SiglaPaf is the code that the PAF-ECF files write for it. Only
-    /// these two carry a rate in those files.
+    /// Taxation of an item in a fiscal printer (ECF): by rate, exempt, not taxed, tax substitution,
+    /// reduced base, services (ISS), and the ISS and special cases the accounting exports tell
+    /// apart. SiglaPaf is the code that the PAF-ECF files write for it.
     /// </summary>
     public enum Tributacao
     {
+        Nenhum = 0,
         [SiglaPaf("T")]
-        Tributado,
+        Aliquota,
+        [SiglaPaf("I")]
+        Isencao,
+        [SiglaPaf("N")]
+        NaoTributada,
         [SiglaPaf("F")]
-        SubstituicaoTributaria
+        SubstituicaoTributaria,
+        ICMSRetidoST,
+        ReducaoBase,
+        Servicos,
+        [SiglaPaf("S")]
+        AliquotaIss,
+        NaoIncidenciaIss,
+        Importacao,
+        RegimeCaixa,
+        RetencaoIss,
+        IssqnSubstituicaoTributaria
     }
 }

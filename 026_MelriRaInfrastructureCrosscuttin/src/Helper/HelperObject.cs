@@ -23,5 +23,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// True when the object is a T itself, not a class derived from it; false for null.
         /// </summary>
         public static bool IsExactlyObject<T>(this object objeto) => objeto != null && objeto.GetType() == typeof(T);
+
+        public static bool Is<T>(this object objeto) => objeto is T;
+
+        /// <summary>
+        /// Runs the action on the object when it is a T; does nothing otherwise.
+        /// </summary>
+        public static void ToDo<T>(this object objeto, System.Action<T> acao)
+        {
+            if (objeto is T valor)
+                acao(valor);
+        }
     }
 }

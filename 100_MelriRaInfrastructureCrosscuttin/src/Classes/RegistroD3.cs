@@ -43,7 +43,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             this._dataInclusao = dataInclusao;
             // The rate is kept only for the taxed and substitution situations; for
             // every other situation it is forced to zero, whatever the caller passes.
-            this.Aliquota = situacaoTributaria == Tributacao.Tributado || situacaoTributaria == Tributacao.SubstituicaoTributaria ? aliquota : decimal.Zero;
+            this.Aliquota = situacaoTributaria == Tributacao.Aliquota || situacaoTributaria == Tributacao.SubstituicaoTributaria ? aliquota : decimal.Zero;
             this.NumeroDoDav = numeroDoDav;
             this.NumeroDoItem = numeroDoItem;
             this.CodigoDoProdutoOuServico = codigoDoProdutoOuServico;

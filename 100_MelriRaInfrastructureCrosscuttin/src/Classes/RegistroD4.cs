@@ -56,7 +56,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             this._dataAlteracao = dataAlteracao;
             // Same rule as D3: the rate is kept only for taxed and substitution items and zeroed
             // otherwise. When built from a D3 it is already filtered, so this does nothing more.
-            this.Aliquota = situacaoTributaria == Tributacao.Tributado || situacaoTributaria == Tributacao.SubstituicaoTributaria ? aliquota : decimal.Zero;
+            this.Aliquota = situacaoTributaria == Tributacao.Aliquota || situacaoTributaria == Tributacao.SubstituicaoTributaria ? aliquota : decimal.Zero;
             this.NumeroDoDav = numeroDoDav;
             // Date and time come from the same value. The date field writes only the day part and
             // HoraAlteracao writes only the time part.

@@ -81,7 +81,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             get
             {
                 if (_situacaoTributaria == Tributacao.SubstituicaoTributaria ||
-                    _situacaoTributaria == Tributacao.Tributado)
+                    _situacaoTributaria == Tributacao.Aliquota)
                     return _aliquota;
                 return 0;
             }

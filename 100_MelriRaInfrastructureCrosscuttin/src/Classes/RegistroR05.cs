@@ -62,7 +62,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // Every tax kind starts from the code in its SiglaPaf attribute; only taxed and
             // substitution items get more added to it.
             TotalizadorParcial = tributacao.RetornarDescricaoPeloValor<SiglaPafAttribute>();
-            if (tributacao == Tributacao.Tributado || tributacao == Tributacao.SubstituicaoTributaria)
+            if (tributacao == Tributacao.Aliquota || tributacao == Tributacao.SubstituicaoTributaria)
             {
                 // Taxed and substitution items get a two-digit ECF rate index in front and the
                 // rate digits after the code. Index 1, code T and rate 18 give "01T" plus the

@@ -33,7 +33,7 @@ namespace Suite.Tests.RegistrosPafEcf
             arquivo.RegistroU1.RazaoSocial = "Mercado Modelo";
             ((IRegistro)arquivo.RegistroU1).SetarChaveValida(true);
 
-            arquivo.Adicionar(new IRegistro[] { P2("200", Tributacao.Tributado), A2(Dia, "Dinheiro", 10m), P2("100", Tributacao.SubstituicaoTributaria), A2(Dia, "Dinheiro", 5m) }.ToList());
+            arquivo.Adicionar(new IRegistro[] { P2("200", Tributacao.Aliquota), A2(Dia, "Dinheiro", 10m), P2("100", Tributacao.SubstituicaoTributaria), A2(Dia, "Dinheiro", 5m) }.ToList());
             arquivo.Salvar();
 
             var linhas = arquivo.ConteudoDoArquivo;
@@ -102,7 +102,7 @@ namespace Suite.Tests.RegistrosPafEcf
         public void A_sold_item_carries_the_rate_totalizer_and_its_cancellation()
         {
             var item = new RegistroR05("BE091010100011223344", "", "MP-4200 TH FI", 1, 123, 45, 1, "id", "7891000", "Agua", 2m, "UN", 3.5m, 0m, 0m, 7m,
-                1, Tributacao.Tributado, 18m, true, "A", "T", 2, 2);
+                1, Tributacao.Aliquota, 18m, true, "A", "T", 2, 2);
 
             Assert.Equal("01T1800", item.TotalizadorParcial);
             Assert.Contains("00000000000700" + "01T1800" + "S", item.Layout());
