@@ -200,6 +200,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
+        /// The text with every blank taken out: "(11) 3333 4444" gives "(11)33334444"; null stays null.
+        /// </summary>
+        public static string LimparTodosOsEspacos(this string texto)
+        {
+            return texto == null ? null : Regex.Replace(texto, @"\s+", string.Empty);
+        }
+
+        /// <summary>
         /// Null for blank text, so blank and missing read the same; other text as it is.
         /// </summary>
         public static string IsEmptyUseNull(this string texto)

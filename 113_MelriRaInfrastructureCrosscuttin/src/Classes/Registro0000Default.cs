@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Functions;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Types;
@@ -28,7 +29,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Cla
             RegistroQ200 = new List<IRegistroQ200>();
         }
 
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatoria;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatorio;
         public override string REG => "0000";
         public virtual string NOME_ESC => "LCDPR";
         public virtual string COD_VER => "0013";

@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Functions;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Types;
@@ -13,7 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Cla
     /// </summary>
     public class Registro0010Default : Registro, IRegistro0010
     {
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatoria;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatorio;
         public override string REG => "0010";
         public virtual FormaApuracao FORMA_APUR { get; set; }
 

@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Functions;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Interfaces;
@@ -12,7 +13,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Cla
     /// </summary>
     public class Registro0030Default : Registro, IRegistro0030
     {
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatoria;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatorio;
         public override string REG => "0030";
         public virtual string ENDERECO { get; set; }
         public virtual string NUM { get; set; }

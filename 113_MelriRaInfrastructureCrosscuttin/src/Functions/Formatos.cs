@@ -32,7 +32,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Fun
         {
             // A date equal to DateTime.MinValue writes an empty field, which is only the
             // delimiter.
-            return (data.Date == DateTime.MinValue.Date ? Delimitador + string.Empty : Delimitador + data.FormatarData(FormatoData.AnoMesZerado));
+            return (data.Date == DateTime.MinValue.Date ? Delimitador + string.Empty : Delimitador + data.FormatarData(FormatoData.DdMmAaaa));
         }
 
         /// <summary>
