@@ -64,8 +64,8 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoTerminalConsulta.Elgin
         /// </summary>
         public override string Layout()
         {
-            return this.CodigoBarra.FormatarNumericoConsultaPreco(13, true).CopiarTexto(Sentido.Numericos, 13) + Formatos.Delimitador +
-                   this.Descricao.FormatarAlfanumericoConsultaPreco(20, true).CopiarTexto(Sentido.Alfanumericos, 20) + Formatos.Delimitador +
+            return this.CodigoBarra.FormatarNumericoConsultaPreco(13, true).CopiarTexto(Sentido.Esquerda, 13) + Formatos.Delimitador +
+                   this.Descricao.FormatarAlfanumericoConsultaPreco(20, true).CopiarTexto(Sentido.Esquerda, 20) + Formatos.Delimitador +
                    this.PrecoVenda.FormatarCampoValor(2, 12, false) + Formatos.Delimitador;
         }
     }

@@ -17,12 +17,12 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoTerminalConsulta.Functions
         #region Métodos de formatação Consulta Preço
 
         /// <summary>
-        /// Strips punctuation and spaces, uppercases, truncates, then pads with '0' in the
-        /// Numericos direction.
+        /// Strips punctuation and spaces, uppercases, truncates, then pads with '0' on the
+        /// left.
         /// </summary>
         public static string FormatarNumericoConsultaPreco(this string valor, int tamanho, bool removerFormatacao = true, bool converterParaMaiusculo = true)
         {
-            return Formatar(valor, tamanho, removerFormatacao, true, converterParaMaiusculo, Direcao.Numericos, '0');
+            return Formatar(valor, tamanho, removerFormatacao, true, converterParaMaiusculo, Direcao.Esquerda, '0');
         }
 
         /// <summary>
@@ -92,25 +92,25 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoTerminalConsulta.Functions
         /// </summary>
         public static string FormatarAlfanumericoConsultaPreco(this string valor, int tamanho, bool converterParaMaiusculo = false)
         {
-            return Formatar(valor, tamanho, false, false, converterParaMaiusculo, Direcao.Alfanumericos, ' ');
+            return Formatar(valor, tamanho, false, false, converterParaMaiusculo, Direcao.Direita, ' ');
         }
 
         public static string FormatarAlfanumericoConsultaPreco(this int valor, int tamanho)
         {
             var culture = new CultureInfo("pt-BR");
-            return Formatar(valor.ToString(culture), tamanho, true, false, false, Direcao.Alfanumericos, ' ');
+            return Formatar(valor.ToString(culture), tamanho, true, false, false, Direcao.Direita, ' ');
         }
 
         public static string FormatarAlfanumericoConsultaPreco(this int? valor, int tamanho)
         {
             // A null value gives an empty, fully space-padded field.
-            return Formatar(!valor.HasValue ? string.Empty : valor.ToString(), tamanho, true, false, false, Direcao.Alfanumericos, ' ');
+            return Formatar(!valor.HasValue ? string.Empty : valor.ToString(), tamanho, true, false, false, Direcao.Direita, ' ');
         }
 
         public static string FormatarAlfanumericoConsultaPreco(this decimal valor, int tamanho)
         {
             var culture = new CultureInfo("pt-BR");
-            return Formatar(valor.ToString(culture), tamanho, true, false, false, Direcao.Alfanumericos, ' ');
+            return Formatar(valor.ToString(culture), tamanho, true, false, false, Direcao.Direita, ' ');
         }
 
         #endregion

@@ -67,7 +67,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoTerminalConsulta.Gertec
             // The barcode is written raw, with no padding, truncation or cleanup, so its width
             // follows the input.
             return this.CodigoBarra + Formatos.Delimitador +
-                   this.Descricao.FormatarAlfanumericoConsultaPreco(20, true).CopiarTexto(Sentido.Alfanumericos, 20) + Formatos.Delimitador +
+                   this.Descricao.FormatarAlfanumericoConsultaPreco(20, true).CopiarTexto(Sentido.Esquerda, 20) + Formatos.Delimitador +
                    this.PrecoVenda.FormatarCampoValor(2, 12, false) + Formatos.Delimitador;
         }
     }

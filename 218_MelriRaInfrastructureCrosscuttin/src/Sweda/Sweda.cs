@@ -102,8 +102,8 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoTerminalConsulta.Sweda
         {
             // A longer barcode is cut to its first 13 characters before padding, so two long codes
             // sharing a prefix print the same.
-            return this.CodigoBarra.FormatarNumericoConsultaPreco(13, true).CopiarTexto(Sentido.Numericos, 13) + Formatos.DelimitadorCsvConsultaPreco +
-                   this.Descricao.FormatarAlfanumericoConsultaPreco(20, true).CopiarTexto(Sentido.Alfanumericos, 20) + Formatos.DelimitadorCsvConsultaPreco +
+            return this.CodigoBarra.FormatarNumericoConsultaPreco(13, true).CopiarTexto(Sentido.Esquerda, 13) + Formatos.DelimitadorCsvConsultaPreco +
+                   this.Descricao.FormatarAlfanumericoConsultaPreco(20, true).CopiarTexto(Sentido.Esquerda, 20) + Formatos.DelimitadorCsvConsultaPreco +
                    this.PrecoVenda.FormatarNumericoConsultaPreco(12, 2, true) + Formatos.DelimitadorCsvConsultaPreco +
                    this.PrecoVarejo.FormatarNumericoConsultaPreco(12, 2, true) + Formatos.DelimitadorCsvConsultaPreco +
                    this.Ncm.FormatarNumericoConsultaPreco(8) + Formatos.DelimitadorCsvConsultaPreco +

@@ -66,8 +66,8 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoTerminalConsulta.Sweda
         public override string Layout()
         {
             // Barcode and description follow the same 13 and 20 width rules as Sweda.
-            return this.CodigoBarra.FormatarNumericoConsultaPreco(13, true).CopiarTexto(Sentido.Numericos, 13) + Formatos.Delimitador +
-                   this.Descricao.FormatarAlfanumericoConsultaPreco(20, true).CopiarTexto(Sentido.Alfanumericos, 20) + Formatos.Delimitador +
+            return this.CodigoBarra.FormatarNumericoConsultaPreco(13, true).CopiarTexto(Sentido.Esquerda, 13) + Formatos.Delimitador +
+                   this.Descricao.FormatarAlfanumericoConsultaPreco(20, true).CopiarTexto(Sentido.Esquerda, 20) + Formatos.Delimitador +
                    this.PrecoVenda.FormatarNumericoConsultaPreco(10, 2, true);
         }
     }
