@@ -3,9 +3,12 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using MelriRa.Infrastructure.Crosscutting.DFe.ManifestoEletronicoDocumentoFiscal.Classes;
 
 namespace MelriRa.Infrastructure.Crosscutting.DFe.ManifestoEletronicoDocumentoFiscal.Services
 {
+    using File = System.IO.File;
+
     /// <summary>
     /// Loads the CIOT generator assembly for each environment once and reuses it. The key is the
     /// isHomologacao flag, so at most two entries exist.
