@@ -389,5 +389,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             posicao += inicio.Length;
             return texto.Substring(posicao, Math.Min(tamanho, texto.Length - posicao));
         }
+    
+
+        /// <summary>
+        /// The text made exactly tamanho characters long: trimmed first when asked, filled with
+        /// caracterPreencher on the right (preencherADireita) or on the left, and cut to its first
+        /// tamanho characters when longer. Null counts as empty.
+        /// </summary>
+        public static string Formatar(string valor, int tamanho, bool preencherADireita = true, bool trim = false, char caracterPreencher = ' ')
+        {
+            var texto = valor ?? string.Empty;
+            if (trim)
+                texto = texto.Trim();
+
+            texto = preencherADireita ? texto.PadRight(tamanho, caracterPreencher) : texto.PadLeft(tamanho, caracterPreencher);
+            return texto.Substring(0, tamanho);
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.Dominio
             var retorno = "";
             if (!String.IsNullOrWhiteSpace(valor))
             {
-                retorno = LimparEspacos(valor);
+                retorno = Helper.HelperString.LimparEspacos(valor);
             }
 
             retorno = retorno.RemoverQuebraDeLinha().RemoverFormatacao();
@@ -91,7 +91,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.Dominio
 
         private static string DecimalToString(this decimal valor, int casasDecimais = 2)
         {
-            return FormatarCampoValor(valor, casasDecimais);
+            return Helper.HelperDecimal.FormatarCampoValor(valor, casasDecimais);
         }
 
         #endregion

@@ -6,7 +6,6 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.
     using MelriRa.Infrastructure.Crosscutting.Helper;
     using Interfaces;
     using Types;
-    using Dominio;
     using Classes.CuponsFiscais;
     using Classes.CuponsFiscaisEletronicos;
     using Classes.DesmontagensMercadorias;

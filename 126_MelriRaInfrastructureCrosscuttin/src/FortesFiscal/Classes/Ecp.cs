@@ -1,7 +1,6 @@
 namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Classes
 {
     using System;
-    using Dominio;
     using Interfaces;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.
 {
     using System;
     using Interfaces;
-    using Dominio;
 
     /// <summary>
     /// A record for an invoice control entry. Observacao is the last field and is given width 0.

@@ -1,6 +1,5 @@
 namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Classes
 {
-    using Dominio;
     using Interfaces;
 
     /// <summary>

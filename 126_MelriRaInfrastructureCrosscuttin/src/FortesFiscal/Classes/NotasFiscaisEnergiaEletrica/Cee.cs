@@ -153,7 +153,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.
         /// Only a positive credit is written, with two decimals. Zero or negative leaves the field
         /// blank.
         /// </summary>
-        public string CreditoCofinsPis => _creditoCofinsPis > 0 ? DecimalToString(_creditoCofinsPis, 2) : string.Empty;
+        public string CreditoCofinsPis => _creditoCofinsPis > 0 ? Formatos.DecimalToString(_creditoCofinsPis, 2) : string.Empty;
         public string Csosn => !_simplesNacional ? string.Empty : _csosn.ToStringLeftZero(3);
         public string Fatura { get; protected set; }
         public IEnumerable<Ice> Ice { get; protected set; }
@@ -415,7 +415,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.
         /// </summary>
         public Cee ComMunicipioColeta(int codigoMunicipioColeta)
         {
-            var municipioColeta = CopiarTexto(codigoMunicipioColeta.ToString(), 2, 5, true);
+            var municipioColeta = Helper.HelperString.CopiarTexto(codigoMunicipioColeta.ToString(), 2, 5, true);
             MunicipioColeta = municipioColeta;
             return Build();
         }
