@@ -33,6 +33,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("dd 'de' MMMM 'de' yyyy", new CultureInfo("pt-BR"));
                 case FormatoData.MMdd:
                     return data.ToString("MMdd", CultureInfo.InvariantCulture);
+                case FormatoData.MesDiaAno:
+                    return data.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+                case FormatoData.Ano:
+                    return data.ToString("yyyy", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }
