@@ -18,5 +18,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// The value as text; an empty text for null.
         /// </summary>
         public static string ToStringOrEmpty(this object objeto) => objeto?.ToString() ?? string.Empty;
+
+        public static bool Is<T>(this object objeto) => objeto is T;
+
+        /// <summary>
+        /// The value as a whole number, read from its text; zero for null or no number.
+        /// </summary>
+        public static int ToInt(this object objeto) => objeto is int numero ? numero : objeto.ToStringOrEmpty().ToInt();
     }
 }
