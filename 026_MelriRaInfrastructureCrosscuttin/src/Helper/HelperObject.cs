@@ -34,5 +34,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             if (objeto is T valor)
                 acao(valor);
         }
+
+        /// <summary>
+        /// The value as a whole number, read from its text; zero for null or no number.
+        /// </summary>
+        public static int ToInt(this object objeto) => objeto is int numero ? numero : objeto.ToStringOrEmpty().ToInt();
     }
 }
