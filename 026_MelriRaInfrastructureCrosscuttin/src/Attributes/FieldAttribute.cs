@@ -15,6 +15,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Attributes
             this.Decimals = Decimals;
         }
 
+        public FieldAttribute(int order, DataType type) : this(order, 0, type)
+        {
+        }
+
         public int Order { get; }
 
         public int Size { get; }

@@ -12,6 +12,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         ddmmaa,
         DiaMesAnoSemBarraAbreviado,
         MMdd,
+        MmAaaa,
         Extenso
     }
 }

@@ -6,6 +6,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
     public enum FormatoHora
     {
         HHmmss,
-        SomenteHora
+        SomenteHora,
+        HHmm
     }
 }

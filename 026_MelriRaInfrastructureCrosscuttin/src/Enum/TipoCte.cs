@@ -10,6 +10,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         Complemento = 1,
         Complementar = Complemento,
         Anulacao = 2,
-        Substituto = 3
+        Substituto = 3,
+
+        /// <summary>
+        /// A document of another model, which has no CT-e kind.
+        /// </summary>
+        Outros = 9
     }
 }

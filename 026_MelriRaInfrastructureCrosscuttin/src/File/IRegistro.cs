@@ -8,5 +8,10 @@ namespace MelriRa.Infrastructure.Crosscutting.File
         string REG { get; }
 
         string Layout();
+
+        /// <summary>
+        /// The lines that the record and the records it holds write, for the block's closing count.
+        /// </summary>
+        int Contador { get; }
     }
 }

@@ -12,6 +12,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         public static DateTime ToFinalDia(this DateTime data) => data.Date.AddDays(1).AddTicks(-1);
 
         /// <summary>
+        /// The date held, or DateTime.MinValue when there is none.
+        /// </summary>
+        public static DateTime ToDateTimeOrMinValue(this DateTime? data) => data ?? DateTime.MinValue;
+
+        /// <summary>
         /// The date in the given layout; without one, as dd/MM/yyyy.
         /// </summary>
         public static string FormatarData(this DateTime data, FormatoData formato = FormatoData.DiaMesAno)
@@ -33,6 +38,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("dd 'de' MMMM 'de' yyyy", new CultureInfo("pt-BR"));
                 case FormatoData.MMdd:
                     return data.ToString("MMdd", CultureInfo.InvariantCulture);
+                case FormatoData.MmAaaa:
+                    return data.ToString("MMyyyy", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }

@@ -391,6 +391,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
+        /// The text without control characters (tabs, line breaks and other characters that do not
+        /// print); null stays null.
+        /// </summary>
+        public static string RemoverCaracteresNaoImprimiveis(this string texto)
+        {
+            return texto == null ? null : new string(texto.Where(c => !char.IsControl(c)).ToArray());
+        }
+
+        /// <summary>
         /// Whether the text is one of the codes given; each argument may hold several codes joined
         /// by hyphens, so "55".StringIn("01-1B-04-55") is true and "5".StringIn("55") false.
         /// </summary>

@@ -7,7 +7,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Attribute
     /// RetornarPropriedadesVisiveis).
     /// </summary>
     [AttributeUsage(AttributeTargets.Property, Inherited = true)]
-    public class AtributoPropriedadeVisivelAttribute : System.Attribute
+    public class AtributoPropriedadeVisivel : System.Attribute
     {
     }
 }

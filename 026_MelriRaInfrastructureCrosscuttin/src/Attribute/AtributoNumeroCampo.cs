@@ -6,9 +6,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Attribute
     /// Number of the field that a record property writes, such as "03".
     /// </summary>
     [AttributeUsage(AttributeTargets.Property, Inherited = true)]
-    public class AtributoNumeroCampoAttribute : System.Attribute
+    public class AtributoNumeroCampo : System.Attribute
     {
-        public AtributoNumeroCampoAttribute(string numeroCampo)
+        public AtributoNumeroCampo(string numeroCampo)
         {
             NumeroCampo = numeroCampo;
         }
