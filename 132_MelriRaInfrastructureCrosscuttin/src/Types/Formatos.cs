@@ -22,7 +22,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Types
         {
             // A value whose date part is DateTime.MinValue becomes an empty field ("|"), not a
             // formatted date.
-            return (data.Date != DateTime.MinValue) ? Delimitador + HelperDate.FormatarData(data, FormatoData.DataSemDelimitador) : Delimitador + string.Empty;
+            return (data.Date != DateTime.MinValue) ? Delimitador + HelperDate.FormatarData(data, FormatoData.DdMmAaaa) : Delimitador + string.Empty;
         }
 
         public static string FormatarDataSpedFiscal(this DateTime data, FormatoData formato)
@@ -33,14 +33,14 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Types
         public static string FormatarDataSpedFiscal(this DateTime? data)
         {
             // Both null and MinValue give the empty field "|".
-            return (data != DateTime.MinValue.Date) && data.HasValue ? Delimitador + HelperDate.FormatarData(HelperDate.ToDateTimeOrMinValue(data), FormatoData.DataSemDelimitador) : Delimitador + string.Empty;
+            return (data != DateTime.MinValue.Date) && data.HasValue ? Delimitador + HelperDate.FormatarData(HelperDate.ToDateTimeOrMinValue(data), FormatoData.DdMmAaaa) : Delimitador + string.Empty;
         }
 
         public static string FormatarHoraSpedFiscal(this DateTime data)
         {
             // Unlike the date overloads, this compares the whole value, so only exactly
             // DateTime.MinValue gives an empty field.
-            return !(data == DateTime.MinValue) ? Delimitador + HelperTime.FormatarHora(data, FormatoHora.HoraSemDelimitador) : Delimitador + string.Empty;
+            return !(data == DateTime.MinValue) ? Delimitador + HelperTime.FormatarHora(data, FormatoHora.HHmmss) : Delimitador + string.Empty;
         }
 
         public static string FormatarNumericoSpedFiscal(this string valor, int tamanho, bool removerFormatacao = true, bool inserirDelimitador = true)
@@ -50,12 +50,12 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Types
             return (!inserirDelimitador) ? Formatar(valor, tamanho, removerFormatacao) : Delimitador + Formatar(valor, tamanho, removerFormatacao);
         }
 
-        public static string FormatarNumericoSpedFiscal(this decimal valor, int tamanho, int casasDecimais, bool removerFormatacao = true)
+        public static string FormatarNumericoSpedFiscal(this decimal valor, int tamanho = 0, int casasDecimais = 2, bool removerFormatacao = true)
         {
             return (FormatarNumericoSpedFiscal(HelperDecimal.FormatarCampoValor(valor, casasDecimais, tamanho, false), tamanho, removerFormatacao, true));
         }
 
-        public static string FormatarNumericoSpedFiscal(this decimal? valor, int tamanho, int casasDecimais, bool removerFormatacao = true, bool inserirDelimitador = true)
+        public static string FormatarNumericoSpedFiscal(this decimal? valor, int tamanho = 0, int casasDecimais = 2, bool removerFormatacao = true, bool inserirDelimitador = true)
         {
             // A null value still produces a field, empty and delimited when inserirDelimitador is
             // true.
@@ -83,12 +83,12 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Types
             return (FormatarNumericoSpedFiscal(!valor.HasValue ? string.Empty : valor.ToString(), tamanho, true, inserirDelimitador));
         }
 
-        public static string FormatarAlfanumericoSpedFiscal(this string valor, int tamanho, bool removerFormatacao = true, bool inserirDelimitador = true)
+        public static string FormatarAlfanumericoSpedFiscal(this string valor, int tamanho = 0, bool removerFormatacao = true, bool inserirDelimitador = true)
         {
             return (!inserirDelimitador) ? Formatar(valor, tamanho, removerFormatacao) : Delimitador + Formatar(valor, tamanho, removerFormatacao);
         }
 
-        public static string FormatarAlfanumericoSpedFiscal(this int valor, int tamanho)
+        public static string FormatarAlfanumericoSpedFiscal(this int valor, int tamanho = 0)
         {
             var provider = new CultureInfo("pt-BR");
             return Delimitador + Formatar(valor.ToString(provider), tamanho, true);

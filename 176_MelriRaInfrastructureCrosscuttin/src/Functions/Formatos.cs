@@ -23,7 +23,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Functions
 		/// Null, empty or whitespace-only input yields a bare "|", which is an empty field rather
 		/// than an omitted one.
 		/// </summary>
-		public static string FormatarAlfanumericoEfdContribuicoes(this string valor, int tamanho, bool removerFormatacao = true)
+		public static string FormatarAlfanumericoEfdContribuicoes(this string valor, int tamanho = 0, bool removerFormatacao = true)
         {
             return Delimitador + Formatar(valor, tamanho, removerFormatacao);
         }
@@ -97,15 +97,18 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Functions
         }
 
         /// <summary>
-        /// A null value becomes an empty field ("|"), not zero.
+        /// A null value becomes an empty field ("|"), not zero, unless formatarZero asks for it to
+        /// be written as zero.
         /// </summary>
-        public static string FormatarNumericoEfdContribuicoes(this decimal? valor, int tamanho, int casasDecimais, bool removerFormatacao = true)
+        public static string FormatarNumericoEfdContribuicoes(this decimal? valor, int tamanho = 0, int casasDecimais = 2, bool removerFormatacao = true, bool formatarZero = false)
         {
+	        if (formatarZero)
+		        valor = valor ?? decimal.Zero;
 	        return (!valor.HasValue ? string.Empty : HelperDecimal.FormatarCampoValor(Convert.ToDecimal(valor), casasDecimais, tamanho, false))
 		        .FormatarNumericoEfdContribuicoes(tamanho, removerFormatacao);
         }
 
-        public static string FormatarNumericoEfdContribuicoes(this int valor, int tamanho)
+        public static string FormatarNumericoEfdContribuicoes(this int valor, int tamanho = 0)
         {
             var culturaBr = new CultureInfo("pt-BR");
             return valor.ToString(culturaBr).FormatarNumericoEfdContribuicoes(tamanho);

@@ -29,6 +29,9 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Types
         EstoqueDeAberturaDeBens = 18
     }
 
+#if REPETICOES_FORA_DO_BUILD
+    // TipoDeOperacaoRegistroF100 and OrigemDoCredito stand in their own files with the codes of
+    // records F100 and A170; these repeats stay here out of the build.
     /// <summary>
     /// No values are given, so Credito is 0 and Debito is 1. Reordering the two members swaps their
     /// numbers.
@@ -58,6 +61,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Types
         Administrativo = 20,
         RateioProporcional = 99
     }
+#endif
 
     /// <summary>
     /// Values 1 to 3 are explicit, and each Descricao text is the label shown for its option.

@@ -179,21 +179,21 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco0
         /// </summary>
         public override string Layout()
         {
-            return (string.Empty + REG.FormatarAlfanumericoSpedFiscal(4, requerido: true, uppercase: true) +
-                    COD_VER.FormatarNumericoSpedFiscal(3, requerido: true, uppercase: true) +
-                    COD_FIN.FormatarNumericoSpedFiscal(1, requerido: true, uppercase: true) +
+            return (string.Empty + REG.FormatarAlfanumericoSpedFiscal(4) +
+                    COD_VER.FormatarNumericoSpedFiscal(3) +
+                    COD_FIN.FormatarNumericoSpedFiscal(1) +
                     DT_INI.FormatarDataSpedFiscal() +
                     DT_FIN.FormatarDataSpedFiscal() +
-                    NOME.FormatarAlfanumericoSpedFiscal(100, requerido: true, uppercase: true) +
-                    CNPJ.FormatarNumericoSpedFiscal(14, requerido: true, uppercase: true) +
-                    CPF.FormatarNumericoSpedFiscal(11, requerido: true, uppercase: true) +
-                    UF.FormatarAlfanumericoSpedFiscal(2, requerido: true, uppercase: true).ToUpper() +
-                    IE.FormatarAlfanumericoSpedFiscal(14, requerido: true, uppercase: true) +
+                    NOME.FormatarAlfanumericoSpedFiscal(100) +
+                    CNPJ.FormatarNumericoSpedFiscal(14) +
+                    CPF.FormatarNumericoSpedFiscal(11) +
+                    UF.FormatarAlfanumericoSpedFiscal(2).ToUpper() +
+                    IE.FormatarAlfanumericoSpedFiscal(14) +
                     COD_MUN.FormatarNumericoSpedFiscal(7) +
-                    IM.FormatarAlfanumericoSpedFiscal(requerido: true, uppercase: true) +
-                    SUFRAMA.FormatarAlfanumericoSpedFiscal(9, requerido: true, uppercase: true) +
-                    IND_PERFIL.FormatarAlfanumericoSpedFiscal(1, requerido: true, uppercase: true) +
-                    ((int)IND_ATIV).ToString(CultureInfo.InvariantCulture).FormatarAlfanumericoSpedFiscal(1, requerido: true, uppercase: true) +
+                    IM.FormatarAlfanumericoSpedFiscal() +
+                    SUFRAMA.FormatarAlfanumericoSpedFiscal(9) +
+                    IND_PERFIL.FormatarAlfanumericoSpedFiscal(1) +
+                    ((int)IND_ATIV).ToString(CultureInfo.InvariantCulture).FormatarAlfanumericoSpedFiscal(1) +
                     Types.Formatos.Delimitador).Trim();
         }
 

@@ -64,7 +64,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco0
 
 		public override TipoDeOcorrencia Ocorrencia
 		{
-			get { return TipoDeOcorrencia.Default; }
+			get { return TipoDeOcorrencia.Obrigatorio; }
 		}
 
 		public override string REG
@@ -74,7 +74,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco0
 
 		public virtual IndicadorDeMovimento IND_MOV
 		{
-			get { return IndicadorDeMovimento.BlocoComDados; }
+			get { return IndicadorDeMovimento.BlocoComDadosInformados; }
 		}
 
 		public virtual IRegistro0002 Registro0002 { get; set; }

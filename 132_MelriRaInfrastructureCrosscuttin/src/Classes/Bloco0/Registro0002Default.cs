@@ -14,7 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco0
 
         public override string REG => "0002";
 
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.NENHUM;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Opcional;
 
         /// <summary>
         /// Código da classificação do estabelecimento industrial e a ele equiparado por força da legislação do IPI:

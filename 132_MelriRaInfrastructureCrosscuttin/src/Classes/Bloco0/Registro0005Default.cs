@@ -16,7 +16,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco0
         private string _bairro;
         #region Propriedades
 
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.NENHUM;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatorio;
 
         public override string REG => "0005";
 

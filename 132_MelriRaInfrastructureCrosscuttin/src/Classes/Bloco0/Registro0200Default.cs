@@ -272,9 +272,9 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco0
             return (string.Empty + REG.FormatarAlfanumericoSpedFiscal(4) + COD_ITEM.FormatarAlfanumericoSpedFiscal(60)
                    + DESCR_ITEM.FormatarAlfanumericoSpedFiscal(255) + COD_BARRA.FormatarAlfanumericoSpedFiscal(255)
                    + COD_ANT_ITEM.FormatarAlfanumericoSpedFiscal(60) + UNID_INV.FormatarAlfanumericoSpedFiscal(6)
-                   + TIPO_ITEM.FormatarAlfanumericoSpedFiscal(2, padWithChar: '0')
-                   + COD_NCM.PreencherComCaractere(fillWith: '0', totalDigitos: 8).FormatarAlfanumericoSpedFiscal(8)
-                   + EX_IPI.FormatarAlfanumericoSpedFiscal(3) + (COD_GEN.HasValue? COD_GEN.FormatarAlfanumericoSpedFiscal(2, padWithChar: '0') : string.Empty.FormatarAlfanumericoSpedFiscal(1))
+                   + TIPO_ITEM.FormatarAlfanumericoSpedFiscal(2, Direcao.Esquerda, '0')
+                   + COD_NCM.PreencherComCaractere(Direcao.Esquerda, 8, '0').FormatarAlfanumericoSpedFiscal(8)
+                   + EX_IPI.FormatarAlfanumericoSpedFiscal(3) + (COD_GEN.HasValue? COD_GEN.FormatarAlfanumericoSpedFiscal(2, Direcao.Esquerda, '0') : string.Empty.FormatarAlfanumericoSpedFiscal(1))
                    + COD_LST.FormatarAlfanumericoSpedFiscal(5, false) + ALIQ_ICMS.FormatarNumericoSpedFiscal(6, 2)
                    + Formatos.Delimitador).Trim();
         }

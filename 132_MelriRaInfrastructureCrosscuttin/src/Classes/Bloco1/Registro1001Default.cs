@@ -34,7 +34,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
             Registro1900 = new List<IRegistro1900>();
         }
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.ObrigatorioUmParaCadaBloco;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public override String REG { get; } = "1001";
 
@@ -45,7 +45,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         /// </summary>
         public virtual IndicadorDeMovimento IND_MOV
         {
-            get { return Contador > 1 ? IndicadorDeMovimento.BlocoComDados : IndicadorDeMovimento.BlocoSemDados; }
+            get { return Contador > 1 ? IndicadorDeMovimento.BlocoComDadosInformados : IndicadorDeMovimento.BlocoSemDadosInformados; }
         }
 
         /// <summary>

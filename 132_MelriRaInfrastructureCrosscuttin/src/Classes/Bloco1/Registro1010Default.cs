@@ -84,7 +84,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         {
             // This row is classed as an inclusion, unlike the 1100, 1105 and 1300 rows, which are
             // NaoSeAplica.
-            get { return ArquivoTipo.TipoDeOcorrencia.Inclusao; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
 
         /// <summary>

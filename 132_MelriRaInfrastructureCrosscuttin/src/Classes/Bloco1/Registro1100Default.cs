@@ -71,7 +71,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         /// </summary>
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.NaoSeAplica; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
             {
                 // The registration date only exists for the export-document kind. For any other
                 // IND_DOC it reads as null whatever was stored.
-                if (_indDoc != DocumentoExportacao.DocumentoDeExportacao)
+                if (_indDoc != DocumentoExportacao.DeclaracaoExportacao)
                     return null;
 
                 return _dtRe;

@@ -159,7 +159,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
             // Unlike its parent rows, this row reports Exclusao as its classification.
-            get { return ArquivoTipo.TipoDeOcorrencia.Exclusao; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         #region Implementação IRegistro
 
         public override string REG { get { return "1600"; } }
-        public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Facultativo; } }
+        public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Opcional; } }
 
         #endregion
 
@@ -79,10 +79,10 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         public override string Layout()
         {
             return (string.Empty +
-                REG.FormatarAlfanumericoSpedFiscal(4, requerido: true, uppercase: true) +
-                COD_PART.FormatarAlfanumericoSpedFiscal(60, requerido: true, uppercase: true) +
-                TOT_CREDITO.FormatarNumericoSpedFiscal(requerido: true) +
-                TOT_DEBITO.FormatarNumericoSpedFiscal(requerido: true) +
+                REG.FormatarAlfanumericoSpedFiscal(4) +
+                COD_PART.FormatarAlfanumericoSpedFiscal(60) +
+                TOT_CREDITO.FormatarNumericoSpedFiscal() +
+                TOT_DEBITO.FormatarNumericoSpedFiscal() +
                  Types.Formatos.Delimitador).Trim();
         }
         #endregion

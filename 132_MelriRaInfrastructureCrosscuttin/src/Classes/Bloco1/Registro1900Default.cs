@@ -20,7 +20,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         #region Implementação IRegistro
 
         public override string REG { get { return "1900"; } }
-        public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.VarPorArquivo; } }
+        public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Opcional; } }
 
         #endregion
 
@@ -49,9 +49,9 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         public override string Layout()
         {
             return (string.Empty +
-              REG.FormatarAlfanumericoSpedFiscal(4, requerido: true, uppercase: true) +
+              REG.FormatarAlfanumericoSpedFiscal(4) +
               ((int)IND_APUR_ICMS).FormatarAlfanumericoSpedFiscal(1) +
-              DESCR_COMPL_OUT_APUR.FormatarAlfanumericoSpedFiscal(255, requerido: true, uppercase: true) +
+              DESCR_COMPL_OUT_APUR.FormatarAlfanumericoSpedFiscal(255) +
                Types.Formatos.Delimitador).Trim();
         }
 

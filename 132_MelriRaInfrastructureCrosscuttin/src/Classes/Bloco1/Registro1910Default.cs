@@ -53,7 +53,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         public override string Layout()
         {
             return (string.Empty +
-              REG.FormatarAlfanumericoSpedFiscal(4, requerido: true, uppercase: true) +
+              REG.FormatarAlfanumericoSpedFiscal(4) +
               DT_INI.FormatarDataSpedFiscal() +
               DT_FIN.FormatarDataSpedFiscal() +
                Types.Formatos.Delimitador).Trim();

@@ -73,19 +73,19 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         public override string Layout()
         {
             return (string.Empty +
-                REG.FormatarAlfanumericoSpedFiscal(4, requerido: true, uppercase: true) +
-                VL_TOT_TRANSF_DEBITOS_OA.FormatarNumericoSpedFiscal(requerido: true) +
-                VL_TOT_AJ_DEBITOS_OA.FormatarNumericoSpedFiscal(requerido: true) +
-                VL_ESTORNOS_CRED_OA.FormatarNumericoSpedFiscal(requerido: true) +
-                VL_TOT_TRANSF_CREDITOS_OA.FormatarNumericoSpedFiscal(requerido: true) +
-                VL_TOT_AJ_CREDITOS_OA.FormatarNumericoSpedFiscal(requerido: true) +
-                VL_ESTORNOS_DEB_OA.FormatarNumericoSpedFiscal(requerido: true) +
-                VL_SLD_CREDOR_ANT_OA.FormatarNumericoSpedFiscal(requerido: true) +
-                VL_SLD_APURADO_OA.FormatarNumericoSpedFiscal(requerido: true) +
-                VL_TOT_DED.FormatarNumericoSpedFiscal(requerido: true) +
-                VL_ICMS_RECOLHER_OA.FormatarNumericoSpedFiscal(requerido: true) +
-                VL_SLD_CREDOR_TRANSP_OA.FormatarNumericoSpedFiscal(requerido: true) +
-                DEB_ESP_OA.FormatarNumericoSpedFiscal(requerido: true) +
+                REG.FormatarAlfanumericoSpedFiscal(4) +
+                VL_TOT_TRANSF_DEBITOS_OA.FormatarNumericoSpedFiscal() +
+                VL_TOT_AJ_DEBITOS_OA.FormatarNumericoSpedFiscal() +
+                VL_ESTORNOS_CRED_OA.FormatarNumericoSpedFiscal() +
+                VL_TOT_TRANSF_CREDITOS_OA.FormatarNumericoSpedFiscal() +
+                VL_TOT_AJ_CREDITOS_OA.FormatarNumericoSpedFiscal() +
+                VL_ESTORNOS_DEB_OA.FormatarNumericoSpedFiscal() +
+                VL_SLD_CREDOR_ANT_OA.FormatarNumericoSpedFiscal() +
+                VL_SLD_APURADO_OA.FormatarNumericoSpedFiscal() +
+                VL_TOT_DED.FormatarNumericoSpedFiscal() +
+                VL_ICMS_RECOLHER_OA.FormatarNumericoSpedFiscal() +
+                VL_SLD_CREDOR_TRANSP_OA.FormatarNumericoSpedFiscal() +
+                DEB_ESP_OA.FormatarNumericoSpedFiscal() +
                  Types.Formatos.Delimitador).Trim();
         }
 

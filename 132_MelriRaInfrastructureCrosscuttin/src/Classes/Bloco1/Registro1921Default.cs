@@ -45,10 +45,10 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         public override string Layout()
         {
             return (string.Empty +
-                REG.FormatarAlfanumericoSpedFiscal(4, requerido: true, uppercase: true) +
-                COD_AJ_APUR.FormatarAlfanumericoSpedFiscal(8, requerido: true, uppercase: true) +
-                DESCR_COMPL_AJ.FormatarAlfanumericoSpedFiscal(255, requerido: true, uppercase: true) +
-                VL_AJ_APUR.FormatarNumericoSpedFiscal(requerido: true) +
+                REG.FormatarAlfanumericoSpedFiscal(4) +
+                COD_AJ_APUR.FormatarAlfanumericoSpedFiscal(8) +
+                DESCR_COMPL_AJ.FormatarAlfanumericoSpedFiscal(255) +
+                VL_AJ_APUR.FormatarNumericoSpedFiscal() +
                  Types.Formatos.Delimitador).Trim();
         }
 

@@ -38,16 +38,16 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         public override string Layout()
         {
             return (string.Empty +
-                REG.FormatarAlfanumericoSpedFiscal(4, requerido: true, uppercase: true) +
-                COD_PART.FormatarAlfanumericoSpedFiscal(60, requerido: true, uppercase: true) +
-                COD_MOD.FormatarAlfanumericoSpedFiscal(2, requerido: true, uppercase: true) +
-                SER.FormatarAlfanumericoSpedFiscal(4, requerido: true, uppercase: true) +
-                SUB.FormatarAlfanumericoSpedFiscal(3, requerido: true, uppercase: true) +
+                REG.FormatarAlfanumericoSpedFiscal(4) +
+                COD_PART.FormatarAlfanumericoSpedFiscal(60) +
+                COD_MOD.FormatarAlfanumericoSpedFiscal(2) +
+                SER.FormatarAlfanumericoSpedFiscal(4) +
+                SUB.FormatarAlfanumericoSpedFiscal(3) +
                 NUM_DOC.FormatarAlfanumericoSpedFiscal(9) +
                 DT_DOC.FormatarDataSpedFiscal() +
-                COD_ITEM.FormatarAlfanumericoSpedFiscal(60, requerido: true, uppercase: true) +
-                VL_AJ_ITEM.FormatarNumericoSpedFiscal(requerido: true) +
-                CHV_DOCe.FormatarAlfanumericoSpedFiscal(44, requerido: true, uppercase: true) +
+                COD_ITEM.FormatarAlfanumericoSpedFiscal(60) +
+                VL_AJ_ITEM.FormatarNumericoSpedFiscal() +
+                CHV_DOCe.FormatarAlfanumericoSpedFiscal(44) +
                  Types.Formatos.Delimitador).Trim();
         }
         #endregion

@@ -36,7 +36,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1
         public override string Layout()
         {
             return (string.Empty +
-              REG.FormatarAlfanumericoSpedFiscal(4, requerido: true, uppercase: true) +
+              REG.FormatarAlfanumericoSpedFiscal(4) +
               QTD_LIN_1.FormatarAlfanumericoSpedFiscal() +
                Types.Formatos.Delimitador).Trim();
         }

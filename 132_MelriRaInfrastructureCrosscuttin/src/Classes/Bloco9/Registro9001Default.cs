@@ -7,7 +7,6 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.Bloco1;
-using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.Bloco2;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.Bloco9;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Types;
 
@@ -22,9 +21,9 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco9
         /// This is fixed rather than computed, because block 9 always holds at least its own count
         /// lines.
         /// </summary>
-        public virtual IndicadorDeMovimento IND_MOV { get; } = IndicadorDeMovimento.BlocoComDados;
+        public virtual IndicadorDeMovimento IND_MOV { get; } = IndicadorDeMovimento.BlocoComDadosInformados;
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.ObrigatorioUmParaCadaBloco;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public override String REG { get; } = "9001";
 

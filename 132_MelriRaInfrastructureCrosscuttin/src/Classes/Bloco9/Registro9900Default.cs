@@ -22,8 +22,8 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco9
             // with string.Format before output or they appear in the file.
             return (string.Empty +
                     Formatos.FormatarAlfanumericoSpedFiscal(REG, 4, true) +
-                    Formatos.FormatarAlfanumericoSpedFiscal("{0}", delimitador: true) +
-                    Formatos.FormatarAlfanumericoSpedFiscal("{1}", delimitador: true) + 
+                    Formatos.FormatarAlfanumericoSpedFiscal("{0}", inserirDelimitador: true) +
+                    Formatos.FormatarAlfanumericoSpedFiscal("{1}", inserirDelimitador: true) + 
                     Formatos.Delimitador).Trim();
         }
     }

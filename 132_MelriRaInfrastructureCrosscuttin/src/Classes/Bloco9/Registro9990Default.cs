@@ -14,7 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco9
     /// </summary>
     public class Registro9990Default : Registro, IRegistro9990
     {
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.ObrigatorioUmParaCadaBloco;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public override String REG { get; } = "9990";
         public override string Layout()
@@ -23,7 +23,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco9
             // known.
             return (string.Empty +
                     Formatos.FormatarAlfanumericoSpedFiscal(REG, 4, true) + 
-                    Formatos.FormatarAlfanumericoSpedFiscal("{0}", delimitador:true) + 
+                    Formatos.FormatarAlfanumericoSpedFiscal("{0}", inserirDelimitador: true) + 
                     Formatos.Delimitador).Trim();
         }
     }

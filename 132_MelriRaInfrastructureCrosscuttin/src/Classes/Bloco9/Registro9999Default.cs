@@ -22,7 +22,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco9
             // only after every other line exists.
             return (string.Empty +
                    Formatos.FormatarAlfanumericoSpedFiscal(REG, 4, true) +
-                   Formatos.FormatarAlfanumericoSpedFiscal("{0}", delimitador: true) +
+                   Formatos.FormatarAlfanumericoSpedFiscal("{0}", inserirDelimitador: true) +
                    Formatos.Delimitador).Trim();
         }
     }

@@ -15,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoB
         /// A Contador of 1 means only this opening line exists, so any added child record switches
         /// the indicator to ComDados.
         /// </summary>
-        public IndicadorDeMovimento IND_DAD => Contador <= 1 ? IndicadorDeMovimento.SemDados : IndicadorDeMovimento.ComDados;
+        public IndicadorDeMovimento IND_DAD => Contador <= 1 ? IndicadorDeMovimento.BlocoSemDadosInformados : IndicadorDeMovimento.BlocoComDadosInformados;
 
 
         public List<IRegistroB020> RegistroB020 { get; set; }

@@ -16,7 +16,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoB
     {
         public override string REG => "B020";
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Nacional;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public TipoDeOperacao IND_OPER { get; set; }
         public EmitenteDoDocumentoFiscal IND_EMIT { get; set; }

@@ -12,7 +12,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoB
     {
         public override string REG => "B025";
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Nacional;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public decimal VL_CONT_P { get; set; }
         public decimal VL_BC_ISS_P { get; set; }

@@ -14,7 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoB
     {
         public override string REG => "B030";
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Nacional;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public string COD_MOD { get; set; }
         public string SER { get; set; }

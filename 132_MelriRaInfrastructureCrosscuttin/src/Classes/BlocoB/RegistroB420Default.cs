@@ -12,7 +12,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoB
     {
         public override string REG => "B420";
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Nacional;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public decimal VL_CONT { get; set; }
         public decimal VL_BC_ISS { get; set; }

@@ -16,7 +16,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoB
     public class RegistroB440Default : Registro, IRegistroB440
     {
         public override string REG { get; } = "B440";
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.ObrigatorioUmaOuMaisPorArquivo;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public TipoDeOperacao IND_OPER { get; set; }
         public String COD_PART { get; set; }

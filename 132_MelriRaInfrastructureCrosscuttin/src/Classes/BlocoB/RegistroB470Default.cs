@@ -15,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoB
     public class RegistroB470Default : Registro, IRegistroB470
     {
         public override string REG { get; } = "B470";
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.ObrigatorioUmParaCadaBloco;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public Decimal VL_CONT { get; set; }
         public Decimal VL_MAT_TERC { get; set; }

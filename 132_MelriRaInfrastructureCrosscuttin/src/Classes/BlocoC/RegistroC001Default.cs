@@ -30,7 +30,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
             this.RegistroC860 = new List<IRegistroC860>();
         }
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Inclusao;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public override string REG => "C001";
 
@@ -41,9 +41,9 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
                 // The total includes base.Contador as well as the children, so only a total above
                 // 1 reports HaDados; a total of 1 or less reports SemDados.
                 if (this.Contador > 1)
-                    return IndicadorDeMovimento.HaDados;
+                    return IndicadorDeMovimento.BlocoComDadosInformados;
 
-                return IndicadorDeMovimento.SemDados;
+                return IndicadorDeMovimento.BlocoSemDadosInformados;
             }
         }
 

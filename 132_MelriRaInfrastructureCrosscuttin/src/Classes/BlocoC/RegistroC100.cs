@@ -8,7 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using static MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
+using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 
 namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 {
@@ -68,7 +68,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         /// The base Registro class interprets this occurrence type; this record uses
         /// EmitirDocumento, while C101 uses Informativo.
         /// </summary>
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.EmitirDocumento;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
 
         public override string REG => "C100";

@@ -3,7 +3,7 @@ using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC;
 using System;
-using static MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
+using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 
 namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 {
@@ -16,7 +16,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         /// <summary>
         /// Informativo marks this as a complement to the invoice header, not a document of its own.
         /// </summary>
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Informativo;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public override string REG => "C101";
 

@@ -28,7 +28,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.NENHUM; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG
@@ -100,13 +100,13 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         /// </summary>
         public override string Layout()
         {
-            return ("" + REG.FormatarAlfanumericoSpedFiscal(4, semIndentacao: true, maiusculo: true)
+            return ("" + REG.FormatarAlfanumericoSpedFiscal(4)
                     + ((int)IND_EMIT).FormatarAlfanumericoSpedFiscal(1)
                     + ((int)IND_TIT).FormatarAlfanumericoSpedFiscal(2, Direcao.Esquerda, '0')
-                    + DESC_TIT.FormatarAlfanumericoSpedFiscal(255, semIndentacao: true, maiusculo: true)
-                    + NUM_TIT.FormatarAlfanumericoSpedFiscal(255, semIndentacao: true, maiusculo: true)
+                    + DESC_TIT.FormatarAlfanumericoSpedFiscal(255)
+                    + NUM_TIT.FormatarAlfanumericoSpedFiscal(255)
                     + QTD_PARC.FormatarAlfanumericoSpedFiscal(2)
-                    + VL_TIT.FormatarNumericoSpedFiscal(0, 2, semQtdMinZeros: true)
+                    + VL_TIT.FormatarNumericoSpedFiscal(0, 2)
                     + Formatos.Delimitador).Trim();
         }
 

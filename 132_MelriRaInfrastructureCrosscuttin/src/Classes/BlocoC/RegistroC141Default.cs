@@ -17,7 +17,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.COMPLEMENTAR; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG
@@ -72,10 +72,10 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         public override string Layout()
         {
             return (""
-                    + REG.FormatarAlfanumericoSpedFiscal(4, semIndentacao: true, maiusculo: true)
+                    + REG.FormatarAlfanumericoSpedFiscal(4)
                     + NUM_PARC.FormatarAlfanumericoSpedFiscal(2)
                     + DT_VCTO.FormatarDataSpedFiscal()
-                    + VL_PARC.FormatarNumericoSpedFiscal(0, 2, semQtdMinZeros: true)
+                    + VL_PARC.FormatarNumericoSpedFiscal(0, 2)
                     + Formatos.Delimitador).Trim();
         }
 

@@ -18,7 +18,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.NENHUM; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG
@@ -78,13 +78,13 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         public override string Layout()
         {
             return ("" 
-                + REG.FormatarAlfanumericoSpedFiscal(4, semIndentacao: true, maiusculo: true)
-                + COD_PART.FormatarAlfanumericoSpedFiscal(60, semIndentacao: true, maiusculo: true)
-                + VEIC_ID.FormatarAlfanumericoSpedFiscal(7, semIndentacao: true, maiusculo: true)
+                + REG.FormatarAlfanumericoSpedFiscal(4)
+                + COD_PART.FormatarAlfanumericoSpedFiscal(60)
+                + VEIC_ID.FormatarAlfanumericoSpedFiscal(7)
                 + QTD_VOL.FormatarAlfanumericoSpedFiscal(0)
-                + PESO_BRT.FormatarNumericoSpedFiscal(0, 2, semQtdMinZeros: true)
-                + PESO_LIQ.FormatarNumericoSpedFiscal(0, 2, semQtdMinZeros: true)
-                + UF_ID.FormatarAlfanumericoSpedFiscal(2, semIndentacao: true, maiusculo: true)
+                + PESO_BRT.FormatarNumericoSpedFiscal(0, 2)
+                + PESO_LIQ.FormatarNumericoSpedFiscal(0, 2)
+                + UF_ID.FormatarAlfanumericoSpedFiscal(2)
                 + Formatos.Delimitador).Trim();
         }
 

@@ -22,7 +22,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.COMPLEMENTAR; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG
@@ -118,25 +118,25 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 
         /// <summary>
         /// Field order matches the record layout; HORA uses the time formatter, and TEMPER has one
-        /// decimal with comFormatacao enabled. Reading VEIC_ID, the weights and CPF here may add
-        /// messages to Erros on each call.
+        /// decimal and keeps its formatting, so a minus sign stays. Reading VEIC_ID, the weights and
+        /// CPF here may add messages to Erros on each call.
         /// </summary>
         public override string Layout()
         {
             return ("" 
-                + REG.FormatarAlfanumericoSpedFiscal(4, semIndentacao: true, maiusculo: true)
-                + COD_PART.FormatarAlfanumericoSpedFiscal(60, semIndentacao: true, maiusculo: true)
-                + VEIC_ID.FormatarAlfanumericoSpedFiscal(7, semIndentacao: true, maiusculo: true)
-                + COD_AUT.FormatarAlfanumericoSpedFiscal(255, semIndentacao: true, maiusculo: true)
-                + NR_PASSE.FormatarAlfanumericoSpedFiscal(255, semIndentacao: true, maiusculo: true)
+                + REG.FormatarAlfanumericoSpedFiscal(4)
+                + COD_PART.FormatarAlfanumericoSpedFiscal(60)
+                + VEIC_ID.FormatarAlfanumericoSpedFiscal(7)
+                + COD_AUT.FormatarAlfanumericoSpedFiscal(255)
+                + NR_PASSE.FormatarAlfanumericoSpedFiscal(255)
                 + HORA.FormatarHoraSpedFiscal()
-                + TEMPER.FormatarNumericoSpedFiscal(0, 1, semQtdMinZeros: true, comFormatacao: true)
+                + TEMPER.FormatarNumericoSpedFiscal(0, 1, removerFormatacao: false)
                 + QTD_VOL.FormatarAlfanumericoSpedFiscal(0)
-                + PESO_BRT.FormatarNumericoSpedFiscal(0, 2, semQtdMinZeros: true)
-                + PESO_LIQ.FormatarNumericoSpedFiscal(0, 2, semQtdMinZeros: true)
-                + NOM_MOT.FormatarAlfanumericoSpedFiscal(60, semIndentacao: true, maiusculo: true)
-                + CPF.FormatarAlfanumericoSpedFiscal(11, semIndentacao: true, maiusculo: true)
-                + UF_ID.FormatarAlfanumericoSpedFiscal(2, semIndentacao: true, maiusculo: true)
+                + PESO_BRT.FormatarNumericoSpedFiscal(0, 2)
+                + PESO_LIQ.FormatarNumericoSpedFiscal(0, 2)
+                + NOM_MOT.FormatarAlfanumericoSpedFiscal(60)
+                + CPF.FormatarAlfanumericoSpedFiscal(11)
+                + UF_ID.FormatarAlfanumericoSpedFiscal(2)
                 + Formatos.Delimitador).Trim();
         }
 

@@ -2,7 +2,6 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 {
     using System;
 
-    using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Attributes;
     using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC;
     using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
     using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Types;

@@ -2,7 +2,6 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 {
     using System;
 
-    using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Attributes;
     using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC;
     using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
     using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Types;
@@ -22,7 +21,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 			    get
 			    {
                 // C191 only appears under a C190 and follows that parent's framing.
-                return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Enquadramento;
+                return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Opcional;
 			    }
         }
 

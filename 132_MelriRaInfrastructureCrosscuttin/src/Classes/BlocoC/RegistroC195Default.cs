@@ -1,6 +1,5 @@
 namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
 {
-    using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Attributes;
     using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
     using System.Collections.Generic;
     using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC;

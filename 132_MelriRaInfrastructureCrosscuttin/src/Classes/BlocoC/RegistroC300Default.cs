@@ -4,7 +4,6 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
     using System.Collections.Generic;
     using System.Linq;
 
-    using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Attributes;
     using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC;
     using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
     using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Types;
@@ -23,7 +22,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         {
             get
             {
-                return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Varios;
+                return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Opcional;
             }
         }
 

@@ -50,7 +50,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         {
             // C320 uses the same occurrence type as the other child records here, while C350 and
             // C400 use Abertura.
-            get { return ArquivoTipo.TipoDeOcorrencia.Cadastral__Escrituracao; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>

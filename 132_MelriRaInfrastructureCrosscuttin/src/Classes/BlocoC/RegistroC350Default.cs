@@ -58,7 +58,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         {
             // C350 is marked Abertura, the same as C400, while its child records use
             // Cadastral__Escrituracao.
-            get { return ArquivoTipo.TipoDeOcorrencia.Abertura; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         public override Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
             // This is the same occurrence type as the other item records in this block.
-            get { return ArquivoTipo.TipoDeOcorrencia.Cadastral__Escrituracao; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         {
             // C390 has no child records, so it has no Contador override and counts only through
             // the base class.
-            get { return ArquivoTipo.TipoDeOcorrencia.Cadastral__Escrituracao; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         public override Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
             // C400 is marked Abertura, the same as C350.
-            get { return ArquivoTipo.TipoDeOcorrencia.Abertura; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
             RegistroC470 = new List<IRegistroC470>();
         }
 
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Ocorrente;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Opcional;
 
         public override string REG => "C460";
 
@@ -50,16 +50,12 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         {
             get
             {
-                // Situations not listed here pass without error, including Cancelado, which VL_DOC
+                // Situations not listed here pass without error, including DocumentoCancelado, which VL_DOC
                 // handles separately.
                 switch (_codSit)
                 {
-                    case SituacaoDoDocumentoFiscal.Inutilizado:
-                    case SituacaoDoDocumentoFiscal.ParcialmenteCancelado:
-                    case SituacaoDoDocumentoFiscal.Desfeito:
-                    case SituacaoDoDocumentoFiscal.Expedido:
-                    case SituacaoDoDocumentoFiscal.ReemitidoContingencia:
-                    case SituacaoDoDocumentoFiscal.DenegadoUso:
+                    case SituacaoDoDocumentoFiscal.NumeracaoInutilizada:
+                    case SituacaoDoDocumentoFiscal.Denegado:
                         Erros.Add("Campo Código da situação inválido para o registro.");
                         break;
                 }
@@ -105,7 +101,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
             {
                 // A cancelled document writes an empty value field. Reading COD_SIT here runs its
                 // checks again, so any situation error is logged a second time.
-                if(COD_SIT == SituacaoDoDocumentoFiscal.Cancelado) return null;
+                if(COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
 
                 // A null _vlDoc makes this comparison false, so a missing value raises no error
                 // and is written as empty.
@@ -159,7 +155,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
                 string.Empty +
                 Formatos.FormatarAlfanumericoSpedFiscal(REG, 4, true) +  
                 Formatos.FormatarAlfanumericoSpedFiscal(COD_MOD, 2, true) + 
-                Formatos.FormatarAlfanumericoSpedFiscal((int)COD_SIT, 2, Direcao.NaEsquerda,'0') +
+                Formatos.FormatarAlfanumericoSpedFiscal((int)COD_SIT, 2, Direcao.Esquerda,'0') +
                 Formatos.FormatarAlfanumericoSpedFiscal(NUM_DOC, 6) + 
                 Formatos.FormatarDataSpedFiscal(DT_DOC) +
                 (VL_DOC.HasValue

@@ -26,7 +26,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         /// <summary>
         /// Tipo de ocorrência
         /// </summary>
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Perfil_B;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Opcional;
 
         /// <summary>
         /// Texto fixo contendo "C490".

@@ -47,7 +47,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         /// <summary>
         /// Tipo de ocorrência
         /// </summary>
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Perfil_A;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Opcional;
 
         /// <summary>
         /// Texto fixo contendo "C500"
@@ -102,10 +102,10 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
         {
             get
             {
-                // Coupon situations from ECF and PAF devices are rejected for this record. Every
-                // other situation value passes.
-                if (_codSit == SituacaoDoDocumentoFiscal.CuponsEmitidosPorESCPAF ||
-                    _codSit == SituacaoDoDocumentoFiscal.CuponsEmitidosPorECF)
+                // Denied documents and unused numbers are rejected for this record. Every other
+                // situation value passes.
+                if (_codSit == SituacaoDoDocumentoFiscal.Denegado ||
+                    _codSit == SituacaoDoDocumentoFiscal.NumeracaoInutilizada)
                     Erros.Add("Campo Código da situação inválido para o registro.");
                 return _codSit;
             }

@@ -26,7 +26,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoC
                 Formatos.FormatarAlfanumericoSpedFiscal(HASH_DOC_REF, 32, true) +
                 Formatos.FormatarAlfanumericoSpedFiscal(SER_DOC_REF, 4, true) +
                 Formatos.FormatarNumericoSpedFiscal(NUM_DOC_REF, 0, 9, true) +
-                Formatos.FormatarDataSpedFiscal(MES_DOC_REF, FormatoData.AnoMes) +
+                Formatos.FormatarDataSpedFiscal(MES_DOC_REF, FormatoData.MmAaaa) +
                 Formatos.FormatarNumericoSpedFiscal(ENER_INJET, 0, 2, true) +
                 Formatos.FormatarNumericoSpedFiscal(OUTRAS_DED, 0, 2, true) +
                 Formatos.Delimitador).Trim();

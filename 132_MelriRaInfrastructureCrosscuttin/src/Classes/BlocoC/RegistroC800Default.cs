@@ -22,7 +22,7 @@
               this.RegistroC850 = new List<IRegistroC850>();
           }
 
-          public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Normal; } }
+          public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Opcional; } }
           public override string REG { get { return "C800"; } }
 
           private string _codMod;
@@ -110,31 +110,31 @@
               +
               Formatos.FormatarAlfanumericoSpedFiscal(NUM_CFE, 6)
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarDataSpedFiscal(DT_DOC) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarDataSpedFiscal(DT_DOC) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarNumericoSpedFiscal(VL_CFE, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarNumericoSpedFiscal(VL_CFE, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarNumericoSpedFiscal(VL_PIS, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarNumericoSpedFiscal(VL_PIS, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarNumericoSpedFiscal(VL_COFINS, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarNumericoSpedFiscal(VL_COFINS, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarAlfanumericoSpedFiscal(CNPJ_CPF, 14) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarAlfanumericoSpedFiscal(CNPJ_CPF, 14) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
               Formatos.FormatarAlfanumericoSpedFiscal(NR_SAT, 9)
               +
               Formatos.FormatarAlfanumericoSpedFiscal(CHV_CFE, 44)
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarNumericoSpedFiscal(VL_DESC, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarNumericoSpedFiscal(VL_DESC, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarNumericoSpedFiscal(VL_MERC, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarNumericoSpedFiscal(VL_MERC, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarNumericoSpedFiscal(VL_OUT_DA, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarNumericoSpedFiscal(VL_OUT_DA, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarNumericoSpedFiscal(VL_ICMS, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarNumericoSpedFiscal(VL_ICMS, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarNumericoSpedFiscal(VL_PIS_ST, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarNumericoSpedFiscal(VL_PIS_ST, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
-              (COD_SIT != SituacaoDoDocumentoFiscal.Cancelado ? Formatos.FormatarNumericoSpedFiscal(VL_COFINS_ST, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
+              (COD_SIT != SituacaoDoDocumentoFiscal.DocumentoCancelado ? Formatos.FormatarNumericoSpedFiscal(VL_COFINS_ST, 0, 2) : Formatos.FormatarAlfanumericoSpedFiscal(string.Empty, 1))
               +
               Formatos.Delimitador
               ).Trim();

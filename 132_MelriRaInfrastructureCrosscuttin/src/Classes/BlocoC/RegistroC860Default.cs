@@ -19,7 +19,7 @@
               RegistroC890 = new List<IRegistroC890>();
           }
 
-          public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.NormalOuComParametro; } }
+          public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Opcional; } }
           public override string REG { get { return "C860"; } }
 
           public string COD_MOD { get; set; }

@@ -15,7 +15,7 @@
       {
           public override TipoDeOcorrencia Ocorrencia
           {
-              get { return TipoDeOcorrencia.NormalOuComParametro; }
+              get { return TipoDeOcorrencia.Opcional; }
           }
 
           public override string REG

@@ -42,8 +42,8 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
                 // Contador includes this record itself, so a count of 1 means no child records
                 // were added and the block is flagged as empty.
                 if (Contador <= 1)
-                    return IndicadorDeMovimento.SemDadosDeTranportadoraNoBloco;
-                return IndicadorDeMovimento.ComDadosDeTranportadoraNoBloco;
+                    return IndicadorDeMovimento.BlocoSemDadosInformados;
+                return IndicadorDeMovimento.BlocoComDadosInformados;
             }
         }
         public virtual List<IRegistroD100> RegistroD100 { get; set; }

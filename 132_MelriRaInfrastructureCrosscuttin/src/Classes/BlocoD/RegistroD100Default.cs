@@ -25,7 +25,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.ObrigatorioECorrelacionado; }
+            get { return TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG
@@ -69,10 +69,10 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
         {
             get
             {
-                // Denied documents and documents with regularization are rejected for this record,
+                // Denied documents and unused numbers are rejected for this record,
                 // but the value is still returned and written.
-                if (_codSit == SituacaoDoDocumentoFiscal.DocumentoEscrituradoDenegado ||
-                    _codSit == SituacaoDoDocumentoFiscal.DocumentoEscrituradoComRegularizacaoDeInformacao)
+                if (_codSit == SituacaoDoDocumentoFiscal.Denegado ||
+                    _codSit == SituacaoDoDocumentoFiscal.NumeracaoInutilizada)
                 {
                     Erros.Add("Campo Código da situação inválido para o registro.");
                 }
@@ -102,7 +102,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
             {
                 // A missing key is only accepted when the situation is regularization, and COD_SIT
                 // already rejects that situation.
-                if (_codSit != SituacaoDoDocumentoFiscal.DocumentoEscrituradoComRegularizacaoDeInformacao && string.IsNullOrWhiteSpace(_chvCte))
+                if (_codSit != SituacaoDoDocumentoFiscal.NumeracaoInutilizada && string.IsNullOrWhiteSpace(_chvCte))
                     Erros.Add("Campo Chave da CTe não foi informado.");
                 return _chvCte;
             }
@@ -113,9 +113,9 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
 
         public DateTime? DT_DOC
         {
-            // Late-filed documents leave the date, value, freight and service fields blank; these
+            // Cancelled documents leave the date, value, freight and service fields blank; these
             // getters return null in that case.
-            get { return (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoEscrituradoExtemporanio) ? null : _dtDoc; }
+            get { return (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) ? null : _dtDoc; }
             set { _dtDoc = value; }
         }
 
@@ -155,8 +155,8 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
             {
                 // This reads the raw _tpCTe without the model-57 filter, so a type left over from
                 // another model can still blank the referenced key.
-                if (_tpCTe == TipoCte.CTeComplementoDeValoresDePrestacaoAnterior ||
-                    _tpCTe == TipoCte.CTeAnulacaoValoresPrestacaoAnterior)
+                if (_tpCTe == TipoCte.Complemento ||
+                    _tpCTe == TipoCte.Anulacao)
                     return string.Empty;
                 return _chvCteRef;
             }
@@ -168,7 +168,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoEscrituradoExtemporanio)
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado)
                     return null;
                 // A null value compares false and does not raise the error; only negative amounts
                 // do.
@@ -187,7 +187,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
         private ModalidadeFrete? _indFrt;
         public ModalidadeFrete? IND_FRT
         {
-            get { return (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoEscrituradoExtemporanio) ? null : _indFrt; }
+            get { return (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) ? null : _indFrt; }
             set { _indFrt = value; }
         }
 
@@ -197,7 +197,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoEscrituradoExtemporanio)
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado)
                     return null;
                 if (_vlServ < 0)
                 {

@@ -31,7 +31,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
 
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.Ocorrencia; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG
@@ -75,14 +75,13 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
         {
             get
             {
-                // These four situations add an error; any other situation passes without a
+                // These three situations add an error; any other situation passes without a
                 // message.
                 switch (_codSit)
                 {
-                    case SituacaoDoDocumentoFiscal.DocumentoRegimeEspecialOuNormalExtemporaneoDeRegularizacao:
-                    case SituacaoDoDocumentoFiscal.DocumentoFiscalDenegado:
-                    case SituacaoDoDocumentoFiscal.DocumentoFiscalInutilizado:
-                    case SituacaoDoDocumentoFiscal.DocumentoFiscalEncerrado:
+                    case SituacaoDoDocumentoFiscal.RegimeEspecialOuNormaEspecifica:
+                    case SituacaoDoDocumentoFiscal.Denegado:
+                    case SituacaoDoDocumentoFiscal.NumeracaoInutilizada:
                         Erros.Add("Campo Código da situação inválido para o registro.");
                         break;
                 }
@@ -210,7 +209,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
                            Formatos.FormatarAlfanumericoSpedFiscal((int)IND_EMIT, 1) +
                            Formatos.FormatarAlfanumericoSpedFiscal(COD_PART, 60) +
                            Formatos.FormatarAlfanumericoSpedFiscal(COD_MOD, 2) +
-                           Formatos.FormatarAlfanumericoSpedFiscal((int)COD_SIT, 2, Direcao.ODireitaDeVEsquerda, '0') +
+                           Formatos.FormatarAlfanumericoSpedFiscal((int)COD_SIT, 2, Direcao.Esquerda, '0') +
                            Formatos.FormatarAlfanumericoSpedFiscal(SER) +
                            Formatos.FormatarAlfanumericoSpedFiscal(SUB) +
                            Formatos.FormatarAlfanumericoSpedFiscal(NUM_DOC, 9) +

@@ -18,7 +18,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
 
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.Consolidacao; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG
@@ -113,7 +113,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
             // CST is left-padded with zeros to three digits, so 0 becomes "000". ALIQ_ICMS is
             // formatted with width 6 and 2 decimal places, while the other values use the default
             // numeric format.
-            var registroD590 = string.Empty + Formatos.FormatarAlfanumericoSpedFiscal(REG, 4) + Formatos.FormatarAlfanumericoSpedFiscal(CST_ICMS, 3, Direcao.ODireitaDeVEsquerda, '0') + Formatos.FormatarAlfanumericoSpedFiscal(CFOP, 4) + Formatos.FormatarNumericoSpedFiscal(ALIQ_ICMS, 6, 2) + Formatos.FormatarNumericoSpedFiscal(VL_OPR) + Formatos.FormatarNumericoSpedFiscal(VL_BC_ICMS) + Formatos.FormatarNumericoSpedFiscal(VL_ICMS) + Formatos.FormatarNumericoSpedFiscal(VL_BC_ICMS_UF) + Formatos.FormatarNumericoSpedFiscal(VL_ICMS_UF) + Formatos.FormatarNumericoSpedFiscal(VL_RED_BC) + Formatos.FormatarAlfanumericoSpedFiscal(COD_OBS, 6) + Formatos.Delimitador;
+            var registroD590 = string.Empty + Formatos.FormatarAlfanumericoSpedFiscal(REG, 4) + Formatos.FormatarAlfanumericoSpedFiscal(CST_ICMS, 3, Direcao.Esquerda, '0') + Formatos.FormatarAlfanumericoSpedFiscal(CFOP, 4) + Formatos.FormatarNumericoSpedFiscal(ALIQ_ICMS, 6, 2) + Formatos.FormatarNumericoSpedFiscal(VL_OPR) + Formatos.FormatarNumericoSpedFiscal(VL_BC_ICMS) + Formatos.FormatarNumericoSpedFiscal(VL_ICMS) + Formatos.FormatarNumericoSpedFiscal(VL_BC_ICMS_UF) + Formatos.FormatarNumericoSpedFiscal(VL_ICMS_UF) + Formatos.FormatarNumericoSpedFiscal(VL_RED_BC) + Formatos.FormatarAlfanumericoSpedFiscal(COD_OBS, 6) + Formatos.Delimitador;
             return registroD590.Trim();
         }
     }

@@ -31,7 +31,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
         /// </summary>
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.Modificacao; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG
@@ -81,10 +81,10 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
                 // without a message.
                 switch (_codSit)
                 {
-                    case SituacaoDoDocumentoFiscal.CanceladaComExtemporaneidade:
-                    case SituacaoDoDocumentoFiscal.DenegadaUsoNF:
-                    case SituacaoDoDocumentoFiscal.NoInteriorDoDocumentoFiscalRegime:
-                    case SituacaoDoDocumentoFiscal.CanceladaHomologacaoFAeInutilizada:
+                    case SituacaoDoDocumentoFiscal.EscrituracaoExtemporaneaDeDocumentoCancelado:
+                    case SituacaoDoDocumentoFiscal.Denegado:
+                    case SituacaoDoDocumentoFiscal.RegimeEspecialOuNormaEspecifica:
+                    case SituacaoDoDocumentoFiscal.NumeracaoInutilizada:
                         Erros.Add("Campo Código da situação inválido para o registro.");
                         break;
                 }
@@ -246,7 +246,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoD
                 + HASH_DOC_REF.FormatarAlfanumericoSpedFiscal(32, true, true)
                 + SER_DOC_REF.FormatarAlfanumericoSpedFiscal(4, true, true)
                 + NUM_DOC_REF.FormatarNumericoSpedFiscal(0, 9, true)
-                + MES_DOC_REF.FormatarDataSpedFiscal(FormatoData.Mensal)
+                + MES_DOC_REF.FormatarDataSpedFiscal(FormatoData.MmAaaa)
                 + COD_MUN_DEST.FormatarNumericoSpedFiscal(7, true, true)
                 + DED.FormatarNumericoSpedFiscal(0, 2, true)
                 + Formatos.Delimitador).Trim();

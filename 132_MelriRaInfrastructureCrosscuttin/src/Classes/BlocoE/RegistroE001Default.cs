@@ -22,7 +22,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoE
             RegistroE500 = new List<IRegistroE500>();
         }
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Bloco;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public override string REG => "E001";
 
@@ -30,7 +30,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoE
         /// Contador includes this line itself, so a count above 1 means there is at least one child
         /// line, which sets Normal; otherwise Vazio.
         /// </summary>
-        public IndicadorDeMovimento IND_MOV => Contador > 1 ? IndicadorDeMovimento.Normal : IndicadorDeMovimento.Vazio;
+        public IndicadorDeMovimento IND_MOV => Contador > 1 ? IndicadorDeMovimento.BlocoComDadosInformados : IndicadorDeMovimento.BlocoSemDadosInformados;
 
         public List<IRegistroE100> RegistroE100 { get; set; }
 

@@ -11,7 +11,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoE
     /// </summary>
     public class RegistroE100Default: Registro, IRegistroE100
     {
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Registro;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public override string REG => "E100";
 

@@ -63,7 +63,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoE
             RegistroE116.Add(registroE116);
         }
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Declaracao;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public override string REG => "E110";
 

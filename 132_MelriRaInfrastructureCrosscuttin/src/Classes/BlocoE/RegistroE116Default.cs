@@ -29,7 +29,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoE
 
         public DateTime MES_REF { get; set; }
 
-        public override MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia => MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Desativado;
+        public override MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia => MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Opcional;
 
         public override string REG => "E116";
 
@@ -51,7 +51,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoE
             linha += Formatos.FormatarAlfanumericoSpedFiscal(PROC, 0, true, true);
             linha += Formatos.FormatarAlfanumericoSpedFiscal(TXT_COMPL, 0, true, true);
             // MES_REF is written as year and month only, unlike DT_VCTO, which is a full date.
-            linha += Formatos.FormatarDataSpedFiscal(MES_REF, FormatoData.AnoMes);
+            linha += Formatos.FormatarDataSpedFiscal(MES_REF, FormatoData.MmAaaa);
 
             linha += Formatos.Delimitador;
 

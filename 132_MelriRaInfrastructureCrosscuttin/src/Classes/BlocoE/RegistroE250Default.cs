@@ -3,7 +3,7 @@ using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoE;
 using System;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Types;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using static MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
+using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 
 namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoE
 {
@@ -12,7 +12,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoE
     /// </summary>
     public class RegistroE250Default : Registro, IRegistroE250
     {
-        public override MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia => MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Inseridos;
+        public override MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia => MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Opcional;
 
         public override string REG => "E250";
 
@@ -26,7 +26,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoE
 
         public int? NumProc { get; set; }
 
-        public IndicadorDaOrigemDoProcesso? IndProc { get; set; }
+        public OrigemDoProcesso? IndProc { get; set; }
 
         public string Proc { get; set; }
 
@@ -53,7 +53,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoE
             linha += Formatos.FormatarAlfanumericoSpedFiscal(Proc, 255, true, true);
             linha += Formatos.FormatarAlfanumericoSpedFiscal(TxtCompl, 255, true, true);
             // MesRef is written as year and month only.
-            linha += Formatos.FormatarDataSpedFiscal(MesRef, FormatoData.AnoMes);
+            linha += Formatos.FormatarDataSpedFiscal(MesRef, FormatoData.MmAaaa);
 
             linha += Formatos.Delimitador;
 

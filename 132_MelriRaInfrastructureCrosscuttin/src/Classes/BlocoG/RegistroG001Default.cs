@@ -10,7 +10,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoG
 {
 	public class RegistroG001Default : Registro, IRegistroG001
 	{
-		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Permitida; } }
+		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Obrigatorio; } }
 		public override string REG { get { return "G001"; } }
 		/// <summary>
 		/// Derived, never set: a count above 1 means G001 has at least one child line beyond its
@@ -21,9 +21,9 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoG
 			get
 			{
 				if (Contador > 1)
-					return IndicadorDeMovimento.ComDadosInformados;
+					return IndicadorDeMovimento.BlocoComDadosInformados;
 
-				return IndicadorDeMovimento.SemDadosInformados;
+				return IndicadorDeMovimento.BlocoSemDadosInformados;
 			}
 		}
 

@@ -30,7 +30,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoG
 		private DateTime _dtFin;
 		private readonly List<IRegistroG125> _registroG125;
 
-		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Obrigatoria; } }
+		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Obrigatorio; } }
 		public override string REG { get { return "G110"; } }
 		public virtual DateTime DT_INI
 		{

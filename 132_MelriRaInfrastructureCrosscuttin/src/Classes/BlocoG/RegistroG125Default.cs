@@ -27,7 +27,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoG
 		private DateTime _dtMov;
 		private readonly List<IRegistroG130> _registroG130;
 
-		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.PermitidaComCorrecao; } }
+		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Opcional; } }
 		public override string REG { get { return "G125"; } }
 		public virtual string COD_IND_BEM
 		{

@@ -28,7 +28,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoG
         private string _codMod;
         private readonly List<IRegistroG140> _registroG140;
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Registro;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public override string REG
         {

@@ -15,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoG
 
         private string _codItem;
         private string _unid;
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Registro;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public override string REG
         {

@@ -13,7 +13,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoG
     public class RegistroG990Default: Registro, IRegistroG990
     {
         private int _qtdLinG;
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Bloco;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public override string REG
         {

@@ -19,7 +19,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoH
 			RegistroH005 = new List<IRegistroH005>();
 		}
 
-		public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.RegistroPai;
+		public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 		public override string REG => "H001";
 
 		public IndicadorDeMovimento IND_MOV
@@ -29,8 +29,8 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoH
 				// Contador covers H001 itself, so a value above 1 means at least one child line
 				// exists; with no H005 the block is flagged as having no data.
 				return Contador > 1
-					? IndicadorDeMovimento.BlocoComDados
-					: IndicadorDeMovimento.BlocoSemDados;
+					? IndicadorDeMovimento.BlocoComDadosInformados
+					: IndicadorDeMovimento.BlocoSemDadosInformados;
 			}
 		}
 

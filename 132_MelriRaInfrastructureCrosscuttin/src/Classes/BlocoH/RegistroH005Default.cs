@@ -24,7 +24,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoH
             _registroH010 = new List<IRegistroH010>();
         }
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.FilhoListaChaveOpcional;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 		public override string REG => "H005";
 
 		public virtual DateTime DT_INV 

@@ -31,7 +31,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoH
 		private IndicadorDePropriedade _indProp;
 		private string _codPart;
 
-		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.PermitidaParaCorrecao; } }
+		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Opcional; } }
 		public override string REG { get { return "H010"; } }
 		public virtual string COD_ITEM
 		{

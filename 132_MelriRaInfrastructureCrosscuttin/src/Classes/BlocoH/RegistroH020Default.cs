@@ -12,7 +12,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoH
 	/// </summary>
 	public class RegistroH020Default : Registro, IRegistroH020
 	{
-		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.PermitidaParaCorrecao; } }
+		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Opcional; } }
 		public override string REG { get { return "H020"; } }
 		public virtual int CST_ICMS { get; set; }
 

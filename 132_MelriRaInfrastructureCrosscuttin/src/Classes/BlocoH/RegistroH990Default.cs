@@ -15,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoH
 	{
 		private int _qtdLinH;
 
-		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Permitida; } }
+		public override TipoDeOcorrencia Ocorrencia { get { return TipoDeOcorrencia.Obrigatorio; } }
 		public override string REG { get { return "H990"; } }
 		public virtual int QTD_LIN_H
 		{

@@ -18,7 +18,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
 
         public override MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.RegistroDeAbertura; }
+            get { return MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
 
         public MelriRa.Infrastructure.Crosscutting.Enum.IndicadorDeMovimento IND_MOV

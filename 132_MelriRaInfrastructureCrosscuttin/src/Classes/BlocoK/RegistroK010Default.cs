@@ -44,7 +44,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
             get
             {
                 // Fixed and mandatory occurrence, unlike the recurring records in this block.
-                return TipoDeOcorrencia.Fixa_Obrigatorio;
+                return TipoDeOcorrencia.Obrigatorio;
             }
         }
 

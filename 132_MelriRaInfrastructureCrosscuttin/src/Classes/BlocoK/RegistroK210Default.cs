@@ -26,7 +26,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.SempreGerar; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         public DateTime DT_INI_OS { get; set; }

@@ -30,7 +30,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
             get
             {
                 // Recurring occurrence, so a file may carry many K215 lines.
-                return TipoDeOcorrencia.Recorrente;
+                return TipoDeOcorrencia.Opcional;
             }
         }
 

@@ -30,7 +30,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
         {
             get
             {
-                return TipoDeOcorrencia.Recorrente;
+                return TipoDeOcorrencia.Opcional;
             }
         }
 

@@ -31,7 +31,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
             get
             {
                 // Recurring occurrence, so a K270 parent may carry many K275 children.
-                return TipoDeOcorrencia.Recorrente;
+                return TipoDeOcorrencia.Opcional;
             }
         }
 

@@ -13,7 +13,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
 	public class RegistroK280Default : Registro, IRegistroK280
 	{
 		public override string REG => "K280";
-		public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.FilhoChaveOpcional;
+		public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 		public DateTime DT_EST { get; set; }
 		public string COD_ITEM { get; set; }
 		public decimal QTD_COR_POS { get; set; }

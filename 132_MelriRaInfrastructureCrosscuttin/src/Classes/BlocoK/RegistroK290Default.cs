@@ -16,7 +16,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
 	public class RegistroK290Default : Registro, IRegistroK290
 	{
 		public override string REG => "K290";
-		public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.FilhoChaveOpcional;
+		public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 		public DateTime DT_INI_OP { get; set; }
 		public DateTime DT_FIN_OP { get; set; }
 		public string COD_DOC_OP { get; set; }

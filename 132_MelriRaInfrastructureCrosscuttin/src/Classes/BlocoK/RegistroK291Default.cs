@@ -11,7 +11,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
 	public class RegistroK291Default : Registro, IRegistroK291
 	{
 		public override string REG => "K291";
-		public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.FilhoChaveOpcional;
+		public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 		public string COD_ITEM { get; set; }
 		public decimal QTD { get; set; }
 

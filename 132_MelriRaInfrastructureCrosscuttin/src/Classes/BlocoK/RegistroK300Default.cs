@@ -15,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
 	public class RegistroK300Default : Registro, IRegistroK300
 	{
 		public override string REG => "K300";
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.FilhoChaveOpcional;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
         public DateTime DT_PROD { get; set; }
         public List<IRegistroK301> RegistroK301 { get; set; }
         public List<IRegistroK302> RegistroK302 { get; set; }

@@ -12,7 +12,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.BlocoK
 	{
 		private int _qtdLinK;
 
-		public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.RegistroPai;
+		public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 		public override string REG => "K990";
 		/// <summary>
 		/// Reading returns the assigned value plus this record's own Contador, so the closing line

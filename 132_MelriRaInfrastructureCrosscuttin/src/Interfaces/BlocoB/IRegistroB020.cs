@@ -11,13 +11,13 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoB
     public interface IRegistroB020 : File.IRegistro
     {
         Enum.TipoDeOperacao IND_OPER { get; set; }
-        Interfaces.EmitenteDoDocumentoFiscal IND_EMIT { get; set; }
+        Crosscutting.Interfaces.EmitenteDoDocumentoFiscal IND_EMIT { get; set; }
         /// <summary>
         /// Must match a COD_PART of a 0150 record.
         /// </summary>
         String COD_PART { get; set; }                                                       // REGISTRO 0150.COD_PART
         String COD_MOD { get; set; }
-        Interfaces.SituacaoDoDocumentoFiscal COD_SIT { get; set; }
+        Crosscutting.Interfaces.SituacaoDoDocumentoFiscal COD_SIT { get; set; }
         String SER { get; set; }
         Int64 NUM_DOC { get; set; }
         String CHV_NFE { get; set; }

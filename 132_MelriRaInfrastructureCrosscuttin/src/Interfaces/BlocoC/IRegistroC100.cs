@@ -13,10 +13,10 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC
         /// Fields up to DT_DOC are non-nullable; the rest may be left empty.
         /// </summary>
         Enum.TipoDeOperacao IND_OPER { get; set; }
-        Interfaces.EmitenteDoDocumentoFiscal IND_EMIT { get; set; }
+        Crosscutting.Interfaces.EmitenteDoDocumentoFiscal IND_EMIT { get; set; }
         String COD_PART { get; set; }
         String COD_MOD { get; set; }
-        Interfaces.SituacaoDoDocumentoFiscal COD_SIT { get; set; }
+        Crosscutting.Interfaces.SituacaoDoDocumentoFiscal COD_SIT { get; set; }
         String SER { get; set; }
         Int64 NUM_DOC { get; set; }
         String CHV_NFE { get; set; }

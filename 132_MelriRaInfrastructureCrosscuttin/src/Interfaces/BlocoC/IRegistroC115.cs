@@ -8,7 +8,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC
     /// </summary>
     public interface IRegistroC115 : File.IRegistro
     {
-        Enum.TipoDeTransporte IND_CARGA { get; set; }
+        Types.TipoDeTransporte IND_CARGA { get; set; }
         String CNPJ_COL { get; set; }
         String IE_COL { get; set; }
         String CPF_COL { get; set; }

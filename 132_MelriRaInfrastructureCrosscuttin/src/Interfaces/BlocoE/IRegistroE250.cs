@@ -46,7 +46,7 @@ namespace MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoE
         /// Indicador da origem do processo.
         /// </summary>
         [Ordem(7)]
-        IndicadorDaOrigemDoProcesso? IndProc { get; set; }
+        Types.OrigemDoProcesso? IndProc { get; set; }
 
         /// <summary>
         /// Descrição resumida do processo que embasou o lançamento.

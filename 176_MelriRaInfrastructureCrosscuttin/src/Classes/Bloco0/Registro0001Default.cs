@@ -28,7 +28,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.Bloco0
 
         public override Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Registro; }
+            get { return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
 
         #endregion
@@ -72,7 +72,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.Bloco0
             get
             {
                 // With only the 0001 line itself the block is flagged as having no data.
-                return Contador > 1 ? IndicadorDeMovimento.ComDados : IndicadorDeMovimento.SemDados;
+                return Contador > 1 ? IndicadorDeMovimento.BlocoComDadosInformados : IndicadorDeMovimento.BlocoSemDadosInformados;
             }
         }
 

@@ -12,7 +12,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.Bloco0
 
         public override Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Registro; }
+            get { return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         #endregion

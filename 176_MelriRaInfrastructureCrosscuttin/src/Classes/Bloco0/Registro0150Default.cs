@@ -23,7 +23,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.Bloco0
 
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.MaiorQueUmRegistro;}
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional;}
         }
 
         public override string REG {

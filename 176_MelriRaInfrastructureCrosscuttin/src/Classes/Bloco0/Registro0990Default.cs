@@ -17,7 +17,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.Bloco0
         //properties
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.ObrigatorioUm; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

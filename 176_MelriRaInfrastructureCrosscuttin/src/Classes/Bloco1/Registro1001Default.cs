@@ -30,7 +30,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.Bloco1
             {
                 // Contador includes this line itself, so a count above 1 means at least one child
                 // line exists; with no 1900 lines the block is marked as having no data.
-                return Contador > 1 ? IndicadorDeMovimento.ComDados : IndicadorDeMovimento.SemDados;
+                return Contador > 1 ? IndicadorDeMovimento.BlocoComDadosInformados : IndicadorDeMovimento.BlocoSemDadosInformados;
             }
         }
 
@@ -63,7 +63,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.Bloco1
 
         public override Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Registro; }
+            get { return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
 
         #endregion

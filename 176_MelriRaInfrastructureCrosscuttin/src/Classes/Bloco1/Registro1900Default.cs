@@ -24,7 +24,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.Bloco1
         {
             // Unlike the other lines here, this one reports an Arquivo occurrence rather than
             // Registro.
-            get { return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Arquivo; }
+            get { return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         #endregion

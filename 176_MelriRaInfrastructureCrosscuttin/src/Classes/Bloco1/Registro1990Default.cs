@@ -17,7 +17,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.Bloco1
 
         public override Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Registro; }
+            get { return Crosscutting.Enum.ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
 
         #endregion

@@ -35,7 +35,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.Bloco9
         /// </summary>
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.NaoValidar; }
+            get { return TipoDeOcorrencia.Obrigatorio; }
         }
 
         /// <summary>

@@ -25,14 +25,14 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoA
             {
                 // A Contador of 1 or less means only this opening line exists, so the block is
                 // marked as having no data.
-                if (Contador <= 1) return IndicadorDeMovimento.SemDadosNoBloco;
-                return IndicadorDeMovimento.ComDadosNoBloco;
+                if (Contador <= 1) return IndicadorDeMovimento.BlocoSemDadosInformados;
+                return IndicadorDeMovimento.BlocoComDadosInformados;
             }
         }
 
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.OcorrenciaUnica; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

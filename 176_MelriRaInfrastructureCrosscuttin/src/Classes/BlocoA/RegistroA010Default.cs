@@ -20,7 +20,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoA
 
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.MultiplasOcorrenciasFilhas; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG

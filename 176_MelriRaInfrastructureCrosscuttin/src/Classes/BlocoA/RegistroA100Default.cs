@@ -52,7 +52,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoA
         /// </summary>
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.Nenhum; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>
@@ -110,13 +110,13 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoA
                 // cancelled documents, passes without a message.
                 switch (_codSit)
                 {
-                    case SituacaoDoDocumentoFiscal.DocumentoRegular_Extemporaneo:
-                    case SituacaoDoDocumentoFiscal.DocumentoComUtilizacaoEPFDenegada:
+                    case SituacaoDoDocumentoFiscal.EscrituracaoExtemporaneaDeDocumentoRegular:
+                    case SituacaoDoDocumentoFiscal.Denegado:
                     case SituacaoDoDocumentoFiscal.NumeracaoInutilizada:
-                    case SituacaoDoDocumentoFiscal.Complementar:
-                    case SituacaoDoDocumentoFiscal.Complementar_Extemporaneo:                    
-                    case SituacaoDoDocumentoFiscal.RegimeEspecialAutoridade:
-                    case SituacaoDoDocumentoFiscal.DocumentoCancelado_Extemporaneo:
+                    case SituacaoDoDocumentoFiscal.DocumentoFiscalComplementar:
+                    case SituacaoDoDocumentoFiscal.EscrituracaoExtemporaneaDeDocumentoComplementar:                    
+                    case SituacaoDoDocumentoFiscal.RegimeEspecialOuNormaEspecifica:
+                    case SituacaoDoDocumentoFiscal.EscrituracaoExtemporaneaDeDocumentoCancelado:
                         Erros.Add("Campo Código da situação inválido para o registro.");
                         break;
                 }

@@ -32,7 +32,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoA
         /// </summary>
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.Nenhum; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoA
         /// </summary>
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.NaoValidar; }
+            get { return TipoDeOcorrencia.Obrigatorio; }
         }
 
         /// <summary>

@@ -27,14 +27,14 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
                 // A count of one or less means only this opening line exists, so the block is
                 // marked as having no data.
                 if (Contador <= 1)
-                    return IndicadorDeMovimento.SemDadosDoBloco;
-                return IndicadorDeMovimento.ComDadosDoBloco;
+                    return IndicadorDeMovimento.BlocoSemDadosInformados;
+                return IndicadorDeMovimento.BlocoComDadosInformados;
             }
         }
 
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.Uno; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

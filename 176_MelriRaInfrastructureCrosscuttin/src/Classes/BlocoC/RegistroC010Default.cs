@@ -29,7 +29,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
 
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.MinUno; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG

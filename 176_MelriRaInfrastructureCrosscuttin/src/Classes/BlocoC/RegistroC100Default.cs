@@ -33,7 +33,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.CalculoCampos; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         #endregion
@@ -85,7 +85,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
             {
                 // Reports an error when the issuer is a third party and the operation is Entrada;
                 // the value is still returned so the line is built and the problem is only listed.
-                if (_indEmit == EmitenteDoDocumentoFiscal.TerceiroEmitente && _indOper == TipoDeOperacao.Entrada)
+                if (_indEmit == EmitenteDoDocumentoFiscal.EmissaoDeTerceiros && _indOper == TipoDeOperacao.Entrada)
                 {
                     base.Erros.Add("Campo Indicador do tipo de operação inválido.");
                 }
@@ -111,7 +111,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
                 // The missing-participant error is recorded before this return, so a cancelled
                 // document without a participant still reports it even though the field is written
                 // blank.
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
 
                 return _codPart;
             }
@@ -137,10 +137,10 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                // The two Doado situations are allowed only for model 55; for other models the
-                // code is reported and still returned.
-                if (_codSit == SituacaoDoDocumentoFiscal.DocFiscalDoadoDocRegularEscrituracao ||
-                    _codSit == SituacaoDoDocumentoFiscal.DocFiscalDoadoDocRegularExtemporaneo)
+                // Denied documents and unused numbers are allowed only for model 55; for other
+                // models the code is reported and still returned.
+                if (_codSit == SituacaoDoDocumentoFiscal.Denegado ||
+                    _codSit == SituacaoDoDocumentoFiscal.NumeracaoInutilizada)
                 {
                     if (!HelperString.StringIn(_codMod, "55"))
                     {
@@ -189,7 +189,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
             {
                 // Reading COD_SIT here can add the Doado situation error again, and so can each of
                 // the many getters below that check cancellation.
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _dtDoc;
             }
             set { _dtDoc = value; }
@@ -206,7 +206,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
                     base.Erros.Add("Campo Data de entrada ou saída não pode ser menor que a data do documento.");
                 }
 
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
 
                 // A null DateTime? gives an empty string from ToString, so this returns null for a
                 // missing date and the stored date otherwise.
@@ -226,7 +226,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
                     base.Erros.Add("Campo Valor total do documento fiscal inválido.");
                 }
 
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
 
                 return _vlDoc;
             }
@@ -237,7 +237,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _indPgto;
             }
             set { _indPgto = value; }
@@ -247,7 +247,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlDesc;
             }
             set { _vlDesc = value; }
@@ -257,7 +257,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlAbatNt;
             }
             set { _vlAbatNt = value; }
@@ -267,7 +267,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlMerc;
             }
             set { _vlMerc = value; }
@@ -277,7 +277,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _indFrt;
             }
             set { _indFrt = value; }
@@ -287,7 +287,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlFrt;
             }
             set { _vlFrt = value; }
@@ -297,7 +297,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlSeg;
             }
             set { _vlSeg = value; }
@@ -307,7 +307,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlOutDa;
             }
             set { _vlOutDa = value; }
@@ -317,7 +317,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlBcIcms;
             }
             set { _vlBcIcms = value; }
@@ -327,7 +327,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlIcms;
             }
             set { _vlIcms = value; }
@@ -337,7 +337,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 // Model "65" has no ICMS ST base, ICMS ST or IPI values here, so these three
                 // fields are always written blank for it, after the cancellation check.
                 return HelperBool.In(COD_MOD, "65") ? (decimal?)null : _vlBcImcsSt;
@@ -349,7 +349,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return HelperBool.In(COD_MOD, "65") ? (decimal?)null : _vlIcmsSt;
             }
             set { _vlIcmsSt = value; }
@@ -359,7 +359,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return HelperBool.In(COD_MOD, "65") ? (decimal?)null : _vlIpi;
             }
             set { _vlIpi = value; }
@@ -369,7 +369,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlPis;
             }
             set { _vlPis = value; }
@@ -379,7 +379,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlCofins;
             }
             set { _vlCofins = value; }
@@ -389,7 +389,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlPisSt;
             }
             set { _vlPisSt = value; }
@@ -399,7 +399,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                if (COD_SIT == SituacaoDoDocumentoFiscal.DocFiscalCancelado) return null;
+                if (COD_SIT == SituacaoDoDocumentoFiscal.DocumentoCancelado) return null;
                 return _vlCofinsSt;
             }
             set { _vlCofinsSt = value; }

@@ -15,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.CalculoCampos; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         #endregion

@@ -20,7 +20,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                return TipoDeOcorrencia.EmProcesso;
+                return TipoDeOcorrencia.Opcional;
             }
         }
 

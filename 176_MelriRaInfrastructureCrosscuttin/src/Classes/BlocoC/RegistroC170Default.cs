@@ -1,5 +1,6 @@
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Functions;
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Interfaces.BlocoC;
+using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Types;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.File;
@@ -24,7 +25,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                return TipoDeOcorrencia.EmProcesso;
+                return TipoDeOcorrencia.Opcional;
             }
         }
 

@@ -37,7 +37,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
         {
             get
             {
-                return TipoDeOcorrencia.EmProcesso;
+                return TipoDeOcorrencia.Opcional;
             }
         }
 

@@ -71,8 +71,8 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
             {
                 // Cancelled and denied documents are flagged as errors for this record; every
                 // other situation passes.
-                if (_codSit == SituacaoDoDocumentoFiscal.DocumentoFiscalCancelado ||
-                    _codSit == SituacaoDoDocumentoFiscal.DocumentoFiscalDenegado)
+                if (_codSit == SituacaoDoDocumentoFiscal.DocumentoCancelado ||
+                    _codSit == SituacaoDoDocumentoFiscal.Denegado)
                 {
                     Erros.Add("Campo Código da situação inválido para o registro.");
                 }

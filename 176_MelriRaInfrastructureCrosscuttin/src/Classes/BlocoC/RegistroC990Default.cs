@@ -12,7 +12,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
     {
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.OcorrenciaUnica; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

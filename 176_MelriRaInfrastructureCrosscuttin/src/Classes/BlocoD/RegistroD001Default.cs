@@ -25,11 +25,11 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoD
         {
             // Contador includes this record itself, so a count of 1 means no branch records were
             // added and the block is flagged as having no data.
-            get { return Contador <= 1 ? IndicadorDeMovimento.SemDadosNoBloco : IndicadorDeMovimento.ComDadosDebloco; }
+            get { return Contador <= 1 ? IndicadorDeMovimento.BlocoSemDadosInformados : IndicadorDeMovimento.BlocoComDadosInformados; }
         }
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.Unica; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
         public override string REG
         {

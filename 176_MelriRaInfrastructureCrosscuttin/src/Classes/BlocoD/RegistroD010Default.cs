@@ -26,7 +26,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoD
         }
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.Varios; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
         public override string REG
         {

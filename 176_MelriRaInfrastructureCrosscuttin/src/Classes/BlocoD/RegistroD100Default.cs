@@ -39,7 +39,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoD
         }
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.UmParaVarios; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
         public override string REG
         {
@@ -89,7 +89,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoD
             {
                 // Denied and voided-numbering situations are rejected here, yet CHV_CTE still
                 // treats voided numbering as a case needing no key.
-                if (this._codSit == SituacaoDoDocumentoFiscal.DocumentoFoiDenegado || this._codSit == SituacaoDoDocumentoFiscal.NumeracaoInutilizada)
+                if (this._codSit == SituacaoDoDocumentoFiscal.Denegado || this._codSit == SituacaoDoDocumentoFiscal.NumeracaoInutilizada)
                     Erros.Add("Campo Código da situação inválido para o registro.");
                 return this._codSit;
             }

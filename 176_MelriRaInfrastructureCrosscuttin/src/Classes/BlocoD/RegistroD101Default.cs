@@ -17,7 +17,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoD
 
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.UmParaVarios; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
         public override string REG
         {

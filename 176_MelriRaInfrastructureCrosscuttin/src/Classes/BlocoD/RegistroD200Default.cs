@@ -59,7 +59,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoD {
                 // situation passes.
                 if (
                     _codSit == SituacaoDoDocumentoFiscal.Denegado ||
-                    _codSit == SituacaoDoDocumentoFiscal.Inutilizado
+                    _codSit == SituacaoDoDocumentoFiscal.NumeracaoInutilizada
                 ) {
                     Erros.Add("Campo Código da situação inválido para o registro.");
                 }

@@ -15,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoD
 
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.Multip; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG
@@ -51,7 +51,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoD
             // characters, then the closing delimiter.
             return (string.Empty
                    + Formatos.FormatarAlfanumericoEfdContribuicoes(REG, 4)
-                   + Formatos.FormatarAlfanumericoEfdContribuicoes(CST_COFINS, 2, padleft: '0')
+                   + Formatos.FormatarAlfanumericoEfdContribuicoes(CST_COFINS, 2, Direcao.Esquerda, '0')
                    + Formatos.FormatarNumericoEfdContribuicoes(VL_ITEM)
                    + Formatos.FormatarNumericoEfdContribuicoes(VL_BC_COFINS, 0, 2)
                    + Formatos.FormatarNumericoEfdContribuicoes(ALIQ_COFINS, 8, 4)

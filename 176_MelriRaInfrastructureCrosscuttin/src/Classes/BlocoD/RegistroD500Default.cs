@@ -87,7 +87,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoD {
             get {
                 if (
                     _codSit == SituacaoDoDocumentoFiscal.Denegado ||
-                    _codSit == SituacaoDoDocumentoFiscal.Inutilizado
+                    _codSit == SituacaoDoDocumentoFiscal.NumeracaoInutilizada
                 ) {
                     Erros.Add("Campo Código da situação inválido para o registro.");
                 }

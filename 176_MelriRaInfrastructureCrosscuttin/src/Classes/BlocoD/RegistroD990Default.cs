@@ -15,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoD
 
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.Uno; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

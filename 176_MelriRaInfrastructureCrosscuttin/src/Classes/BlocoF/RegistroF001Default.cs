@@ -34,7 +34,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoF
             {
                 // Contador here includes every nested F010, F100 and F550, so the block is empty
                 // only when no establishment was added.
-                return Contador <= 1 ? IndicadorDeMovimento.BlocoIVazio : IndicadorDeMovimento.BlocoComDadosInformados;
+                return Contador <= 1 ? IndicadorDeMovimento.BlocoSemDadosInformados : IndicadorDeMovimento.BlocoComDadosInformados;
             }
         }
 
@@ -62,7 +62,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoF
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.Valida; }
+            get { return TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

@@ -64,7 +64,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoF
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.OcorrenciaObrigatoria; }
+            get { return TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

@@ -23,7 +23,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoF
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.VariasOcorrencias; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG

@@ -21,7 +21,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoI
             {
                 // A count of 1 means only this opening line exists, so the block is reported
                 // empty; any child record raises the count and flips the indicator.
-                return Contador <= 1 ? IndicadorDeMovimento.BlocoIVazio : IndicadorDeMovimento.BlocoComDadosInformados;
+                return Contador <= 1 ? IndicadorDeMovimento.BlocoSemDadosInformados : IndicadorDeMovimento.BlocoComDadosInformados;
             }
         }
 
@@ -31,7 +31,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoI
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.Valida; }
+            get { return TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using static MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Functions.Formatos;
+using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Functions;
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Interfaces.BlocoM;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
-using static MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
+using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 
 namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoM
 {
@@ -38,10 +38,10 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoM
                 // no data.
                 if (Contador <= 1)
                 {
-                    return IndicadorDeMovimento.SemDados;
+                    return IndicadorDeMovimento.BlocoSemDadosInformados;
                 }
 
-                return IndicadorDeMovimento.ComDados;
+                return IndicadorDeMovimento.BlocoComDadosInformados;
             }
         }
 
@@ -159,7 +159,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoM
         /// </summary>
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.Ajuste; }
+            get { return TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG
@@ -174,9 +174,9 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoM
         public override string Layout()
         {
             var str = string.Empty +
-                      FormatarAlfanumericoEfdContribuicoes(REG, 4) +
-                      FormatarNumericoEfdContribuicoes(((int) IND_MOV).ToString(CultureInfo.InvariantCulture), 1) +
-                      Delimitador;
+                      Formatos.FormatarAlfanumericoEfdContribuicoes(REG, 4) +
+                      Formatos.FormatarNumericoEfdContribuicoes(((int) IND_MOV).ToString(CultureInfo.InvariantCulture), 1) +
+                      Formatos.Delimitador;
             // Trim drops only leading and trailing whitespace from the whole line, never spaces
             // inside fields.
             var layout = str.Trim();

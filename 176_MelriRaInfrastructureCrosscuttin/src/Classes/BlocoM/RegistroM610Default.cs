@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using static MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
-using static MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Functions.Formatos;
+using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
+using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Functions;
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Interfaces.BlocoM;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 
@@ -22,7 +22,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoM
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.Falha; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG
@@ -81,23 +81,23 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoM
         public override string Layout()
         {
             var str = string.Empty +
-                      FormatarAlfanumericoEfdContribuicoes(REG, 4) +
-                      FormatarAlfanumericoEfdContribuicoes(COD_CONT, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_REC_BRT, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_BC_CONT, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_AJUS_ACRES_BC_PIS, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_AJUS_REDUC_BC_PIS, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_BC_CONT_AJUS, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(ALIQ_PIS, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(QUANT_BC_PIS, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(ALIQ_PIS_QUANT, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_CONT_APUR, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_AJUS_ACRES, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_AJUS_REDUC, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_CONT_DIFER, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_CONT_DIFER_ANT, 0, 2) +
-                      FormatarNumericoEfdContribuicoes(VL_CONT_PER, 0, 2) +
-                      Delimitador;
+                      Formatos.FormatarAlfanumericoEfdContribuicoes(REG, 4) +
+                      Formatos.FormatarAlfanumericoEfdContribuicoes(COD_CONT, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_REC_BRT, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_BC_CONT, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_AJUS_ACRES_BC_PIS, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_AJUS_REDUC_BC_PIS, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_BC_CONT_AJUS, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(ALIQ_PIS, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(QUANT_BC_PIS, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(ALIQ_PIS_QUANT, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_CONT_APUR, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_AJUS_ACRES, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_AJUS_REDUC, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_CONT_DIFER, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_CONT_DIFER_ANT, 0, 2) +
+                      Formatos.FormatarNumericoEfdContribuicoes(VL_CONT_PER, 0, 2) +
+                      Formatos.Delimitador;
             // Trim removes only whitespace at the ends of the finished line.
             var layout = str.Trim();
 

@@ -18,7 +18,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoM
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.Valida; }
+            get { return TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

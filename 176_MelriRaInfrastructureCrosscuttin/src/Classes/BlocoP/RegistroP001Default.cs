@@ -14,11 +14,11 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoP
             get
             {
                 // A Contador of 0 or 1 marks the block as having no data.
-                return Contador > 1 ? IndicadorDeMovimento.ComDadosBloco : IndicadorDeMovimento.SemDadosBloco;
+                return Contador > 1 ? IndicadorDeMovimento.BlocoComDadosInformados : IndicadorDeMovimento.BlocoSemDadosInformados;
             }
         }
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.MantenhaNoDocumento;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public override string REG => "P001";
 
@@ -35,7 +35,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoP
     {
         private int _qtdLinP;
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.MantenhaNoDocumento;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public override string REG => "P990";
 
