@@ -409,22 +409,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
-        /// The text as a fixed-width field: without the marks . / - ( ) when removerFormatacao, its
-        /// digits only when apenasNumeros, without accents when removerAcentos; cut to tamanho and
-        /// filled with caractere up to tamanho on the side direcao names. Null gives a filled field.
+        /// The text as a fixed-width field: spaces joined and line breaks dropped; without the marks
+        /// . / ( ) º ª , - when removerFormatacao, and without spaces too when
+        /// removerFormatacaoComEspacos; in capitals when converterParaMaiusculo; cut to tamanho and
+        /// filled with caracterAcrescentar up to tamanho on the side direcao names.
         /// </summary>
-        public static string Formatar(this string texto, int tamanho, bool removerFormatacao, bool apenasNumeros, bool removerAcentos, Direcao direcao, char caractere)
+        public static string Formatar(this string texto, int tamanho, bool removerFormatacao, bool removerFormatacaoComEspacos, bool converterParaMaiusculo, Direcao direcao, char caracterAcrescentar)
         {
-            texto = RemoverQuebraDeLinha((texto ?? string.Empty).Trim());
+            texto = string.IsNullOrWhiteSpace(texto) ? string.Empty : RemoverQuebraDeLinha(LimparEspacos(texto));
             if (removerFormatacao)
-                texto = Regex.Replace(texto, "[./()-]", string.Empty);
-            if (apenasNumeros)
-                texto = ApenasNumeros(texto);
-            if (removerAcentos)
-                texto = RemoveDiacritics(texto);
-            if (texto.Length > tamanho)
-                texto = texto.Substring(0, tamanho);
-            return PreencherComCaractere(texto, direcao, tamanho, caractere);
+                texto = Regex.Replace(texto, removerFormatacaoComEspacos ? "[./()ºª, -]" : "[./()ºª,-]", string.Empty);
+            if (converterParaMaiusculo)
+                texto = texto.ToUpper();
+            if (texto.Length > tamanho && tamanho > 0)
+                texto = texto.Substring(0, tamanho).Trim();
+            return PreencherComCaractere(texto, direcao, tamanho, caracterAcrescentar);
         }
     }
 }
