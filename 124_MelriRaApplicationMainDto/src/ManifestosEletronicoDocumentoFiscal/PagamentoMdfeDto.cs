@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using MelriRa.Infrastructure.Crosscutting.Validations;
 
 namespace MelriRa.Application.Main.Dto.ManifestosEletronicoDocumentoFiscal
 {

@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Runtime.Serialization;
 using System.Linq;
 using System.Collections.Generic;
-using MelriRa.Application.Main.Dto.MercadosLivres.Response;
 using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.MercadosLivres

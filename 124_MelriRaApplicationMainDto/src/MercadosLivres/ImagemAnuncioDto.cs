@@ -1,4 +1,3 @@
-using MelriRa.Application.Main.Dto.MercadosLivres.Response;
 using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.MercadosLivres

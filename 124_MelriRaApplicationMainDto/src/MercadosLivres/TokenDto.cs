@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using MelriRa.Infrastructure.Crosscutting.Core.Dtos;
 using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.MercadosLivres

@@ -1,4 +1,3 @@
-using MelriRa.Infrastructure.Crosscutting.Enum.Agendamento;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System;
 using System.Runtime.Serialization;

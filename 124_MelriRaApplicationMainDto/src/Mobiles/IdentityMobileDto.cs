@@ -2,7 +2,6 @@ using System.Runtime.Serialization;
 
 using MelriRa.Application.Main.Dto.Cadastros.Usuarios;
 
-using MelriRa.Infrastructure.Crosscutting.Nullables.Contracts;
 
 namespace MelriRa.Application.Main.Dto.Mobiles
 {

@@ -1,6 +1,5 @@
 #region
 
-using MelriRa.Infrastructure.Crosscutting.Contracts;
 
 #endregion
 

@@ -3,7 +3,6 @@
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Nullables.Contracts;
 
 using System.Collections.Generic;
 using System.Linq;

@@ -10,6 +10,8 @@ namespace MelriRa.Application.Main.Dto.Movimentacoes
     using Cadastros.ProdutosServicos;
     using Cadastros.ReformasTributarias;
     using Cadastros.Segmentacoes;
+    using SegmentacaoDto = Cadastros.Segmentacoes.SegmentacaoDto;
+    using SegmentacaoDtoNull = Cadastros.Segmentacoes.SegmentacaoDtoNull;
     using Cadastros.Setor;
     using Cadastros.TabelasPreco;
     using Cadastros.TributacoesEstadual;

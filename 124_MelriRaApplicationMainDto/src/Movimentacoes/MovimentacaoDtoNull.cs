@@ -10,7 +10,6 @@ using MelriRa.Application.Main.Dto.Financeiros.Contas;
 using MelriRa.Application.Main.Dto.Financeiros.Formas;
 using MelriRa.Application.Main.Dto.Financeiros.PagamentosRecebimentos;
 using MelriRa.Application.Main.Dto.Financeiros.PlanosConta;
-using MelriRa.Application.Main.Dto.Financeiros.Spcs;
 using MelriRa.Infrastructure.Crosscutting.Dto;
 using MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.UFs;
 using MelriRa.Infrastructure.Crosscutting.Enum;

@@ -1,6 +1,7 @@
 using System.Runtime.Serialization;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Enum.AlteracoesRapidas;
+using CamposAlteracoesRapidas = MelriRa.Infrastructure.Crosscutting.Enum.AlteracoesRapidas.CamposAlteracoesRapidas;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Application.Main.Dto.Auxiliares.AlteracoesRapidas

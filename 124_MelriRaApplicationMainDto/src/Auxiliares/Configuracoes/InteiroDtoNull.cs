@@ -2,9 +2,6 @@ using MelriRa.Application.Main.Dto.Auxiliares.Configuracoes;
 
 namespace MelriRa.Application.Main.Dto.Auxiliares.Configuracoes
 {
-    using MelriRa.Application.Main.Dto.Pdv;
-    using MelriRa.Application.Main.Dto.Usuarios;
-    using MelriRa.Application.Main.Dto.Vendas;
 
     using NullGuard;
 

@@ -1,4 +1,3 @@
-using MelriRa.Application.Main.Dto.Cadastros.Lojas;
 using MelriRa.Application.Main.Dto.Cadastros.Usuarios;
 using System;
 using System.Collections;

@@ -1,8 +1,4 @@
 using NullGuard;
-using MelriRa.Application.Main.Dto.Ecf;
-using MelriRa.Application.Main.Dto.Sat;
-using MelriRa.Application.Main.Dto.TefDados;
-using MelriRa.Infrastructure.Crosscutting.Dto.Tef.Funis;
 using System;
 using System.Collections.Generic;
 using System.Linq;

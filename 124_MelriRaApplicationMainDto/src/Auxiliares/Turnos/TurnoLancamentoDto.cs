@@ -1,4 +1,3 @@
-using MelriRa.Application.Main.Dto.Cadastros.Lojas;
 using MelriRa.Infrastructure.Crosscutting.Dto.Auxiliares.OrigensLancamentosTurno;
 using MelriRa.Infrastructure.Crosscutting.Dto.Financeiros.EspeciesPagamento;
 using NullGuard;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
-using MelriRa.Infrastructure.Crosscutting.Entity;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.AgrupamentoQuarto
 {

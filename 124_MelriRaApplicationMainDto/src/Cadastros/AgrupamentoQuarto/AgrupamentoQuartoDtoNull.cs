@@ -1,5 +1,3 @@
-using MelriRa.Application.Main.Dto.Cadastros.Empresas;
-using MelriRa.Application.Main.Dto.Cadastros.Localidades;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting.Dto.Cadastros;

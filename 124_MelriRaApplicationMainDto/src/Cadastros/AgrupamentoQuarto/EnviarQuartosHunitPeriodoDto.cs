@@ -1,4 +1,3 @@
-using MelriRa.Application.Main.Dto.MapaOcupacaoHotel;
 using MelriRa.Infrastructure.Crosscutting.Dto.Cadastros;
 using ProtoBuf;
 using System;

@@ -6,7 +6,6 @@ namespace MelriRa.Application.Main.Dto.Cadastros.Animais
     using System.Runtime.Serialization;
     using NullGuard;
     using Pessoas;
-    using Infrastructure.Crosscutting.Base.Abstracts.Entities;
     using Infrastructure.Crosscutting.Enum;
     using Infrastructure.Crosscutting.Helper;
 

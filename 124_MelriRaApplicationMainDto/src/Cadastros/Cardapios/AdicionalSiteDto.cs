@@ -1,4 +1,3 @@
-using MelriRa.Infrastructure.Crosscutting.Exception.Validations;
 using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Cardapios

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelriRa.Infrastructure.Crosscutting.Exception.Validations;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using NullGuard;
 

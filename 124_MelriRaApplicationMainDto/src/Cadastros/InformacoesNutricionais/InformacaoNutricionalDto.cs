@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using MelriRa.Application.Main.Dto.Cadastros.EntitiesDto;
 using MelriRa.Infrastructure.Crosscutting.ArquivoBalanca.Types;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.InformacoesNutricionais

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
-using MelriRa.Infrastructure.Crosscutting.Enums;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Kits
 {

@@ -1,6 +1,5 @@
 using NullGuard;
 using System.Runtime.Serialization;
-using MelriRa.Infrastructure.Crosscutting.Enums;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Linhas
 {

@@ -2,7 +2,6 @@ using NullGuard;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
-using MelriRa.Infrastructure.Crosscutting.Enums;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Marcas
 {

@@ -1,7 +1,6 @@
 using System;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
 using MelriRa.Application.Main.Dto.Financeiros.Contas;
-using MelriRa.Application.Main.Dto.Financeiros.FormasPagamentos;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Mobile
 {

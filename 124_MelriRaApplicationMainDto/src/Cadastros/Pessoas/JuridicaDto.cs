@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using MelriRa.Infrastructure.Crosscutting.Dto.Base;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Pessoas
 {

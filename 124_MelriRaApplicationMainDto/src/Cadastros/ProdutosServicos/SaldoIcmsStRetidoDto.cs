@@ -1,4 +1,3 @@
-using MelriRa.Application.Main.Dto.Base;
 using System;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos

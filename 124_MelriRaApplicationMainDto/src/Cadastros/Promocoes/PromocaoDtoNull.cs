@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Application.Main.Dto.Cadastros.Enums;
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 

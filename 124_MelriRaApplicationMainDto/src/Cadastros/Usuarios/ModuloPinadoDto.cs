@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using MelriRa.Application.Main.Dto.Cadastros.Enums;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Usuarios

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using MelriRa.Application.Main.Dto.Cadastros.Enums;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Usuarios
 {

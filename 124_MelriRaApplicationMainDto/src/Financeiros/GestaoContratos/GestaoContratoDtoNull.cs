@@ -5,7 +5,6 @@ using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
 using MelriRa.Application.Main.Dto.Financeiros.CentrosCusto;
 using MelriRa.Application.Main.Dto.Financeiros.Contas;
-using MelriRa.Application.Main.Dto.Financeiros.GestaoCobrancas;
 using MelriRa.Application.Main.Dto.Financeiros.PlanosConta;
 using MelriRa.Infrastructure.Crosscutting.Dto.Financeiros.EspeciesPagamento;
 

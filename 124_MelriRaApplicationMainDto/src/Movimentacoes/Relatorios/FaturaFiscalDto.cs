@@ -1,5 +1,4 @@
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
-using MelriRa.Application.Main.Dto.Cadastros.Produtos;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using MelriRa.Application.Main.Dto.Cadastros.Produtos;
 using MelriRa.Infrastructure.Crosscutting.Dto;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System;

@@ -1,4 +1,3 @@
-using MelriRa.Application.Main.Dto.Cadastros.Produtos;
 using MelriRa.Infrastructure.Crosscutting.Dto;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
+namespace MelriRa.Infrastructure.Crosscutting.Model.RegistroVenda
 {
     /// <summary>
     /// One payment line on a printed sale receipt; the same class is both the data and its own

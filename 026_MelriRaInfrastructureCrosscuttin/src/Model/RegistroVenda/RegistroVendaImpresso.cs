@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
+namespace MelriRa.Infrastructure.Crosscutting.Model.RegistroVenda
 {
     /// <summary>
     /// Full data for printing a sale receipt: shop, customer, lines, payments and totals, with its

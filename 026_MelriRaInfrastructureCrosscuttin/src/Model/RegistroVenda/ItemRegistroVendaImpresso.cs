@@ -1,4 +1,4 @@
-namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
+namespace MelriRa.Infrastructure.Crosscutting.Model.RegistroVenda
 {
     /// <summary>
     /// One product line on a printed sale receipt, doubling as its own fluent builder.

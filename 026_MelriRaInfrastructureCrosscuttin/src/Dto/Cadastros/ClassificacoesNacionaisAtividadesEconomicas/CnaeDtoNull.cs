@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.ClassificacoesNacionaisAtividadesEconomicas
+{
+    /// <summary>
+    /// No CNAE.
+    /// </summary>
+    public class CnaeDtoNull : CnaeDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.GenerosItem
+{
+    /// <summary>
+    /// No genre.
+    /// </summary>
+    public class GeneroItemDtoNull : GeneroItemDto
+    {
+    }
+}

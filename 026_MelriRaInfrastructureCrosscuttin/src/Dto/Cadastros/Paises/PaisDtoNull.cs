@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.Paises
+{
+    /// <summary>
+    /// No country.
+    /// </summary>
+    public class PaisDtoNull : PaisDto
+    {
+    }
+}

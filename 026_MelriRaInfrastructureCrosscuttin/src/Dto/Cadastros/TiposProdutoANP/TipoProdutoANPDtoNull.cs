@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.TiposProdutoANP
+{
+    /// <summary>
+    /// No ANP product.
+    /// </summary>
+    public class TipoProdutoANPDtoNull : TipoProdutoANPDto
+    {
+    }
+}

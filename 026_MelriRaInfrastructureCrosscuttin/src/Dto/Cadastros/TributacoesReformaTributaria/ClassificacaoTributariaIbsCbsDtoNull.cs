@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.TributacoesReformaTributaria
+{
+    /// <summary>
+    /// No classification.
+    /// </summary>
+    public class ClassificacaoTributariaIbsCbsDtoNull : ClassificacaoTributariaIbsCbsDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Dto.Financeiros.Bancos
+{
+    /// <summary>
+    /// No bank.
+    /// </summary>
+    public class BancoDtoNull : BancoDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Dto.Financeiros.Bancos
+{
+    /// <summary>
+    /// No solution.
+    /// </summary>
+    public class SolucaoDtoNull : SolucaoDto
+    {
+    }
+}

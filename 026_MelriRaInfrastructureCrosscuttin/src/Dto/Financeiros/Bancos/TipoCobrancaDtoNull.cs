@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Dto.Financeiros.Bancos
+{
+    /// <summary>
+    /// No collection kind.
+    /// </summary>
+    public class TipoCobrancaDtoNull : TipoCobrancaDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Dto.Financeiros
+{
+    /// <summary>
+    /// No situation.
+    /// </summary>
+    public class SituacaoDtoNull : SituacaoDto
+    {
+    }
+}

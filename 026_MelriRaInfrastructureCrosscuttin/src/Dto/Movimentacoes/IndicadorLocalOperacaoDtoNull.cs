@@ -1,0 +1,9 @@
+namespace MelriRa.Infrastructure.Crosscutting.Dto.Movimentacoes
+{
+    /// <summary>
+    /// No indicator.
+    /// </summary>
+    public class IndicadorLocalOperacaoDtoNull : IndicadorLocalOperacaoDto
+    {
+    }
+}
