@@ -30,7 +30,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Boleto
                 Path.GetTempPath(),
                 $"{nomeBase}_{Guid.NewGuid()}{extensao}");
 
-            File.WriteAllBytes(caminho, bytes);
+            System.IO.File.WriteAllBytes(caminho, bytes);
 
             return caminho;
         }
@@ -41,12 +41,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Boleto
             {
                 var limite = DateTime.Now.AddDays(-1);
                 var arquivos = Directory.GetFiles(Path.GetTempPath(), $"{prefixo}_*{extensao}")
-                    .Where(x => File.GetLastWriteTime(x) < limite);
+                    .Where(x => System.IO.File.GetLastWriteTime(x) < limite);
 
                 foreach (var arquivo in arquivos)
                 {
                     // A file that cannot be deleted is skipped, so cleanup never blocks the write.
-                    try { File.Delete(arquivo); } catch { }
+                    try { System.IO.File.Delete(arquivo); } catch { }
                 }
             }
             catch

@@ -212,7 +212,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Boleto
 
             // The PDF path is the temp name with ".tmp" replaced by ".pdf".
             var arquivo = Path.GetTempFileName().Replace(".tmp", ".pdf");
-            File.WriteAllBytes(arquivo, pdfBuf);
+            System.IO.File.WriteAllBytes(arquivo, pdfBuf);
             return arquivo;
         }
 

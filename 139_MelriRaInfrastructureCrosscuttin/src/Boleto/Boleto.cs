@@ -34,6 +34,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Boleto.Boleto
         public string LocalPagamento { get; set; }
         public string Aceite { get; set; }
         public int? EspecieDocumento { get; set; }
+        public int? FormaCadastramento { get; set; }
+        public int? TipoCobranca { get; set; }
+        public int? TipoDistribuicao { get; set; }
+        public int? TipoEmissao { get; set; }
+        public int? TipoTransmissao { get; set; }
         public decimal PercentualJurosMora { get; set; }
         public decimal ValorJurosMora { get; set; }
         public decimal PercentualMulta { get; set; }
