@@ -7,9 +7,18 @@ namespace MelriRa.Infrastructure.Crosscutting.Boleto.Boleto.Sacado
     /// </summary>
     public class Sacado
     {
+        /// <summary>
+        /// A payer without a CPF (11 digits) or CNPJ (14 digits), or without a name, is refused:
+        /// the bank registers no slip without them.
+        /// </summary>
         public Sacado(string cpfCnpj, string nome, Endereco endereco, bool naoProtestar)
         {
             CpfCnpj = cpfCnpj.ApenasNumeros();
+            if (CpfCnpj.Length != 11 && CpfCnpj.Length != 14)
+                throw new System.Exception("CPF/CNPJ do sacado inválido: " + cpfCnpj);
+            if (string.IsNullOrWhiteSpace(nome))
+                throw new System.Exception("Nome do sacado não informado.");
+
             Nome = nome;
             Endereco = endereco;
             NaoProtestar = naoProtestar;
