@@ -66,19 +66,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
-        /// tamanho characters from inicio. With ajustarAoTexto a range beyond the end of the text
-        /// is cut short instead of throwing.
+        /// tamanho characters from inicio, so a text is cut to a field's maximum length; a range
+        /// beyond the end of the text is cut short ("Centro" cut to 60 stays "Centro").
         /// </summary>
         public static string CopiarTexto(this string texto, int inicio, int tamanho, bool ajustarAoTexto = false)
         {
             if (texto == null)
                 return null;
 
-            if (ajustarAoTexto)
-            {
-                inicio = Math.Min(Math.Max(inicio, 0), texto.Length);
-                tamanho = Math.Min(Math.Max(tamanho, 0), texto.Length - inicio);
-            }
+            inicio = Math.Min(Math.Max(inicio, 0), texto.Length);
+            tamanho = Math.Min(Math.Max(tamanho, 0), texto.Length - inicio);
 
             return texto.Substring(inicio, tamanho);
         }
@@ -218,11 +215,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
 
         /// <summary>
         /// The text without the characters an electronic invoice field refuses: the XML markup
-        /// characters (&lt; &gt; &amp; quotes) and control characters; null stays null.
+        /// characters (&lt; &gt; &amp; quotes) and control characters; null gives an empty text.
         /// </summary>
         public static string RemoverCaracteresEspeciaisParaNfe(this string texto)
         {
-            return texto == null ? null : new string(texto.Where(c => !char.IsControl(c) && "<>&\"'".IndexOf(c) < 0).ToArray());
+            return texto == null ? string.Empty : new string(texto.Where(c => !char.IsControl(c) && "<>&\"'".IndexOf(c) < 0).ToArray());
         }
 
         /// <summary>
@@ -231,7 +228,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// </summary>
         public static string RemoverCaracteresEspeciaisParaNFSe(this string texto)
         {
-            return texto == null ? null : new string(RemoverCaracteresEspeciaisParaNfe(texto).Where(c => "|;~".IndexOf(c) < 0).ToArray());
+            return new string(RemoverCaracteresEspeciaisParaNfe(texto).Where(c => "|;~".IndexOf(c) < 0).ToArray());
         }
 
         /// <summary>

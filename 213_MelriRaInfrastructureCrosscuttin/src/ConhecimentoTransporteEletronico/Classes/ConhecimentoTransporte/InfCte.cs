@@ -20,7 +20,8 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.ConhecimentoTransporteEletroni
 {
     /// <summary>
     /// Information of a CT-e: the parties of the transport besides the groups the CT-e OS also
-    /// has. Its Id is the access key, computed as the CT-e OS computes it unless one was given.
+    /// has. Its Id is the access key, computed as the CT-e OS computes it the first time it is read
+    /// unless one was given.
     /// </summary>
     public class InfCte : AtributoVersao
     {
@@ -50,9 +51,10 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.ConhecimentoTransporteEletroni
                                  Ide.cCT;
 
                     Ide.cDV = FormatoNumerico.FormatarNumericoDigitoVerificador(codigo);
-                    codigo = codigo + Ide.cDV;
 
-                    return "CTe" + HelperString.ExtrairChaveDfe(codigo);
+                    // The key is kept once made, so that every later reading (the QR code, the
+                    // file names, the signature) sees the same random code.
+                    Id = codigo + Ide.cDV;
                 }
 
                 return "CTe" + HelperString.ExtrairChaveDfe(Id);
