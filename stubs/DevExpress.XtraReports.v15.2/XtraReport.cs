@@ -12,10 +12,9 @@ using DevExpress.XtraReports.Parameters;
 
 namespace DevExpress.XtraReports
 {
-    public interface IReport : IComponent
+    /// <summary>What print tools and preview windows accept as a report.</summary>
+    public interface IReport
     {
-        PrintingSystemBase PrintingSystem { get; }
-        void CreateDocument();
     }
 }
 
@@ -62,6 +61,16 @@ namespace DevExpress.XtraReports.UI
         }
 
         public void CreateDocument(bool buildPagesInBackground)
+        {
+        }
+
+        /// <summary>Shows no preview, as no document is laid out.</summary>
+        public void ShowPreviewDialog()
+        {
+        }
+
+        /// <summary>Sends nothing to the printer, as no document is laid out.</summary>
+        public void Print()
         {
         }
 

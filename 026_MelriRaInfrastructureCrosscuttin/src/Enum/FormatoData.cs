@@ -12,6 +12,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         ddmmaa,
         DiaMesAnoSemBarraAbreviado,
         MMdd,
-        Extenso
+        Extenso,
+        MesDiaAno,
+        Ano
     }
 }
