@@ -34,7 +34,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             if (objeto is T valor)
                 acao(valor);
         }
-        public static bool Is<T>(this object objeto) => objeto is T;
 
         /// <summary>
         /// The value as a whole number, read from its text; zero for null or no number.

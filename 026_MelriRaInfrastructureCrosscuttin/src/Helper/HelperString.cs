@@ -401,6 +401,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
 
             texto = preencherADireita ? texto.PadRight(tamanho, caracterPreencher) : texto.PadLeft(tamanho, caracterPreencher);
             return texto.Substring(0, tamanho);
+        }
 
         /// <summary>
         /// Whether the text is one of the codes given; each argument may hold several codes joined
