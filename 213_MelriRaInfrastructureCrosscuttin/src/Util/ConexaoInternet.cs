@@ -1,6 +1,7 @@
 using MelriRa.Infrastructure.Crosscutting.Logging;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Logging;
 using System;
+using System.Configuration;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Text;
@@ -20,7 +21,7 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.Util
         /// </summary>
         public static void CheckForInternetConnection()
         {
-            const string recoveryUrl = "http://www.msftconnecttest.com/connecttest.txt";
+            var recoveryUrl = Endereco("ConexaoInternet.Url", "http://www.msftconnecttest.com/connecttest.txt");
             try
             {
                 GetPage(recoveryUrl);
@@ -33,15 +34,24 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.Util
 
                 // Ping fallbacks run in order and the first success ends the check without
                 // throwing.
-                if (VerificarInternet("1.1.1.1", 1000))
+                if (VerificarInternet(Endereco("ConexaoInternet.Host1", "1.1.1.1"), 1000))
                     return;
 
-                if (VerificarInternet("www.opendns.com", 1000))
+                if (VerificarInternet(Endereco("ConexaoInternet.Host2", "www.opendns.com"), 1000))
                     return;
 
                 // Last resort; this ping throws on failure, so its exception is what callers see.
-                CheckInternetConnection();
+                CheckInternetConnection(Endereco("ConexaoInternet.Host3", "8.8.8.8"));
             }
+        }
+
+        /// <summary>
+        /// The address the program's configuration file gives under chave (appSettings), so that
+        /// a run away from the internet can point the check at this machine; padrao without one.
+        /// </summary>
+        private static string Endereco(string chave, string padrao)
+        {
+            return ConfigurationManager.AppSettings[chave] ?? padrao;
         }
 
         /// <summary>

@@ -22,8 +22,9 @@ namespace MelriRa.Infrastructure.Crosscutting.DFe.ManifestoEletronicoDocumentoFi
     /// </summary>
     internal static class PefHttpClient
     {
-        public const string UrlBaseHomologacao = "https://appservices-hml.antt.gov.br/pefServices";
-        public const string UrlBaseProducao = "https://appservices.antt.gov.br/pefServices";
+        // The agency's addresses may be replaced in the program's configuration file (appSettings).
+        public static readonly string UrlBaseHomologacao = System.Configuration.ConfigurationManager.AppSettings["PefHttpClient.UrlBaseHomologacao"] ?? "https://appservices-hml.antt.gov.br/pefServices";
+        public static readonly string UrlBaseProducao = System.Configuration.ConfigurationManager.AppSettings["PefHttpClient.UrlBaseProducao"] ?? "https://appservices.antt.gov.br/pefServices";
 
         private const string CaminhoDeclaracao = "/api/DeclaracaoOperacaoTransporte";
         private const string CaminhoCancelamento = "/api/CancelamentoOperacaoTransporte";
