@@ -26,7 +26,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Mvvm
         /// Each call returns a new instance carrying every current value, so the caller must keep
         /// the returned object.
         /// </summary>
-        protected InformacaoDecimalDialogoDataContext Build()
+        public InformacaoDecimalDialogoDataContext Build()
         {
             return new InformacaoDecimalDialogoDataContext(Informacao, Mensagem, TituloCampo, Func, Icone, HorizontalContentAlignment);
         }

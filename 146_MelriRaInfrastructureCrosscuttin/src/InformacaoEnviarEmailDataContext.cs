@@ -29,7 +29,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Mvvm
         /// <param name="numerico">Marca se o campo será numérico</param>
         /// <param name="preechimentoObrigatorio">Marca se o preenchimento do campo é obrigatório</param>
         /// <param name="email">E-mail a ser enviado pelo diálogo.</param> 
-        protected InformacaoEnviarEmailDataContext(string mensagem, Email.Email email, Func<IDialogo, Task<bool>> func, IIcone icone, bool senha, bool numerico, bool preechimentoObrigatorio)
+        protected InformacaoEnviarEmailDataContext(string mensagem, Email email, Func<IDialogo, Task<bool>> func, IIcone icone, bool senha, bool numerico, bool preechimentoObrigatorio)
             : base(mensagem, false, System.Windows.HorizontalAlignment.Center, true)
         {
             Func = func;
@@ -110,7 +110,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Mvvm
             set { SetProperty(() => InformacaoCarregarNoCampo, value); }
         }
 
-        public Email.Email Email
+        public Email Email
         {
             get { return GetProperty(() => Email); }
             set { SetProperty(() => Email, value); }
@@ -171,7 +171,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Mvvm
             return this;
         }
 
-        public InformacaoEnviarEmailDataContext ComEmail(Email.Email email)
+        public InformacaoEnviarEmailDataContext ComEmail(Email email)
         {
             Email = email;
             return this;

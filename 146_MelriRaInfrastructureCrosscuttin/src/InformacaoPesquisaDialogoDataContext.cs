@@ -58,7 +58,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Mvvm
         {
             // A null icon falls back to Informacao, so the built dialog always gets an icon from
             // this method.
-            Icone = icone ?? new Informacao();
+            Icone = icone ?? new Icones.Informacao();
             return this;
         }
 

@@ -19,5 +19,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             var vistas = new HashSet<TKey>();
             return itens.Where(item => vistas.Add(chave(item)));
         }
+
+        /// <summary>
+        /// Adds the items in their order to any collection, such as an ObservableCollection, which
+        /// has no AddRange of its own.
+        /// </summary>
+        public static void AddRange<T>(this ICollection<T> colecao, IEnumerable<T> itens)
+        {
+            foreach (var item in itens)
+                colecao.Add(item);
+        }
     }
 }

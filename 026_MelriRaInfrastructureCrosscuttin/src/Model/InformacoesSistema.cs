@@ -16,5 +16,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Model
             var programa = Assembly.GetEntryAssembly() ?? typeof(InformacoesSistema).Assembly;
             return programa.GetName().Version.ToString();
         }
+
+        /// <summary>
+        /// The version shown to the user: the release without its last number, so release
+        /// 3.2.15.4 is version 3.2.15.
+        /// </summary>
+        public static string ObterVersaoSistema()
+        {
+            var programa = Assembly.GetEntryAssembly() ?? typeof(InformacoesSistema).Assembly;
+            return programa.GetName().Version.ToString(3);
+        }
     }
 }
