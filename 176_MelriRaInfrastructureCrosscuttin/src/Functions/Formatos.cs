@@ -136,7 +136,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Functions
 		/// </summary>
 		public static string FormatarDataEfdContribuicoes(this DateTime data)
         {
-            return data.Date != DateTime.MinValue.Date ? Delimitador + data.FormatarData() : Delimitador + string.Empty;
+            return data.Date != DateTime.MinValue.Date ? Delimitador + data.FormatarData(FormatoData.DdMmAaaa) : Delimitador + string.Empty;
         }
 
 		public static string FormatarDataEfdContribuicoes(this DateTime data, FormatoData formato)
@@ -150,7 +150,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Functions
 		/// </summary>
 		public static string FormatarDataEfdContribuicoes(this DateTime? data)
         {
-	        return data.HasValue && data != DateTime.MinValue ? Delimitador + data.ToDateTimeOrMinValue().FormatarData() : Delimitador + string.Empty;
+	        return data.HasValue && data != DateTime.MinValue ? Delimitador + data.ToDateTimeOrMinValue().FormatarData(FormatoData.DdMmAaaa) : Delimitador + string.Empty;
         }
 
 		/// <summary>
