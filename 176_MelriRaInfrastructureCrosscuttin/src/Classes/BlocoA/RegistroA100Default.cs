@@ -346,7 +346,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoA
                     Formatos.FormatarNumericoEfdContribuicoes((int)IND_OPER, 1) +
                     Formatos.FormatarNumericoEfdContribuicoes((int)IND_EMIT, 1) +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(COD_PART, 60) +
-                    Formatos.FormatarAlfanumericoEfdContribuicoes((int)COD_SIT, 2) +
+                    Formatos.FormatarAlfanumericoEfdContribuicoes((int)COD_SIT, 2, Direcao.Esquerda, '0') +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(SER, 20) +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(SUB, 20) +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(NUM_DOC, 60) +

@@ -198,7 +198,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoC
                     Formatos.FormatarAlfanumericoEfdContribuicoes(REG, 4, true) +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(COD_PART, 60, true) +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(COD_MOD, 2, true) +
-                    Formatos.FormatarAlfanumericoEfdContribuicoes((int)COD_SIT, 2) +
+                    Formatos.FormatarAlfanumericoEfdContribuicoes((int)COD_SIT, 2, Direcao.Esquerda, '0') +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(SER, 4, true) +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(SUB, 3, true) +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(NUM_DOC, 9) +
