@@ -13,6 +13,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         DiaMesAnoSemBarraAbreviado,
         MMdd,
         MmAaaa,
-        Extenso
+        Extenso,
+        MesDiaAno,
+        Ano
     }
 }

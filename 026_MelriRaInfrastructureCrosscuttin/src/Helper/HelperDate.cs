@@ -12,11 +12,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         public static DateTime ToFinalDia(this DateTime data) => data.Date.AddDays(1).AddTicks(-1);
 
         /// <summary>
-        /// The date held, or DateTime.MinValue when there is none.
-        /// </summary>
-        public static DateTime ToDateTimeOrMinValue(this DateTime? data) => data ?? DateTime.MinValue;
-
-        /// <summary>
         /// The date in the given layout; without one, as dd/MM/yyyy.
         /// </summary>
         public static string FormatarData(this DateTime data, FormatoData formato = FormatoData.DiaMesAno)
@@ -40,6 +35,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("MMdd", CultureInfo.InvariantCulture);
                 case FormatoData.MmAaaa:
                     return data.ToString("MMyyyy", CultureInfo.InvariantCulture);
+                case FormatoData.MesDiaAno:
+                    return data.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+                case FormatoData.Ano:
+                    return data.ToString("yyyy", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }
@@ -56,5 +55,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
 
             return DateTime.TryParse(texto, CultureInfo.InvariantCulture, DateTimeStyles.None, out data) ? data : DateTime.MinValue;
         }
+
+        /// <summary>
+        /// The date, or DateTime.MinValue when there is none.
+        /// </summary>
+        public static DateTime ToDateTimeOrMinValue(this DateTime? data) => data ?? DateTime.MinValue;
     }
 }
