@@ -1,19 +1,16 @@
 namespace MelriRa.Infrastructure.Crosscutting.Enum
 {
     /// <summary>
-    /// CLAS_ESTAB_IND of record 0002, written with two digits (00 to 09).
+    /// CLAS_ESTAB_IND of record 0002, the IPI classification of the establishment, written with two
+    /// digits.
     /// </summary>
     public enum ClassificacaoContribuintesIPISpedFiscal
     {
-        IndustrialTransformacao = 0,
-        IndustrialBeneficiamento = 1,
-        IndustrialMontagem = 2,
-        IndustrialAcondicionamentoOuReacondicionamento = 3,
-        IndustrialRenovacaoOuRecondicionamento = 4,
-        EquiparadoAIndustrialPorOpcao = 5,
-        EquiparadoAIndustrialImportacaoDireta = 6,
-        EquiparadoAIndustrialPorLeiEspecifica = 7,
-        EquiparadoAIndustrialNaoEnquadrado = 8,
-        Outros = 9
+        IndustrialOuEquiparadoAIndustrial = 0,
+        Atacadista = 1,
+        Importador = 2,
+        IndustrialQueTambemExerceAtividadeDeComerciante = 3,
+        IndustrialQueExerceExclusivamenteAtividadeDeComercianteSemEncomenda = 4,
+        Outros = 99
     }
 }
