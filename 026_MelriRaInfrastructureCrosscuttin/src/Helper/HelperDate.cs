@@ -33,6 +33,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("dd 'de' MMMM 'de' yyyy", new CultureInfo("pt-BR"));
                 case FormatoData.MMdd:
                     return data.ToString("MMdd", CultureInfo.InvariantCulture);
+                case FormatoData.MmAaaa:
+                    return data.ToString("MMyyyy", CultureInfo.InvariantCulture);
                 case FormatoData.MesDiaAno:
                     return data.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                 case FormatoData.Ano:
@@ -57,6 +59,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// <summary>
         /// The date, or DateTime.MinValue when there is none.
         /// </summary>
-        public static DateTime ToDateTimeOrMinValue(DateTime? data) => data ?? DateTime.MinValue;
+        public static DateTime ToDateTimeOrMinValue(this DateTime? data) => data ?? DateTime.MinValue;
     }
 }
