@@ -350,7 +350,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
 
         public static string ToStringEmptyWhenNull(this string texto) => texto ?? string.Empty;
 
-        public static string PreencherComCaractereDireita(string texto, int tamanho, char caractere)
+        public static string PreencherComCaractereDireita(this string texto, int tamanho, char caractere)
         {
             return PreencherComCaractere(texto, Direcao.Direita, tamanho, caractere);
         }

@@ -80,7 +80,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ArquivoBalanca.Alnolor
         public override string Layout()
         {
             return "N" +
-                   HelperString.CopiarTexto(Formatos.FormatarNumericoBalanca(Codigo, 4), Sentido.EsquerdaParaDireita, 4) +
+                   HelperString.CopiarTexto(Formatos.FormatarNumericoBalanca(Codigo, 4), Sentido.Esquerda, 4) +
                    "0" +
                    Formatos.FormatarNumericoBalanca(PesoTara, 6, 3, true) +
                    "000000" +
