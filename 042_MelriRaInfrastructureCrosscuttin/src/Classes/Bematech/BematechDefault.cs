@@ -31,14 +31,14 @@ namespace MelriRa.Infrastructure.Crosscutting.ImpressoraCheque.Classes.Bematech
         {
             string arquivoConfiguracao = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, ArquivoConfiguracaoBematech);
 
-            if (!File.Exists(arquivoConfiguracao))
+            if (!System.IO.File.Exists(arquivoConfiguracao))
             {
                 throw new ChequeArquivoNaoExisteException(arquivoConfiguracao);
             }
 
             string arquivoConfiguracaoWindows = Path.Combine(DiretorioWindows(), ArquivoConfiguracaoBematech);
 
-            File.Copy(arquivoConfiguracao, arquivoConfiguracaoWindows, true);
+            System.IO.File.Copy(arquivoConfiguracao, arquivoConfiguracaoWindows, true);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ImpressoraCheque.Classes.Bematech
 
             string arquivoConfiguracaoWindows = Path.Combine(diretorioWindows, ArquivoConfiguracaoBematech);
 
-            if (!File.Exists(arquivoConfiguracaoWindows))
+            if (!System.IO.File.Exists(arquivoConfiguracaoWindows))
             {
                 throw new ChequeArquivoNaoExisteException(arquivoConfiguracaoWindows);
             }
@@ -95,7 +95,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ImpressoraCheque.Classes.Bematech
 
             string arquivoConfiguracaoWindows = Path.Combine(diretorioWindows, ArquivoConfiguracaoBematech);
 
-            if (!File.Exists(arquivoConfiguracaoWindows))
+            if (!System.IO.File.Exists(arquivoConfiguracaoWindows))
             {
                 throw new ChequeArquivoNaoExisteException(arquivoConfiguracaoWindows);
             }
@@ -123,7 +123,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ImpressoraCheque.Classes.Bematech
             string valor = cheque.Valor.FormatarCampoValor(2);
             string favorecido = cheque.Favorecido.LimparEspacos().CopiarTexto(80);
             string cidade = cheque.Cidade.LimparEspacos().CopiarTexto(30);
-            string data = cheque.Data.FormatarData(FormatoData.DataExtenso);
+            string data = cheque.Data.FormatarData(FormatoData.Extenso);
             // The message is cut to 25 characters.
             string mensagem = cheque.Mensagem.LimparEspacos().CopiarTexto(25);
 
@@ -177,7 +177,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ImpressoraCheque.Classes.Bematech
         {
             string arquivoConfiguracaoWindows = Path.Combine(DiretorioWindows(), ArquivoConfiguracaoBematech);
 
-            if (!File.Exists(arquivoConfiguracaoWindows))
+            if (!System.IO.File.Exists(arquivoConfiguracaoWindows))
             {
                 throw new ChequeArquivoNaoExisteException(arquivoConfiguracaoWindows);
             }

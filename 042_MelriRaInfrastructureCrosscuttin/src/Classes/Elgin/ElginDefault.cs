@@ -51,7 +51,7 @@ namespace MelriRa.Infrastructure.Crosscutting.ImpressoraCheque.Classes.Elgin
             // The payee is cut to 80 characters and the city to 30.
             ElginDeclaracoes.Imprecheq_CampoCheque(porta, (int)CampoCheque.Favorecido, cheque.Favorecido.LimparEspacos().CopiarTexto(80));
             ElginDeclaracoes.Imprecheq_CampoCheque(porta, (int)CampoCheque.Cidade, cheque.Cidade.LimparEspacos().CopiarTexto(30));
-            ElginDeclaracoes.Imprecheq_CampoCheque(porta, (int)CampoCheque.Data, cheque.Data.FormatarData(FormatoData.DataExtenso));
+            ElginDeclaracoes.Imprecheq_CampoCheque(porta, (int)CampoCheque.Data, cheque.Data.FormatarData(FormatoData.Extenso));
 
             int retorno = ElginDeclaracoes.Imprecheq_ImprimeCheque(porta);
 
