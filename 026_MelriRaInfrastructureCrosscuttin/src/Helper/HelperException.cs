@@ -7,7 +7,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// <summary>
         /// The innermost exception, the one that says what went wrong first.
         /// </summary>
-        public static Exception GetLastException(Exception excecao)
+        public static Exception GetLastException(this Exception excecao)
         {
             while (excecao?.InnerException != null)
                 excecao = excecao.InnerException;

@@ -36,6 +36,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
+        /// Runs the action on the object of its own type when it is not null, as in
+        /// (passo as MtPassoGarcom).ToDo(garcom => ...).
+        /// </summary>
+        public static void ToDo<T>(this T objeto, System.Action<T> acao) where T : class
+        {
+            if (objeto != null)
+                acao(objeto);
+        }
+
+        /// <summary>
         /// The value as a whole number, read from its text; zero for null or no number.
         /// </summary>
         public static int ToInt(this object objeto) => objeto is int numero ? numero : objeto.ToStringOrEmpty().ToInt();
