@@ -109,6 +109,13 @@ namespace Suite.Tests.RegistrosPafEcf
         }
 
         [Fact]
+        public void The_price_table_writes_a_rate_only_for_taxed_and_substitution_items()
+        {
+            Assert.EndsWith("UN    ATF1800000000000350", P2("1", Tributacao.SubstituicaoTributaria).Layout());
+            Assert.EndsWith("UN    ATI0000000000000350", P2("1", Tributacao.Isencao).Layout());
+        }
+
+        [Fact]
         public void A_negative_stock_is_written_with_a_minus_sign_and_its_quantity()
         {
             var estoque = new RegistroE2("12345678000190", "100", null, "22021000", "Agua", "UN", -1.5m, "id");
