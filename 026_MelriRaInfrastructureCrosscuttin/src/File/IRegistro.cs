@@ -10,7 +10,7 @@ namespace MelriRa.Infrastructure.Crosscutting.File
         string Layout();
 
         /// <summary>
-        /// How many lines the record counts for in its file's totals, its children included.
+        /// The lines that the record and the records it holds write, for the block's closing count.
         /// </summary>
         int Contador { get; }
 
