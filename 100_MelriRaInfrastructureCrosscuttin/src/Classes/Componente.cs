@@ -23,7 +23,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         }
 
         public override string REG => "I";
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Operacao;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public string CodigoDoProduto { get; }
         public string Descricao { get; }
@@ -58,7 +58,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         }
 
         public override string REG => "P";
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Dados;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public string CodigoDoProduto { get; }
         public string Descricao { get; }

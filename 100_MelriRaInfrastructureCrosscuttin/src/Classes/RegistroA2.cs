@@ -17,7 +17,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     {
         private DateTime _data;
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Informacao;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public override string REG => "A2";
 

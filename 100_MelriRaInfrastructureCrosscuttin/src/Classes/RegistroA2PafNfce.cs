@@ -39,7 +39,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             Cancelamento = cancelamento;
         }
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Informacao;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public override string REG => "A2";
         public DateTime Data { get; set; }

@@ -1,5 +1,4 @@
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
@@ -54,7 +53,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         {
             get
             {
-                return ArquivoTipo.TipoDeOcorrencia.Inclusao;
+                return ArquivoTipo.TipoDeOcorrencia.Opcional;
             }
         }
 

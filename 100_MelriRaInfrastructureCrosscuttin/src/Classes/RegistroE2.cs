@@ -3,7 +3,6 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     using MelriRa.Infrastructure.Crosscutting.File;
     using Attribute;
     using Enum;
-    using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
     using Helper;
     using Interfaces;
     using NetFramework.File;
@@ -54,7 +53,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// </summary>
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.IncluirEstruturaEmArquivo; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>

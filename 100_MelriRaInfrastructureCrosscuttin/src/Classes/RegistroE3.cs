@@ -2,7 +2,6 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
     using MelriRa.Infrastructure.Crosscutting.File;
     using Enum;
-    using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
     using Helper;
     using Interfaces;
     using NetFramework.File;
@@ -49,7 +48,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
             // Unlike the other records here, this one is marked as not alterable.
-            get { return ArquivoTipo.TipoDeOcorrencia.NaoAlteravel; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
     using Enum;
-    using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
     using Interfaces;
     using NetFramework.File;
     using System;
@@ -25,7 +24,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// </summary>
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.IncluirEstruturaEmArquivo; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>

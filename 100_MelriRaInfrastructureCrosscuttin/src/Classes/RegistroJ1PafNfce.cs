@@ -1,6 +1,5 @@
 using System;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
@@ -47,7 +46,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             get {  return TipoDocumentoRegistroJ.NotaFiscalConsumidorEletronica; }
         }
 
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia { get { return ArquivoTipo.TipoDeOcorrencia.CupomFiscal; } }
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia { get { return ArquivoTipo.TipoDeOcorrencia.Opcional; } }
 
         public override string REG
         {

@@ -89,7 +89,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         {
             get
             {
-                return TipoDeOcorrencia.DesmembrarPeriodoISD;
+                return TipoDeOcorrencia.Opcional;
             }
         }
 

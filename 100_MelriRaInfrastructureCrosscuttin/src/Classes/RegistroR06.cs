@@ -1,6 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
@@ -16,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     public class RegistroR06 : Registro, IRegistroR06
     {
         public override string REG => "R06";
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Comercio;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Opcional;
         public string NumeroDeFabricacao { get; set; }
         public string MfAdicional { get; set; }
         public string ModeloDoEcf { get; set; }

@@ -14,7 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// Every totals record is always an inclusion occurrence, whatever the subclass.
         /// </summary>
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Inclusao;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Obrigatorio;
 
         public string CNPJMF { get; set; }
         public string InscricaoEstadual { get; set; }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using ArquivoTipo = MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Functions;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Types;

@@ -24,7 +24,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Cla
 
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.LinhaDetalhe; }
+            get { return TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

@@ -13,7 +13,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Cla
     {
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.Trailler; }
+            get { return TipoDeOcorrencia.Obrigatorio; }
         }
 
         public override string REG

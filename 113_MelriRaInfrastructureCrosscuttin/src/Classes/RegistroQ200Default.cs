@@ -13,7 +13,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Cla
     {
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.LinhaDetalhe; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         public override string REG
