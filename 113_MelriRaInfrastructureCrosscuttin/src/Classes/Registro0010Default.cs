@@ -13,7 +13,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Cla
     /// </summary>
     public class Registro0010Default : Registro, IRegistro0010
     {
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatoria;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatorio;
         public override string REG => "0010";
         public virtual FormaApuracao FORMA_APUR { get; set; }
 
