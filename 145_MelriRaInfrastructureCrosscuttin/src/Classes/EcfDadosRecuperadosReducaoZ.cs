@@ -1,4 +1,3 @@
-using MelriRa.Infrastructure.Crosscutting.Ecf.Enums;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 {

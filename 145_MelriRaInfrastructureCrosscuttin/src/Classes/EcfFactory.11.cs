@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Events;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Erro;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Util;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Util.Streams;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Caixa;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 {

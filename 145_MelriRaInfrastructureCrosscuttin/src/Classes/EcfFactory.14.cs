@@ -2,9 +2,7 @@ using System;
 using System.Diagnostics.Contracts;
 using System.Xml.Serialization;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Enums;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Classes;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Seriais;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Events;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes

@@ -3,20 +3,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
     using System;
     using System.Runtime.CompilerServices;
     using System.Xml.Serialization;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Comandos.Params;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Enums;
     using MelriRa.Infrastructure.Crosscutting.Ecf.Events;
     using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Extensions;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Inscricao;
     using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Modelo;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Modelo.Interno;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Modelo.Interno.Entity;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Modelo.Interno.Xml;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Modelo.Marca;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Modelo.Retornos;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Modelo.Retornos.Ecf;
     /// <summary>
     /// Implementação da interface IEcfFactory
     /// </summary>

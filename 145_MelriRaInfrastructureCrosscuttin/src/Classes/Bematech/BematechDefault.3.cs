@@ -7,7 +7,6 @@ using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Types;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.Extensoes;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech

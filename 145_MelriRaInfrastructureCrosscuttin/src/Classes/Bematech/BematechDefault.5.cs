@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using MelriRa.Infrastructure.Crosscutting.Attributes;
 using MelriRa.Infrastructure.Crosscutting.Criptografia;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;

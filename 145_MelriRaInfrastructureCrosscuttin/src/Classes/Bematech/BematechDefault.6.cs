@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using MelriRa.Infrastructure.Crosscutting;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Base;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Models;
 
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech

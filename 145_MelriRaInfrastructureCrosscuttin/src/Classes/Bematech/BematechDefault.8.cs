@@ -4,7 +4,6 @@ using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.Impressao;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 {

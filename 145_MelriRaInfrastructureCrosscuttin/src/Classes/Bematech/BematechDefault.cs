@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Classes;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 {

@@ -3,9 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Models.Models;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech

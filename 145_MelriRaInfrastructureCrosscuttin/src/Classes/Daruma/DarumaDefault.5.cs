@@ -1,11 +1,8 @@
 using System;
 using System.IO;
 using System.Text;
-using MelriRa.Infrastructure.Crosscutting.Criptografia.Extensions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Extensions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.Extensions;
 using System.Linq;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma

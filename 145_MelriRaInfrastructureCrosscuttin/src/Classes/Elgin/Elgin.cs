@@ -1,4 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.Enum;
 using System.Runtime.CompilerServices;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
@@ -11,6 +12,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IEcf CriarEcf()
+        {
+            return new ElginDefault();
+        }
+
+        /// <summary>
+        /// Every Elgin model gets the same driver.
+        /// </summary>
+        public IEcf CriarEcf(ModeloEcf modelo)
         {
             return new ElginDefault();
         }

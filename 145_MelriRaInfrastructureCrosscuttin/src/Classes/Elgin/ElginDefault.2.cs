@@ -5,9 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.Extensions;
 using MelriRa.Infrastructure.Crosscutting.Logging;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Extensions;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 {

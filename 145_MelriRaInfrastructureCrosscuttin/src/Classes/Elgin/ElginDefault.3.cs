@@ -1,11 +1,7 @@
-using MelriRa.Infrastructure.Crosscutting.Conversores;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Events;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Types;
-using MelriRa.Infrastructure.Crosscutting.Extensions;
-using MelriRa.Infrastructure.Crosscutting.Extensions.String;
-using MelriRa.Infrastructure.Crosscutting.Log;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 using System;
 using System.Globalization;

@@ -4,9 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Types;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Types.ModeloEcf;
-using MelriRa.Infrastructure.Crosscutting.Extensoes;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Classes;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 {

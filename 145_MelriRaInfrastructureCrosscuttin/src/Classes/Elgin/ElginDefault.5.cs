@@ -3,6 +3,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
     using System.Globalization;
     using System.IO;
     using MelriRa.Infrastructure.Crosscutting.Enum;
+    using TipoDownloadMfd = MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech.BematechDefault.TipoDownloadMfd;
     using Interfaces;
 
     public partial class ElginDefault : EcfDefault

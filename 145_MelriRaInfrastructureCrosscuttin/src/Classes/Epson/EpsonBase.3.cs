@@ -1,6 +1,5 @@
 #region Usings
 
-using MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Driver;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Events;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;

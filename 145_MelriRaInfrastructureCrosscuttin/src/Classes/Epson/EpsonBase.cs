@@ -4,12 +4,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Configuracoes;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson.Impressoras;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.Extensions;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Utils;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
 {

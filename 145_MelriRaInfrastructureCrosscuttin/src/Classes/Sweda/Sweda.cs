@@ -21,6 +21,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             return new SwedaDefault();
         }
 
+        /// <summary>
+        /// Every Sweda model gets the same driver.
+        /// </summary>
+        public IEcf CriarEcf(ModeloEcf modelo)
+        {
+            return new SwedaDefault();
+        }
+
         #endregion
     }
 }

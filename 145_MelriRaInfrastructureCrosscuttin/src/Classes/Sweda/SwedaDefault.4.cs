@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Generica;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Types;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.ExtensionMethods;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 {

@@ -2,13 +2,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Classes.DEF;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Printer.DEF.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.EcfFramework.Classes.DEF.Ecf;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Extensions;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 {

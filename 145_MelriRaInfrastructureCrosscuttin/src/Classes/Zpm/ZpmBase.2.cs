@@ -1,5 +1,4 @@
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces.Zpm;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using System;
 using System.Collections.Generic;
@@ -187,7 +186,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
         public override void CarregarMarca()
         {
-            this.Marca = MarcaEcf.ZPM;
+            this.Marca = MarcaEcf.Zpm;
         }
 
         public override void CarregarModelo()

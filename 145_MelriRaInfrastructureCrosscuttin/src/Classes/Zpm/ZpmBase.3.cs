@@ -4,7 +4,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
     using System.Collections.Generic;
     using System.Text;
     using MelriRa.Infrastructure.Crosscutting.Enum;
-    using MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Entity;
     using MelriRa.Infrastructure.Crosscutting.Ecf.Events;
     using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
     using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -9,7 +9,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Io.Classes.Arquivo;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 
 #endregion

@@ -1,6 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Criptografia;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Extensions;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 {
