@@ -5,6 +5,7 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf
 {
+    using File = System.IO.File;
     public class EnderecoWebServicePafEcf
     {
         public string Arquivo

@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 
 namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf
 {
+    using File = System.IO.File;
     /// <summary>
     /// Base for one kind of fiscal report: files flow Pendentes -&gt; Transmitidos -&gt; Enviados
     /// (or Erros), and every folder has a hidden Backup twin that is written and moved alongside
@@ -211,11 +212,11 @@ namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf
                 {
                     // Z reduction files use the full date (yyyyMMdd); stock files use year and
                     // month (yyyyMM).
-                    informacao = (HelperXml.Ler(primeiroArquivo, typeof(ReducaoZ)) as ReducaoZ)?.Mensagem.Ecf.DadoReducaoZ.DataReferencia.FormatarData(Enum.FormatoData.yyyyMMdd);
+                    informacao = (HelperXml.Ler(primeiroArquivo, typeof(ReducaoZ)) as ReducaoZ)?.Mensagem.Ecf.DadoReducaoZ.DataReferencia.FormatarData(Enum.FormatoData.AaaaMmDd);
                 }
                 else if (envioFisco is Estoque)
                 {
-                    informacao = (HelperXml.Ler(primeiroArquivo, typeof(Estoque)) as Estoque)?.Mensagem.DadoEstoque.DataReferencia.FormatarData(Enum.FormatoData.yyyyMM);
+                    informacao = (HelperXml.Ler(primeiroArquivo, typeof(Estoque)) as Estoque)?.Mensagem.DadoEstoque.DataReferencia.FormatarData(Enum.FormatoData.AaaaMm);
                 }
             }
 

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 
 namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf
 {
+    using File = System.IO.File;
     /// <summary>
     /// Sends signed fiscal files to the state web service and files the outcome: receipts on
     /// acceptance, removal or error folders on rejection, always mirrored in the backup folders.

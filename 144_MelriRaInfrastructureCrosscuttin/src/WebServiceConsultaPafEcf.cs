@@ -2,6 +2,16 @@ namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf
 {
     public class WebServiceConsultaPafEcf : WebServicePafEcfBase
     {
+        /// <summary>
+        /// The proxy is built from the service description and instantiated here, before any
+        /// query.
+        /// </summary>
+        public WebServiceConsultaPafEcf()
+        {
+            GerarProxyAssembly();
+            GerarService();
+        }
+
         #region Propriedades
 
         /// <summary>

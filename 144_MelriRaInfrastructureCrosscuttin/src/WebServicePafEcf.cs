@@ -4,6 +4,7 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf
 {
+    using File = System.IO.File;
     public class WebServicePafEcf : WebServicePafEcfBase
     {
         #region Campos
@@ -13,6 +14,19 @@ namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf
         #endregion Campos
 
         protected EnderecoWebServicePafEcf EnderecoWebServicePafEcf;
+
+        /// <summary>
+        /// The state's service comes from the address file when there is one; its proxy is built
+        /// from the service description and instantiated here, before any send or query.
+        /// </summary>
+        public WebServicePafEcf(int codigoUf)
+        {
+            _codigoUf = codigoUf;
+            EnderecoWebServicePafEcf = new EnderecoWebServicePafEcf();
+            LerArquivoConfiguracao();
+            GerarProxyAssembly();
+            GerarService();
+        }
 
         #region Propriedades
 

@@ -14,6 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         MMdd,
         Extenso,
         MesDiaAno,
-        Ano
+        Ano,
+        AaaaMm
     }
 }

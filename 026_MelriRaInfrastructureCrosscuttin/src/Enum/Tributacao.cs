@@ -103,6 +103,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         NAo_Tributado,
         NS1,
         NS2,
+        [SiglaPaf("N1")]
         NTincid,
         N_IPossuiIncidH,
         NaoIncidencia,

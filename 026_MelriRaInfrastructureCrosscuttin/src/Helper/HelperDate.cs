@@ -26,6 +26,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("ddMMyyyy", CultureInfo.InvariantCulture);
                 case FormatoData.AaaaMmDd:
                     return data.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+                case FormatoData.AaaaMm:
+                    return data.ToString("yyyyMM", CultureInfo.InvariantCulture);
                 case FormatoData.ddmmaa:
                 case FormatoData.DiaMesAnoSemBarraAbreviado:
                     return data.ToString("ddMMyy", CultureInfo.InvariantCulture);

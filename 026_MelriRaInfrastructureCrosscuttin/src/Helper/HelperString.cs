@@ -433,5 +433,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 texto = texto.Substring(0, tamanho);
             return PreencherComCaractere(texto, direcao, tamanho, caractere);
         }
+
+        public static bool IsNullOrWhiteSpace(this string texto) => string.IsNullOrWhiteSpace(texto);
+
+        /// <summary>
+        /// FormatarParaDecimal of the text from position inicio on.
+        /// </summary>
+        public static decimal FormatarParaDecimal(this string texto, int casasDecimais, int inicio)
+        {
+            return FormatarParaDecimal(texto == null || inicio >= texto.Length ? string.Empty : texto.Substring(inicio), casasDecimais);
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
     /// </summary>
     public static class HelperXml
     {
-        public static string GerarArquivo<T>(T dados)
+        public static string GerarArquivo<T>(this T dados)
         {
             using (var writer = new StringWriter())
             {

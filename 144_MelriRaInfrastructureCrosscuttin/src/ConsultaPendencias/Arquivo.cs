@@ -112,5 +112,17 @@ namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf.ConsultaPendencias
 		{
 			this.SetarValoresPadroes();
 		}
+
+        /// <summary>
+        /// Texts start empty, so a reply without them reads as empty rather than null.
+        /// </summary>
+        private void SetarValoresPadroes()
+        {
+            Recibo = string.Empty;
+            HashArquivo = string.Empty;
+            NumeroFabricacaoEcf = string.Empty;
+            TipoRecepcaoDescricao = string.Empty;
+            SituacaoProcessamentoDescricao = string.Empty;
+        }
     }
 }

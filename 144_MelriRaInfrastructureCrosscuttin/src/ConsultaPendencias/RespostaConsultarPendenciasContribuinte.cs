@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using MelriRa.Infrastructure.Crosscutting.EnvioPafEcf.EnvioReducaoZ;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Utils;
 
 namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf.ConsultaPendencias
 {

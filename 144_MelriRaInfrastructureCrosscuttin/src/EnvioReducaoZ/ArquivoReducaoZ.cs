@@ -8,13 +8,13 @@ using MelriRa.Infrastructure.Crosscutting.Model.EnvioArquivoPafEcf;
 
 namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf.EnvioReducaoZ
 {
-    public class ArquivoReducaoZ
+    public static class ArquivoReducaoZ
     {
         /// <summary>
         /// Builds the Reducao Z message from the register header data and the sold items.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static ReducaoZ GerarArquivoReducaoZ(IEnumerable<EnvioPafEcfItem> itens, EnvioPafEcfReducaoZ envioPafEcfReducaoZ)
+        public static ReducaoZ GerarArquivoReducaoZ(this IEnumerable<EnvioPafEcfItem> itens, EnvioPafEcfReducaoZ envioPafEcfReducaoZ)
         {
             var reducaoZ = new ReducaoZ();
             reducaoZ.Mensagem.Estabelecimento.Ie = envioPafEcfReducaoZ.Ie;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-namespace MelriRa.Infrastructure.Crosscutting.DFe
+namespace MelriRa.Infrastructure.Crosscutting
 {
     /// <summary>
     /// The XML digital signature (xmldsig) of a document, as SignedXml writes it: what was signed,
