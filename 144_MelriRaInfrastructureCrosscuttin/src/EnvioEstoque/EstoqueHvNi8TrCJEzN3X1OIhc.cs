@@ -15,8 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf.EnvioEstoque
         public Estoque()
         {
             Versao = 1.0;
-            // Mensagem is created here, but its DadoEstoque is not, and Arquivo reads through it.
-            // DadoEstoque must be set before Arquivo is read.
+            // Mensagem creates its DadoEstoque, which Arquivo reads through.
             Mensagem = new MensagemEstoque();
         }
 
@@ -121,6 +120,11 @@ namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf.EnvioEstoque
 
     public class MensagemEstoque : Mensagem
     {
+        public MensagemEstoque()
+        {
+            DadoEstoque = new DadoEstoque();
+        }
+
         [XmlElement("DadosEstoque")]
         public DadoEstoque DadoEstoque { get; set; }
     }

@@ -8,6 +8,10 @@ namespace MelriRa.Infrastructure.Crosscutting.EnvioPafEcf.EnvioReducaoZ
 	/// </summary>
 	public class MensagemReducaoZ : Mensagem
     {
+        public MensagemReducaoZ()
+        {
+            Ecf = new Ecf();
+        }
 
         public Ecf Ecf { get; set; }
         
