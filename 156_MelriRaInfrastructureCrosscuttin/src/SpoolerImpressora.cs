@@ -13,6 +13,7 @@ using RawPrint;
 
 namespace MelriRa.Infrastructure.Crosscutting.ImpressoraNaoFiscal
 {
+    using File = System.IO.File;
     /// <summary>
     /// Envio em RAW pelo caminho de compartilhamento da impressora, registrando no log, em segundo
     /// plano, o estado da impressora e do trabalho enviado ao spooler.

@@ -13,6 +13,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Function
 
         public string Diretorio { get; } = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
 
+        /// <summary>
+        /// Today's log file.
+        /// </summary>
+        public string ArquivoLog => Path.Combine(Diretorio, $"Log_{DateTime.Now:yyyyMMdd}.txt");
+
         public void GravarLog(string mensagem)
         {
             try
@@ -20,7 +25,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Function
                 lock (Trava)
                 {
                     Directory.CreateDirectory(Diretorio);
-                    System.IO.File.AppendAllText(Path.Combine(Diretorio, $"Log_{DateTime.Now:yyyyMMdd}.txt"),
+                    System.IO.File.AppendAllText(ArquivoLog,
                         $"{DateTime.Now:HH:mm:ss.fff} {mensagem}{Environment.NewLine}");
                 }
             }
