@@ -15,6 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         MmAaaa,
         Extenso,
         MesDiaAno,
-        Ano
+        Ano,
+        AaaaMm
     }
 }
