@@ -17,5 +17,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         MesDiaAno,
         Ano,
         AaaaMm
+        Extenso,
+        MesDiaAno,
+        Ano,
+        MmAaaa
     }
 }

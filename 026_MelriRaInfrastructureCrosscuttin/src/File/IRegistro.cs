@@ -19,6 +19,7 @@ namespace MelriRa.Infrastructure.Crosscutting.File
         /// </summary>
         int Contador { get; }
         /// The lines that the record and the records it holds write, for the block's closing count.
+        /// How many lines the record counts for in its file's totals, its children included.
         /// </summary>
         int Contador { get; }
 
