@@ -48,17 +48,8 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
                 .ComPagador(pagador);
         }
         #endregion
-
         #endregion
-
         #region IDispose
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void Dispose()
-        {
-            // This only drops the reference, so GetApi returns null after disposal.
-            rkJwTiQRpD = null;
-        }
         #endregion
     }
 }

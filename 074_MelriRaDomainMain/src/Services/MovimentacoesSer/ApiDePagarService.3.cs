@@ -65,51 +65,6 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
         }
 
         /// <summary>
-        /// Failures are logged and rethrown with no translation, so callers see the provider's own
-        /// exception.
-        /// </summary>
-        public async Task<BoletoResponse> ObterBoleto(string idBoleto)
-        {
-            try
-            {
-                var getBoleto = GetBoleto.Criar().ComIdBoleto(idBoleto);
-                return await _apiDePagar.GetAsync<BoletoResponse>(getBoleto);
-            }
-            catch (Exception ex)
-            {
-                var log = LoggerFactory.CreateLog();
-                log.LogError("Obter Boleto", ex);
-                throw;
-            }
-        }
-
-        /// <summary>
-        /// Waits for the transaction to move past afterVersion, giving up after timeoutSegundos (10
-        /// by default); pass the version last seen so an unchanged slip is not returned again.
-        /// </summary>
-        public async Task<BoletoResponse> AguardarEmissaoBoleto(string idTransacao, int afterVersion, int timeoutSegundos = 10)
-        {
-            try
-            {
-                var waitTransacao = WaitTransacao.Criar().ComId(idTransacao)
-                    .ComAfterVersion(afterVersion)
-                    .ComTimeout(timeoutSegundos);
-
-                // A new key each time, unlike emission, because waiting does not create anything
-                // and every poll must reach the provider rather than reuse an earlier reply.
-                var idempotencyKey = Guid.NewGuid().ToString();
-
-                return await _apiDePagar.WaitTransacaoV2Async<BoletoResponse>(waitTransacao, idempotencyKey);
-            }
-            catch (Exception ex)
-            {
-                var log = LoggerFactory.CreateLog();
-                log.LogError("Aguardar Emissao Boleto", ex);
-                throw;
-            }
-        }
-
-        /// <summary>
         /// Only the due date is sent, carried in an AlteracaoResponse object; the caller's
         /// idempotency key lets a retried change be applied once.
         /// </summary>

@@ -115,40 +115,8 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
                 throw;
             }
         }
-
         #endregion
-
         #region Listas
-
-        /// <summary>
-        /// Método para obter a lista dos bancos
-        /// </summary>
-        /// <returns>Lista de bancos</returns>
-        public async Task<IEnumerable<ContasDto>> ObterBancos()
-        {
-            try
-            {
-                var request = ObterListaBancos.Criar();
-
-                var response = await m_apiDePagar.GetAsync<IEnumerable<ContasDto>>(request);
-
-                return response;
-            }
-            catch (Exception ex)
-            {
-                LoggerFactory.CreateLog().LogError("Obter bancos", ex);
-
-                // Searches the whole exception chain for an AuthenticationException, not only the
-                // top-level type, so an authentication failure wrapped by the HTTP layer still
-                // gets the configuration message below.
-                if (ex.CheckInExceptionStackTrace(nameof(AuthenticationException)))
-                    throw new Exception("Não foi possível autenticar na plataforma DePagar. Verifique o e-mail, a senha e o token nas configurações!");
-
-                // Rethrows with "throw;" so the caller sees the original exception and stack
-                // trace; the log entry above is a side effect, not a replacement for handling.
-                throw;
-            }
-        }
 
         #endregion
     }

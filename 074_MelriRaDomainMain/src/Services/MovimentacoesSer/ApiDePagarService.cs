@@ -17,7 +17,7 @@ using System.Text.RegularExpressions;
 namespace MelriRa.Domain.Main.Services.MovimentacoesSer
 {
     [DoNotVirtualize]
-    public class ApiDePagarService : IDisposable
+    public partial class ApiDePagarService : IDisposable
     {
         private ApiDePagar _apiDePagar;
 

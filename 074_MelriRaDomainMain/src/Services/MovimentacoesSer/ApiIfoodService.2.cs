@@ -183,14 +183,6 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
         {
             return PKHwukbIPI;
         }
-        
-        public virtual void Dispose()
-        {
-            // The token-refresh handler is removed before the API reference is cleared so the API
-            // object no longer calls back into this service.
-            PKHwukbIPI.TokenAtualizadoEvent -= new EventHandler<Credentials>(AoAtualizarToken);
-            PKHwukbIPI = null;
-        }
 
         public ApiIfoodService()
         {

@@ -27,7 +27,7 @@ using MoreLinq;
 
 namespace MelriRa.Domain.Main.Services.MovimentacoesSer
 {
-    public class ApiIfoodService : IDisposable
+    public partial class ApiIfoodService : IDisposable
     {
         /// <summary>
         /// The class holds no resources of its own; this only suppresses finalization.

@@ -237,12 +237,6 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
             }, catalog, category);
         }
 
-        private async Task<Product> CriarProduto(Aggregates.CadastrosAgg.ProdutosServicos.ProdutoServicoEmpresa produtoServicoEmpresa, string descricaoTela)
-        {
-            var produtoIfood = MontarItemApi(new ProdutoEmpresa { ProdutoServicoEmpresa = produtoServicoEmpresa }, descricaoTela, null);
-            return await this.Rl8L1l5XaI.Products.Create(produtoIfood);
-        }
-
         /// <summary>
         /// Every Guid related to the item is removed before the item itself is recreated. Any error
         /// while collecting those Guids is swallowed, which leaves the list partly filled, and
@@ -972,14 +966,6 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
         public virtual MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.ApiIfood GetApi()
         {
             return this.Rl8L1l5XaI;
-        }
-
-        public virtual void Dispose()
-        {
-            // The event is unsubscribed before the client is dropped, so a later token refresh
-            // does not call back into a disposed service.
-            this.Rl8L1l5XaI.TokenAtualizadoEvent -= this.kcdLw4k8W6;
-            this.Rl8L1l5XaI = null;
         }
     }
 }

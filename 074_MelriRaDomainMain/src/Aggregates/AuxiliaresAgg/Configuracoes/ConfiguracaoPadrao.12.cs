@@ -11,7 +11,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes
     /// These are the factory defaults for the configuration groups, built fresh on each call
     /// without any stored state.
     /// </summary>
-    public static class ConfiguracaoPadrao
+    public static partial class ConfiguracaoPadrao
     {
         #region Geral
 

@@ -13,7 +13,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes
     /// Builds default records for a company: a fresh numbering sequence, or a Configuracao that
     /// links existing sequences, accounts and a cost center by reference.
     /// </summary>
-    public static class ConfiguracaoPadrao
+    public static partial class ConfiguracaoPadrao
     {
         /// <summary>
         /// NoInlining keeps this method as its own frame on the call stack, so it shows up by name

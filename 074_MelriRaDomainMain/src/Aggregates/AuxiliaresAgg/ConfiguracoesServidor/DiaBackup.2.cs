@@ -13,7 +13,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor
     /// Backup slot on a single weekday, adding the day on top of the hour and minute checked by
     /// HorarioBackup.
     /// </summary>
-    public class DiaBackup : HorarioBackup
+    public partial class DiaBackup : HorarioBackup
     {
         #region .: CONSTRUTORES :.
 
@@ -29,28 +29,10 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor
             // accepted here.
             Dia = dia;
         }
-
         #endregion
-
         #region .: PROPRIEDADES :.
-
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private DayOfWeek _dia;
-        public virtual DayOfWeek Dia
-        {
-            get { return _dia; }
-            protected set { _dia = value; }
-        }
         #endregion
-
         #region .: MÉTODOS :.
-
-        public override bool ValidarHorario(DateTime data)
-        {
-            // Both conditions must hold: the base time check and a matching weekday. For example,
-            // Monday 02:30 fits only DiaBackup(Monday, 2, 30) when the base time also matches.
-            return base.ValidarHorario(data) && data.DayOfWeek == Dia;
-        }
         #endregion
     }
 }

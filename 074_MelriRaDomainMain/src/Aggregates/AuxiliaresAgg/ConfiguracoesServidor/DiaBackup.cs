@@ -3,7 +3,7 @@ using System;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor
 {
-    public class DiaBackup : HorarioBackup
+    public partial class DiaBackup : HorarioBackup
     {
         /// <summary>
         /// Settable only from this class or subclasses through the protected Dia setter.

@@ -16,7 +16,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas
     /// Reusable filters over Pessoa. The extension overloads AND an extra condition onto an
     /// existing specification, so calls can be chained; the parameterless ones start a new filter.
     /// </summary>
-    public static class PessoaSpecifications
+    public static partial class PessoaSpecifications
     {
         /// <summary>
         /// Combines with the active filter from EntitySpecification, so inactive people never

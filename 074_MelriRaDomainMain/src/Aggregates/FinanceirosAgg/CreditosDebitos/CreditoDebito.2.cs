@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CreditosDebitos
     /// <summary>
     /// Base for credits and debits; a value of zero is rejected, while negative values pass.
     /// </summary>
-    public abstract class CreditoDebito : CodigoDescricao
+    public abstract partial class CreditoDebito : CodigoDescricao
     {
         protected CreditoDebito(decimal valor, int codigo, string descricao)
             : base(codigo, descricao)
@@ -18,8 +18,5 @@ namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CreditosDebitos
             // applies to Valor.
             ValorEditavel = valor;
         }
-
-        public virtual decimal Valor { get; protected set; }
-        public virtual decimal ValorEditavel { get; protected set; }
     }
 }

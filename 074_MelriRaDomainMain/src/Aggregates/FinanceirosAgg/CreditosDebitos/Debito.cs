@@ -9,7 +9,7 @@ namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CreditosDebitos
     /// Debit entry type; adds no members, so all of its state and behaviour comes from
     /// CreditoDebito.
     /// </summary>
-    public class Debito : CreditoDebito
+    public partial class Debito : CreditoDebito
     {
     }
 }

@@ -8,7 +8,7 @@ namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos
     /// <summary>
     /// Digital-wallet payment with fixed code 24.
     /// </summary>
-    public class EspeciePagamentoCarteiraDigital : EspeciePagamento, IEspecieAdministradoraCartao
+    public partial class EspeciePagamentoCarteiraDigital : EspeciePagamento, IEspecieAdministradoraCartao
     {
         public EspeciePagamentoCarteiraDigital(
             string tipo,
@@ -23,21 +23,6 @@ namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos
             Rede = rede;
             CodigoAutorizacaoTransacao = codigoAutorizacaoTransacao;
             Pessoa = pessoa;
-        }
-
-        public virtual string Tipo { get; protected set; }
-        public virtual string Rede { get; protected set; }
-        public virtual string CodigoAutorizacaoTransacao { get; protected set; }
-        public virtual Pessoa Pessoa { get; protected set; }
-
-        public virtual string DescricaoRelatorio
-        {
-            // For Tipo "Pix" this gives "Carteira digital (Pix)".
-            get { return "Carteira digital (" + Tipo + ")"; }
-        }
-        public virtual string TipoRelatorio
-        {
-            get { return "Carteira digital"; }
         }
     }
 }

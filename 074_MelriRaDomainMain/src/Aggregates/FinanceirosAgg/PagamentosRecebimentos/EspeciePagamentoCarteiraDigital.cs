@@ -6,7 +6,7 @@ namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos
     /// Digital-wallet payment kind. It shares the card-company interface with card payments and
     /// keeps instant-payment and gateway references.
     /// </summary>
-    public class EspeciePagamentoCarteiraDigital : EspeciePagamento, IEspecieAdministradoraCartao
+    public partial class EspeciePagamentoCarteiraDigital : EspeciePagamento, IEspecieAdministradoraCartao
     {
         #region Virtual attributes
 

@@ -91,15 +91,6 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile
             return dividendo / divisor;
         }
 
-        /// <summary>
-        /// The value is handed on untouched, and whatever that call does with null or an unexpected
-        /// type is what the caller gets.
-        /// </summary>
-        internal static DateTime ObterDataHora(object valor)
-        {
-            return GsyelE6H9Uu(valor);
-        }
-
         internal static DateTime ObterDataAtual()
         {
             // DateTime.Today is the local date at midnight with Kind Local. Due dates built from

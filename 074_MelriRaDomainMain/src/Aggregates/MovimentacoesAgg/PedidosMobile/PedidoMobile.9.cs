@@ -146,9 +146,6 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile
         internal static decimal ObterDesconto(object pedido) => ((PedidoMobile)pedido).Desconto;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ObterEspeciePagamentoCodigo(object pedido) => ((PedidoMobile)pedido).EspeciePagamentoCodigo;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static DateTime ObterDataHora(object pedido) => ((PedidoMobile)pedido).DataHora;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -162,9 +159,6 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static ObjectId ObterFormaPagamentoReferencia(object pedido) => ((PedidoMobile)pedido).FormaPagamentoReferencia;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static ObjectId ObterContaReferencia(object pedido) => ((PedidoMobile)pedido).ContaReferencia;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ObterDadosVeiculo(object pedido) => ((PedidoMobile)pedido).DadosVeiculo;

@@ -3,7 +3,7 @@ namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosEfdContribuicao
     /// <summary>
     /// Declares no members, so instances carry no state or behavior.
     /// </summary>
-    public class ArquivoEfdContribuicaoBlocoC
+    public partial class ArquivoEfdContribuicaoBlocoC
     {
     }
 }

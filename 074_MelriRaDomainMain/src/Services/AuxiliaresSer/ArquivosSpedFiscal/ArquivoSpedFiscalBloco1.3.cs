@@ -30,15 +30,6 @@ namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosSpedFiscal
 {
     public partial class ArquivoSpedFiscalBloco1
     {
-        /// <summary>
-        /// The 1923 queues are static, so entries added through the static AdicionarRegistro1923
-        /// build up until the next 1900 bookkeeping clears them.
-        /// </summary>
-        static ArquivoSpedFiscalBloco1()
-        {
-            IjiEQFYwwD = new List<IRegistro1923>();
-            gELEnyp2aZ = new List<IRegistro1923>();
-        }
 
         public ArquivoSpedFiscalBloco1()
         {

@@ -97,26 +97,5 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas
         public ExibirTotalBrutoNosImpressos ExibirTotalBrutoNosImpressos { get; set; }
         public SolicitarCompartilhamentoWhatsApp SolicitarCompartilhamentoWhatsApp { get; set; }
         public UtilizarFuncionalidadeSegmentacaoItensOrcamento UtilizarFuncionalidadeSegmentacaoItensOrcamento { get; set; }
-
-        /// <summary>
-        /// Numbering-sequence selections start here; each picks the sequence used to number one
-        /// kind of outgoing document.
-        /// </summary>
-        public SequenciaMovimentacaoDav SequenciaMovimentacaoDav { get; set; }
-        public SequenciaMovimentacaoNotaManual SequenciaMovimentacaoNotaManual { get; set; }
-        public SequenciaControleEntrega SequenciaControleEntrega { get; set; }
-        public SequenciaMovimentacaoNFe SequenciaMovimentacaoNFe { get; set; }
-        public SequenciaMovimentacaoNFCe SequenciaMovimentacaoNFCe { get; set; }
-        /// <summary>
-        /// Contingency NFC-e numbering reuses the SequenciaMovimentacaoNFCe type, so two properties
-        /// share one type and must be told apart by property name.
-        /// </summary>
-        public SequenciaMovimentacaoNFCe SequenciaMovimentacaoNFCeContingencia { get; set; }
-        public SequenciaMovimentacaoCTe SequenciaMovimentacaoCTe { get; set; }
-        public SequenciaMovimentacaoLoteNFSe SequenciaMovimentacaoLoteNFSe { get; set; }
-        public SequenciaMovimentacaoNfSe SequenciaMovimentacaoNfSe { get; set; }
-        public SequenciaDeliveryRestaurante SequenciaDeliveryRestaurante { get; set; }
-        public SequenciaRpsNfse SequenciaRpsNfse { get; set; }
-        public SequenciaTotemAutoatendimento SequenciaTotemAutoatendimento { get; set; }
     }
 }

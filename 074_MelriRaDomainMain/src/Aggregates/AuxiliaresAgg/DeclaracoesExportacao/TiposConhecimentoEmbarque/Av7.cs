@@ -12,7 +12,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
         /// The numeric code and the shared enum value must change together, or the two
         /// representations drift apart.
         /// </summary>
-        public Av7() : base(9, "AV7", TipoConhecimentoEmbarqueEnum.EndossadoAv7)
+        public Av7() : base(9, "AV7", TipoConhecimentoEmbarqueEnum.AV7)
         {
         }
     }

@@ -8,7 +8,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Awb : TipoConhecimentoEmbarque
     {
-        public Awb() : base(1, "AWB", TipoConhecimentoEmbarqueEnum.Awb)
+        public Awb() : base(1, "AWB", TipoConhecimentoEmbarqueEnum.AWB)
         {
         }
     }

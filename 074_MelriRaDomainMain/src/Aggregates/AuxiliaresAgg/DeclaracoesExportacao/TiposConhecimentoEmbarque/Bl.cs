@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Bl : TipoConhecimentoEmbarque
     {
-        public Bl() : base(10, "BL", TipoConhecimentoEmbarqueEnum.Bl)
+        public Bl() : base(10, "BL", TipoConhecimentoEmbarqueEnum.BL)
         {
         }
     }

@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Comat : TipoConhecimentoEmbarque
     {
-        public Comat() : base(4, "COMAT", TipoConhecimentoEmbarqueEnum.Comat)
+        public Comat() : base(4, "COMAT", TipoConhecimentoEmbarqueEnum.COMAT)
         {
         }
     }

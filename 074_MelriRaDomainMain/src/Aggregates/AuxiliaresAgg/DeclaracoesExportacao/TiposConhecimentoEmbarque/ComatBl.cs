@@ -8,7 +8,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class ComatBl : TipoConhecimentoEmbarque
     {
-        public ComatBl() : base(16, "COMAT BL", TipoConhecimentoEmbarqueEnum.ComatBl)
+        public ComatBl() : base(16, "COMAT BL", TipoConhecimentoEmbarqueEnum.COMATBL)
         {
         }
     }

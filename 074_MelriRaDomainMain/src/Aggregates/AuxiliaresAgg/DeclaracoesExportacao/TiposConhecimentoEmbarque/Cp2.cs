@@ -8,7 +8,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Cp2 : TipoConhecimentoEmbarque
     {
-        public Cp2() : base(20, "CP2", TipoConhecimentoEmbarqueEnum.Cp2)
+        public Cp2() : base(20, "CP2", TipoConhecimentoEmbarqueEnum.CP2)
         {
         }
     }

@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Crt : TipoConhecimentoEmbarque
     {
-        public Crt() : base(13, "CRT", TipoConhecimentoEmbarqueEnum.Crt)
+        public Crt() : base(13, "CRT", TipoConhecimentoEmbarqueEnum.CRT)
         {
         }
     }

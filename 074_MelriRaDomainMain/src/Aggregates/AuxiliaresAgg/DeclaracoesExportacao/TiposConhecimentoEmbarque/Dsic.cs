@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Dsic : TipoConhecimentoEmbarque
     {
-        public Dsic() : base(14, "DSIC", TipoConhecimentoEmbarqueEnum.Dsic)
+        public Dsic() : base(14, "DSIC", TipoConhecimentoEmbarqueEnum.DSIC)
         {
         }
     }

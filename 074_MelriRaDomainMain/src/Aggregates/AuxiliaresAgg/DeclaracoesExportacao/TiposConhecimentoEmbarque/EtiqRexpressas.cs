@@ -8,7 +8,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class EtiqRexpressas : TipoConhecimentoEmbarque
     {
-        public EtiqRexpressas() : base(7, "ETIQ. REXPRESSAS", TipoConhecimentoEmbarqueEnum.EtiqRexpressas)
+        public EtiqRexpressas() : base(7, "ETIQ. REXPRESSAS", TipoConhecimentoEmbarqueEnum.ETIQREXPRESSAS)
         {
         }
     }

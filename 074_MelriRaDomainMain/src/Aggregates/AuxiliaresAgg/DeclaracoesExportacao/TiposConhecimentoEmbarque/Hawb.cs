@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Hawb : TipoConhecimentoEmbarque
     {
-        public Hawb() : base(3, "HAWB", TipoConhecimentoEmbarqueEnum.Hawb)
+        public Hawb() : base(3, "HAWB", TipoConhecimentoEmbarqueEnum.HAWB)
         {
         }
     }

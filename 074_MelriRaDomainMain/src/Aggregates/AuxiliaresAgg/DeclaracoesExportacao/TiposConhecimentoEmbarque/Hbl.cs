@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Hbl : TipoConhecimentoEmbarque
     {
-        public Hbl() : base(12, "HBL", TipoConhecimentoEmbarqueEnum.Hbl)
+        public Hbl() : base(12, "HBL", TipoConhecimentoEmbarqueEnum.HBL)
         {
         }
     }

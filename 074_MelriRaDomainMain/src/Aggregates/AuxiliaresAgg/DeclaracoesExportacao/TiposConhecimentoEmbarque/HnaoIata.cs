@@ -8,7 +8,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class HnaoIata : TipoConhecimentoEmbarque
     {
-        public HnaoIata() : base(93, "HNAO IATA", TipoConhecimentoEmbarqueEnum.HnaoIata)
+        public HnaoIata() : base(93, "HNAO IATA", TipoConhecimentoEmbarqueEnum.HNAOIATA)
         {
         }
     }

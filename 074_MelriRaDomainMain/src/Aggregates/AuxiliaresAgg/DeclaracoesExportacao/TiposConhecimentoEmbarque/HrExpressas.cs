@@ -8,7 +8,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class HrExpressas : TipoConhecimentoEmbarque
     {
-        public HrExpressas() : base(8, "HR. EXPRESSAS", TipoConhecimentoEmbarqueEnum.HrExpressas)
+        public HrExpressas() : base(8, "HR. EXPRESSAS", TipoConhecimentoEmbarqueEnum.HREXPRESSAS)
         {
         }
     }

@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Hrwb : TipoConhecimentoEmbarque
     {
-        public Hrwb() : base(18, "HRWB", TipoConhecimentoEmbarqueEnum.Hrwb)
+        public Hrwb() : base(18, "HRWB", TipoConhecimentoEmbarqueEnum.HRWB)
         {
         }
     }

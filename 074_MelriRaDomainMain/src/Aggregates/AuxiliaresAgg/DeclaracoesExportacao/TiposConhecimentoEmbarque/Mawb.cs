@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Mawb : TipoConhecimentoEmbarque
     {
-        public Mawb() : base(2, "MAWB", TipoConhecimentoEmbarqueEnum.Mawb)
+        public Mawb() : base(2, "MAWB", TipoConhecimentoEmbarqueEnum.MAWB)
         {
         }
     }

@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Mbl : TipoConhecimentoEmbarque
     {
-        public Mbl() : base(11, "MBL", TipoConhecimentoEmbarqueEnum.Mbl)
+        public Mbl() : base(11, "MBL", TipoConhecimentoEmbarqueEnum.MBL)
         {
         }
     }

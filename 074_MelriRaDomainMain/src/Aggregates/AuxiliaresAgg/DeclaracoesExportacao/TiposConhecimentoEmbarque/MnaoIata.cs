@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class MnaoIata : TipoConhecimentoEmbarque
     {
-        public MnaoIata() : base(92, "MNAO IATA", TipoConhecimentoEmbarqueEnum.MnaoIata)
+        public MnaoIata() : base(92, "MNAO IATA", TipoConhecimentoEmbarqueEnum.MNAOIATA)
         {
         }
     }

@@ -8,7 +8,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class NaoIata : TipoConhecimentoEmbarque
     {
-        public NaoIata() : base(91, "NAO IATA", TipoConhecimentoEmbarqueEnum.NaoIata)
+        public NaoIata() : base(91, "NAO IATA", TipoConhecimentoEmbarqueEnum.NÂOIATA)
         {
         }
     }

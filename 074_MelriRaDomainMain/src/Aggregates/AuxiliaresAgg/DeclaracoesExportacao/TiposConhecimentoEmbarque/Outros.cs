@@ -8,7 +8,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Outros : TipoConhecimentoEmbarque
     {
-        public Outros() : base(99, "OUTROS", TipoConhecimentoEmbarqueEnum.Outros)
+        public Outros() : base(99, "OUTROS", TipoConhecimentoEmbarqueEnum.OUTROS)
         {
         }
     }

@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class RExpressas : TipoConhecimentoEmbarque
     {
-        public RExpressas() : base(6, "R. EXPRESSAS", TipoConhecimentoEmbarqueEnum.RExpressas)
+        public RExpressas() : base(6, "R. EXPRESSAS", TipoConhecimentoEmbarqueEnum.REXPRESSAS)
         {
         }
     }

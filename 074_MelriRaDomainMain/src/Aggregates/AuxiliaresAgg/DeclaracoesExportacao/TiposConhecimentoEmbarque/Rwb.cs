@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class Rwb : TipoConhecimentoEmbarque
     {
-        public Rwb() : base(17, "RWB", TipoConhecimentoEmbarqueEnum.Rwb)
+        public Rwb() : base(17, "RWB", TipoConhecimentoEmbarqueEnum.RWB)
         {
         }
     }

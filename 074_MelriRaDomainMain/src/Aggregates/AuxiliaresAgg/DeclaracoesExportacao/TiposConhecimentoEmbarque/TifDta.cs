@@ -8,7 +8,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.Tip
     /// </summary>
     public class TifDta : TipoConhecimentoEmbarque
     {
-        public TifDta() : base(19, "TIF/DTA", TipoConhecimentoEmbarqueEnum.TifDta)
+        public TifDta() : base(19, "TIF/DTA", TipoConhecimentoEmbarqueEnum.TIFDTA)
         {
         }
     }

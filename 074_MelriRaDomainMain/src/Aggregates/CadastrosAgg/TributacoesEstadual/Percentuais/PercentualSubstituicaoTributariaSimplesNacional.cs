@@ -1,5 +1,5 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Resources.Messages;
+using MelriRa.Domain.Main.Resources;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;

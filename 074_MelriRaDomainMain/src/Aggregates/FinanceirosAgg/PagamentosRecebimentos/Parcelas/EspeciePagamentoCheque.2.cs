@@ -9,7 +9,7 @@ namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.P
     /// Cheque payment kind. The base is given a fresh receipt cheque value object, code 4, the
     /// label "Cheque" and true; the domain cheque itself is held separately in Cheque.
     /// </summary>
-    public class EspeciePagamentoCheque : EspeciePagamento
+    public partial class EspeciePagamentoCheque : EspeciePagamento
     {
         #region .: CONSTRUTORES :.
 
@@ -22,20 +22,8 @@ namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.P
             // attached.
             Cheque = cheque;
         }
-
         #endregion
-
         #region .: PROPRIEDADES :.
-
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Cheque _cheque;
-        public virtual Cheque Cheque
-        {
-            get { return _cheque; }
-            // The setter is protected so that only this type, subclasses or a mapper can replace
-            // the cheque after construction.
-            protected set { _cheque = value; }
-        }
 
         #endregion
     }

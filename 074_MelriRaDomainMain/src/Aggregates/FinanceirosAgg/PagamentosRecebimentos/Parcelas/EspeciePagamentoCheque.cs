@@ -5,7 +5,7 @@ namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.P
     /// <summary>
     /// Cheque payment kind; the cheque details are held in the referenced Cheque.
     /// </summary>
-    public class EspeciePagamentoCheque : EspeciePagamento
+    public partial class EspeciePagamentoCheque : EspeciePagamento
     {
         #region Virtual attributes
 

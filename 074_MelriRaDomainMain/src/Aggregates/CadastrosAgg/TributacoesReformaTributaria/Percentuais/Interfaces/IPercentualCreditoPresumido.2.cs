@@ -5,13 +5,9 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// <summary>
     /// Presumed IBS and CBS credit, chosen by a credit code, with rates and values.
     /// </summary>
-    public interface IPercentualCreditoPresumido
+    public partial interface IPercentualCreditoPresumido
     {
         CodigoCreditoPresumidoIbsCbs CodigoCreditoPresumidoIbsCbs { get; }
-
-        decimal PercentualCreditoPresumidoIbs { get; }
-
-        decimal PercentualCreditoPresumidoCbs { get; }
 
         decimal ValorCreditoPresumidoIbs { get; }
 

@@ -4,7 +4,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// The credit rate is added to its tax rate before the reduction applies, so the sum shrinks by
     /// the same percentage.
     /// </summary>
-    public interface IPercentualCreditoPresumido
+    public partial interface IPercentualCreditoPresumido
     {
         /// <summary>
         /// Percentual de crédito presumido Ibs.

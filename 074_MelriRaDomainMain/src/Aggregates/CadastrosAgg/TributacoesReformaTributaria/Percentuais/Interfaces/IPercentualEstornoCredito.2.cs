@@ -3,7 +3,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// <summary>
     /// IBS and CBS amounts whose credit is to be reversed.
     /// </summary>
-    public interface IPercentualEstornoCredito
+    public partial interface IPercentualEstornoCredito
     {
         decimal ValorIbsASerEstornado { get; }
 

@@ -3,7 +3,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// <summary>
     /// Marker with no members for credit reversal.
     /// </summary>
-    public interface IPercentualEstornoCredito
+    public partial interface IPercentualEstornoCredito
     {
 
     }

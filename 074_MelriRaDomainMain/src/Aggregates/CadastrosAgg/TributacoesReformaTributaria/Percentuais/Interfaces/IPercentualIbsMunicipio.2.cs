@@ -3,7 +3,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// <summary>
     /// Municipal IBS rate and value.
     /// </summary>
-    public interface IPercentualIbsMunicipio
+    public partial interface IPercentualIbsMunicipio
     {
         decimal AliquotaIbsMunicipio { get; }
 

@@ -3,7 +3,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// <summary>
     /// Marker with no members for records carrying a municipal IBS rate.
     /// </summary>
-    public interface IPercentualIbsMunicipio
+    public partial interface IPercentualIbsMunicipio
     {
 
     }

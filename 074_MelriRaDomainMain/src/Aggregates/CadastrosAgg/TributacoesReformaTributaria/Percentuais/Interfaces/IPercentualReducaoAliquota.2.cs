@@ -3,13 +3,8 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// <summary>
     /// Reduced reform rates with the resulting effective rates for IBS, municipal IBS and CBS.
     /// </summary>
-    public interface IPercentualReducaoAliquota
+    public partial interface IPercentualReducaoAliquota
     {
-        decimal PercentualReducaoAliquotaIbs { get; }
-
-        decimal PercentualReducaoAliquotaIbsMunicipio { get; }
-
-        decimal PercentualReducaoAliquotaCbs { get; }
 
         decimal PercentualEfetivoIbs { get; }
 

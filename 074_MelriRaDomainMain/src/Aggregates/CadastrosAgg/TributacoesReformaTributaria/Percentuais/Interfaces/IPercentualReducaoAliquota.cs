@@ -5,7 +5,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// reduction and again for the government cut. Example: rate 10, reduction 40, government cut
     /// 50 gives 10 * 0.6 * 0.5 = 3.
     /// </summary>
-    public interface IPercentualReducaoAliquota
+    public partial interface IPercentualReducaoAliquota
     {
         /// <summary>
         /// Percentual de Redução de Aliquota Ibs. Entre 0 e 100

@@ -9,7 +9,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// Base contract for an IBS/CBS rate: situation, classification, fiscal operation and
     /// incentive-area data.
     /// </summary>
-    public interface IPercentualReformaTributaria
+    public partial interface IPercentualReformaTributaria
     {
         ISituacaoTributariaReformaTributaria SituacaoTributaria { get; }
 

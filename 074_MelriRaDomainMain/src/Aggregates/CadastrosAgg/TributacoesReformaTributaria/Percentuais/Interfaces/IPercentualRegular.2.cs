@@ -3,9 +3,8 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// <summary>
     /// Regular IBS, municipal IBS and CBS values for a regular rate.
     /// </summary>
-    public interface IPercentualRegular
+    public partial interface IPercentualRegular
     {
-        PercentualRegular PercentualRegular { get; }
 
         decimal ValorIbsRegular { get; }
 

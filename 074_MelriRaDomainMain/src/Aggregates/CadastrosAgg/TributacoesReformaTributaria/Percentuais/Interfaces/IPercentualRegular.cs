@@ -4,7 +4,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// Source of the regular rates used for the ValorIbsRegular, ValorIbsRegularMunicipio and
     /// ValorCbsRegular amounts.
     /// </summary>
-    public interface IPercentualRegular
+    public partial interface IPercentualRegular
     {
         /// <summary>
         /// May be null; the implementing class then treats every regular rate as 0.

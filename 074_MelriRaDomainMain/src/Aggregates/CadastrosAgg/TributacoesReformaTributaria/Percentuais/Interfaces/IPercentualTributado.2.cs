@@ -3,7 +3,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// <summary>
     /// Taxed reform rate: IBS and CBS rates and values, plus the transitional ICMS rate.
     /// </summary>
-    public interface IPercentualTributado : IPercentualReformaTributaria, IPercentualIcmsProgressivo
+    public partial interface IPercentualTributado : IPercentualReformaTributaria, IPercentualIcmsProgressivo
     {
         decimal PercentualBaseCalculo { get; }
 

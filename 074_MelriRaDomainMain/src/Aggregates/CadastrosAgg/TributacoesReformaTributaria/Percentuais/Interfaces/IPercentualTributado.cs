@@ -3,7 +3,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributar
     /// <summary>
     /// Marker with no members, used to tag taxed percentage records.
     /// </summary>
-    public interface IPercentualTributado
+    public partial interface IPercentualTributado
     {
     }
 }
