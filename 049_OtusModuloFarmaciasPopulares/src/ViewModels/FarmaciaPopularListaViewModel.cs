@@ -11,7 +11,7 @@ using MelriRa.Distributed.Wcf.Main.Contracts.EntradasModulo;
 using MelriRa.Distributed.Wcf.Main.Contracts.SaidasModulo;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Usuarios;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FarmaciaPopularAgg;
+using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FarmaciasPopulares;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Module;

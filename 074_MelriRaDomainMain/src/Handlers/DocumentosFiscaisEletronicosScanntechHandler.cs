@@ -3,7 +3,6 @@ using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ServicosOrdemServico;
 using MelriRa.Domain.Main.Aggregates.Scanntech;
 using MelriRa.Domain.Main.Events.MovimentacoesEv;
 using MelriRa.Infrastructure.Crosscutting;

@@ -1,7 +1,6 @@
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Core.Events;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Parametros;
 using MelriRa.Domain.Main.Aggregates.ZenrizoDominio;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ConhecimentosTransporteEletronico;

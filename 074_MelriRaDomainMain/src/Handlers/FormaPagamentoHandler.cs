@@ -1,8 +1,6 @@
 using MelriRa.Domain.Core.Events;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.ContasPagar.Fornecedores;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.FormasPagamento;
-using MelriRa.Domain.Main.Aggregates.TributosAgg.RegimesEspecificos;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Criptografia;

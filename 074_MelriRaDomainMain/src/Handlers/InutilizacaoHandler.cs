@@ -8,7 +8,6 @@ using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Abastecimentos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Inutilizacoes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ConhecimentosTransporteEletronico;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.EntradasNotaFiscal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Domain.Main.Events.AuxiliaresEv;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Localizacoes;
 using MelriRa.Domain.Main.Events.CadastrosEv;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Emitentes;
 using MelriRa.Domain.Core.Events;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Attribute;

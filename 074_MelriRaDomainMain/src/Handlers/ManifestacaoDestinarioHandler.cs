@@ -11,7 +11,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.ManifestacoesDest
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.ManifestacoesDestinatarioCte;
 using MelriRa.Infrastructure.Crosscutting.Utils;
-using MelriRa.Domain.Main.Events.MovimentacoesEv.EntradasEv;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.CsTRCs;
 using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Core.Events;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Bases;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.UnidadesMedida;
 using MelriRa.Domain.Main.Events.CadastrosEv;

@@ -1,5 +1,4 @@
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.ProdutoServicoBase;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.ProdutoServicoEmpresa;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting.Mvvm;
 using MelriRa.Infrastructure.Crosscutting.Mvvm.Interfaces;
 using MongoDB.Bson.Serialization.Attributes;

@@ -1,7 +1,6 @@
 using MelriRa.Application.Main.Dto.Movimentacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Impressoras;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.ProdutoServicoBase;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.ProdutoServicoEmpresa;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Servicos;
 using MelriRa.Infrastructure.Crosscutting.Enum;

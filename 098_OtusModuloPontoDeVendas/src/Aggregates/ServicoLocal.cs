@@ -1,8 +1,7 @@
 using MelriRa.Application.Core.Projections.CadastrosProjection;
 using MelriRa.Application.Core.Projections.CadastrosProjection.TributacoesMunicipal;
 using MelriRa.Application.Main.Dto.Movimentacoes;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.ProdutoServicoBase;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.ProdutoServicoEmpresa;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Servicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesMunicipal;
 using MelriRa.Infrastructure.Crosscutting.Enum;

@@ -3,8 +3,6 @@ using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.CompraCreditoContext;
-using MelriRa.Domain.Main.EFCFContext;
 using MelriRa.Infrastructure.Crosscutting.Model.Prioridades;
 using MongoDB.Bson;
 using System;

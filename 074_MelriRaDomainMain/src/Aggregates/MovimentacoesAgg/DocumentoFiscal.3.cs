@@ -2,11 +2,8 @@ using System.Linq;
 
 using MelriRa.Domain.Core.Specifications;
 
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Produtos.Unidades;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Servicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Services;
-using MelriRa.Domain.Main.Specifications;
 
 using MelriRa.Infrastructure.Crosscutting.Exceptions;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;

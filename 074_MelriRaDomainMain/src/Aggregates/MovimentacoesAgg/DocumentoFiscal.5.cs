@@ -1,11 +1,6 @@
-using MelriRa.Domain.Main.Aggregates.ArquivosDigitalCertificadoAgg;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Federais.TabelaRetencaoOrgao;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.ICMS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Tributacoes.ICMS;
-using MelriRa.Domain.Main.Aggregates.DocFiscaisAgg;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Interfaces;
@@ -13,11 +8,7 @@ using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using MelriRa.Domain.Main.Aggregates.ProdutosAgg;
-using MelriRa.Domain.Main.Aggregates.ProdutosAgg.Seriais;
 using MelriRa.Domain.Core.Validations;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Titulos.TituloPagar;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Titulos.TituloReceber;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
 {

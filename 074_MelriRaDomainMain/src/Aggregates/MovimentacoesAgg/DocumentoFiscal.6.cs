@@ -9,13 +9,7 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-    using MelriRa.Domain.Main.Enums;
     using MelriRa.Domain.Main.Events.MovimentacoesEv;
-    using MelriRa.Domain.Main.Events.PagamentosRecebimentosEv;
-    using MelriRa.Domain.Main.Services.DFeAgg.DanfeAgg;
-    using MelriRa.Domain.Main.Services.DFeAgg.DocumentosFiscais;
-    using MelriRa.Domain.Main.Services.DFeAgg.NeaAgg;
-    using MelriRa.Domain.Main.Util;
     using MelriRa.Infrastructure.Crosscutting.Helper;
     using MelriRa.Infrastructure.Crosscutting.IoC.Services.Local;
     using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal;

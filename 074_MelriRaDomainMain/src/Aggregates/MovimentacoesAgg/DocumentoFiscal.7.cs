@@ -1,10 +1,8 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Documentos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.IndicadoresFormaPagamento;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ModelosDocumentos.ModeloD2;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Types;
 using MelriRa.Infrastructure.Crosscutting.Helper;

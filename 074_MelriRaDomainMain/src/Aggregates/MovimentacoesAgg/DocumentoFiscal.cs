@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.COFINS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PIS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.ST;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ModelosDocumentoFiscal;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Movimentos_da_Pessoa;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Domain.Main.Resources;

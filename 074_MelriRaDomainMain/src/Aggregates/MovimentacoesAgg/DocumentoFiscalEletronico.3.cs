@@ -1,6 +1,4 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.EmpresaAgg;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Historicos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Infrastructure.Crosscutting.Enum.DocumentosFiscaisEletronicos;
@@ -9,7 +7,6 @@ using MelriRa.Infrastructure.Crosscutting.Extensions;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Mvvm.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Serialization.Interfaces;
-using MelriRa.Domain.Main.Interfaces.Asserts;
 using System;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Enum.CadastrosAuxiliares;

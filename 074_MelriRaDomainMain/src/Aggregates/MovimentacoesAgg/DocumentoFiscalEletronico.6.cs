@@ -1,6 +1,4 @@
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.AmbientesAgg.Ambientes;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Produtos;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.ArquivoNFe.Model.Parser;
 using MelriRa.Infrastructure.Crosscutting.DFe.NFe.Model;
@@ -9,10 +7,7 @@ using MelriRa.Infrastructure.Crosscutting.DTO.ConfiguracoesFormulariosTresProdut
 using MelriRa.Application.Main.Dto;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Files;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ValorBruto;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.ParametrosAgg.ParametrosFiscaisEmissao.MensagensFiscaisDocumentoEmitido;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.EmpresasRefatoradoFase2;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
@@ -20,19 +15,14 @@ using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.DFe.NFe.Model.Fiscal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NsCMNsBS;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.VendasVO.Rastreabilidade;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Volumes;
 using MelriRa.Infrastructure.Crosscutting.Report.DocumentoAuxiliar.SubReports;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.DesTipos;
 using MelriRa.Infrastructure.Crosscutting.Model.NaturezasOperacao;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.NotasFiscais;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens.RegistroMedicoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens.DadosImportacao;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.VendasVO.Itens.Abastecimento;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.SituacoesTributaria;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Operacoes.ServicosMunicipal;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
 {

@@ -1,6 +1,5 @@
 using MelriRa.Domain.Core;
 using System;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ValorBruto;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;

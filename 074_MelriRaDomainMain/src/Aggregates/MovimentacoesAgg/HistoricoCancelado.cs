@@ -1,7 +1,6 @@
 using System;
 
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Enumerations;
 using MelriRa.Domain.Main.Events;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg

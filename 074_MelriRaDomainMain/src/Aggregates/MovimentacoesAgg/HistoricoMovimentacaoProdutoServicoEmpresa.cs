@@ -1,11 +1,7 @@
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Empresas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Entidades;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.EstoquesMovimentacao;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Quantidades;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
-using MelriRa.Domain.Main.Aggregates.InventariosAgg;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.DocumentosFiscais;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;

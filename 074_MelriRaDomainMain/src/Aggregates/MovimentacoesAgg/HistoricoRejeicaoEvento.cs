@@ -1,6 +1,5 @@
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Core.ValueObject;
-using MelriRa.Domain.Main.Aggregates.UsuarioAgg;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg

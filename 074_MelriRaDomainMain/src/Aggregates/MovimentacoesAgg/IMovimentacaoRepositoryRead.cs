@@ -13,8 +13,6 @@ using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.UFs;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MoreLinq.Extensions;
 using System.Threading.Tasks;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Pagamentos;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Recebimentos;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
 {

@@ -1,6 +1,5 @@
 using MelriRa.Domain.Core.Models;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
-using MelriRa.Domain.Main.Exceptions.Services;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 

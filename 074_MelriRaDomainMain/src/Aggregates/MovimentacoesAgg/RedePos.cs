@@ -1,9 +1,6 @@
 using MelriRa.Domain.Core.Models;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Produtos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Produtos.Colecoes;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Produtos.Medicamentos;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Domain.Main.Services;
 using MelriRa.Infrastructure.Crosscutting.Xml.DFe;

@@ -1,5 +1,6 @@
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MelriRa.Infrastructure.Data.Core.Specification;
+using MelriRa.Domain.Main.AggregatesMongoDb.MovimentacoesAgg;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
 {

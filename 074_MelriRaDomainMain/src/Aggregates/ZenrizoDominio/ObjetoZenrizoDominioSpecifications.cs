@@ -3,7 +3,6 @@ using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MelriRa.Infrastructure.Data.Core.Specification;
 using MongoDB.Bson;
 using System;
-using MelriRa.Domain.Main.Enums;
 using MelriRa.Domain.Core;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 

@@ -1,6 +1,7 @@
 using System;
 using MelriRa.Domain.Main.AggregatesMongoDb.MovimentacoesAgg;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Domain.Main.Aggregates;
 
 namespace MelriRa.Domain.Main.FactoriesMongoDb.MovimentacoesAgg
 {

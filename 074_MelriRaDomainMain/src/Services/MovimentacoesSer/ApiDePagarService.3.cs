@@ -25,8 +25,6 @@ using MelriRa.Application.Main.Dto.Financeiros.Parcelamentos;
 using MelriRa.Application.Main.Dto.NFCes;
 using MelriRa.Application.Main.Dto.StateObjects;
 using MelriRa.Application.Main.Dto.Vendas;
-using MelriRa.Domain.Main.Repositories.Cadastros;
-using MelriRa.Domain.Main.Views;
 using MelriRa.Infrastructure.Crosscutting.Reports.Commons.StateObject.Fincanceiro;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiDePagar.Commons;
 using MelriRa.Infrastructure.Crosscutting.Util.NRE;

@@ -9,7 +9,6 @@ using MelriRa.Infrastructure.Crosscutting.Service.ApiDePagar.Classes.Banco;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiDePagar.Classes.Conta;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiDePagar.Classes;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiDePagar.Classes.Shipay;
-using MelriRa.Domain.Main.Services.MovimentacoesSer.Util;
 
 namespace MelriRa.Domain.Main.Services.MovimentacoesSer
 {

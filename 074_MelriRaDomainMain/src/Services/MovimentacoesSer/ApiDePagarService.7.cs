@@ -1,13 +1,5 @@
 using MelriRa.Application.Main.Dto.Entities.Entidades;
 using MelriRa.Application.Main.Dto.Subset;
-using MelriRa.Domain.Main.Entities.Entidades.Categorias;
-using MelriRa.Domain.Main.Entities.Entidades.Entidades;
-using MelriRa.Domain.Main.Entities.Entidades.Movimentacoes;
-using MelriRa.Domain.Main.Queries.Entidades;
-using MelriRa.Domain.Main.Queries.Movimentacoes;
-using MelriRa.Domain.Main.Repositorys.Entidades.Entidades;
-using MelriRa.Domain.Main.Repositorys.Entidades.Movimentacoes;
-using MelriRa.Domain.Main.Services.ArquivoSer;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Kind.Return;
 using MelriRa.Infrastructure.Crosscutting.Logging;
@@ -25,9 +17,6 @@ using MelriRa.Infrastructure.Data.Core.Helper;
 using EntityStatus = MelriRa.Infrastructure.Crosscutting.Enum.EntityStatus;
 using System;
 using System.Threading.Tasks;
-using MelriRa.Domain.Main.Queries.Categorias;
-using MelriRa.Domain.Main.Repositorys.Categorias;
-using MelriRa.Domain.Main.Repositorys.Movimentacoes;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiDePagar.Exceptions.Response;
 using MelriRa.Infrastructure.Crosscutting.Utils.Application;
 

@@ -1,10 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.Dto.PedidosIfood;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Produto;
-using MelriRa.Domain.Main.Interfaces.Repositories.Cadastros.Cardapios;
-using MelriRa.Domain.Main.Interfaces.Repositories.Cadastros.Produtos;
-using MelriRa.Domain.Main.Interfaces.Services.Cardapios;
-using MelriRa.Domain.Main.Resources.Culture_pt_BR;
 using MelriRa.Infrastructure.Crosscutting.Configs;
 using MelriRa.Infrastructure.Crosscutting.Dto;
 using MelriRa.Infrastructure.Crosscutting.Dto.Produto;

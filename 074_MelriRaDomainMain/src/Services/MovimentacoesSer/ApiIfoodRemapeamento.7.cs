@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using MelriRa.Application.Main.Dto;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Main.Services.UsuariosSer;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Dto.PedidosIfood;
 using MelriRa.Infrastructure.Crosscutting.Enums.Pdv;

@@ -1,7 +1,5 @@
 using MelriRa.Domain.Core.Interface.Repository;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
-using MelriRa.Domain.Main.Interfaces.IMovimentacoes.ISer;
-using MelriRa.Domain.Main.Interfaces.IMovimentacoes.IRep;
 using MelriRa.Infrastructure.Crosscutting.Dto.Cardapios;
 using MelriRa.Infrastructure.Crosscutting.Dto.PedidosIfood;
 using MelriRa.Infrastructure.Crosscutting.Enum;

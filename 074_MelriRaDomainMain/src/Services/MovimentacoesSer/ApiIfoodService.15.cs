@@ -6,8 +6,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Main.Interfaces.Services.MovimentacoesSer;
-using MelriRa.Domain.Main.Services.Shared;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.IoC.Mediator;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood;

@@ -7,19 +7,9 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
 using MelriRa.Domain.Core.Helper;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Helpers;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Ifood;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Empresas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.ProdutosGrade;
-using MelriRa.Domain.Main.Contracts.Queries.CadastrosDom;
-using MelriRa.Domain.Main.Contracts.Queries.MovimentacoesDom;
-using MelriRa.Domain.Main.Factories.AuxiliaresFac.Empresas;
-using MelriRa.Domain.Main.Factories.AuxiliaresFac.Ipi.Ie;
-using MelriRa.Domain.Main.Factories.AuxiliaresFac.Log;
-using MelriRa.Domain.Main.Factories.CadastrosFac.Municipios;
-using MelriRa.Domain.Main.Factories.CadastrosFac.Paises;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Authentication;
@@ -28,7 +18,6 @@ using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Catalogs
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.ItemApi;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Products;
 using MoreLinq;
-using Pagamento = MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Empresas.Pagamentos.Pagamento;
 using Task = System.Threading.Tasks.Task;
 using TokenSchedule = MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Shifts.TokenSchedule;
 

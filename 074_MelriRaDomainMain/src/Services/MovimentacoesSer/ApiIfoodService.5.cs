@@ -1,9 +1,5 @@
 using MelriRa.Application.Main.Dto.Inputs.CadastrosInp;
 using MelriRa.Domain.Core.Services;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Base;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Empresas;
-using MelriRa.Domain.Main.Repositories.CadastroRepo;
-using MelriRa.Domain.Main.Specifications;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Catalogs;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Categories;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Products;

@@ -7,7 +7,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.GruposMenu;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.MenusRapido;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.Vendas;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood;

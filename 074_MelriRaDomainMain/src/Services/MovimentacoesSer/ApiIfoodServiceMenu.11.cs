@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ConfiguracaoIfood;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Categories;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using MelriRa.Domain.Main.Security;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Net;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Log;

@@ -5,13 +5,9 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Ifood;
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-    using MelriRa.Domain.Main.Aggregates.CadastrosAgg.AvaliacoesLojas;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.MenusRapido;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-    using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Grades;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
-    using MelriRa.Domain.Main.Aggregates.CoreAgg.Enums;
-    using MelriRa.Domain.Main.DomainDto.CadastrosDom.Filters;
     using MelriRa.Infrastructure.Crosscutting.Helper;
     using MelriRa.Infrastructure.Crosscutting.Log;
     using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood;

@@ -6,7 +6,6 @@ using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.SequenciaisMovimentacoes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
-using MelriRa.Domain.Main.Interfaces.ICadastros;
 using MelriRa.Domain.Main.Services.MovimentacoesSer.Interfaces;
 using MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos;
 using MelriRa.Infrastructure.Crosscutting.Attribute;

@@ -3,7 +3,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.RegistrosPafEcf;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.RequisicoesExternas;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Publishers.MovimentacaoEvent;
 using MelriRa.Infrastructure.Crosscutting.Dto;
 using MelriRa.Infrastructure.Crosscutting.Event;
 using MelriRa.Infrastructure.Crosscutting.Helper;

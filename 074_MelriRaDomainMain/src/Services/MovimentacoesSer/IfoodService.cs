@@ -5,7 +5,6 @@ using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.MenusRapido;
-using MelriRa.Domain.Main.Extensions;
 using MelriRa.Domain.Main.Services.MovimentacoesSer.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Data.Core.Interfaces;

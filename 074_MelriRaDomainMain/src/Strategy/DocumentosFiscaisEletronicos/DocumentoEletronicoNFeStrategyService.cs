@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Vistoria;
-using MelriRa.Domain.Main.Controllers.Requests.Nfe;
 using MelriRa.Infrastructure.Crosscutting.DFe.Classes.Enums.SituacaoNotaFiscal;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.Eventos;
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal;

@@ -1,6 +1,5 @@
 using System;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas.Vendas;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.Configuracoes;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;

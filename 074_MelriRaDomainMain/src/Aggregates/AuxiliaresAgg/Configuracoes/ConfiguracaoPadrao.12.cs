@@ -1,5 +1,4 @@
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-using MelriRa.Domain.Main.ValueObjects.Tipos;
 using MelriRa.Infrastructure.Crosscutting.Especificacao.Helpers;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Dominio.Ddd.Enums;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Suporte.Exceptions;

@@ -1,12 +1,7 @@
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Entradas;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.ConfiguracaoFincanceiro;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.ConfiguracoesAntecipacaoSangria;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Geral;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Ifood;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
 using MelriRa.Infrastructure.Crosscutting;
-using ConfiguracaoUsuarioFactory = MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Entradas.ConfiguracaoUsuarioFactory;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.ConfiguracaoImpressora;
 using System;
 using System.Runtime.CompilerServices;
 

@@ -1,6 +1,5 @@
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Entradas;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Financeiros;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Geral;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Industrias;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;

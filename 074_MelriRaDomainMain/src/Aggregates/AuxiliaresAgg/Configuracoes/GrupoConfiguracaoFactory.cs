@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Scanntech;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Gerais;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Entradas;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas;
@@ -7,10 +6,8 @@ using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Auxiliares;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Restaurantes;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Industrias;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Dominio;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Fornecedores;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Ifood;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Automacoes;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Cosmo;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes
 {

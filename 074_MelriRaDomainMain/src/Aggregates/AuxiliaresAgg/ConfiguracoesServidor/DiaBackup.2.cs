@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Caixas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Formulas;
 using MelriRa.Infrastructure.Crosscutting.Function.Backup;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Data.Core.Exceptions;

@@ -2,8 +2,6 @@ using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Generos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Prescritores;
-using MelriRa.Domain.Main.Aggregates.EmpresasAgg;
-using MelriRa.Domain.Main.Aggregates.ProdutosAgg.Produtos.Lotes;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Enum;

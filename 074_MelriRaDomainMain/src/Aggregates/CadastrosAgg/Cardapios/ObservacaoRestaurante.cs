@@ -1,7 +1,6 @@
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios {
     using System.Runtime.CompilerServices;
     using MelriRa.Domain.Core;
-    using MelriRa.Domain.Main.Aggregates.EmpresaAgg.EmpresaAgg;
     using MelriRa.Infrastructure.Crosscutting.Attribute;
     using MongoDB.Bson;
 

@@ -3,7 +3,6 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios {
     using System.Linq;
     using System.Runtime.CompilerServices;
     using MelriRa.Domain.Core;
-    using MelriRa.Domain.Main.Aggregates.EmpresaAgg.EmpresaAgg;
     using MelriRa.Infrastructure.Crosscutting.Attribute;
     using MelriRa.Infrastructure.Data.Core.Interfaces;
     using MongoDB.Bson;

@@ -2,7 +2,6 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios {
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
     using MelriRa.Domain.Core.Specifications;
-    using MelriRa.Domain.Main.Aggregates.EmpresaAgg.EmpresaAgg;
     using MongoDB.Bson;
 
     /// <summary>

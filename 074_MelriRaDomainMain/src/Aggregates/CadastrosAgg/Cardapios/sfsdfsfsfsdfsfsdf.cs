@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MelriRa.Infrastructure.Crosscutting;
-using MelriRa.Domain.Main.Aggregates.IndustriasAgg.Producoes;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios
 {

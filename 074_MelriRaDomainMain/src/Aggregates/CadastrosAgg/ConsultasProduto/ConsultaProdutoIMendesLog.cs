@@ -1,6 +1,5 @@
 using MongoDB.Bson;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.FichaTecnicaAgg;
 using MelriRa.Infrastructure.Crosscutting.Extension;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 

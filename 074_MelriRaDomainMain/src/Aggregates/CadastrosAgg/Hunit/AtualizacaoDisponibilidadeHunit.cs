@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.CaixaAgg;
 using System;
 using MelriRa.Domain.Core.Ids;
 using MongoDB.Bson.Serialization.Attributes;

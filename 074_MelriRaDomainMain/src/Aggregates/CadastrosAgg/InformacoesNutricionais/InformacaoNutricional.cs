@@ -3,8 +3,6 @@ using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
 using MelriRa.Domain.Core;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
-using MelriRa.Domain.Main.Factories.Base;
-using MelriRa.Domain.Main.Factories.CadastrosFactory.InformacoesNutricionaisFactory.Fluent;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.ArquivoBalanca.Types;

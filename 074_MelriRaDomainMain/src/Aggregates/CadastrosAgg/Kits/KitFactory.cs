@@ -2,7 +2,6 @@ using System.Linq;
 using System.Collections.Generic;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.CotacaoAgg;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Kits
 {

@@ -5,7 +5,6 @@ using MelriRa.Infrastructure.Crosscutting.Validation;
 using MelriRa.Domain.Main.Resources;
 using MongoDB.Bson;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Tabelas;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Objetos
 {

@@ -5,7 +5,6 @@ using MelriRa.Domain.Core;
 
 using MongoDB.Bson;
 
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal.OperacoesFiscal.Services.DomainService;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MelriRa.Infrastructure.Crosscutting.Attribute;

@@ -8,7 +8,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Telefones;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposPersonalizado.CamposPersonalizado;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Domain.Main.Resources;
-using MelriRa.Domain.Main.ValueObjects;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;

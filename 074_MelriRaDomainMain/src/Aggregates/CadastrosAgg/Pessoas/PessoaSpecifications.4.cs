@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Profissionais;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes;
 using MelriRa.Infrastructure.Crosscutting.Enum;

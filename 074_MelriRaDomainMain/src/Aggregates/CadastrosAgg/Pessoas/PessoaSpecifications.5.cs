@@ -12,17 +12,9 @@ using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MoreLinq;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.CreditosServicos;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Profissionais;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fabricantes.Representantes;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Medicos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Frentistas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Vendedores;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.ContatosCobrancas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Emails;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.InformacoesOticas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Telefones;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.CartoesFidelizacoes;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas
 {

@@ -3,7 +3,6 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas
     #region Usings
 
 
-    using MelriRa.Domain.Main.Entidades;
 
     using MelriRa.Infrastructure.Crosscutting;
 

@@ -15,6 +15,7 @@ using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MongoDB.Bson;
 using System;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos
 {

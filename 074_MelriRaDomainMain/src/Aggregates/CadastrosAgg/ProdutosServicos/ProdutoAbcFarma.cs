@@ -5,13 +5,10 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos
 
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Marcas;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NsCMNsBS;
-    using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Costumers;
-    using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Defaults;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Precos;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.UnidadesMedida;
-    using MelriRa.Domain.Main.JProperties;
     using MelriRa.Infrastructure.Crosscutting;
     using MelriRa.Infrastructure.Crosscutting.Enum;
     using MelriRa.Infrastructure.Crosscutting.Model.ClassesTerapeuticas;

@@ -1,6 +1,5 @@
 using System;
 using MelriRa.Domain.Core.ValueObjects;
-using MelriRa.Domain.Main.ValueObjects;
 using MelriRa.EntitiesAndObjectValues;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Types;

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using MongoDB.Bson;
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Types;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Types;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.PropriedadesRurais

@@ -1,5 +1,4 @@
 using MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Types;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Types;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MelriRa.Domain.Main.Resources;
 

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Enderecos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Quantidades;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Telefones;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Pagamentos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Recebimentos;
 using MelriRa.Infrastructure.Crosscutting;

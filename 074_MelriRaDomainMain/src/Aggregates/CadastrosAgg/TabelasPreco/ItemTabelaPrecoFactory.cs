@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Financeiro.FormasPagamento;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MongoDB.Bson;

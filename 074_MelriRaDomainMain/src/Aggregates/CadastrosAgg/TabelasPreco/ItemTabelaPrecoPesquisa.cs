@@ -1,5 +1,4 @@
 using System.Linq;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Financeiro.FormasPagamento;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Precos;
 using MelriRa.Infrastructure.Crosscutting.Enum;

@@ -6,7 +6,6 @@ using MongoDB.Bson.Serialization.Attributes;
 using System;
 using System.Runtime.CompilerServices;
 using MongoDB.Bson;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.ICMSs;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposTratamento
 {

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Documentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTISS;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -6,7 +6,6 @@ using MelriRa.Domain.Core;
 using MelriRa.Domain.Core.Events;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
-using MelriRa.Domain.Main.Aggregates.FarmaciaAgg;
 using MelriRa.Domain.Main.Events.CadastrosEv;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Attribute;

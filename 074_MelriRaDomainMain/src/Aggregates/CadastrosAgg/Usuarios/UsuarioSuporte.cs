@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using MelriRa.Application.Main.Dto;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.AutenticarAgg;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Exceptions;

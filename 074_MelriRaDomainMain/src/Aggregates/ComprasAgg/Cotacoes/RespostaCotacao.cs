@@ -1,5 +1,4 @@
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.EmpresasAgg;
 using MelriRa.Infrastructure.Crosscutting.DFe.Common;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Entities;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MongoDB.Bson.Serialization.Attributes;

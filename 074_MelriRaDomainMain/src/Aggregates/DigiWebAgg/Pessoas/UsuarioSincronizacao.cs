@@ -1,3 +1,4 @@
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Usuarios;
 #pragma warning disable 1570
 #pragma warning disable 1591
 

@@ -6,8 +6,6 @@ using System;
 using MongoDB.Bson;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Movimentacoes;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Movimentacoes.Detalhamento;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
 

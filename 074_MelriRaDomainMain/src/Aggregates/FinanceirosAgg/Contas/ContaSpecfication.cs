@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Linq.Expressions;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Caixas;
 using MelriRa.Infrastructure.Crosscutting.Function;
 using MelriRa.Infrastructure.Crosscutting.Model;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.StatuosBoletos;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.ContasFinanceiras;
 using MelriRa.Domain.Core;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MongoDB.Bson;

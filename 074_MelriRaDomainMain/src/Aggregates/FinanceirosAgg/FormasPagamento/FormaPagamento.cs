@@ -2,7 +2,6 @@ using System;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Core.Events;
 using MelriRa.Domain.Main.Events.FinanceirosEv;
-using MelriRa.Domain.Main.ValueObjects.FinanceiroVO;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MongoDB.Bson;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Main.ValueObjects.FinanceiroVO;
 
 namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.FormasPagamento
 {

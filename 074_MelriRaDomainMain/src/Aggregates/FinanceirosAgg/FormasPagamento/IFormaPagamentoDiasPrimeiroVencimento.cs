@@ -1,5 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Parcelas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.TotalDocumentoAuxiliar;
 
 namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.FormasPagamento
 {

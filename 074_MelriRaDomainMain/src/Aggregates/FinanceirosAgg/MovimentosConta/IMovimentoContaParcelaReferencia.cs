@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.ContasReceberPagarAgg.Parcelas;
 using MongoDB.Bson;
 
 namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.MovimentosConta

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.MoedasAgg;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using System;

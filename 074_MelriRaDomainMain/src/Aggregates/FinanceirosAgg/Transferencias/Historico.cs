@@ -1,6 +1,4 @@
 using MelriRa.Domain.Core.Aggregates.Base;
-using MelriRa.Domain.Main.Aggregates.Usuarios;
-using MelriRa.Domain.Main.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesTransferencias;
 using System;
 

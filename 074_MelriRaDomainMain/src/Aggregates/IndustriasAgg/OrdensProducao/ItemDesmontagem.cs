@@ -9,7 +9,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Quan
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.EstoquesMovimentacao;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-using MelriRa.Domain.Main.Aggregates.EmpresasAgg;
 
 namespace MelriRa.Domain.Main.Aggregates.IndustriasAgg.OrdensProducao {
     /// <summary>

@@ -5,7 +5,6 @@ using MelriRa.Infrastructure.Crosscutting.Extensions;
 using MelriRa.Domain.Core.Infrastructure;
 using System.Linq.Expressions;
 using MelriRa.Domain.Core.Model;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Participantes;
 using Veiculos = MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Veiculos;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ConhecimentosTransporteEletronico

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.FlagsCadastrosAgg;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;

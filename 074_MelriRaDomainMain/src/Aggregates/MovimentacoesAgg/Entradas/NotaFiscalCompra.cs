@@ -15,7 +15,6 @@ using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
 using MelriRa.Infrastructure.Crosscutting.Model.NaturezasOperacao;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
-using MelriRa.Domain.Main.Exceptions;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas
 {

@@ -1,16 +1,10 @@
 using MelriRa.Infrastructure.Crosscutting.Attributes;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Validation;
-using MelriRa.Domain.Main.Aggregates.AnexosAgg.Anexos.Anexos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NsCMNsBS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.BoletoConfiguracoesHistorico;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Configuracoes;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ContasPagarReceber.Parcelas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.DocumentosAuxiliaresFiscal.Documentos;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.DocumentosAuxiliaresFiscal.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MongoDB.Bson;

@@ -18,7 +18,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FormulasDifal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
 using MoreLinq;
 using MelriRa.Infrastructure.Crosscutting.Report.Helper;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.Sped.Contribuicao;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens
 {

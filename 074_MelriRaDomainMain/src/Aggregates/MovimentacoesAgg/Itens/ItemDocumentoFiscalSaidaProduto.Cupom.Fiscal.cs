@@ -1,13 +1,11 @@
 using System;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.CondicoesEspeciais;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.StatusEnum.NotasFiscais;
 using MongoDB.Bson;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario;
-using MelriRa.Domain.Main.Aggregates.AbstractsAgg;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NsCMNsBS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;

@@ -1,6 +1,5 @@
 using System;
 using MelriRa.Domain.Core.Specification;
-using MelriRa.Domain.Main.Specification;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ManifestosEletronicoDocumentoFiscal

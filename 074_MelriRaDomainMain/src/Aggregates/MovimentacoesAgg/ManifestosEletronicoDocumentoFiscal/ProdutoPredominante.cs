@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Specification;
 using MelriRa.Infrastructure.Crosscutting.Enum.ManifestosDocumentosFiscaisEletronicos;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using MongoDB.Bson;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Movimentacoes;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using MongoDB.Bson;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Movimentacoes;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas
 {

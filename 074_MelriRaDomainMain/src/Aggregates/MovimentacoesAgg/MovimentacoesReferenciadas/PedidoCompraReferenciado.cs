@@ -1,7 +1,5 @@
 using System;
 using MelriRa.Infrastructure.Crosscutting.Mvvm;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FinalizadoraMovimentacaoAgg;
-using MelriRa.Domain.Main.Aggregates.RegistroPdvAgg;
 using MelriRa.Infrastructure.Crosscutting.Core;
 using MelriRa.Infrastructure.Crosscutting.DFe;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Registros;
@@ -10,7 +8,6 @@ using MongoDB.Bson;
 using MelriRa.Infrastructure.Crosscutting.ArquivoBalanca;
 using MelriRa.Infrastructure.Crosscutting.Report;
 using System.Runtime.CompilerServices;
-using MelriRa.Domain.Main.Dto;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas
 {

@@ -1,6 +1,4 @@
 using System;
-using MelriRa.Domain.Main.Aggregates.RegistroPdvAgg;
-using MelriRa.Domain.Main.Dto;
 using MelriRa.Infrastructure.Crosscutting.Concentrador.Remessas;
 using MelriRa.Infrastructure.Crosscutting.Core;
 using MelriRa.Infrastructure.Crosscutting.DFe.Registros;

@@ -5,7 +5,6 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile
     using System.Collections.Generic;
     using System.Linq;
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Restaurantes;
-    using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Restaurantes.Interfaces;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Precos;

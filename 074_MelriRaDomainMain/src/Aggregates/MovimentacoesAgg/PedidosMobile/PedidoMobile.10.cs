@@ -1,11 +1,9 @@
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.OrientacoesDanfe;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Empresas;
 using MelriRa.Infrastructure.Crosscutting.Enum.DocumentosFiscaisEletronicos;
 using MelriRa.Infrastructure.Crosscutting.Model.FinalidadesEmissaoNFe;
 using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
 using MelriRa.Infrastructure.Crosscutting.Model.NaturezasOperacao;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.SequenciaisMovimentacoes;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.CondicoesPagamentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas;
@@ -14,9 +12,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Fidelidades;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.IndicadoresPresencaConsumidor;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Movimentacoes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico;
@@ -32,7 +28,6 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete.Entities;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.MovimentacoesVO.NFe;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.PessoalVO;
-using Fidelidade = MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Fidelidades.Fidelidade;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile

@@ -13,18 +13,12 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parce
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.RelacoesEspecieConta;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Baixas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Pagamentos;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Repositories.ReadOnly;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Repositories;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.Model;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Repositories.ReadOnly;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ComponenteProgramas.Repositories.ReadOnly;
 using MongoDB.Bson;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile

@@ -12,7 +12,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.RelacoesEspecieConta;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TabelasPreco;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.FormasPagamento;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Enums;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Runtime.CompilerServices;

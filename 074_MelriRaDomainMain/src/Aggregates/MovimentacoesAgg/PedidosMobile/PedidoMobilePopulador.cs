@@ -1,8 +1,5 @@
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.CondicoesPagamentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Movimentacoes;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico;
@@ -16,7 +13,6 @@ using MelriRa.Infrastructure.Crosscutting.Extension;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.MovimentacoesVO.NFe;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.PessoalVO;
-using Fidelidade = MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Fidelidades.Fidelidade;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.SequenciaisMovimentacoes;
 

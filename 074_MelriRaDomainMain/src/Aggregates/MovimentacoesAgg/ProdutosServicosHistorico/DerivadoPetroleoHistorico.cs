@@ -1,7 +1,6 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Localizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Marcas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos.OrigensUfCombustivel;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos.VasilhamesDeGas;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresArredondamentoTruncamento;

@@ -2,7 +2,6 @@ using System;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ChavesPaf;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.EmpresaAgg;
 using MelriRa.Domain.Core;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
 using MelriRa.Infrastructure.Data.Core.Interfaces;

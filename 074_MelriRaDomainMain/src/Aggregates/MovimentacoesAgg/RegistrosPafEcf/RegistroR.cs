@@ -1,6 +1,5 @@
 using System;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ParametroAmbienteAgg;
 using MelriRa.Infrastructure.Crosscutting.ECF;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes;

@@ -6,7 +6,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Domain.Main.Events.MovimentacoesEv;
@@ -17,7 +16,6 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.EnvioArquivoPafEcf;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 using MelriRa.Domain.Core.Events;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes.FactoryPattern;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
 using MelriRa.Infrastructure.Crosscutting.Right;
 

@@ -7,7 +7,6 @@ using MelriRa.Domain.Core.Events ;
 using MelriRa.Domain.Core.Exceptions ;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes ;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas ;
-using MelriRa.Domain.Main.Aggregates.PersonsAgg ;
 using MelriRa.Domain.Main.Events.MovimentacoesEv ;
 using MelriRa.Infrastructure.Crosscutting ;
 using MelriRa.Infrastructure.Crosscutting.Attribute;

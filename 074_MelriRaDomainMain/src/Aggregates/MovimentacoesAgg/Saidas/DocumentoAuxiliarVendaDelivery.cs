@@ -7,9 +7,7 @@ using MongoDB.Bson.Serialization.Attributes;
 using MelriRa.Infrastructure.Crosscutting.Model.Prioridades;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TabelasPreco;
-using MelriRa.Domain.Main.Queries.Filters;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Faturas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
@@ -18,7 +16,6 @@ using MelriRa.Infrastructure.Crosscutting.DFe.Comum.DocumentoAuxiliar.Venda;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.IndicadoresPresencaConsumidor;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Caixas;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.FormasPagamento.TiposPagamento;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Helper;

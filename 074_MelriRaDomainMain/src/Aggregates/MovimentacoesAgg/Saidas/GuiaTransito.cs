@@ -5,7 +5,6 @@ using MelriRa.Infrastructure.Crosscutting.Validation.Core;
 using MelriRa.Infrastructure.Crosscutting.Extensions.Core;
 using MelriRa.Infrastructure.Crosscutting.Extensions;
 using MelriRa.Domain.Core.Specification;
-using MelriRa.Domain.Main.Specifications.GeralAgg;
 using MongoDB.Bson.Serialization.Attributes;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.DFe.Core;

@@ -2,7 +2,6 @@ using MelriRa.Domain.Core.Events;
 using MelriRa.Domain.Core.Exceptions;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.ParametrosClasses;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.IndicadoresLocalDestinoOperacao;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;

@@ -14,7 +14,6 @@ using MelriRa.Infrastructure.Data.Core;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MelriRa.Infrastructure.Crosscutting.Model.Transacoes;
 using MelriRa.Infrastructure.Crosscutting.Extension;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Pagamentos;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Transacoes
 {

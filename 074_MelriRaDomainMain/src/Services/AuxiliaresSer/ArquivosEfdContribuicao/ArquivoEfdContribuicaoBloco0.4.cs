@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using MelriRa.Domain.Main.Interfaces.Servicos.AuxiliaresSer.ArquivosEfdContribuicao;
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Enums.Bloco0;
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Interfaces.Bloco0;
 using MelriRa.Infrastructure.Crosscutting.Helper;

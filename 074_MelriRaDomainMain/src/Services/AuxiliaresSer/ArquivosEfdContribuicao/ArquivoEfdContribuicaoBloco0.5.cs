@@ -5,27 +5,14 @@ using MelriRa.DaoMongo.Core.Interface;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Tributacoes.Municipal;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Tributacoes.Municipal.Filters;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Aggregates.ConfiguracoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
-using MelriRa.Domain.Main.Repositories.CadastrosAgg.ProdutosServicos;
-using MelriRa.Domain.Main.Repositories.CadastrosAgg.Tributacoes.Municipal;
-using MelriRa.Domain.Main.Repositories.CadastrosAgg.TributacoesEstadual.Percentuais;
-using MelriRa.Domain.Main.Repositories.ConfiguracoesAgg;
-using MelriRa.Domain.Main.Repositories.ConfiguracoesAgg.Interfaces;
-using MelriRa.Domain.Main.Repositories.MovimentacoesAgg;
-using MelriRa.Domain.Main.Specifications.MunicipalServico;
-using MelriRa.Domain.Main.Specifications.Percentuais;
-using MelriRa.Domain.Main.Specifications.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Interfaces.Bloco0;
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Models.Bloco0;
 using MelriRa.Infrastructure.Crosscutting.ForaDoSistema.Interfaces.FabricasMetodoImp;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MongoDB.Bson;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesMunicipal.Aliquotas;
 
 namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosEfdContribuicao
 {

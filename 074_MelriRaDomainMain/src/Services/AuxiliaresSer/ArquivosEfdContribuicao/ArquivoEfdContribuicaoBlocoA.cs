@@ -23,7 +23,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ModelosDocumentoFiscal;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.EstadosCidadesPaises;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Types;

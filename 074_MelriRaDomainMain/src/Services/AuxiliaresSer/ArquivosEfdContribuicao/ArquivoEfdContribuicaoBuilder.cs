@@ -9,7 +9,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ConhecimentosTransporteEletronico;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.CsTRCs;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.RegistrosPafEcf;
-using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosFarmacias;
 using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosInventario;
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes;
 using MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Types;

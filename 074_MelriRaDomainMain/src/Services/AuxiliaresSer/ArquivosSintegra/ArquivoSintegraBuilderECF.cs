@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.Extensions.Structs;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;

@@ -17,7 +17,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.CsTRCs;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.RegistrosPafEcf;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosInventario;
-using MelriRa.Domain.Main.Services.PaisesUnidadesEstados;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.File;

@@ -1,11 +1,8 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-using MelriRa.Domain.Main.Aggregates.EmpresasAgg;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CentrosCusto;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
-using MelriRa.Domain.Main.Dto.DataTransferObjects.LivroApurador;
-using MelriRa.Domain.Main.ValueObjects;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.Helper;

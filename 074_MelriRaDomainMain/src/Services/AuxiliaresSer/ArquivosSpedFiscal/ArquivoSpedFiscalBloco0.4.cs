@@ -5,7 +5,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
-using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosSpedFiscal.Model;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Enums;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces;

@@ -4,7 +4,6 @@ using System.Linq;
 using MelriRa.Domain.Core;
 using MelriRa.Infrastructure.Crosscutting.ExtensionMethods;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Domain.Main.Enums;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Classes.Bloco1;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces;
@@ -12,18 +11,12 @@ using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.Bloco0;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.Bloco1;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.LivrosMovimentacaoCombustivel;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PessoasAgg;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PostosCombustiveis;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Aggregates.CaixasAgg;
-using MelriRa.Domain.Main.Aggregates.CaixasAgg.Fechamentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas.Interfaces;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.VendasPlanejdas;
 using MongoDB.Bson;
 
 namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosSpedFiscal

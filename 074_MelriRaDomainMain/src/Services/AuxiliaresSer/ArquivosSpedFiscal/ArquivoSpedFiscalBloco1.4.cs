@@ -5,11 +5,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PostosCombustiveis;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Transacoes;
-using MelriRa.Domain.Main.Aggregates.RemessaArquivosAgg;
-using MelriRa.Domain.Main.Services.ArquivosSer;
-using MelriRa.Domain.Main.Services.AuxiliaresSer.Servicos;
 using MelriRa.Domain.Main.Services.CadastrosSer;
-using MelriRa.Domain.Main.Services.RemessaArquivosSer;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Functions;
 using MelriRa.Infrastructure.Crosscutting.Functions.RegistroSistemaHelpers;
@@ -30,10 +26,8 @@ using MongoDB.Bson;
 using MoreLinq;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Main.Aggregates.RelatoriosAgg.PostosCombustiveisAgg;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Recebimentos;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Extensions;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Helpers;
 
 namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosSpedFiscal

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NaturezasOperacoes.NaturezasOperacoesPorEstados.Enum;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesMunicipal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Repositorys;
-using MelriRa.Domain.Main.Repositorys.Framework;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -6,10 +6,8 @@ using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Model.NaturezasOperacao;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC;
-using MelriRa.Domain.Main.Aggregates.ConfiguracoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivoSpedFiscalDTO;
 
 namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosSpedFiscal
 {

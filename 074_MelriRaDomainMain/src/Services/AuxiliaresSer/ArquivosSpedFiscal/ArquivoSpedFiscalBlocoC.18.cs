@@ -1,11 +1,8 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Documentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FiscallCupons;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.Extensions;
 using MelriRa.Domain.Main.Services.AuxiliaresSer.Comum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario;

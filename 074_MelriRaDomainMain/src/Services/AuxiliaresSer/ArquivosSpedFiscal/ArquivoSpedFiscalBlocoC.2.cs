@@ -10,7 +10,6 @@ using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PessoaData;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Inutilizacoes;

@@ -9,9 +9,7 @@ using System.Collections.Generic;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.GeralAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
-using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosFiscaisSer;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC;
 

@@ -1,10 +1,7 @@
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Inutilizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.AjustesEInformacoesValoresProvenientesDocumentoFiscal;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.CentrosCustos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperadorasCartoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.CupomFiscalEletronico;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.DocumentosFiscaisReferenciados;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.RegistrosPafEcf;
 using MelriRa.Infrastructure.Crosscutting.Factory.Reports.SpedFiscal;

@@ -1,6 +1,5 @@
 using System;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg;
-using Cadastros = MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Cadastros;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Financeiros

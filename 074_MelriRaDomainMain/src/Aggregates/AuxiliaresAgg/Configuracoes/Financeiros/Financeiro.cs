@@ -5,7 +5,6 @@ using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.SequenciaisMovimentacoes;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Outros;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas;
 
 

@@ -1,16 +1,9 @@
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Agendas;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Dominio;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Entradas;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Senhas;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Visualizacoes;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Gerais.Contabilidades;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Gerais.Integracoes;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.SequenciaisMovimentacoes;
-using MelriRa.Domain.Main.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Validation;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas.Impressoes;
 using MelriRa.Domain.Main.Resources;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Gerais

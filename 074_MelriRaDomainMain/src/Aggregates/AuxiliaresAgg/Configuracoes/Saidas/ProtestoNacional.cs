@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Gerais;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Logistica;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Model;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Itens;
 using MelriRa.Infrastructure.Crosscutting.Criptografia;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Notificacao;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Notificacao.Interafces;

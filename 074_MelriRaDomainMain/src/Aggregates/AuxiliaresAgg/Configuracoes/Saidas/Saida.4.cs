@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using MelriRa.Application.Main.Dto.Models.Auxiliares.Produto.Entrada;
 using MelriRa.Domain.Core.Notifications;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesAgg.Entrada;
 using MongoDB.Bson.Serialization.Attributes;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas

@@ -1,11 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Entregas;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Gerais;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Gerais.MdfeValoresPadrao;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Pagers;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.EspeciePagamentos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.SequenciaisMovimentacoes;
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas
 {

@@ -3,9 +3,6 @@ using MelriRa.Domain.Core.BusinessRules;
 using MelriRa.Domain.Core.Specifications.Messages;
 using System.Linq.Expressions;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Ifood;
-using MelriRa.Domain.Main.Aggregates.PessoasAgg;
-using MelriRa.Domain.Main.Enums;
-using MelriRa.Domain.Main.Specifications.AuxiliaresAgg.Configuracoes.Saidas;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas
 {

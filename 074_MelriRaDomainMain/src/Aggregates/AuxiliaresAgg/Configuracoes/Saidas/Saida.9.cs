@@ -1,6 +1,5 @@
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Gerais;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Vendas;
 using MelriRa.Infrastructure.Crosscutting.Enums;
 using MelriRa.Infrastructure.Crosscutting.Extensions;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Util;

@@ -1,7 +1,6 @@
 using System.Net;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-using MelriRa.Domain.Main.Aggregates.EmpresaAgg;
 using MelriRa.Infrastructure.Crosscutting.Model;
 using MelriRa.Infrastructure.Crosscutting.Patterns;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor.Grupos.Nfe;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.DFe.Util.Configuracoes;
 using MelriRa.Infrastructure.Crosscutting.Validation;

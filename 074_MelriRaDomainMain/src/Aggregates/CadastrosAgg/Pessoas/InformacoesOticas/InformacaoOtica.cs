@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.BasePessoa;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MongoDB.Bson;

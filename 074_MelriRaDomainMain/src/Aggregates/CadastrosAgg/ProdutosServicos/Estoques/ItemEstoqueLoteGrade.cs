@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.DomainObject;
 
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Abstracts;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MongoDB.Bson.Serialization.Attributes;
 using MelriRa.Infrastructure.Crosscutting.Helper;

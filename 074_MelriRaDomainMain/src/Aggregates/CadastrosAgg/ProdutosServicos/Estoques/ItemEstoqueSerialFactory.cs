@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Interfaces;
 using MelriRa.Domain.Core.EntityFactory;
 using System.Runtime.CompilerServices;
 

@@ -14,7 +14,6 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos
     using Infrastructure.Crosscutting.ValueObject.NumeroFichaConteudoImportacao;
     using Ajustes;
     using MelriRa.Infrastructure.Crosscutting.Helper;
-    using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Empresas;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Precos;
     using IntervalosValidade;

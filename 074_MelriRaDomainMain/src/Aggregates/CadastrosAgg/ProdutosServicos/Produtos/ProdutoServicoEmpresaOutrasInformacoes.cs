@@ -4,6 +4,7 @@ using MelriRa.Domain.Main.Aggregates.IndustriasAgg.EstoquesFisico;
 using MelriRa.Domain.Main.Aggregates.IndustriasAgg.FichasTecnica;
 using System.Collections.Generic;
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
+using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos
 {

@@ -1,7 +1,5 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Setores;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Tipos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposPersonalizado.CamposPersonalizado;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposPersonalizado.CamposPersonalizado.Enum;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.UnidadesMedida;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting;

@@ -1,7 +1,5 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Aggregates.DocumentosFiscalEletronicoAgg.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.TotalizadoresImpostos.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.MotivosDesoneracaoICMS;

@@ -1,5 +1,4 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Aggregates.FinanceiroAgg.ContasPagarAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FormulasDifal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;

@@ -1,7 +1,6 @@
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Aggregates.CommonEntitiesAgg;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;
 using MelriRa.Infrastructure.Crosscutting.Model.MotivosDesoneracaoICMS;
 using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -5,7 +5,6 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.MotivosDesoneracaoICMS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Domain.Main.Aggregates.ContabilidadeAgg;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais
 {

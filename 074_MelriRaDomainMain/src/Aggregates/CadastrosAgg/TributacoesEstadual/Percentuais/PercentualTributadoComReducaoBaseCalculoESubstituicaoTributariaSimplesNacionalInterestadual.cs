@@ -1,7 +1,6 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FormulasDifal;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;
-using MelriRa.Domain.Main.Services.TabelasSer;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.TributacoesEstaduaisBases;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FormulasDifal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosAgg;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;

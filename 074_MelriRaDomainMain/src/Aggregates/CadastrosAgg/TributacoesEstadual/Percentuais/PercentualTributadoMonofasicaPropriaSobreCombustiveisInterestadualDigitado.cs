@@ -1,12 +1,9 @@
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais
 {
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
-    using MelriRa.Domain.Main.Aggregates.HistoricosParaCalculoTransferenciaAgg;
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-    using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Services;
     using MelriRa.Domain.Main.Services.MovimentacoesSer;
-    using MelriRa.Domain.Main.Services.Tributacao;
 
     /// <summary>
     /// Interstate variant of the typed own-operation rate; every interstate, internal and

@@ -2,7 +2,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FormulasDifal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;
-using MelriRa.Domain.Main.Services.RegrasDominio;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Runtime.CompilerServices;
 

@@ -9,7 +9,6 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI
     using MelriRa.Domain.Main.Resources;
     using MongoDB.Bson;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes;
-    using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI.Tributado;
     using MelriRa.Infrastructure.Crosscutting.Attribute;
 
     [CollectionName("TributacoesIPI")]

@@ -1,5 +1,4 @@
 using MelriRa.Domain.Core.Aggregates.Root;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.SaneamentoGrades.Services;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.SaneamentoGrades

@@ -1,7 +1,6 @@
 using MongoDB.Bson;
 using MelriRa.Domain.Core;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
-using MelriRa.Domain.Main.Aggregates.Cadastros;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.SaneamentoGrades
 {

@@ -1,6 +1,5 @@
 using MongoDB.Bson;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.Cadastros;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.SaneamentoGrades
 {

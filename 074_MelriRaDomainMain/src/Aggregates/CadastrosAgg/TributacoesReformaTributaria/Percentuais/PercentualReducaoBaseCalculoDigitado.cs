@@ -1,14 +1,7 @@
 #region
 
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Produtos.Entidades;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Produtos.Interfaces;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Tributacoes.Entidades;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Tributacoes.Interfaces;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Configuracoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Aggregates.ImpostosAgg.Entidades;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Tools;
 using System.Runtime.CompilerServices;
 

@@ -1,8 +1,6 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;
-using MelriRa.Domain.Main.Services.ServicosSer;
-using MelriRa.Domain.Main.Services.SistemaSer;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTIBSCBS;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTIBSCBS.ClassificacoesTributariasIbsCbs;
 using MoreLinq;

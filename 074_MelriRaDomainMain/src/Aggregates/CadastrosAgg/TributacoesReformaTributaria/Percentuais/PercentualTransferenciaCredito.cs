@@ -1,7 +1,6 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens.Interfaces;
 using MelriRa.Domain.Main.Interfaces;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;
 using MelriRa.Infrastructure.Crosscutting.Helper;

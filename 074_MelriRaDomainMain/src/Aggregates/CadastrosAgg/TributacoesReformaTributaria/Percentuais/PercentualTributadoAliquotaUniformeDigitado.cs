@@ -1,11 +1,7 @@
 using MelriRa.Domain.Core.Exceptions;
 using MelriRa.Domain.Core.Services.Intefaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Aggregates.ConfiguracoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.TabelasAgg;
-using MelriRa.Domain.Main.Aggregates.PessoasAgg;
-using MelriRa.Domain.Main.Repositories.Interfaces.Services;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTIBSCBS;

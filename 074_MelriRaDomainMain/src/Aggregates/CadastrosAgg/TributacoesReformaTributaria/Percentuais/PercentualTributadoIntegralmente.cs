@@ -1,6 +1,4 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Aggregates.CodigosSituacoesTributariasIbsCbsAgg;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ClasssificacoesTributariasAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTIBSCBS.ClassificacoesTributariasIbsCbs;

@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.PlanosContas;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Situacoes;
 

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.Core;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Situacoes;
 using MongoDB.Bson;

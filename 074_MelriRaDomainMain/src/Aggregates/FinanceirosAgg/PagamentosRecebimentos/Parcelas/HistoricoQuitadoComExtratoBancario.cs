@@ -1,6 +1,5 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CentrosCusto;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.TipoDoctos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.FormaLancamento;
 using MelriRa.Infrastructure.Crosscutting.Attributes.NotMapped;

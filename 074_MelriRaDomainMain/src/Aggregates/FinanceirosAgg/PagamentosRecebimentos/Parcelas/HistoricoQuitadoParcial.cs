@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.Core;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Situacoes;
 using MongoDB.Bson;
 namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas

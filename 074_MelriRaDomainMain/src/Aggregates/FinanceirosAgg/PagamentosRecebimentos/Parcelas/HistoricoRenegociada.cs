@@ -1,10 +1,6 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CentrosCusto;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.TipoDoctos;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Tocs;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Usos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
-using MelriRa.Domain.Main.Entities;
 using MelriRa.Infrastructure.Crosscutting.Attributes.NotMapped;
 using MelriRa.Domain.Core.Models;
 

@@ -6,7 +6,6 @@ using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
 using System;
 using System.Runtime.CompilerServices;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Caixas;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.ManifestacoesDestinatario
 {

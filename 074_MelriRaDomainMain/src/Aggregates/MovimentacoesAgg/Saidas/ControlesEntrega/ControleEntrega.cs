@@ -1,6 +1,4 @@
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Base.HistoricoMovimentacao;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.HistoricoMovimentacao;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting;

@@ -1,15 +1,8 @@
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Empresas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Logradouros;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Paises;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
-using MelriRa.Domain.Main.Aggregates.ConfiguracoesAgg.ParticipanteUnico;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.RomaneiosConhecimentoTransporteEletronico;
-using MelriRa.Domain.Main.Factories.ControleConexaoAgg.VirtualWeb;
 using MelriRa.Domain.Main.Resources;
-using MelriRa.Domain.Main.Services.Hash;
-using MelriRa.Domain.Main.Services.Processos;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Collections;
 using MelriRa.Infrastructure.Crosscutting.Enumerators;

@@ -1,5 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Movimentacoes;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Nfes.Transportes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Validation;

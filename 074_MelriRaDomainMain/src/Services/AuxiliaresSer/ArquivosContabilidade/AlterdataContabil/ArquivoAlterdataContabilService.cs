@@ -4,7 +4,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CentrosCusto;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.MovimentosConta;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
-using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosContabilidade.AlterdataContabil.Builders;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.AlterdataContabil.Classes;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Helper;

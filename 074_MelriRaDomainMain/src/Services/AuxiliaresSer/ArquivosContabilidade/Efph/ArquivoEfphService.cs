@@ -1,17 +1,13 @@
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.AdministracoesAgg.Administradoras;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Abastecimentos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ArquivosContabilidade;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.LivrosMovimentacaoCombustivel;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ClassificacoesFiscais;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PosicoesProdutoTerceiro;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PostosCombustiveis;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.UnidadesMedida;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.VendedoresColetores;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.CsTRCs;
@@ -32,8 +28,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Fornecedores;
-using MelriRa.Domain.Main.Aggregates.ClientesAgg.ConveniosGeralAgg;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Logging;
 

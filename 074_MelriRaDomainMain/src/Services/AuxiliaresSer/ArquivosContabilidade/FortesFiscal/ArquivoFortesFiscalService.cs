@@ -21,7 +21,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.CsTRCs;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.RegistrosPafEcf;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas.Boletos;
 using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosInventario;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Classes;
 using MelriRa.Infrastructure.Crosscutting.Attribute;

@@ -1,8 +1,5 @@
 using System.Linq;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Caixa;
-using MelriRa.Domain.Main.Services.Interfaces;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;

@@ -1,5 +1,4 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesMunicipal;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Caixa;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main._Abstract;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Deficiencias
 {

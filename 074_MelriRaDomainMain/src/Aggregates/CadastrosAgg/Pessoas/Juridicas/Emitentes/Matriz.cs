@@ -1,15 +1,9 @@
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Datas.DatasEspeciais.Amais.DatasRegistroBoleto;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Parametros;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Farmacias.Abstract;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Carteiras;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.CreditosServicos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Emitentes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Ingressos.Abstract;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposPersonalizado.CamposPersonalizado;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.VeiculosAgg;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Metas;
 using MongoDB.Bson;
 using System;

@@ -4,7 +4,6 @@ using MelriRa.Infrastructure.Crosscutting.Model.NaturezasOperacao;
 using MongoDB.Bson;
 using System;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Movimentos;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Quantidades

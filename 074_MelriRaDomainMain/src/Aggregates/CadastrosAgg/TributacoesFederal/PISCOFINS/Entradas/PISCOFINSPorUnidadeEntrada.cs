@@ -1,6 +1,5 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS.Saidas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Enums;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS;

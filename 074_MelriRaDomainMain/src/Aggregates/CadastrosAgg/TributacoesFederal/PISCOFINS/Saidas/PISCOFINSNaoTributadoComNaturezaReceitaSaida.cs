@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.FederalOperacoes.CSTs.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.NaturezasReceita;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;
 using MelriRa.Infrastructure.Crosscutting.Validation;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.CsSTPISCOFINS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;

@@ -8,19 +8,16 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CentrosCusto;
 using MongoDB.Bson;
 using MelriRa.Application.Main.Dto.Finaceiros.Pagamentos.ParcelaPagar;
-using MelriRa.Domain.Main.Aggregates.VendaAgg.FaturamentoFiscal.Fatura;
 using MelriRa.Application.Main.Dto.Finaceiros.Pagamentos.ParcelaReceber;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Linq.Expressions;
 using MelriRa.Application.Main.Dto.Finaceiros.Caixas;
 using MelriRa.Application.Main.Dto;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CondicoesPagamento;
 using MelriRa.Application.Main.Dto.Venda.NotaSaida;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Interface;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Extensions;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Especies;
-using MelriRa.Domain.Main.Enuns;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Utils;
 
 namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Recebimentos

@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using MongoDB.Bson;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ArmazensEstoques;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Grupos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NaturezasOperacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NsCMNsBS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Servicos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Terceiros;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.UnidadesMedida;

@@ -3,6 +3,7 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model;
 using System.Collections.Generic;
 using System.Linq;
+using MelriRa.Domain.Main.Services.AuxiliaresSer.Comum;
 
 namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosContabilidade.Dominio.Builders
 {

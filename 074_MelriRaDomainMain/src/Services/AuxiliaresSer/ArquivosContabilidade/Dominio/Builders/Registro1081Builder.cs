@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas;
-using MelriRa.Domain.Main.Aggregates.PessoasAgg.Pessoas;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.Dominio.Classes;
 using MelriRa.Infrastructure.Crosscutting.Enums;
 using MelriRa.Infrastructure.Crosscutting.Exceptions;

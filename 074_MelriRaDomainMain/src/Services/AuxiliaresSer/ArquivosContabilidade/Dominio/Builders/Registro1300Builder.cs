@@ -3,8 +3,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parce
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Pagamentos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Recebimentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Main.Aggregates.PlanosContasAgg;
-using MelriRa.Domain.Main.Services.RepositoriesSer;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.Dominio.Classes;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Data.Core.Repositories;

@@ -1,6 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.Dominio.Classes;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Domain.Main.Aggregates.DocumentosFiscaisAgg.DocumentosFiscaisCategoriasAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelriRa.Domain.Main.Aggregates.EmpresasAgg.Emitente;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Recebimentos;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.Dominio.Classes;

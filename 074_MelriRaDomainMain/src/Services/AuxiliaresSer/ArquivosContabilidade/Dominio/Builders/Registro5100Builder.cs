@@ -3,8 +3,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Main.Aggregates.CaixaAgg;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CentrosCusto.RateiosCentroCusto;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Pagamentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;

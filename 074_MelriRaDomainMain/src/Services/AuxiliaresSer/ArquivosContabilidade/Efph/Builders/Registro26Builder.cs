@@ -2,7 +2,6 @@ using System.Linq;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesMunicipal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Services.Extensions;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.PhSoftwares.Classes;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Situacoes;

@@ -5,8 +5,6 @@ using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.TiposNaturezaExportacao;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.TiposMovimentacoes;
-using MelriRa.Domain.Main.Aggregates.ProdutosServicosAgg.Principais;
 
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Classes;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Classes.RegistrosInformacaoExportacao;

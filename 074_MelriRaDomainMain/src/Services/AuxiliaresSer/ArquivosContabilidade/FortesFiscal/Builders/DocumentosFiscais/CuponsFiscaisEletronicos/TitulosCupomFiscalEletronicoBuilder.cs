@@ -1,6 +1,5 @@
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Recebimentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.Aggregates.VendasAgg.RamosAtividade;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Classes.CuponsFiscaisEletronicos;
 using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -5,8 +5,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parce
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosContabilidade.FortesFiscal.Builders.Participantes;
-using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosContabilidade.FortesFiscal.Builders.Produtos.NotasFiscaisVendaConsumidor;
-using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosContabilidade.FortesFiscal.Builders.Servicos.NotasFiscaisVendaConsumidor;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Classes.NotasFiscaisVendaConsumidor;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Types;
 using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.DocumentosFiscais;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Classes.NotasFiscaisMercadoria;
 
 namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosContabilidade.FortesFiscal.Builders.DocumentosFiscais.NotasFiscaisMercadorias
