@@ -2,7 +2,6 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
 {
     using System;
     using System.Collections.Generic;
-    using CadastrosAgg.Pessoas.Servicos;
     using CadastrosAgg.Pessoas.Veiculos;
     using MelriRa.Infrastructure.Crosscutting.Enum.DocumentosFiscaisEletronicos;
     using MelriRa.Infrastructure.Crosscutting.ValueObject.MovimentacoesVO.DocumentosFiscaisEletronicos;

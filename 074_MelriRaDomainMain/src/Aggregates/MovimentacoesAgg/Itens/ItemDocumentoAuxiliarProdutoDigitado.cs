@@ -13,7 +13,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FormulasCreditoPresumido;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FormulasDifal;
-using MelriRa.Domain.Main.Aggregates.VendasAgg.TributacoesReformaTributaria.Apurações.Itens.ComplementosImpostos;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -6,8 +6,6 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens
     using CadastrosAgg.ProdutosServicos;
     using CadastrosAgg.ProdutosServicos.CondicoesEspeciais;
     using CadastrosAgg.TabelasPreco;
-    using CadastrosAgg.TributacoesFederal.CFOP;
-    using CadastrosAgg.TributacoesFederal.ICMS;
     using CadastrosAgg.TributacoesFederal.IPI;
     using CadastrosAgg.TributacoesFederal.PISCOFINS;
     using CadastrosAgg.TributacoesFederal.PISCOFINS.Saidas;

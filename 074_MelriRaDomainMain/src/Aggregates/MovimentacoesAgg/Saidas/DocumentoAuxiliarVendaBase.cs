@@ -2,26 +2,19 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas
 {
     using Application.Main.Dto.Queries.TabelaPrecoQuery;
     using CadastrosAgg.ProdutosServicos.Estoques.Quantidades;
-    using CadastrosAgg.ProdutosServicos.Produtos.VendasPedidos.Kits.Itens;
     using CadastrosAgg.TabelasPreco;
     using Core.Events;
     using Devolucoes;
     using Entradas;
     using FinanceirosAgg.PagamentosRecebimentos;
-    using FinanceirosAgg.PagamentosRecebimentos.Planos;
     using Infrastructure.Crosscutting.Helper;
     using Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal;
     using Infrastructure.Crosscutting.Model.Tributacao;
     using Infrastructure.Crosscutting.Validation;
     using Itens;
     using IndicadoresPresencaConsumidor;
-    using Itens.Areceber;
-    using Itens.Servicos.FinanceirosServicos;
-    using Itens.Servicos.Manutencoes;
-    using Itens.Servicos.Manutencoes.Etapas;
     using Events.MovimentacoesEv;
     using Interfaces;
-    using Itens.Produtos.Matrizes;
     using Resources;
     using Infrastructure.Crosscutting.Model.GruposEmpresa;
     using Infrastructure.Crosscutting.Model.ModalidadesFrete;
@@ -31,8 +24,6 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using MovimentacoesAgg.Itens.Produtos.Lotes;
-    using MovimentacoesAgg.Itens.Produtos.Seriais;
     using PessoasHistorico;
 
     public abstract class DocumentoAuxiliarVendaBase : DocumentoAuxiliarPrevisao, IMovimentacaoPagamentoRecebimento, IMovimentacaoSaidaReservaEstoque, IMovimentacaoSaida, ITipoMovimento, IMovimentacaoVendedor, IMovimentacaoTranportadora, IMovimentacaoTabelaPreco, IMovimentacaoIndicadorOperacaoConsumidorFinal, IMovimentacaoIndicadorPresencaComprador

@@ -5,13 +5,10 @@ namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosSpedFiscal
     using System.Collections.Generic;
     using System.Linq;
     using MelriRa.Domain.Core;
-    using Aggregates.CadastrosAgg.Empresas;
-    using Aggregates.CadastrosAgg.GruposProdutoServico;
     using Aggregates.CadastrosAgg.ProdutosServicos;
     using Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
     using Aggregates.CadastrosAgg.ProdutosServicos.Servicos;
     using Aggregates.FinanceirosAgg.PagamentosRecebimentos;
-    using Aggregates.FinanceirosAgg.PagamentosRecebimentos.MeiosPagamentos;
     using Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
     using Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Recebimentos;
     using Aggregates.MovimentacoesAgg;

@@ -23,8 +23,6 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos
     using Application.Main.Dto.Dto.Array;
     using Application.Main.Dto.Dto.Enum;
     using Domain.Main.Resources;
-    using Domain.Main.Aggregates.CadastrosAgg.TributacoesFederalIbsCbsAgg;
-    using Domain.Main.Aggregates.CadastrosAgg.Balancas;
 
     /// <summary>
     /// Decomposição Empresa
