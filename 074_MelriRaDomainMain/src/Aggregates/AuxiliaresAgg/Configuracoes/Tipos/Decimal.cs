@@ -8,6 +8,21 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos
     /// </summary>
     public class Decimal : Tipo
     {
+        public Decimal(decimal valor, string titulo)
+            : base(titulo)
+        {
+            this.Valor = valor;
+        }
+
+        public Decimal(string titulo)
+            : base(titulo)
+        {
+        }
+
+        public Decimal()
+        {
+        }
+
         #region FIELDS
 
         private decimal valor;

@@ -5,6 +5,21 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos
     /// </summary>
     public class Inteiro : Tipo
     {
+        public Inteiro(int valor, string titulo)
+            : base(titulo)
+        {
+            this.Valor = valor;
+        }
+
+        public Inteiro(string titulo)
+            : base(titulo)
+        {
+        }
+
+        public Inteiro()
+        {
+        }
+
         #region FIELDS
 
         private int valor;

@@ -8,6 +8,26 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos
     /// </summary>
     public class Selecao : Tipo
     {
+        #region CONSTRUCTORS
+
+        public Selecao(string referencia, string descricaoReferencia, string titulo)
+            : base(titulo)
+        {
+            this.Referencia = referencia;
+            this.DescricaoReferencia = descricaoReferencia;
+        }
+
+        public Selecao(string titulo)
+            : base(titulo)
+        {
+        }
+
+        public Selecao()
+        {
+        }
+
+        #endregion CONSTRUCTORS
+
         #region FIELDS
 
         private string referencia;

@@ -5,6 +5,21 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos
     /// </summary>
     public class Texto : Tipo
     {
+        public Texto(string valor, string titulo)
+            : base(titulo)
+        {
+            this.Valor = valor;
+        }
+
+        public Texto(string titulo)
+            : base(titulo)
+        {
+        }
+
+        public Texto()
+        {
+        }
+
         #region FIELDS
 
         private string valor;
