@@ -14,11 +14,7 @@ using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Methods.V1_0.ItemApi;
 using MelriRa.Domain.Core.Repositories;
 using AuthenticationDto = MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Dto.Authentication;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Methods.V1_0.Messaging.Event;
-using MelriRa.Domain.Main.Aggregates.VendasAgg.Vendas;
-using MelriRa.Domain.Main.Services.VendasSer;
 using CadastrosDomain = MelriRa.Domain.Main.Services.CadastrosSer;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.ReferenciasProdutos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Entidades;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Dto.ItemApi;
 using System.Net.Http;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Methods.V1_0.Messaging.Acknowledgment;
@@ -27,7 +23,7 @@ using MoreLinq;
 
 namespace MelriRa.Domain.Main.Services.MovimentacoesSer
 {
-    public class ApiIfoodService : IDisposable
+    public partial class ApiIfoodService : IDisposable
     {
         /// <summary>
         /// The class holds no resources of its own; this only suppresses finalization.

@@ -5,13 +5,9 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Ifood;
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-    using MelriRa.Domain.Main.Aggregates.CadastrosAgg.AvaliacoesLojas;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.MenusRapido;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-    using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Grades;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
-    using MelriRa.Domain.Main.Aggregates.CoreAgg.Enums;
-    using MelriRa.Domain.Main.DomainDto.CadastrosDom.Filters;
     using MelriRa.Infrastructure.Crosscutting.Helper;
     using MelriRa.Infrastructure.Crosscutting.Log;
     using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood;
@@ -235,12 +231,6 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
                 order = menu.Ordem,
                 status = menu.Status == StatusMenuRapido.Ativo ? "ACTIVE" : "INACTIVE"
             }, catalog, category);
-        }
-
-        private async Task<Product> CriarProduto(Aggregates.CadastrosAgg.ProdutosServicos.ProdutoServicoEmpresa produtoServicoEmpresa, string descricaoTela)
-        {
-            var produtoIfood = MontarItemApi(new ProdutoEmpresa { ProdutoServicoEmpresa = produtoServicoEmpresa }, descricaoTela, null);
-            return await this.Rl8L1l5XaI.Products.Create(produtoIfood);
         }
 
         /// <summary>
@@ -972,14 +962,6 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
         public virtual MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.ApiIfood GetApi()
         {
             return this.Rl8L1l5XaI;
-        }
-
-        public virtual void Dispose()
-        {
-            // The event is unsubscribed before the client is dropped, so a later token refresh
-            // does not call back into a disposed service.
-            this.Rl8L1l5XaI.TokenAtualizadoEvent -= this.kcdLw4k8W6;
-            this.Rl8L1l5XaI = null;
         }
     }
 }

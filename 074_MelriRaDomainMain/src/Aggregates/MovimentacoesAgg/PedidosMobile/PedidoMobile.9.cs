@@ -6,19 +6,9 @@ using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.PessoasFisicas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Produtos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Tabelas.FormasPagamento;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Tabelas.Transportadora;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.NCMS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.CFOPS;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.ICMS;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Formas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Parcelas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
@@ -146,9 +136,6 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile
         internal static decimal ObterDesconto(object pedido) => ((PedidoMobile)pedido).Desconto;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ObterEspeciePagamentoCodigo(object pedido) => ((PedidoMobile)pedido).EspeciePagamentoCodigo;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static DateTime ObterDataHora(object pedido) => ((PedidoMobile)pedido).DataHora;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -162,9 +149,6 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static ObjectId ObterFormaPagamentoReferencia(object pedido) => ((PedidoMobile)pedido).FormaPagamentoReferencia;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static ObjectId ObterContaReferencia(object pedido) => ((PedidoMobile)pedido).ContaReferencia;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ObterDadosVeiculo(object pedido) => ((PedidoMobile)pedido).DadosVeiculo;
