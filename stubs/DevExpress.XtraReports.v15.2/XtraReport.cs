@@ -36,6 +36,7 @@ namespace DevExpress.XtraReports.UI
         public bool RequestParameters { get; set; } = true;
         public bool ShowPrintMarginsWarning { get; set; } = true;
         public bool ShowPrintStatusDialog { get; set; } = true;
+        public bool SnapToGrid { get; set; } = true;
         public VerticalContentSplitting VerticalContentSplitting { get; set; }
 
         public CalculatedFieldCollection CalculatedFields { get; } = new CalculatedFieldCollection();

@@ -14,6 +14,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         MMdd,
         Extenso,
         MesDiaAno,
-        Ano
+        Ano,
+        /// <summary>
+        /// The usual Brazilian date, dd/MM/yyyy, as DiaMesAno.
+        /// </summary>
+        Padrao
     }
 }

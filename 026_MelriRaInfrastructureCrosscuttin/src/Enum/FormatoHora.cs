@@ -6,6 +6,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
     public enum FormatoHora
     {
         HHmmss,
-        SomenteHora
+        SomenteHora,
+        HorasMinutos,
+        ComSegundos
     }
 }

@@ -21,6 +21,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 case FormatoData.yyyy_MM_dd:
                     return data.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 case FormatoData.DiaMesAno:
+                case FormatoData.Padrao:
                     return data.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
                 case FormatoData.DdMmAaaa:
                     return data.ToString("ddMMyyyy", CultureInfo.InvariantCulture);

@@ -8,7 +8,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
     {
         /// <summary>
         /// The time of day without separators, such as 093005 for 09:30:05; SomenteHora is the
-        /// same time with no date.
+        /// same time with no date; HorasMinutos and ComSegundos are read by people, as 09:30 and 09:30:05.
         /// </summary>
         public static string FormatarHora(this DateTime hora, FormatoHora formato = FormatoHora.HHmmss)
         {
@@ -17,6 +17,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 case FormatoHora.HHmmss:
                 case FormatoHora.SomenteHora:
                     return hora.ToString("HHmmss", CultureInfo.InvariantCulture);
+                case FormatoHora.HorasMinutos:
+                    return hora.ToString("HH:mm", CultureInfo.InvariantCulture);
+                case FormatoHora.ComSegundos:
+                    return hora.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }

@@ -1,6 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Mvvm.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.Mvvm.Models.Queries;
 using MelriRa.Infrastructure.Crosscutting.Report.Models.Movimentacoes;
 using DevExpress.XtraReports.UI;
 using System.Collections.Generic;

@@ -6,6 +6,7 @@ using DevExpress.XtraReports.UI;
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.ConsultaSituacaoLoteNotaFiscal;
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting.Report.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Report.Danfe.DanfePaisagem
 {

@@ -11,6 +11,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Report.Danfe.DanfeRetrato
     using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.Y01;
     using MelriRa.Infrastructure.Crosscutting.Helper;
     using MelriRa.Infrastructure.Crosscutting.Report.Models;
+    using MelriRa.Infrastructure.Crosscutting.Report.Helper;
     using HelperImage = MelriRa.Infrastructure.Crosscutting.Helper.HelperImage;
 
     public partial class RelatorioDanfeRetrato : Relatorio

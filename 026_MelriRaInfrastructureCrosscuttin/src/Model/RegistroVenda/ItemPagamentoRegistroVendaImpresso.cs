@@ -1,4 +1,4 @@
-namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
+namespace MelriRa.Infrastructure.Crosscutting.Model.RegistroVenda
 {
     /// <summary>
     /// One payment line on a printed sale receipt; the same class is both the data and its own
@@ -42,18 +42,25 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
             return this;
         }
 
+        public virtual ItemPagamentoRegistroVendaImpresso ComValorDigitado(decimal valorDigitado)
+        {
+            this.ValorDigitado = valorDigitado;
+            return this;
+        }
+
         /// <summary>
         /// Returns a new instance copied from the builder's current values, so later Com calls on
         /// the builder do not change what was built.
         /// </summary>
         public virtual ItemPagamentoRegistroVendaImpresso Build()
         {
-            return new ItemPagamentoRegistroVendaImpresso(Descricao,Valor);
+            return new ItemPagamentoRegistroVendaImpresso(Descricao,Valor) { ValorDigitado = ValorDigitado };
         }
 
         #endregion
 
         public virtual string Descricao { get; set; }
         public virtual decimal Valor { get; set; }
+        public virtual decimal ValorDigitado { get; set; }
     }
 }

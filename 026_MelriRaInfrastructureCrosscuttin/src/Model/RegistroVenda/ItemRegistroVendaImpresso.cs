@@ -1,4 +1,4 @@
-namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
+namespace MelriRa.Infrastructure.Crosscutting.Model.RegistroVenda
 {
     /// <summary>
     /// One product line on a printed sale receipt, doubling as its own fluent builder.
@@ -86,6 +86,30 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
             return this;
         }
 
+        public virtual ItemRegistroVendaImpresso ComBarras(string barras)
+        {
+            this.Barras = barras;
+            return this;
+        }
+
+        public virtual ItemRegistroVendaImpresso ComAcrescimo(decimal acrescimo)
+        {
+            this.Acrescimo = acrescimo;
+            return this;
+        }
+
+        public virtual ItemRegistroVendaImpresso ComTotalBruto(decimal totalBruto)
+        {
+            this.TotalBruto = totalBruto;
+            return this;
+        }
+
+        public virtual ItemRegistroVendaImpresso ComObservacao(string observacao)
+        {
+            this.Observacao = observacao;
+            return this;
+        }
+
         /// <summary>
         /// Cancelled lines keep their values, so whoever prints or sums the receipt must check this
         /// flag.
@@ -102,7 +126,8 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
         /// </summary>
         public virtual ItemRegistroVendaImpresso Build()
         {
-            return new ItemRegistroVendaImpresso(Numero,Codigo,Descricao,Quantidade, PrecoUnitario,Desconto,Total,Cancelado,UnidadeMedida);
+            return new ItemRegistroVendaImpresso(Numero,Codigo,Descricao,Quantidade, PrecoUnitario,Desconto,Total,Cancelado,UnidadeMedida)
+                { Barras = Barras, Acrescimo = Acrescimo, TotalBruto = TotalBruto, Observacao = Observacao };
         }
        
         #endregion
@@ -116,5 +141,9 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
         public virtual decimal Desconto { get; set; }
         public virtual decimal Total { get; set; }
         public virtual bool Cancelado { get; set; }
+        public virtual string Barras { get; set; }
+        public virtual decimal Acrescimo { get; set; }
+        public virtual decimal TotalBruto { get; set; }
+        public virtual string Observacao { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
+namespace MelriRa.Infrastructure.Crosscutting.Model.RegistroVenda
 {
     /// <summary>
     /// Full data for printing a sale receipt: shop, customer, lines, payments and totals, with its
@@ -152,6 +152,12 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
             return this;
         }
 
+        public virtual RegistroVendaImpresso ComTotalRecebido(decimal totalRecebido)
+        {
+            this.TotalRecebido = totalRecebido;
+            return this;
+        }
+
         public virtual RegistroVendaImpresso ComTroco(decimal troco)
         {
             this.Troco = troco;
@@ -200,7 +206,8 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
         /// </summary>
         public virtual RegistroVendaImpresso Build()
         {
-            return new RegistroVendaImpresso(Numero,Cancelado,NomeEmpresa,DocumentoEmpresa,DataEmissao,EnderecoEmpresa,TelefoneEmpresa,NomeCliente,DocumentoCliente,EnderecoCliente,TelefoneCliente,Desconto,Acrescimo,Total,Troco,Observacao,SubTotal,Itens,Pagamentos,Frete);
+            return new RegistroVendaImpresso(Numero,Cancelado,NomeEmpresa,DocumentoEmpresa,DataEmissao,EnderecoEmpresa,TelefoneEmpresa,NomeCliente,DocumentoCliente,EnderecoCliente,TelefoneCliente,Desconto,Acrescimo,Total,Troco,Observacao,SubTotal,Itens,Pagamentos,Frete)
+                { TotalRecebido = TotalRecebido, IsClienteConsumidor = IsClienteConsumidor };
         }
 
         #endregion
@@ -225,5 +232,10 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
         public virtual IEnumerable<ItemRegistroVendaImpresso> Itens { get; set; }
         public virtual IEnumerable<ItemPagamentoRegistroVendaImpresso> Pagamentos { get; set; }
         public virtual decimal Frete { get; set; }
+        public virtual decimal TotalRecebido { get; set; }
+        /// <summary>
+        /// A sale to the final consumer: its receipt prints no customer address.
+        /// </summary>
+        public virtual bool IsClienteConsumidor { get; set; }
     }
 }
