@@ -21,5 +21,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         MesDiaAno,
         Ano,
         MmAaaa
+        /// <summary>
+        /// The usual Brazilian date, dd/MM/yyyy, as DiaMesAno.
+        /// </summary>
+        Padrao
     }
 }

@@ -8,5 +8,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         HHmmss,
         SomenteHora,
         HHmm
+        HorasMinutos,
+        ComSegundos
     }
 }
