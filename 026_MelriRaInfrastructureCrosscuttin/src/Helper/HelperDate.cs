@@ -60,10 +60,5 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
 
             return DateTime.TryParse(texto, CultureInfo.InvariantCulture, DateTimeStyles.None, out data) ? data : DateTime.MinValue;
         }
-
-        /// <summary>
-        /// The date, or DateTime.MinValue when there is none.
-        /// </summary>
-        public static DateTime ToDateTimeOrMinValue(DateTime? data) => data ?? DateTime.MinValue;
     }
 }
