@@ -16,11 +16,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         Extenso,
         MesDiaAno,
         Ano,
-        AaaaMm
-        Extenso,
-        MesDiaAno,
-        Ano,
-        MmAaaa
+        AaaaMm,
         /// <summary>
         /// The usual Brazilian date, dd/MM/yyyy, as DiaMesAno.
         /// </summary>

@@ -7,7 +7,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
     {
         HHmmss,
         SomenteHora,
-        HHmm
+        HHmm,
         HorasMinutos,
         ComSegundos
     }

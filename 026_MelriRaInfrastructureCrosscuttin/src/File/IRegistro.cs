@@ -18,14 +18,5 @@ namespace MelriRa.Infrastructure.Crosscutting.File
         /// The lines that the record and the records it holds write, for the block's closing count.
         /// </summary>
         int Contador { get; }
-        /// The lines that the record and the records it holds write, for the block's closing count.
-        /// How many lines the record counts for in its file's totals, its children included.
-        /// </summary>
-        int Contador { get; }
-
-        /// <summary>
-        /// Marks whether the record's stored key still matches it; returns the record itself.
-        /// </summary>
-        IRegistro SetarChaveValida(bool valor);
     }
 }

@@ -42,8 +42,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                 case FormatoData.Ano:
                     return data.ToString("yyyy", CultureInfo.InvariantCulture);
-                case FormatoData.MmAaaa:
-                    return data.ToString("MMyyyy", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }
