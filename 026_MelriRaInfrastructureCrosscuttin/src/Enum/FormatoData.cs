@@ -12,9 +12,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         ddmmaa,
         DiaMesAnoSemBarraAbreviado,
         MMdd,
+        MmAaaa,
         Extenso,
         MesDiaAno,
         Ano,
-        MmAaaa
+        AaaaMm,
+        /// <summary>
+        /// The usual Brazilian date, dd/MM/yyyy, as DiaMesAno.
+        /// </summary>
+        Padrao
     }
 }

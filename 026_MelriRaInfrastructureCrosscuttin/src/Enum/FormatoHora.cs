@@ -7,6 +7,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
     {
         HHmmss,
         SomenteHora,
-        HHmm
+        HHmm,
+        HorasMinutos,
+        ComSegundos
     }
 }

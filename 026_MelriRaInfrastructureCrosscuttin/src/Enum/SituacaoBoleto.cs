@@ -1,24 +1,38 @@
+using MelriRa.Infrastructure.Crosscutting.Attribute;
+
 namespace MelriRa.Infrastructure.Crosscutting.Enum
 {
     /// <summary>
-    /// The situation of a bank slip at the bank.
+    /// Where a bank slip stands: issued, sent in a remittance file, registered by the bank, paid,
+    /// written off, or refused. The bank's return files move a slip between them.
     /// </summary>
     public enum SituacaoBoleto
     {
-        Liquidado = 0,
-        Pago = 1,
-        Registrado = 2,
-        BaixadoCartorio = 3,
-        PagamentoRecusado = 4,
-        Baixado = 5,
-        Pendente = 6,
-        RemessaBaixa = 7,
-        Remessa = 8,
-        todos = 9,
-        Todos = todos,
-        AguardandoPagamento = 10,
-        Emitido = 11,
-        ProcessandoBaixa = 12,
-        Processando = 13
+        [Descricao("Pendente")]
+        Pendente = 0,
+        [Descricao("Emitido")]
+        Emitido,
+        [Descricao("Remessa")]
+        Remessa,
+        [Descricao("Remessa de baixa")]
+        RemessaBaixa,
+        [Descricao("Processando")]
+        Processando,
+        [Descricao("Processando baixa")]
+        ProcessandoBaixa,
+        [Descricao("Registrado")]
+        Registrado,
+        [Descricao("Aguardando pagamento")]
+        AguardandoPagamento,
+        [Descricao("Pago")]
+        Pago,
+        [Descricao("Liquidado")]
+        Liquidado,
+        [Descricao("Baixado")]
+        Baixado,
+        [Descricao("Baixado em cartório")]
+        BaixadoCartorio,
+        [Descricao("Pagamento recusado")]
+        PagamentoRecusado
     }
 }

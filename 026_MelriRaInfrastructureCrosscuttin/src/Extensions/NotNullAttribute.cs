@@ -1,10 +1,13 @@
+using System;
+
 namespace MelriRa.Infrastructure.Crosscutting.Extensions
 {
     /// <summary>
-    /// Marks a return value or member that never holds null.
+    /// Declares that a method never returns null (written as [return: NotNull]); it is a note for
+    /// readers and analysers and checks nothing at run time.
     /// </summary>
-    public class NotNullAttribute : System.Attribute
+    [AttributeUsage(AttributeTargets.ReturnValue | AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class NotNullAttribute : System.Attribute
     {
-        // Metadata only: nothing reads it at run time.
     }
 }

@@ -42,18 +42,25 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.RegistroVenda
             return this;
         }
 
+        public virtual ItemPagamentoRegistroVendaImpresso ComValorDigitado(decimal valorDigitado)
+        {
+            this.ValorDigitado = valorDigitado;
+            return this;
+        }
+
         /// <summary>
         /// Returns a new instance copied from the builder's current values, so later Com calls on
         /// the builder do not change what was built.
         /// </summary>
         public virtual ItemPagamentoRegistroVendaImpresso Build()
         {
-            return new ItemPagamentoRegistroVendaImpresso(Descricao,Valor);
+            return new ItemPagamentoRegistroVendaImpresso(Descricao,Valor) { ValorDigitado = ValorDigitado };
         }
 
         #endregion
 
         public virtual string Descricao { get; set; }
         public virtual decimal Valor { get; set; }
+        public virtual decimal ValorDigitado { get; set; }
     }
 }
