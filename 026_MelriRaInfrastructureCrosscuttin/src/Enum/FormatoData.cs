@@ -20,6 +20,26 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         /// <summary>
         /// The usual Brazilian date, dd/MM/yyyy, as DiaMesAno.
         /// </summary>
-        Padrao
+        Padrao,
+        /// <summary>
+        /// Other names the callers give dd/MM/yyyy.
+        /// </summary>
+        Data = DiaMesAno,
+        Normal = DiaMesAno,
+        DataCompletaSemTempo = DiaMesAno,
+        DataCurtaDDMMYYYY = DiaMesAno,
+        /// <summary>
+        /// yyyy/MM/dd.
+        /// </summary>
+        AnoMesDia = Padrao + 1,
+        /// <summary>
+        /// dd/MM/yyyy HH:mm:ss.
+        /// </summary>
+        DataHora,
+        DataHoraCompleta = DataHora,
+        /// <summary>
+        /// dd/MM/yyyy HH:mm.
+        /// </summary>
+        DataHoraMinuto
     }
 }

@@ -9,6 +9,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         SomenteHora,
         HHmm,
         HorasMinutos,
-        ComSegundos
+        ComSegundos,
+        /// <summary>
+        /// Other names the callers give HH:mm:ss.
+        /// </summary>
+        Hora = ComSegundos,
+        Horas = ComSegundos
     }
 }

@@ -11,6 +11,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         Exportacao = 4,
         ExigibilidadeSuspendedaporImunidade = 5,
         ExigibilidadeSuspensaDecisaoJudicial = 6,
-        ExigibilidadeSuspensaProcessoAdministrativo = 7
+        ExigibilidadeSuspensaProcessoAdministrativo = 7,
+        ExigivelNaoJudiciariamente = Exigivel
     }
 }

@@ -10,6 +10,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         Apuracao3 = 5,
         Apuracao4 = 6,
         Apuracao5 = 7,
-        Apuracao6 = 8
+        Apuracao6 = 8,
+        ConsolidacaoRegistro1900 = 0,
+        Outros = 9
     }
 }

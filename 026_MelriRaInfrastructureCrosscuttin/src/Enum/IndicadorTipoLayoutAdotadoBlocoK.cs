@@ -7,6 +7,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
     {
         LeiauteSimplificado = 0,
         LeiauteCompleto = 1,
-        LeiauteRestritoSaldosEstoque = 2
+        LeiauteRestritoSaldosEstoque = 2,
+        LayoutIgualArquivoSPEDFiscal = 3
     }
 }

@@ -5,6 +5,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
     /// </summary>
     public enum NaturezaTributacaoIss
     {
-        Tributavel = 1
+        Tributavel = 1,
+        None = 0
     }
 }

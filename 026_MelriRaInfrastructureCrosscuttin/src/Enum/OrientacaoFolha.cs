@@ -6,6 +6,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
     public enum OrientacaoFolha
     {
         Retrato = 1,
-        Paisagem = 2
+        Paisagem = 2,
+        DocumentoAuxiliarCte = 0
     }
 }

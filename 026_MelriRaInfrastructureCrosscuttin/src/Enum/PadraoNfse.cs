@@ -17,6 +17,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         ItatibaIssDSF = 9,
         Maringa = 10,
         Padrao8 = 11,
-        Padrao101Betha = 12
+        Padrao101Betha = 12,
+        DIGIFRED = 13,
+        Zenrizo = 14,
+        Alfa_30 = 15
     }
 }

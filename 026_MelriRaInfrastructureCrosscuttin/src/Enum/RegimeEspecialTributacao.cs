@@ -11,6 +11,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         Autonomos = 3,
         MicroempresarioPequenoPorte = 4,
         MicroempresarioPequenoPorteMEI = 5,
-        SimplifiedTaxationScheme = 6
+        SimplifiedTaxationScheme = 6,
+        None = Nenhum
     }
 }

@@ -14,6 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         Inutilizado = 5,
         Complementar = 6,
         ComplementarExtemporaneo = 7,
-        RegimeEspecial = 8
+        RegimeEspecial = 8,
+        Transmitido = 9
     }
 }

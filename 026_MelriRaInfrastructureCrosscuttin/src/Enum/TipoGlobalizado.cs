@@ -6,6 +6,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
     public enum TipoGlobalizado
     {
         Nenhum = 0,
-        Globalizado = 1
+        Globalizado = 1,
+        NaoGlobalizado = Nenhum
     }
 }

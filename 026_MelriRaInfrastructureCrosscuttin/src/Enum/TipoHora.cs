@@ -9,6 +9,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         NoHorario = 1,
         NoFim = 2,
         NoInicio = 3,
-        NoIntervalo = 4
+        NoIntervalo = 4,
+        SemHorarioDefinido = SemHora
     }
 }

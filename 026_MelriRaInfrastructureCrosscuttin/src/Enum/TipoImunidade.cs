@@ -9,6 +9,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         ImunidadeIPI = 1,
         ImunidadeICMS = 2,
         ImunidadeISS = 3,
-        ImunidadeRendasServicosFuncoesDelegadasSenacSescCOFINS = 4
+        ImunidadeRendasServicosFuncoesDelegadasSenacSescCOFINS = 4,
+        Nenhum = NaoTemImunidade
     }
 }

@@ -392,6 +392,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         NfceEnt,
         Interna,
         TransferenciaEstoqueInterno,
-        VendaFinalizada
+        VendaFinalizada,
+        /// <summary>
+        /// The kinds an item of a movement names (ItemDto): each stands apart from the names above.
+        /// </summary>
+        Vendas,
+        Compras,
+        Devolucoes,
+        DocumentoNaoFiscal,
+        FormulariosCheques,
+        DocumentoVendas80Colunas,
+        DocumentosPOS,
+        PedidoSaida,
+        TransferenciaEntreUnidadeNegocio,
+        MovimentacaoEntreUnidadeMedidaProdutor
     }
 }

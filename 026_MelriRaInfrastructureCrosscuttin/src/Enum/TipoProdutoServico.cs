@@ -10,6 +10,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         Servico = 1,
         SERVICO = Servico,
         Combustivel = 2,
-        Medicamento = 3
+        Medicamento = 3,
+        Mercadoria = 4,
+        Produzido = 5,
+        Codigo = 6
     }
 }

@@ -9,6 +9,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         Expedidor = 1,
         Recebedor = 2,
         Destinatario = 3,
-        Outros = 4
+        Outros = 4,
+        /// <summary>
+        /// Other names the callers give the recipient and the other payer (toma4).
+        /// </summary>
+        DestinatarioDaNfe = Destinatario,
+        Tomador = Outros
     }
 }

@@ -13,6 +13,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         TributadaPrestadoFora = 6,
         MicroServico = 7,
         NaoTributavel = 8,
-        NaoIncidencia = 9
+        NaoIncidencia = 9,
+        ServicoPrestado = 10
     }
 }

@@ -156,6 +156,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         TributadoIssqn,
         Tributado_ICMS,
         Tributação_ICMS_F1_Reducao,
-        Tributação_ICMS_F2_Reducao
+        Tributação_ICMS_F2_Reducao,
+        /// <summary>
+        /// T and NaoTributado_N1 are other names of Aliquota and N1; TributacaoPorCst takes the taxation from the item's tax situation (CST).
+        /// </summary>
+        T = Aliquota,
+        NaoTributado_N1 = N1,
+        TributacaoPorCst
     }
 }

@@ -42,6 +42,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                 case FormatoData.Ano:
                     return data.ToString("yyyy", CultureInfo.InvariantCulture);
+                case FormatoData.AnoMesDia:
+                    return data.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+                case FormatoData.DataHora:
+                    return data.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+                case FormatoData.DataHoraMinuto:
+                    return data.ToString("dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }
@@ -63,5 +69,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// The date, or DateTime.MinValue when there is none.
         /// </summary>
         public static DateTime ToDateTimeOrMinValue(this DateTime? data) => data ?? DateTime.MinValue;
-    }
+    
+        /// <summary>
+        /// The minutes from the first date to the second (negative when the second is earlier).
+        /// </summary>
+        public static double QuantosMinutosEntreDatas(DateTime inicio, DateTime fim) => (fim - inicio).TotalMinutes;
+
+        /// <summary>
+        /// The whole days from the first date's day to the second's, the time of day left aside
+        /// (negative when the second is earlier).
+        /// </summary>
+        public static int QuantosDiasEntreDatas(DateTime inicio, DateTime fim) => (fim.Date - inicio.Date).Days;
+}
 }

@@ -31,5 +31,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         public static int ToInt(this System.Enum valor) => System.Convert.ToInt32(valor);
-    }
+    
+        /// <summary>
+        /// The short description (DescricaoCurta) given to the value; its name when it has none.
+        /// </summary>
+        public static string RetornarDescricaoCurta(this System.Enum valor) => valor.RetornarDescricaoPeloValor<DescricaoCurtaAttribute>();
+}
 }

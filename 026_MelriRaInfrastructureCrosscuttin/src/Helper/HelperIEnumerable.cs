@@ -29,5 +29,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             foreach (var item in itens)
                 colecao.Add(item);
         }
-    }
+    
+        /// <summary>
+        /// True when the sequence is null or has no items (a text is a sequence of characters).
+        /// </summary>
+        public static bool IsEmpty<T>(this IEnumerable<T> itens) => itens == null || !itens.Any();
+}
 }

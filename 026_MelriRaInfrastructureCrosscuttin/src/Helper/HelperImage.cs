@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
+using System.Windows.Media.Imaging;
 
 namespace MelriRa.Infrastructure.Crosscutting.Helper
 {
@@ -36,5 +37,22 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             using (var memory = new MemoryStream(bytes))
                 return new Bitmap(Image.FromStream(memory));
         }
-    }
+    
+        /// <summary>
+        /// The WPF image as a drawing image (through PNG); null for null.
+        /// </summary>
+        public static Image ToImage(this BitmapSource imagem)
+        {
+            if (imagem == null)
+                return null;
+
+            var encoder = new PngBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create(imagem));
+            using (var memory = new MemoryStream())
+            {
+                encoder.Save(memory);
+                return memory.ToArray().ToImage();
+            }
+        }
+}
 }

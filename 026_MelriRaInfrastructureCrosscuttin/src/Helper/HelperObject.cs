@@ -49,5 +49,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// The value as a whole number, read from its text; zero for null or no number.
         /// </summary>
         public static int ToInt(this object objeto) => objeto is int numero ? numero : objeto.ToStringOrEmpty().ToInt();
-    }
+    
+        /// <summary>
+        /// True when the object is not a T (null included).
+        /// </summary>
+        public static bool IsNot<T>(this object objeto) => !(objeto is T);
+
+        /// <summary>
+        /// True when the object is of its declared type itself, not of a class derived from it (such
+        /// as a DTO's Null class); false for null.
+        /// </summary>
+        public static bool IsExactlyObject<T>(this T objeto) => objeto != null && objeto.GetType() == typeof(T);
+}
 }

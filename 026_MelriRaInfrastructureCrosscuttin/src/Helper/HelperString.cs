@@ -456,5 +456,18 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         {
             return FormatarParaDecimal(texto == null || inicio >= texto.Length ? string.Empty : texto.Substring(inicio), casasDecimais);
         }
-    }
+    
+        /// <summary>
+        /// The text with its first letter in upper case ("janeiro" gives "Janeiro"); empty or null
+        /// as it came.
+        /// </summary>
+        public static string PrimeiraLetraMaiuscula(this string texto) =>
+            string.IsNullOrEmpty(texto) ? texto : char.ToUpper(texto[0], new CultureInfo("pt-BR")) + texto.Substring(1);
+
+        /// <summary>
+        /// The lines joined one per line with a blank line between them; empty for none.
+        /// </summary>
+        public static string LinhasParaTextoComEspacamento(this string[] linhas) =>
+            linhas == null ? string.Empty : string.Join(Environment.NewLine + Environment.NewLine, linhas);
+}
 }

@@ -21,6 +21,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Interfaces
         UranoMaximusETopmax = 3,
 
         [Descricao("Elgin")]
-        Elgin = 4
+        Elgin = 4,
+        Micheletti = 5
     }
 }

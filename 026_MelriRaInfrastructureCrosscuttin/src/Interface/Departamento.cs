@@ -8,5 +8,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Interfaces
         Unico = 0,
         [Descricao("De acordo com o subgrupo")]
         Subgrupo = 1,
+        Todos = 2
     }
 }

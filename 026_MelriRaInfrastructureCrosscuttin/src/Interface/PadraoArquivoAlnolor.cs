@@ -10,6 +10,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Interfaces
         [Descricao("MGV6")]
         Mgv6 = 0,
         [Descricao("MGV7")]
-        Mgv7 = 1
+        Mgv7 = 1,
+        P1 = 2
     }
 }

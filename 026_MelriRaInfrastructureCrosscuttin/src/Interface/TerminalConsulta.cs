@@ -12,5 +12,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Interfaces
 
         [Descricao("Sweda")]
         Sweda = 2,
+        MercadoEnvios = 3
     }
 }

@@ -29,6 +29,9 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types
         EmitidoCupomFiscalManualmente = 8,
         [Descricao("EMITIDOCFA")]
         [DescricaoCurta("Emitido Cupom fiscal automático")]
-        EmitidoCupomFiscalAutomatico = 9
+        EmitidoCupomFiscalAutomatico = 9,
+        AguardandoInicioAbastecimento = 4,
+        AbastecimentoCancelado = 5,
+        AbastecimentoNaoRealizado = 6
     }
 }

@@ -24,6 +24,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Typ
         Comodante = 4,
 
         [Descricao("Outros")]
-        Outros = 5
+        Outros = 5,
+        Nenhum = 0
     }
 }

@@ -27,6 +27,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Typ
         Comodato = 5,
 
         [Descricao("Outros")]
-        Outros = 6
+        Outros = 6,
+        NaoPreenchido = 0
     }
 }

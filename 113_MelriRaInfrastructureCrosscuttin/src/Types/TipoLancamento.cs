@@ -17,5 +17,6 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Typ
         DespesasCusteioInvestimentos = 2,
         [Descricao("Receita de produtos entregues no ano referente a adiantamento de recursos financeiros")]
         ReceitaProdutosEntreguesAnoReferenteAdiantamentoRecursosFinanceiros = 3,
+        Outros = 0
     }
 }

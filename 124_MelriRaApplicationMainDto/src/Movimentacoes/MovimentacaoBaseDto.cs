@@ -11,6 +11,7 @@ using MelriRa.Infrastructure.Crosscutting.Dto;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.FinalidadesEmissaoNFe;
+using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 using MelriRa.Infrastructure.Crosscutting;
 using System.Collections.Generic;
 using System.Collections;

@@ -10,5 +10,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Dto.Relatorios
         public virtual decimal ValorCalculado { get; set; }
         public virtual decimal ValorInformado { get; set; }
         public virtual string Observacao { get; set; } = string.Empty;
+
+        /// <summary>
+        /// What the operator informed over what the system calculated (negative when short).
+        /// </summary>
+        public virtual decimal Diferenca => ValorInformado - ValorCalculado;
     }
 }

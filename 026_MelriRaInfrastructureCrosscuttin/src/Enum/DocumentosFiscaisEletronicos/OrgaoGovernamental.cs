@@ -9,6 +9,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum.DocumentosFiscaisEletronicos
         Federal = 1,
         Estadual = 2,
         DistritoFederal = 3,
-        Municipal = 4
+        Municipal = 4,
+        Sefaz = 5
     }
 }

@@ -7,6 +7,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum.DocumentosFiscaisEletronicos
     {
         Nenhum = 0,
         Fornecimento = 1,
-        Compra = 2
+        Compra = 2,
+        Venda = 3,
+        NaoIdentificado = 4
     }
 }

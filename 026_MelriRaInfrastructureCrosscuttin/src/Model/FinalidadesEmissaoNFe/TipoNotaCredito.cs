@@ -9,6 +9,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.FinalidadesEmissaoNFe
         MultaJuros = 1,
         ApropriacaoCreditoPresumido = 2,
         Retorno = 3,
-        TransferenciaCreditoSucessao = 4
+        TransferenciaCreditoSucessao = 4,
+        Nenhum = NaoSeAplica
     }
 }

@@ -6,6 +6,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.FinalidadesEmissaoNFe
     public enum TipoNotaDebito
     {
         NaoSeAplica = 0,
-        VinculadaOperacaoCredito = 1
+        VinculadaOperacaoCredito = 1,
+        Nenhum = NaoSeAplica
     }
 }

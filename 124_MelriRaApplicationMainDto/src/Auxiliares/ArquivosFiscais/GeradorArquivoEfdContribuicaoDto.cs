@@ -25,10 +25,10 @@ namespace MelriRa.Application.Main.Dto.Auxiliares.ArquivosFiscais
         /// for it unless the enum declares -1.
         /// </summary>
         public virtual IndicadorDeSituacaoEspecial IndicadorDeSituacaoEspecial { get; set; } = (IndicadorDeSituacaoEspecial)(-1);
-        public virtual IndicadorDeIncidenciaTributaria IndicadorDeIncidenciaTributaria { get; set; } = IndicadorDeIncidenciaTributaria.MonofasicaRevendaCumulativa;
+        public virtual IndicadorDeIncidenciaTributaria IndicadorDeIncidenciaTributaria { get; set; } = IndicadorDeIncidenciaTributaria.ExclusivamenteNoRegimeCumulativo;
         public virtual IndicadorDeMetodoDeApropriacaoDeCreditos IndicadorDeMetodoDeApropriacaoDeCreditos { get; set; } = IndicadorDeMetodoDeApropriacaoDeCreditos.RateioProporcional;
-        public virtual IndicadorDoTipoDeContribuicao IndicadorDoTipoDeContribuicao { get; set; } = IndicadorDoTipoDeContribuicao.NaoCumulativaComIncidenciaCumulativa;
-        public virtual AtividadePreponderante AtividadePreponderante { get; set; } = AtividadePreponderante.OutrasAtividades;
+        public virtual IndicadorDoTipoDeContribuicao IndicadorDoTipoDeContribuicao { get; set; } = IndicadorDoTipoDeContribuicao.ExclusivamenteAliquotaBasica;
+        public virtual AtividadePreponderante AtividadePreponderante { get; set; } = AtividadePreponderante.Outros;
         /// <summary>
         /// This property has no initializer, so it defaults to the enum's zero value.
         /// </summary>

@@ -20,21 +20,21 @@ namespace MelriRa.Application.Main.Dto.Auxiliares.ArquivosFiscais
 
         public override DateTime DataFinal => DateTime.MinValue;
 
-        public override IndicadorDeSituacaoEspecial IndicadorDeSituacaoEspecial => IndicadorDeSituacaoEspecial.NaoHaSituacaoEspecial;
+        public override IndicadorDeSituacaoEspecial IndicadorDeSituacaoEspecial => IndicadorDeSituacaoEspecial.Nenhum;
 
-        public override Finalidade Finalidade => Finalidade.RemessaDoArquivoOriginal;
+        public override Finalidade Finalidade => Finalidade.ArquivoOriginal;
 
         public override string NumeroRecibo => string.Empty;
 
-        public override IndicadorDeIncidenciaTributaria IndicadorDeIncidenciaTributaria => IndicadorDeIncidenciaTributaria.RegimeNaoCumulativo;
+        public override IndicadorDeIncidenciaTributaria IndicadorDeIncidenciaTributaria => IndicadorDeIncidenciaTributaria.ExclusivamenteNoRegimeNaoCumulativo;
 
-        public override IndicadorDeMetodoDeApropriacaoDeCreditos IndicadorDeMetodoDeApropriacaoDeCreditos => IndicadorDeMetodoDeApropriacaoDeCreditos.MetodoDeApropriacaoDeCreditosDirecionais;
+        public override IndicadorDeMetodoDeApropriacaoDeCreditos IndicadorDeMetodoDeApropriacaoDeCreditos => IndicadorDeMetodoDeApropriacaoDeCreditos.Direta;
 
-        public override IndicadorDoTipoDeContribuicao IndicadorDoTipoDeContribuicao => IndicadorDoTipoDeContribuicao.OperacoesComAliquotaDiferenciada;
+        public override IndicadorDoTipoDeContribuicao IndicadorDoTipoDeContribuicao => IndicadorDoTipoDeContribuicao.AliquotasEspecificas;
 
         public override AtividadePreponderante AtividadePreponderante => AtividadePreponderante.AtividadeImobiliaria;
 
-        public override IndicadorNaturezaPessoaJuridica IndicadorNaturezaPessoaJuridica => IndicadorNaturezaPessoaJuridica.PessoaJuridicaEmGeral;
+        public override IndicadorNaturezaPessoaJuridica IndicadorNaturezaPessoaJuridica => IndicadorNaturezaPessoaJuridica.PessoaJuridicaEmGeralNaoParticipanteDeSCPComoSociaOstensiva;
 
         public override bool ContribuinteDoIpi => false;
 

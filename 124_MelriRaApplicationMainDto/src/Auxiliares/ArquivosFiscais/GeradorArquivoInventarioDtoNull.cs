@@ -19,7 +19,7 @@ namespace MelriRa.Application.Main.Dto.Auxiliares.ArquivosFiscais
         /// <summary>
         /// The default model is _1, and only active products are shown.
         /// </summary>
-        public virtual Modelo Modelo => Modelo._1;
+        public virtual Modelo Modelo => Modelo.P7;
         public virtual int CodigoEmpresaSistemaContabilidade { get => 0; }
         public virtual int NumeroLivro { get => 0; }
         public virtual int NumeroFolha { get => 0; }

@@ -19,7 +19,7 @@ namespace MelriRa.Application.Main.Dto.Auxiliares.ArquivosFiscais
         public virtual IndicadorSituacaoInicioPeriodo IndicadorSituacaoInicioPeriodo { get; set; }
         public virtual IndicadorSituacaoEspecialOutrosEventos IndicadorSituacaoEspecialOutrosEventos { get; set; }
         public virtual DateTime DataSituacaoEspecial { get; set; } = DateTime.MinValue;
-        public virtual FormaApuracao FormaApuracao { get; set; } = FormaApuracao.Caixa;
+        public virtual FormaApuracao FormaApuracao { get; set; } = FormaApuracao.LivroCaixa;
     }
 
     /// <summary>
@@ -34,9 +34,9 @@ namespace MelriRa.Application.Main.Dto.Auxiliares.ArquivosFiscais
         /// <summary>
         /// SemMovimento is the fixed default for the start-of-period situation.
         /// </summary>
-        public override IndicadorSituacaoInicioPeriodo IndicadorSituacaoInicioPeriodo { get => IndicadorSituacaoInicioPeriodo.SemMovimento; }
-        public override IndicadorSituacaoEspecialOutrosEventos IndicadorSituacaoEspecialOutrosEventos { get => IndicadorSituacaoEspecialOutrosEventos.SemMovimento; }
+        public override IndicadorSituacaoInicioPeriodo IndicadorSituacaoInicioPeriodo { get => IndicadorSituacaoInicioPeriodo.RegularInicioPrimeiroDiaAno; }
+        public override IndicadorSituacaoEspecialOutrosEventos IndicadorSituacaoEspecialOutrosEventos { get => IndicadorSituacaoEspecialOutrosEventos.Normal; }
         public override DateTime DataSituacaoEspecial { get => DateTime.MinValue; }
-        public override FormaApuracao FormaApuracao { get => FormaApuracao.Caixa; }
+        public override FormaApuracao FormaApuracao { get => FormaApuracao.LivroCaixa; }
     }
 }

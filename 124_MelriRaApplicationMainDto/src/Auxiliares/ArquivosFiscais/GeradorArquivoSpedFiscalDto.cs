@@ -13,7 +13,7 @@ namespace MelriRa.Application.Main.Dto.Auxiliares.ArquivosFiscais
     public class GeradorArquivoSpedFiscalDto
     {
         public virtual string Id { get; set; } = string.Empty;
-        public virtual VersaoSpedFiscal VersaoSpedFiscal { get; set; } = VersaoSpedFiscal.v010;
+        public virtual VersaoSpedFiscal VersaoSpedFiscal { get; set; } = VersaoSpedFiscal.Versao010;
         /// <summary>
         /// Unlike the Sintegra settings, every date here starts at MinValue, so an unset period or
         /// inventory date is the MinValue sentinel rather than today.
@@ -27,7 +27,7 @@ namespace MelriRa.Application.Main.Dto.Auxiliares.ArquivosFiscais
         /// </summary>
         public virtual FinalidadeSpedFiscal FinalidadeArquivoSpedFiscal { get;set;}
         public virtual ModalidadeSpedFiscal ModalidadeSpedFiscal { get; set; } = ModalidadeSpedFiscal.Comercio;
-        public virtual AtividadePreponderanteSpedFiscal AtividadeSpedFiscal { get; set; } = AtividadePreponderanteSpedFiscal.IndustriaComercio;
+        public virtual AtividadePreponderanteSpedFiscal AtividadeSpedFiscal { get; set; } = AtividadePreponderanteSpedFiscal.IndustrialOuEquiparadoAIndustria;
         public virtual string ContabilistaReferencia { get; set; } = string.Empty;
         public virtual PerfilSpedFiscal PerfilArquivoSpedFiscal { get; set; }
         public virtual bool EscriturarBlocoC { get; set; } = false;

@@ -53,7 +53,7 @@ namespace MelriRa.Application.Main.Dto.Auxiliares.ArquivosFiscais
         public override String CodigoAjustaSubApuracaoCreditoRegistro1921 { get { return String.Empty; } }
         public override String CodigoAjustaSubApuracaoDebitoRegistro1921 { get { return String.Empty; } }
         public override ClassificacaoContribuintesIPISpedFiscal ClassificacaoContribuintesIPISpedFiscal { get { return ClassificacaoContribuintesIPISpedFiscal.Outros; } }
-        public override IndicadorTipoLayoutAdotadoBlocoK IndicadorTipoLayoutAdotadoBlocoK { get { return IndicadorTipoLayoutAdotadoBlocoK.LayoutCompleto; } }
+        public override IndicadorTipoLayoutAdotadoBlocoK IndicadorTipoLayoutAdotadoBlocoK { get { return IndicadorTipoLayoutAdotadoBlocoK.LeiauteCompleto; } }
         public override Decimal ValorSaldoCredorAnterior { get { return 0.00M; } }
         public override Boolean EscriturarMudancaDeFormaDeTributacaoDaMercadoriaSomenteSituacaoTributaria { get { return false; }}
         public override Boolean EscriturarMudancaDeFormaDeTributacaoDaMercadoriaSomenteTributado { get { return false; }}

@@ -4,6 +4,7 @@ using System.Linq;
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using Helper = MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Application.Main.Dto.Auxiliares.Restaurantes
 {

@@ -1,3 +1,4 @@
+using MelriRa.Infrastructure.Crosscutting.Validation;
 using NullGuard;
 
 namespace MelriRa.Application.Main.Dto.Cadastros.Cardapios

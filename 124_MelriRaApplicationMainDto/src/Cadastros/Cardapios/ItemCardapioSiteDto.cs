@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MelriRa.Infrastructure.Crosscutting.Validation;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using NullGuard;
 

@@ -27,7 +27,7 @@ namespace MelriRa.Application.Main.Dto.Cadastros.InformacoesNutricionais
         /// Starts as Unidade rather than the enum's default value, so a new record has this
         /// household measure unless one is set.
         /// </summary>
-        public virtual MedidaCaseira MedidaCaseira { get; set; } = MedidaCaseira.Unidade;
+        public virtual MedidaCaseira MedidaCaseira { get; set; } = MedidaCaseira.Unidades;
         public virtual int ValorEnergetico { get; set; }
         public virtual decimal Carboidratos { get; set; }
         public virtual decimal Proteinas { get; set; }
@@ -71,10 +71,10 @@ namespace MelriRa.Application.Main.Dto.Cadastros.InformacoesNutricionais
         /// <summary>
         /// The blank record still reports grams as its portion unit, not an unset value.
         /// </summary>
-        public override UnidadePorcao UnidadePorcao { get => UnidadePorcao.G; }
+        public override UnidadePorcao UnidadePorcao { get => UnidadePorcao.Gramas; }
         public override int ParteInteiraMedidaCaseira { get => 0; }
-        public override ParteDecimalMedidaCaseira ParteDecimalMedidaCaseira { get => ParteDecimalMedidaCaseira.Nenhuma; }
-        public override MedidaCaseira MedidaCaseira { get => MedidaCaseira.Unidade; }
+        public override ParteDecimalMedidaCaseira ParteDecimalMedidaCaseira { get => ParteDecimalMedidaCaseira.Zero; }
+        public override MedidaCaseira MedidaCaseira { get => MedidaCaseira.Unidades; }
         public override int ValorEnergetico { get => 0; }
         public override decimal Carboidratos { get => decimal.Zero; }
         public override decimal Proteinas { get => decimal.Zero; }

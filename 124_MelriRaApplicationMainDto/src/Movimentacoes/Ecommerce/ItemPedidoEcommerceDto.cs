@@ -15,5 +15,10 @@ namespace MelriRa.Application.Main.Dto.Movimentacoes.Ecommerce
         public virtual string Descricao { get; set; } = string.Empty;
         public virtual string GradeLinhaReferencia { get; set; } = string.Empty;
         public virtual string GradeColunaReferencia { get; set; } = string.Empty;
+
+        /// <summary>
+        /// The item's total: quantity times price.
+        /// </summary>
+        public virtual decimal Total => Quantidade * Preco;
     }
 }

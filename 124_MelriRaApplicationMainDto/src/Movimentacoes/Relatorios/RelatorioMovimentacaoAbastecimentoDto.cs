@@ -9,7 +9,7 @@ namespace MelriRa.Application.Main.Dto.Movimentacoes.Relatorios
         /// <summary>
         /// A null-object default keeps Abastecimento non-null, even before it is assigned.
         /// </summary>
-        public AbastecimentoDto Abastecimento { get; set; } = new AbastecimentoDtoNull();
+        public Movimentacoes.AbastecimentoDto Abastecimento { get; set; } = new AbastecimentoDtoNull();
         public IEnumerable<MovimentacaoAbastecimentoDto> Movimentacoes { get; set; } = Enumerable.Empty<MovimentacaoAbastecimentoDto>();
         public string Status { get; set; } = string.Empty;
     }

@@ -11,6 +11,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.Municipios
     {
         public virtual int CodigoIbge { get; set; }
         public virtual string Nome { get; set; } = string.Empty;
-        public virtual UFDto Uf { get; set; } = new UFDtoNull();
+        public virtual UFDto UF { get; set; } = new UFDtoNull();
     }
 }
