@@ -1,4 +1,5 @@
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
+using MelriRa.Domain.Main.AggregatesMongoDb.MovimentacoesAgg;
 using MelriRa.Infrastructure.Data.Core;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories

@@ -1,0 +1,12 @@
+using MelriRa.Domain.Main.AggregatesMongoDb.MovimentacoesAgg;
+using MelriRa.Infrastructure.Data.Core.Interfaces;
+
+namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
+{
+    /// <summary>
+    /// Read repository of the stored XML of the movements.
+    /// </summary>
+    public interface IXmlMovimentacaoRepositoryRead : IRepositoryRead<XmlMovimentacao>
+    {
+    }
+}
