@@ -11,6 +11,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         AaaaMmDd,
         ddmmaa,
         DiaMesAnoSemBarraAbreviado,
-        MMdd
+        MMdd,
+        MmAaaa,
+        Extenso,
+        MesDiaAno,
+        Ano,
+        AaaaMm,
+        /// <summary>
+        /// The usual Brazilian date, dd/MM/yyyy, as DiaMesAno.
+        /// </summary>
+        Padrao
     }
 }

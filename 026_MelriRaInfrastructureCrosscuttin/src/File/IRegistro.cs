@@ -8,5 +8,15 @@ namespace MelriRa.Infrastructure.Crosscutting.File
         string REG { get; }
 
         string Layout();
+
+        /// <summary>
+        /// Marks whether the record's stored key still matches it; returns the record itself.
+        /// </summary>
+        IRegistro SetarChaveValida(bool valor);
+
+        /// <summary>
+        /// The lines that the record and the records it holds write, for the block's closing count.
+        /// </summary>
+        int Contador { get; }
     }
 }

@@ -21,19 +21,47 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 case FormatoData.yyyy_MM_dd:
                     return data.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 case FormatoData.DiaMesAno:
+                case FormatoData.Padrao:
                     return data.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
                 case FormatoData.DdMmAaaa:
                     return data.ToString("ddMMyyyy", CultureInfo.InvariantCulture);
                 case FormatoData.AaaaMmDd:
                     return data.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+                case FormatoData.AaaaMm:
+                    return data.ToString("yyyyMM", CultureInfo.InvariantCulture);
                 case FormatoData.ddmmaa:
                 case FormatoData.DiaMesAnoSemBarraAbreviado:
                     return data.ToString("ddMMyy", CultureInfo.InvariantCulture);
+                case FormatoData.Extenso:
+                    return data.ToString("dd 'de' MMMM 'de' yyyy", new CultureInfo("pt-BR"));
                 case FormatoData.MMdd:
                     return data.ToString("MMdd", CultureInfo.InvariantCulture);
+                case FormatoData.MmAaaa:
+                    return data.ToString("MMyyyy", CultureInfo.InvariantCulture);
+                case FormatoData.MesDiaAno:
+                    return data.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+                case FormatoData.Ano:
+                    return data.ToString("yyyy", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }
         }
+
+        /// <summary>
+        /// The date written in the text, read as dd/MM/yyyy (with or without the time) or in ISO
+        /// order; DateTime.MinValue when it holds none.
+        /// </summary>
+        public static DateTime TryToDateTime(string texto)
+        {
+            if (DateTime.TryParse(texto, new CultureInfo("pt-BR"), DateTimeStyles.None, out var data))
+                return data;
+
+            return DateTime.TryParse(texto, CultureInfo.InvariantCulture, DateTimeStyles.None, out data) ? data : DateTime.MinValue;
+        }
+
+        /// <summary>
+        /// The date, or DateTime.MinValue when there is none.
+        /// </summary>
+        public static DateTime ToDateTimeOrMinValue(this DateTime? data) => data ?? DateTime.MinValue;
     }
 }

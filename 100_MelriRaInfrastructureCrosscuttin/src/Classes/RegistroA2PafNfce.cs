@@ -4,7 +4,7 @@ using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using static MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
+using MelriRa.Infrastructure.Crosscutting.Enum.ArquivoTipo;
 
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
@@ -39,7 +39,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             Cancelamento = cancelamento;
         }
 
-        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Informacao;
+        public override TipoDeOcorrencia Ocorrencia => TipoDeOcorrencia.Opcional;
 
         public override string REG => "A2";
         public DateTime Data { get; set; }

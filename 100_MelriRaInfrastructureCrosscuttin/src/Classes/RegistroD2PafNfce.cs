@@ -1,5 +1,4 @@
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Extensions;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
@@ -16,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     /// The short D2 form for electronic consumer invoices: the same REG as the full D2, but without
     /// the device fields. Instances come only from Criar and the Com… chain.
     /// </summary>
-    public class RegistroD2PafNfce : Registro, IRegistroD2, IRegistroPafNfce
+    public class RegistroD2PafNfce : Registro, IRegistroD2, IRegistro
     {
 
         private RegistroD2PafNfce()
@@ -54,7 +53,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         {
             get
             {
-                return ArquivoTipo.TipoDeOcorrencia.Inclusao;
+                return ArquivoTipo.TipoDeOcorrencia.Opcional;
             }
         }
 
@@ -75,7 +74,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             return Formatos.FormatarAlfanumericoPafEcf(REG, 2, false) +
                 Formatos.FormatarNumericoPafEcf(CNPJ, 14) +
                 Formatos.FormatarAlfanumericoPafEcf(NumeroDoDav, 13) +
-                HelperDate.FormatarData(DataDoDav, FormatoData.DDMMYYYY) +
+                HelperDate.FormatarData(DataDoDav, FormatoData.DdMmAaaa) +
                 Formatos.FormatarAlfanumericoPafEcf(HelperEnum.RetornarDescricaoPeloValor<DescricaoPafEcfAttribute>(Tipo), 30, false) +
                 Formatos.FormatarNumericoPafEcf(ValorTotalDoDav, 8, 2, false) +
                 Formatos.FormatarAlfanumericoPafEcf(NomeDoAdquirente, 40, false) +

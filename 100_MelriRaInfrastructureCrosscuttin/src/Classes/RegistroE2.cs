@@ -1,5 +1,6 @@
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
+    using MelriRa.Infrastructure.Crosscutting.File;
     using Attribute;
     using Enum;
     using Helper;
@@ -36,7 +37,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             this.QuantidadeEmEstoque = quantidadeEmEstoque;
             // The measure is derived once from the quantity here. If QuantidadeEmEstoque is set
             // later, the measure is not recalculated. Zero counts as positive.
-            this.MensuracaoDoEstoque = quantidadeEmEstoque < decimal.Zero ? MensuracaoDoEstoque.NEGATIVA : MensuracaoDoEstoque.POSITIVA;
+            this.MensuracaoDoEstoque = quantidadeEmEstoque < decimal.Zero ? MensuracaoDoEstoque.Negativo : MensuracaoDoEstoque.Positivo;
         }
 
         /// <summary>
@@ -52,7 +53,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// </summary>
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.IncluirEstruturaEmArquivo; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>
@@ -123,7 +124,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// Obtem Registro
         /// </summary>
         /// <returns>Inventário</returns>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return this;
         }

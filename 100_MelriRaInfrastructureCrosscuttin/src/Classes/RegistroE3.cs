@@ -1,5 +1,6 @@
 namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 {
+    using MelriRa.Infrastructure.Crosscutting.File;
     using Enum;
     using Helper;
     using Interfaces;
@@ -47,7 +48,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
             // Unlike the other records here, this one is marked as not alterable.
-            get { return ArquivoTipo.TipoDeOcorrencia.NaoAlteravel; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>
@@ -94,15 +95,15 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 + Types.Formatos.FormatarAlfanumericoPafEcf(TipoDeEcf, 7, false)
                 + Types.Formatos.FormatarAlfanumericoPafEcf(MarcaDoEcf, 20, false)
                 + Types.Formatos.Evidenciar(Types.Formatos.FormatarAlfanumericoPafEcf(ModeloDoEcf, 20, false), ChaveValida)
-                + Helper.HelperDate.FormatarData(DataHoraDoEstoque, FormatoData.YYYYMMDD)
-                + HelperTime.FormatarHora(DataHoraDoEstoque, FormatoHora.HHMMSS);
+                + Helper.HelperDate.FormatarData(DataHoraDoEstoque, FormatoData.AaaaMmDd)
+                + HelperTime.FormatarHora(DataHoraDoEstoque, FormatoHora.HHmmss);
         }
 
         /// <summary>
         /// Esse Registro Não Possui Esta Referência.
         /// </summary>
         /// <returns>Null - Esse Registro Não Possui Esta Referência</returns>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             // This record has no PAF-NFC-e counterpart, so callers get null here and must handle
             // it.

@@ -24,7 +24,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// </summary>
         public override ArquivoTipo.TipoDeOcorrencia Ocorrencia
         {
-            get { return ArquivoTipo.TipoDeOcorrencia.IncluirEstruturaEmArquivo; }
+            get { return ArquivoTipo.TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                     + Types.Formatos.FormatarNumericoPafEcf(COO, 9)
                     + Types.Formatos.FormatarNumericoPafEcf(CCF, 9)
                     + Types.Formatos.FormatarNumericoPafEcf(ValorTroco, 13, 2, false)
-                    + Helper.HelperDate.FormatarData(DataDoTroco, FormatoData.YYYYMMDD)
+                    + Helper.HelperDate.FormatarData(DataDoTroco, FormatoData.AaaaMmDd)
                     + Types.Formatos.FormatarNumericoPafEcf(CPFDoAdquirenteDoTitulo, 14)
                     + Types.Formatos.FormatarNumericoPafEcf(NumeroDoTituloDeCapitalizacaoAdquirido, 7)
                     + Types.Formatos.FormatarNumericoPafEcf(CnpjDaEntidadeRecebedoraDaDoacao, 14);

@@ -14,7 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     /// </summary>
     public abstract class RegistroIdentificacaoPafEcfBase : Registro, IRegistroIdentificacaoPafEcfBase
     {
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia { get { return ArquivoTipo.TipoDeOcorrencia.Normal; } }
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia { get { return ArquivoTipo.TipoDeOcorrencia.Obrigatorio; } }
 
         public string LaudoDoPafEcf { get; set; }
 

@@ -12,7 +12,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     /// </summary>
     public abstract class RegistroIdentificacaoPessoaBase : Registro
     {
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia { get { return ArquivoTipo.TipoDeOcorrencia.Normal; } }
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia { get { return ArquivoTipo.TipoDeOcorrencia.Obrigatorio; } }
 
         protected RegistroIdentificacaoPessoaBase() : base() {}
 

@@ -14,7 +14,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     /// different field order: after the net total come the emission type, access key, number,
     /// series and buyer document. It has no cancellation, order or buyer name fields.
     /// </summary>
-    public class RegistroJ1PafNfce : Registro, IRegistroJ1, IRegistroPafNfce
+    public class RegistroJ1PafNfce : Registro, IRegistroJ1, IRegistro
     {
         #region Construtores
         private RegistroJ1PafNfce() : base() { }
@@ -46,7 +46,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             get {  return TipoDocumentoRegistroJ.NotaFiscalConsumidorEletronica; }
         }
 
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia { get { return ArquivoTipo.TipoDeOcorrencia.CupomFiscal; } }
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia { get { return ArquivoTipo.TipoDeOcorrencia.Opcional; } }
 
         public override string REG
         {
@@ -100,7 +100,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // field order in step with the layout expected for this variant.
             return Formatos.FormatarAlfanumericoPafEcf(REG, 2)
                                     + Formatos.FormatarNumericoPafEcf(CNPJ, 14)
-                                    + DataEmissao.FormatarData(Enum.FormatoData.yyyyMMdd)
+                                    + DataEmissao.FormatarData(Enum.FormatoData.AaaaMmDd)
                                     + Formatos.FormatarNumericoPafEcf(Subtotal, 14, 2)
                                     + Formatos.FormatarNumericoPafEcf(DescontoSubtotal, 13, 2)
                                     + Formatos.FormatarAlfanumericoPafEcf(IndicadorTipoDescontoSubtotal.RetornarDescricaoPeloValor<Attribute.DescricaoAttribute>(), 1)

@@ -1,3 +1,4 @@
+using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Enum;
@@ -60,14 +61,14 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             // Every tax kind starts from the code in its SiglaPaf attribute; only taxed and
             // substitution items get more added to it.
             TotalizadorParcial = tributacao.RetornarDescricaoPeloValor<SiglaPafAttribute>();
-            if (tributacao == Tributacao.Tributada || tributacao == Tributacao.Substituicao)
+            if (tributacao == Tributacao.Aliquota || tributacao == Tributacao.SubstituicaoTributaria)
             {
                 // Taxed and substitution items get a two-digit ECF rate index in front and the
                 // rate digits after the code. Index 1, code T and rate 18 give "01T" plus the
                 // digits of "18.00", so "01T1800".
                 TotalizadorParcial = $"{indiceAliquotaEcf:00}{TotalizadorParcial}" + string.Format("{0:00.00}", aliquota).ApenasNumeros();
             }
-            IndicadorDeCancelamento = cancelado ? IndicadorDeCancelamento.Cancelado : IndicadorDeCancelamento.Normal;
+            IndicadorDeCancelamento = cancelado ? IndicadorDeCancelamento.Sim : IndicadorDeCancelamento.Nao;
             // The cancelled quantity and the two cancelled values always start at zero, even when
             // the item is flagged cancelled. Callers must set them afterwards.
             QuantidadeCancelada = 0;
@@ -82,7 +83,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         }
 
         public override string REG => "R05";
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Comercio;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Opcional;
         public string NumeroDeFabricacao { get; set; }
         public string MfAdicional { get; set; }
         public string ModeloDoEcf { get; set; }
@@ -146,7 +147,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// No matching consumer invoice record exists for this line, so this always returns null.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return null;
         }

@@ -1,3 +1,4 @@
+using MelriRa.Infrastructure.Crosscutting.File;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
@@ -14,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
     public class RegistroR06 : Registro, IRegistroR06
     {
         public override string REG => "R06";
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Comercio;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Opcional;
         public string NumeroDeFabricacao { get; set; }
         public string MfAdicional { get; set; }
         public string ModeloDoEcf { get; set; }
@@ -44,8 +45,8 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
                 Formatos.FormatarNumericoPafEcf(GRG, 6) +
                 Formatos.FormatarNumericoPafEcf(CDC, 4) +
                 Formatos.FormatarAlfanumericoPafEcf(Denominacao.RetornarDescricao(), 2, false) +
-                HelperDate.FormatarData(DataHoraFinalDeEmissao, FormatoData.SemMascara) +
-                HelperTime.FormatarHora(DataHoraFinalDeEmissao, FormatoHora.SemMascara);
+                HelperDate.FormatarData(DataHoraFinalDeEmissao, FormatoData.AaaaMmDd) +
+                HelperTime.FormatarHora(DataHoraFinalDeEmissao, FormatoHora.HHmmss);
         }
 
         /// <summary>
@@ -60,7 +61,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// <summary>
         /// R06 has no consumer invoice counterpart, so this always returns null.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return null;
         }

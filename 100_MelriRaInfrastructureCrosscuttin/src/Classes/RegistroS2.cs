@@ -1,3 +1,4 @@
+using MelriRa.Infrastructure.Crosscutting.File;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
@@ -37,7 +38,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             NumeroMesaContaCliente = numeroMesaContaCliente;
         }
         public override string REG => "S2";
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Comercio;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Opcional;
         public string CNPJ { get; set; }
         public System.DateTime DataHoraDeAbertura { get; set; }
         public decimal ValorTotal { get; set; }
@@ -50,8 +51,8 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             return
                 Formatos.FormatarAlfanumericoPafEcf(REG, 2, false) +
                 Formatos.FormatarNumericoPafEcf(CNPJ, 14) +
-                HelperDate.FormatarData(DataHoraDeAbertura, FormatoData.SemMascara) +
-                HelperTime.FormatarHora(DataHoraDeAbertura, FormatoHora.SemMascara) +
+                HelperDate.FormatarData(DataHoraDeAbertura, FormatoData.AaaaMmDd) +
+                HelperTime.FormatarHora(DataHoraDeAbertura, FormatoHora.HHmmss) +
                 Formatos.Evidenciar(Formatos.FormatarAlfanumericoPafEcf(NumeroMesaContaCliente.ToString(), 13, false), ChaveValida) +
                 Formatos.FormatarNumericoPafEcf(ValorTotal, 13, 2, false) +
                 Formatos.FormatarAlfanumericoPafEcf(
@@ -115,7 +116,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
         /// The electronic invoice version carries the same values but has no field for the issuing
         /// ECF's serial number.
         /// </summary>
-        public IRegistroPafNfce ObterRegistroPafNfce()
+        public IRegistro ObterRegistroPafNfce()
         {
             return 
                 RegistroS2PafNfce

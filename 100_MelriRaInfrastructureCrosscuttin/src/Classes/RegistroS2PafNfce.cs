@@ -28,7 +28,7 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
 
         public override string REG => "S2";
 
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Comercio;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Opcional;
 
         public string CNPJ { get; set; }
 
@@ -47,8 +47,8 @@ namespace MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes
             return
                 Formatos.FormatarAlfanumericoPafEcf(REG, 2, false) +
                 Formatos.FormatarNumericoPafEcf(CNPJ, 14) +
-                HelperDate.FormatarData(DataHoraDeAbertura, FormatoData.SemMascara) +
-                HelperTime.FormatarHora(DataHoraDeAbertura, FormatoHora.SemMascara) +
+                HelperDate.FormatarData(DataHoraDeAbertura, FormatoData.AaaaMmDd) +
+                HelperTime.FormatarHora(DataHoraDeAbertura, FormatoHora.HHmmss) +
                 Formatos.Evidenciar(Formatos.FormatarAlfanumericoPafEcf(NumeroMesaContaCliente.ToString(), 13, false), ChaveValida) +
                 Formatos.FormatarNumericoPafEcf(ValorTotal, 13, 2, false) +
                 Formatos.FormatarAlfanumericoPafEcf(
