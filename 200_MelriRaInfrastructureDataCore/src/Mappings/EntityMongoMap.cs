@@ -12,7 +12,7 @@ namespace MelriRa.Infrastructure.Data.Core.Mappings
 {
     /// <summary>
     /// Prepares the MongoDB base for the program's entities: class maps and conventions, the
-    /// collections named by CollectionName and the indexes asked for with Index.
+    /// collections named by CollectionName and the indexes asked for with Index, UniqueProperty and CompoundIndex.
     /// </summary>
     public abstract class EntityMongoMap
     {
@@ -78,6 +78,21 @@ namespace MelriRa.Infrastructure.Data.Core.Mappings
                 foreach (var campo in campos)
                     colecao.Indexes.CreateOne(new CreateIndexModel<BsonDocument>(Builders<BsonDocument>.IndexKeys.Ascending(campo),
                         new CreateIndexOptions { Background = true }));
+
+                var unicos = tipo.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                    .SelectMany(p => p.GetCustomAttributes(typeof(UniquePropertyAttribute), true).OfType<UniquePropertyAttribute>())
+                    .Concat(tipo.GetCustomAttributes(typeof(UniquePropertyAttribute), true).OfType<UniquePropertyAttribute>())
+                    .Select(a => a.Campo)
+                    .Distinct();
+
+                foreach (var campo in unicos)
+                    colecao.Indexes.CreateOne(new CreateIndexModel<BsonDocument>(Builders<BsonDocument>.IndexKeys.Ascending(campo),
+                        new CreateIndexOptions { Background = true, Unique = true }));
+
+                foreach (var composto in tipo.GetCustomAttributes(typeof(CompoundIndexAttribute), true).OfType<CompoundIndexAttribute>())
+                    colecao.Indexes.CreateOne(new CreateIndexModel<BsonDocument>(
+                        Builders<BsonDocument>.IndexKeys.Combine(composto.Campos.Select(c => Builders<BsonDocument>.IndexKeys.Ascending(c))),
+                        new CreateIndexOptions { Background = true, Unique = composto.Unique, Name = composto.Nome }));
             }
         }
     }
