@@ -1,19 +1,5 @@
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas
 {
-    /// <summary>
-    /// Each setting pairs a stored value with the label passed to the base type; the parameterless
-    /// constructors let the settings be created without a value.
-    /// </summary>
-    public class AccessKeyShipay : Tipos.Texto
-    {
-        public AccessKeyShipay(string valor) : base(valor, "Access Key")
-        {
-        }
-
-        public AccessKeyShipay() : base()
-        {
-        }
-    }
     public class CodigoRestauranteIfood : Tipos.Texto
     {
         public CodigoRestauranteIfood(string valor) : base(valor, "Código do restaurante no iFood (Merchant ID)")
@@ -31,55 +17,6 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas
         }
 
         public ConfirmarPedidosAutomaticamente() : base()
-        {
-        }
-    }
-    /// <summary>
-    /// Used together with TokenParametrizaSoft for the same API integration; both labels name it.
-    /// </summary>
-    public class LicencaParametrizaSoft : Tipos.Texto
-    {
-        public LicencaParametrizaSoft(string valor) : base(valor, "Licença para integração com API (ADV Integra/Parametriza Soft)")
-        {
-        }
-
-        public LicencaParametrizaSoft() : base()
-        {
-        }
-    }
-    /// <summary>
-    /// Sets how many records go in each query when the sanitation run sends its batches.
-    /// </summary>
-    public class NumeroRegistrosSaneamentoIMendes : Tipos.Inteiro
-    {
-        public NumeroRegistrosSaneamentoIMendes(int valor) : base(valor, "Número de registros para enviar por consulta ao executar Saneamento")
-        {
-        }
-
-        public NumeroRegistrosSaneamentoIMendes() : base()
-        {
-        }
-    }
-    /// <summary>
-    /// When true, the movement and financial modules open only after the user has opened a shift.
-    /// </summary>
-    public class PermitirAcessoMovimentacaoFinanceiroSomenteComTurnoAberto : Tipos.Boleano
-    {
-        public PermitirAcessoMovimentacaoFinanceiroSomenteComTurnoAberto(bool valor) : base(valor, "Permitir acesso à módulos de movimentação e financeiro somente se o usuário abrir o turno")
-        {
-        }
-
-        public PermitirAcessoMovimentacaoFinanceiroSomenteComTurnoAberto() : base()
-        {
-        }
-    }
-    public class SecretKeyShipay : Tipos.Texto
-    {
-        public SecretKeyShipay(string valor) : base(valor, "Secret Key")
-        {
-        }
-
-        public SecretKeyShipay() : base()
         {
         }
     }
@@ -104,16 +41,6 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas
         }
 
         public SolicitarVendedorAoLancarPreVenda() : base()
-        {
-        }
-    }
-    public class TokenParametrizaSoft : Tipos.Texto
-    {
-        public TokenParametrizaSoft(string valor) : base(valor, "Token para integração com API (ADV Integra/Parametriza Soft)")
-        {
-        }
-
-        public TokenParametrizaSoft() : base()
         {
         }
     }
