@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Interfaces.Factory;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico; namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas
 { using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas; using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas;
 

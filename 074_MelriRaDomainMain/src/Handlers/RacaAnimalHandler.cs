@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Core.Events;
-using MelriRa.Domain.Core.Respostas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.RacasAnimais;
 using MelriRa.Domain.Main.Events.CadastrosEv;
 using MelriRa.Infrastructure.Crosscutting.Attribute;

@@ -1,7 +1,6 @@
 using System;
 
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Contracts;
 
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 

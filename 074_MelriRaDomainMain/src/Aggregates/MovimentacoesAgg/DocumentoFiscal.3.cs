@@ -1,6 +1,5 @@
 using System.Linq;
 
-using MelriRa.Domain.Core.Specifications;
 
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Services;

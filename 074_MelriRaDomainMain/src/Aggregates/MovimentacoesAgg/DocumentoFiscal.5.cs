@@ -8,7 +8,6 @@ using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using MelriRa.Domain.Core.Validations;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
 {

@@ -1,5 +1,4 @@
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.ValueObject;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg

@@ -1,6 +1,5 @@
 using System;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.ValueObject;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
 {

@@ -1,5 +1,4 @@
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.ValueObject;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Helpers.ObjectHelpers;
 

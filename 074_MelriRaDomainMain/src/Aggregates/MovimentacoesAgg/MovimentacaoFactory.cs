@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Core.Entities;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Veiculos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TabelasPreco;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Models;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Validation;

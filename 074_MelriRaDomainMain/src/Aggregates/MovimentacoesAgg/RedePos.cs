@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Models;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas;
 using MelriRa.Domain.Main.Resources;

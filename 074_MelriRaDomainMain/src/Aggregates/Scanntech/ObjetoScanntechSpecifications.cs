@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Extensions;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MelriRa.Infrastructure.Data.Core.Specification;

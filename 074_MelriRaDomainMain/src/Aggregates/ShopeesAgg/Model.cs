@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Entities;
 using System.Collections.Generic;
 
 namespace MelriRa.Domain.Main.Aggregates.ShopeesAgg

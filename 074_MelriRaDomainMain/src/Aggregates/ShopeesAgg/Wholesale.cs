@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Entities;
 using MongoDB.Bson.Serialization.Attributes;
 
 namespace MelriRa.Domain.Main.Aggregates.ShopeesAgg

@@ -1,5 +1,4 @@
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Enum;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Enum;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Enum;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MelriRa.Infrastructure.Data.Core.Specification;
 using MongoDB.Bson;

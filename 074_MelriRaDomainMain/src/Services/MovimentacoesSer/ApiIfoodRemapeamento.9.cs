@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Interface.Repository;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
 using MelriRa.Infrastructure.Crosscutting.Dto.Cardapios;
 using MelriRa.Infrastructure.Crosscutting.Dto.PedidosIfood;

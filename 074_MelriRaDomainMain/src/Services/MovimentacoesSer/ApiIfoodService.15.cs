@@ -1,7 +1,6 @@
 using MelriRa.Application.Main.Dto.GrupoId.ProdutosComplementosDto.ProdutoServicoComplemento;
 using MelriRa.Application.Main.Dto.ProdutoComplementoDto;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Exceptions;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
-using MelriRa.Domain.Core.Helper;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Ifood;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;

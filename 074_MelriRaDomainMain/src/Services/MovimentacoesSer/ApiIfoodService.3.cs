@@ -11,7 +11,6 @@ using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Authenti
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.ItemApi;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Methods.V1_0.Authentication;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Methods.V1_0.ItemApi;
-using MelriRa.Domain.Core.Repositories;
 using AuthenticationDto = MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Dto.Authentication;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Methods.V1_0.Messaging.Event;
 using CadastrosDomain = MelriRa.Domain.Main.Services.CadastrosSer;

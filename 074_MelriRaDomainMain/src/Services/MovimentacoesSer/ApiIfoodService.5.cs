@@ -1,5 +1,4 @@
 using MelriRa.Application.Main.Dto.Inputs.CadastrosInp;
-using MelriRa.Domain.Core.Services;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Catalogs;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Categories;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Products;
@@ -12,8 +11,6 @@ using System.Threading.Tasks;
 using MelriRa.Domain.Core;
 using MelriRa.Infrastructure.Crosscutting.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Items;
-using MelriRa.Domain.Core.UoW;
-using MelriRa.Domain.Core.Repositories;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
 using MelriRa.Infrastructure.Crosscutting.Exceptions.Helpers;
 

@@ -1,7 +1,5 @@
 namespace MelriRa.Domain.Main.Services.MovimentacoesSer
 {
-    using MelriRa.Domain.Core.Interfaces.Repositories;
-    using MelriRa.Domain.Core.Interfaces.Services;
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Ifood;
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;

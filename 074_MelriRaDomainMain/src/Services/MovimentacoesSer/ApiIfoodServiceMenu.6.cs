@@ -21,7 +21,6 @@ using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Tracking;
 using MelriRa.Infrastructure.Data.Core.Interfaces.Context;
 using MelriRa.Infrastructure.Data.Core.Interfaces.Repositories;
 using MelriRa.Infrastructure.Crosscutting.Inversor;
-using MelriRa.Domain.Core.Aggregates.Cliente;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting.Extensions;
 using MelriRa.Domain.Core;

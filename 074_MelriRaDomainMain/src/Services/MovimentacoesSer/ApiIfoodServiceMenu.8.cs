@@ -1,6 +1,5 @@
 using Contracts.Services.MovimentacoesCon;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Specs;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.MenusRapido;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using MelriRa.Domain.Core.Base;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.SequenciaisMovimentacoes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using MelriRa.Domain.Core.Strategy;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;

@@ -1,16 +1,5 @@
-using MelriRa.Domain.Core.Enumerators.DocumentoFiscalVO;
-using MelriRa.Domain.Core.Exceptions;
-using MelriRa.Domain.Core.Repositories.CadastrosAgg.Bandeiras;
-using MelriRa.Domain.Core.Repositories.ConfiguracoesSistemaAgg;
-using MelriRa.Domain.Core.Repositories.MovimentacoesAgg.MovimentacoesPrincipais.Clientes;
-using MelriRa.Domain.Core.Repositories.MovimentacoesAgg.MovimentacoesPrincipais.Empresas;
-using MelriRa.Domain.Core.Repositories.RegistroSistema;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg;
-using MelriRa.Domain.Core.Repositories.MovimentacoesAgg.MovimentacoesPrincipais.TerceirosHistorico;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Core.Repositories.MovimentacoesAgg.MovimentacoesPrincipais.PedidosInternos;
-using MelriRa.Domain.Core.Repositories.MovimentacoesAgg.MovimentacoesPrincipais.Pessoas;
-using MelriRa.Domain.Core.Repositories.MovimentacoesAgg.MovimentacoesPrincipais.Vendedores;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Transacoes;

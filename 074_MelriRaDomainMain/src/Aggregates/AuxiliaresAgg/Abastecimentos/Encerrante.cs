@@ -1,7 +1,6 @@
 using System;
 using MongoDB.Bson;
 
-using MelriRa.Domain.Core.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PostosCombustiveis;
 using MelriRa.Infrastructure.Crosscutting.Concentrador;
 

@@ -3,7 +3,6 @@ using MelriRa.Domain.Core;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using System.Collections.Generic;
 using System;
-using MelriRa.Domain.Core.ValueObjects;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MongoDB.Bson;
 using MelriRa.Domain.Main.Resources;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Factories;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.ArquivoCsv.Classes;
 using MelriRa.Infrastructure.Crosscutting.ArquivoContabilidade.FortesFiscal.Types;
 using MongoDB.Bson;

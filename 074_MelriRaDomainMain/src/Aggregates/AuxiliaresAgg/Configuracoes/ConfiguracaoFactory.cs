@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Entities;
 using MongoDB.Bson;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Entities;
 using MelriRa.Infrastructure.Crosscutting.Attributes;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes

@@ -1,6 +1,5 @@
 using System;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-using MelriRa.Domain.Core.Models;
 using System.Diagnostics.CodeAnalysis;
 using MelriRa.Infrastructure.Crosscutting.Utils.Enums;
 using Enum = System.Enum;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Models;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
 using MelriRa.Infrastructure.Crosscutting.DFe.Util.Configuracoes;
 using MelriRa.Infrastructure.Crosscutting.Utils.ExtensionMethods;

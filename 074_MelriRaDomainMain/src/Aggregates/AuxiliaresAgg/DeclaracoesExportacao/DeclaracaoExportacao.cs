@@ -6,7 +6,6 @@ using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MongoDB.Bson;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Interfaces.Repository;
 using MelriRa.Infrastructure.Crosscutting.Rules;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using System.Numerics;

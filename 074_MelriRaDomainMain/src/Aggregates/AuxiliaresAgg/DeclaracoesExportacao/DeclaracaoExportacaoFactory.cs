@@ -1,16 +1,11 @@
 using System;
 using System.Collections.Generic;
-using MelriRa.Domain.Core.Interfaces;
-using MelriRa.Domain.Core.Interfaces.Services;
-using MelriRa.Domain.Core.Validation;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Interfaces.Repository;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Rules;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
-using MelriRa.Domain.Core.Validation.Constraints;
 using System.Diagnostics.CodeAnalysis;
 using MongoDB.Bson;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.TiposDocumentoExportacao;

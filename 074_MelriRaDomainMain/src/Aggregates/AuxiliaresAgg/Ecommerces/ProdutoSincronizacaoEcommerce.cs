@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using MongoDB.Bson;
-using MelriRa.Domain.Core.Aggregates;
 using MelriRa.Infrastructure.Crosscutting.Service.Ecommerce.Classes;
 using MelriRa.Infrastructure.Crosscutting.Service.Ecommerce.Ecommerces;
 using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.FactoryEntities;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.EmailsModelo
 {

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates;
 using MongoDB.Bson;
 using System;
 

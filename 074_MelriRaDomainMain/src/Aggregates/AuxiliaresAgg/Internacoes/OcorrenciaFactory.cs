@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates;
 using System;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Internacoes

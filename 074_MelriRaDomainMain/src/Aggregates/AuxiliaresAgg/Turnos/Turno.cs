@@ -9,7 +9,6 @@ using MongoDB.Bson;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Core.Interfaces;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Turnos
 {

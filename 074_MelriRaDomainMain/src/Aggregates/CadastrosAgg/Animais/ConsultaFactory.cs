@@ -1,7 +1,6 @@
 using MongoDB.Bson.Serialization.Attributes;
 using System;
 using System.Runtime.CompilerServices;
-using MelriRa.Domain.Core.Entities;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 

@@ -2,7 +2,6 @@ using MongoDB.Bson.Serialization.Attributes;
 using System.Runtime.CompilerServices;
 using MelriRa.Infrastructure.Crosscutting.Mapper;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Domain.Core.Entities;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Doses;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Posologias;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposAdministracao;

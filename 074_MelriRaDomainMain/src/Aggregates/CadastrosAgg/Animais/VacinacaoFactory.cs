@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates.CadastrosAgg.Animais;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System;

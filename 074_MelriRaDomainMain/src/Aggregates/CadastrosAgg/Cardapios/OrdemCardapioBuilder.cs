@@ -1,7 +1,6 @@
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios {
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
-    using MelriRa.Domain.Core.Specifications;
     using MongoDB.Bson;
 
     /// <summary>

@@ -1,5 +1,4 @@
 using MelriRa.Infrastructure.Data.Core.Extensions;
-using MelriRa.Domain.Core.Factories;
 using MongoDB.Bson;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Grupos

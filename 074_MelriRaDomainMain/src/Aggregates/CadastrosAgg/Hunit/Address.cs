@@ -1,5 +1,3 @@
-using MelriRa.Domain.Core.Base;
-using MelriRa.Domain.Core.Ids;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Hunit
 {

@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Core.Ids;
 using MongoDB.Bson.Serialization.Attributes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Hunit;
 

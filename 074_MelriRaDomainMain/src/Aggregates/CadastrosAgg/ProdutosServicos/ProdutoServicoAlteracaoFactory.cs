@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Core.ValueObjects;
 using MelriRa.EntitiesAndObjectValues;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Types;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates.BaseAgg;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.FatoresConversao;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;

@@ -1,6 +1,4 @@
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Aggregates.BaseAgg;
-using MelriRa.Domain.Core.ValuesObjects;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.FatoresConversao;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;

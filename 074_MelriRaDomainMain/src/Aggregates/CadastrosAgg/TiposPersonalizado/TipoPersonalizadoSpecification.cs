@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Extensions;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MelriRa.Infrastructure.Data.Core.Specification;
 

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Specification;
 using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposSegmentacao

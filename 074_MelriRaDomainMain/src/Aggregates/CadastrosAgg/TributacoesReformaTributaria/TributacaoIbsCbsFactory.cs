@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelriRa.Domain.Core.Base.Factories;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Runtime.CompilerServices;
 

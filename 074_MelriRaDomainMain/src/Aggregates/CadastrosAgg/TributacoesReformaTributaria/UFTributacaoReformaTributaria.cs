@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelriRa.Domain.Core.General;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Aggregates;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
 using MongoDB.Bson;
 using MelriRa.Infrastructure.Crosscutting.Enum;

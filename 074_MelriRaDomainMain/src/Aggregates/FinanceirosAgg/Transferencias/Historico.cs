@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates.Base;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesTransferencias;
 using System;
 

@@ -1,6 +1,5 @@
 using System;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Identifications;
 using MelriRa.Domain.Main.Aggregates.IndustriasAgg;
 
 namespace MelriRa.Domain.Main.Aggregates.IndustriasAgg.IncidenciasCustoIndireto

@@ -1,5 +1,3 @@
-using MelriRa.Domain.Core.Bases;
-using MelriRa.Domain.Core.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Validation;

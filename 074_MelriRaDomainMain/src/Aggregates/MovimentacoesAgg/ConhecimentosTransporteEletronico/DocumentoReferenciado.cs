@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Core.Interfaces;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MongoDB.Bson;

@@ -1,10 +1,7 @@
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Domain.Core.Specification;
 using MelriRa.Domain.Core;
 using MelriRa.Infrastructure.Crosscutting.Extensions;
-using MelriRa.Domain.Core.Infrastructure;
 using System.Linq.Expressions;
-using MelriRa.Domain.Core.Model;
 using Veiculos = MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Veiculos;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ConhecimentosTransporteEletronico

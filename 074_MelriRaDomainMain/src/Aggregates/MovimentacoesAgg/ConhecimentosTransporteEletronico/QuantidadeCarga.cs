@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ConhecimentosTransporteEletronico

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Factories;
 using MelriRa.Infrastructure.Crosscutting.Farmacia.FarmaciaPopular;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.FarmaciasPopulares

@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Core.Seedwork;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ImportacoesXmlNFe
 {

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Seedwork;
 using MelriRa.Infrastructure.Crosscutting.Common.Utils;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ImportacoesXmlNFe

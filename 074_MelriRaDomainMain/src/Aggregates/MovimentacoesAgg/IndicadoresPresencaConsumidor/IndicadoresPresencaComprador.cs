@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Core.Seedwork;
 using MelriRa.Infrastructure.Crosscutting.Model;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.IndicadoresPresencaConsumidor

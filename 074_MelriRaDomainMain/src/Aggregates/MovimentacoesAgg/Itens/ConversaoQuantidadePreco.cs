@@ -1,7 +1,5 @@
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens {
 
-    using MelriRa.Domain.Core.Bases;
-    using MelriRa.Domain.Core.Contracts.UnitOf;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.FatoresConversao;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.EstoquesMovimentacao;
     using MelriRa.Infrastructure.Crosscutting.Helper;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NsCMNsBS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;

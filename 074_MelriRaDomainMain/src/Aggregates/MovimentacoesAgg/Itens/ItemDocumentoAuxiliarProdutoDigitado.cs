@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Core.Aggregates;
-using MelriRa.Domain.Core.Interfaces.Aggregates;
-using MelriRa.Domain.Core.Interfaces.Repository;
-using MelriRa.Domain.Core.Notifications;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.EstoquesMovimentacao;

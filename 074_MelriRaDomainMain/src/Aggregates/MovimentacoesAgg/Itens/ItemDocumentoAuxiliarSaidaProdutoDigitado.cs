@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Interfaces;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.FatoresConversao;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NsCMNsBS;

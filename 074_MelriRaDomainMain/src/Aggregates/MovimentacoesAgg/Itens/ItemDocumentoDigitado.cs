@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using MongoDB.Bson;
-using MelriRa.Domain.Core.Interfaces;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NsCMNsBS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MelriRa.Domain.Core.NHibernate;
-using MelriRa.Domain.Core.Specification;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NsCMNsBS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MelriRa.Domain.Core.Entities;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NsCMNsBS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;

@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Core.Specification;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ManifestosEletronicoDocumentoFiscal

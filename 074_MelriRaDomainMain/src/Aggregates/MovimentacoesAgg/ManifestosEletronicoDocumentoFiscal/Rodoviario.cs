@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelriRa.Domain.Core.ValueObjects;
 using MelriRa.Infrastructure.Crosscutting.Enum.ManifestosDocumentosFiscaisEletronicos;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MelriRa.Domain.Main.Resources;

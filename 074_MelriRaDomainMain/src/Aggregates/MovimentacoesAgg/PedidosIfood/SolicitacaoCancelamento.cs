@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Core.Seedwork;
 using MelriRa.Infrastructure.Crosscutting.Common.Utils;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosIfood

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Core.Ioc;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas; 
 using MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes;

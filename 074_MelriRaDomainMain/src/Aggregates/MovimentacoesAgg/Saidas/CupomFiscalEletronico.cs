@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic ;
 using System.Linq;
 using MelriRa.Domain.Core.Events ;
-using MelriRa.Domain.Core.Exceptions ;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes ;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas ;
 using MelriRa.Domain.Main.Events.MovimentacoesEv ;

@@ -4,7 +4,6 @@ using MelriRa.Infrastructure.Crosscutting.Util;
 using MelriRa.Infrastructure.Crosscutting.Validation.Core;
 using MelriRa.Infrastructure.Crosscutting.Extensions.Core;
 using MelriRa.Infrastructure.Crosscutting.Extensions;
-using MelriRa.Domain.Core.Specification;
 using MongoDB.Bson.Serialization.Attributes;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.DFe.Core;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Entities;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas
 {

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Collections.Generic;
-using MelriRa.Domain.Core.Entities;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 

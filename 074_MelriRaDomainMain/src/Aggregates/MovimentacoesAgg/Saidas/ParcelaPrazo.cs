@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Core.Aggregates;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas

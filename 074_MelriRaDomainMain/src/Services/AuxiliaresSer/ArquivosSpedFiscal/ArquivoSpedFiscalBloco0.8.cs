@@ -4,7 +4,6 @@ using System.Linq;
 using MelriRa.Application.Main.Dto.AgrupadoresContas;
 using MelriRa.Application.Main.Dto.Empresa;
 using MelriRa.Application.Main.Dto.Movimentacoes.MovimentoFiscal;
-using MelriRa.Domain.Core.Repositories;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Servicos;

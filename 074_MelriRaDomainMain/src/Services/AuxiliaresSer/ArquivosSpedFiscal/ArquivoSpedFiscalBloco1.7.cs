@@ -4,7 +4,6 @@ using System.Linq;
 using MongoDB.Bson;
 using Zenrizo.Infrastructure.Crosscutting.Mvvm;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Services;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;

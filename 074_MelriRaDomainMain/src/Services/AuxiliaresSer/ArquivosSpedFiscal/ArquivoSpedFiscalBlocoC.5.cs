@@ -1,6 +1,3 @@
-using MelriRa.Domain.Core.Entities;
-using MelriRa.Domain.Core.Interfaces.Services;
-using MelriRa.Domain.Core.Services;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.Enum;

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using MelriRa.Domain.Core.Entities;
-using MelriRa.Domain.Core.Helper;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.SeedWork;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MongoDB.Bson;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Entities;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;

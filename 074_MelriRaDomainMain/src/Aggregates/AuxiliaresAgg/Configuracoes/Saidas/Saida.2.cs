@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates.AuxiliaresAgg.Configuracoes;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas
 {

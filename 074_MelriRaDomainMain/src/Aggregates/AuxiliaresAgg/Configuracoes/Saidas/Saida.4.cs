@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using MelriRa.Application.Main.Dto.Models.Auxiliares.Produto.Entrada;
-using MelriRa.Domain.Core.Notifications;
 using MongoDB.Bson.Serialization.Attributes;
 
 namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Saidas

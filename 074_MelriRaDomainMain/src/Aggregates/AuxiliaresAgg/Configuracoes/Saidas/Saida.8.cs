@@ -1,6 +1,4 @@
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.BusinessRules;
-using MelriRa.Domain.Core.Specifications.Messages;
 using System.Linq.Expressions;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Ifood;
 

@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Core.ValueObject.CadastrosVO.FormaPagamento;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas

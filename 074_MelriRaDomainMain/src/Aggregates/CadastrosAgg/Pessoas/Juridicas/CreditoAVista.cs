@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.ValueObject.CadastrosVO.FormaPagamento;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas

@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Domain.Core.Aggregates.BaseAgg;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques
 {

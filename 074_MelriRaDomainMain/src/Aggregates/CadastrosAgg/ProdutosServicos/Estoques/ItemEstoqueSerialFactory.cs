@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.EntityFactory;
 using System.Runtime.CompilerServices;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques

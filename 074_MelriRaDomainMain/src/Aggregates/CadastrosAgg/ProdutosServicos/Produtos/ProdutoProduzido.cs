@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MelriRa.Domain.Core.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Linhas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Marcas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos.IntervalosValidade;

@@ -1,6 +1,5 @@
 using MelriRa.Application.Main.Dto.Pesquisa.Pesquisa.Request.VasilhameRequests;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Interfaces.Repository;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Linhas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Marcas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos.IntervalosValidade;

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.SeedWork;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Helper;

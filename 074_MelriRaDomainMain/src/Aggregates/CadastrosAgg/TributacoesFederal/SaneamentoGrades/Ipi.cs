@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates.Root;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.SaneamentoGrades

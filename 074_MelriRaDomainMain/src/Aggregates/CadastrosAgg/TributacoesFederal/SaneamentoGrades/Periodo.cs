@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates.Root;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System;
 using System.Linq;

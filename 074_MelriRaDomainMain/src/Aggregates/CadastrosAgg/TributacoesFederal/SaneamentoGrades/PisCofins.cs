@@ -1,6 +1,3 @@
-using MelriRa.Domain.Core.Exceptions;
-using MelriRa.Domain.Core.Patterns;
-using MelriRa.Domain.Core.Tools;
 using MongoDB.Bson.Serialization.Attributes;
 using MongoDB.Bson.Serialization.IdGenerators;
 

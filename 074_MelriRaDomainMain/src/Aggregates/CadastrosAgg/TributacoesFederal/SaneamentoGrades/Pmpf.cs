@@ -1,7 +1,4 @@
 using System;
-using MelriRa.Domain.Core.Exceptions;
-using MelriRa.Domain.Core.Patterns;
-using MelriRa.Domain.Core.Tools;
 using MongoDB.Bson.Serialization.Attributes;
 using MongoDB.Bson.Serialization.IdGenerators;
 

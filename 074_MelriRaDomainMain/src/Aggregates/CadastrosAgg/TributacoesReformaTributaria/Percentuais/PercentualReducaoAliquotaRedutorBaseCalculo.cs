@@ -1,5 +1,3 @@
-using MelriRa.Domain.Core.Exceptions;
-using MelriRa.Domain.Core.Services.Intefaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Services.MovimentacoesSer;

@@ -4,8 +4,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Especies.Pagamentos;
 using MelriRa.Infrastructure.Crosscutting.Attributes.NotMapped;
-using MelriRa.Domain.Core.Models;
-using MelriRa.Domain.Core.Extensions;
 
 namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas
 {

@@ -3,8 +3,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CentrosCusto;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Especies.Pagamentos;
-using MelriRa.Domain.Core.Extensions;
-using MelriRa.Domain.Core.Models;
 using MelriRa.Infrastructure.Crosscutting.Attributes.NotMapped;
 
 namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas

@@ -3,7 +3,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CentrosCusto;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.FormaLancamento;
 using MelriRa.Infrastructure.Crosscutting.Attributes.NotMapped;
-using MelriRa.Domain.Core.Models;
 
 namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas
 {

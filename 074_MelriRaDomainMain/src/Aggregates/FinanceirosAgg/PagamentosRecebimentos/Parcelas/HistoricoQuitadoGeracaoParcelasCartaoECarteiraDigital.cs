@@ -1,6 +1,5 @@
 namespace MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas
 {
-    using MelriRa.Domain.Core.AggRoot;
     using MelriRa.Infrastructure.Crosscutting.Enum.Financeiros;
     using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.TipoHistorico;
     using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Situacoes;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Enums;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
 using MelriRa.Infrastructure.Crosscutting.Factory;

@@ -7,7 +7,6 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas.RomaneiosConhec
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.RomaneiosConhecimentoTransporteEletronico;
     using MelriRa.Infrastructure.Crosscutting;
     using MelriRa.Domain.Core;
-    using MelriRa.Domain.Core.ValueObjects;
     using MongoDB.Bson;
 
     /// <summary>

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates.BaseAgg;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Model.OrigensUfCombustivel;
 

@@ -1,4 +1,3 @@
-using MelriRa.Domain.Core.Aggregates.BaseAgg;
 
 namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos.OrigensUfCombustivel
 {
