@@ -8,12 +8,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Mvvm
     public static class AlertaSonoro
     {
         /// <summary>
-        /// The system's exclamation sound, played when a dialog that needs a deliberate answer
-        /// opens.
+        /// The alert sound, played when a dialog that needs a deliberate answer opens.
         /// </summary>
         public static void TocarSomAlerta()
         {
-            SystemSounds.Exclamation.Play();
+            using (var som = new SoundPlayer(Properties.Resources.alerta))
+                som.Play();
         }
     }
 }
