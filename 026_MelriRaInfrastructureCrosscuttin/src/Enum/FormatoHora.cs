@@ -6,6 +6,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
     public enum FormatoHora
     {
         HHmmss,
-        SomenteHora
+        SomenteHora,
+        HHmm,
+        HorasMinutos,
+        ComSegundos
     }
 }
