@@ -25,7 +25,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             // on another thread between the test and the call cannot leave a null reference to
             // invoke. The same copy-then-test pattern is repeated in every raiser below and should
             // be kept if any of them is rewritten.
-            EventHandler handler = AntesInicializacaoEvent;
+            EventHandler handler = rB1aeIEbAe;
 
             // When nobody is subscribed, the call is skipped and the event arguments are simply
             // discarded. The raiser never fails for lack of listeners.
@@ -44,7 +44,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// <param name="eventArgs">Argumentos do evento.</param>
         protected virtual void OnDepoisInicializacaoEvent(EventArgs eventArgs)
         {
-            EventHandler handler = DepoisInicializacaoEvent;
+            EventHandler handler = ISZax5u4Nk;
 
             if (handler != null)
             {
@@ -61,7 +61,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             // The event arguments are handed to every handler as the same instance. A change made
             // to them by one handler is seen by the handlers after it and by the caller once this
             // method returns.
-            EventHandler<EcfDepoisCarregarDadosReducaoZEventArgs> handler = DepoisCarregarDadosReducaoZEvent;
+            EventHandler<EcfDepoisCarregarDadosReducaoZEventArgs> handler = VKCuqEKojB;
 
             if (handler != null)
             {
@@ -77,7 +77,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         {
             // Shutdown has a before-notice and an after-notice. Both are synchronous, so a slow
             // handler delays the shutdown work that follows the call.
-            EventHandler handler = AntesFinalizacaoEvent;
+            EventHandler handler = cklatNkNOQ;
 
             if (handler != null)
             {
@@ -91,7 +91,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// <param name="eventArgs">Argumentos do evento.</param>
         protected virtual void OnDepoisFinalizacaoEvent(EventArgs eventArgs)
         {
-            EventHandler handler = DepoisFinalizacaoEvent;
+            EventHandler handler = V73avTtu8E;
 
             if (handler != null)
             {
@@ -107,7 +107,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         {
             // The before-status-check and after-status-check notices carry no data. Individual
             // status results are reported through their own events instead.
-            EventHandler handler = AntesVerificarEstadoEvent;
+            EventHandler handler = T00apn9PNG;
 
             if (handler != null)
             {
@@ -121,7 +121,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// <param name="eventArgs">Argumentos do evento.</param>
         protected virtual void OnDepoisVerificarEstadoEvent(EventArgs eventArgs)
         {
-            EventHandler handler = DepoisVerificarEstadoEvent;
+            EventHandler handler = IFdaHxPcZZ;
 
             if (handler != null)
             {
@@ -500,7 +500,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// <param name="eventArgs">Argumentos do evento.</param>
         protected virtual void OnDepoisTotalizarCupomFiscalEvent(EcfDepoisTotalizarCupomFiscalEventArgs eventArgs)
         {
-            EventHandler<EcfDepoisTotalizarCupomFiscalEventArgs> handler = DepoisTotalizarCupomFiscalEvent;
+            EventHandler<EcfDepoisTotalizarCupomFiscalEventArgs> handler = ianaT1l87c;
 
             if (handler != null)
             {
@@ -517,7 +517,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             // This is the only before-event in the receipt sequence with typed arguments. Handlers
             // receive that instance before the payment step and can read its data, or change it if
             // the type allows.
-            EventHandler<EcfAntesEfetuarPagamentoCupomFiscalEventArgs> handler = AntesEfetuarPagamentoCupomFiscalEvent;
+            EventHandler<EcfAntesEfetuarPagamentoCupomFiscalEventArgs> handler = NTvaGl6XrH;
 
             if (handler != null)
             {
@@ -531,7 +531,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// <param name="eventArgs">Argumentos do evento.</param>
         protected virtual void OnDepoisEfetuarPagamentoCupomFiscalEvent(EcfDepoisEfetuarPagamentoCupomFiscalEventArgs eventArgs)
         {
-            EventHandler<EcfDepoisEfetuarPagamentoCupomFiscalEventArgs> handler = DepoisEfetuarPagamentoCupomFiscalEvent;
+            EventHandler<EcfDepoisEfetuarPagamentoCupomFiscalEventArgs> handler = hkaafiP6sp;
 
             if (handler != null)
             {
@@ -547,7 +547,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         {
             // The before-notice for closing the receipt carries plain EventArgs, so handlers get
             // no information about the receipt from it.
-            EventHandler handler = AntesEncerrarCupomFiscalEvent;
+            EventHandler handler = qqaaQl3thP;
 
             if (handler != null)
             {
@@ -563,7 +563,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         {
             // The close notice is the last in the receipt sequence raised through these methods.
             // Its arguments are the final typed data a subscriber receives for a receipt.
-            EventHandler<EcfDepoisEncerrarCupomFiscalEventArgs> handler = DepoisEncerrarCupomFiscalEvent;
+            EventHandler<EcfDepoisEncerrarCupomFiscalEventArgs> handler = poTaK5pfBV;
 
             if (handler != null)
             {

@@ -17,8 +17,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesCancelarCupomFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesCancelarCupomFiscalEvent != null)
-				AntesCancelarCupomFiscalEvent(this, eventArgs);
+			if (BExa85ZBUY != null)
+				BExa85ZBUY(this, eventArgs);
 		}
 
 		/// <summary>
@@ -28,8 +28,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisCancelarCupomFiscalEvent(EcfDepoisCancelarCupomFiscalEventArgs eventArgs)
 		{
-			if (DepoisCancelarCupomFiscalEvent != null)
-				DepoisCancelarCupomFiscalEvent(this, eventArgs);
+			if (xH5aiyDRD5 != null)
+				xH5aiyDRD5(this, eventArgs);
 		}
 
 		/// <summary>
@@ -39,8 +39,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesCancelarItemCupomFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesCancelarItemCupomFiscalEvent != null)
-				AntesCancelarItemCupomFiscalEvent(this, eventArgs);
+			if (RuCaAuA9iK != null)
+				RuCaAuA9iK(this, eventArgs);
 		}
 
 		/// <summary>
@@ -50,8 +50,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisCancelarItemCupomFiscalEvent(EcfDepoisCancelarItemCupomFiscalEventArgs eventArgs)
 		{
-			if (DepoisCancelarItemCupomFiscalEvent != null)
-				DepoisCancelarItemCupomFiscalEvent(this, eventArgs);
+			if (SrVaS3C8db != null)
+				SrVaS3C8db(this, eventArgs);
 		}
 
 		/// <summary>
@@ -61,8 +61,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesAbrirComprovanteNaoFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesAbrirComprovanteNaoFiscalEvent != null)
-				AntesAbrirComprovanteNaoFiscalEvent(this, eventArgs);
+			if (pZ9aC8N0k9 != null)
+				pZ9aC8N0k9(this, eventArgs);
 		}
 
 		/// <summary>
@@ -72,8 +72,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisAbrirComprovanteNaoFiscalEvent(EcfDepoisAbrirComprovanteNaoFiscalEventArgs eventArgs)
 		{
-			if (DepoisAbrirComprovanteNaoFiscalEvent != null)
-				DepoisAbrirComprovanteNaoFiscalEvent(this, eventArgs);
+			if (U6jawIm0kS != null)
+				U6jawIm0kS(this, eventArgs);
 		}
 
 		/// <summary>
@@ -83,8 +83,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesRegistrarItemComprovanteNaoFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesRegistrarItemComprovanteNaoFiscalEvent != null)
-				AntesRegistrarItemComprovanteNaoFiscalEvent(this, eventArgs);
+			if (l9iaXGjOJi != null)
+				l9iaXGjOJi(this, eventArgs);
 		}
 
 		/// <summary>
@@ -94,8 +94,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisRegistrarItemComprovanteNaoFiscalEvent(EcfDepoisRegistrarItemComprovanteNaoFiscalEventArgs eventargs)
 		{
-			if (DepoisRegistrarItemComprovanteNaoFiscalEvent != null)
-				DepoisRegistrarItemComprovanteNaoFiscalEvent(this, eventargs);
+			if (Qr6aPWeTTF != null)
+				Qr6aPWeTTF(this, eventargs);
 		}
 
 		/// <summary>
@@ -105,8 +105,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesTotalizarComprovanteNaoFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesTotalizarComprovanteNaoFiscalEvent != null)
-				AntesTotalizarComprovanteNaoFiscalEvent(this, eventArgs);
+			if (fUqaEpRmDA != null)
+				fUqaEpRmDA(this, eventArgs);
 		}
 
 		/// <summary>
@@ -116,8 +116,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisTotalizarComprovanteNaoFiscalEvent(EcfDepoisTotalizarComprovanteNaoFiscalEventArgs eventargs)
 		{
-			if (DepoisTotalizarComprovanteNaoFiscalEvent != null)
-				DepoisTotalizarComprovanteNaoFiscalEvent(this, eventargs);
+			if (MciarPuKev != null)
+				MciarPuKev(this, eventargs);
 		}
 
 		/// <summary>
@@ -127,8 +127,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesEfetuarPagamentoComprovanteNaoFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesEfetuarPagamentoComprovanteNaoFiscalEvent != null)
-				AntesEfetuarPagamentoComprovanteNaoFiscalEvent(this, eventArgs);
+			if (J2WazVAoBX != null)
+				J2WazVAoBX(this, eventArgs);
 		}
 
 		/// <summary>
@@ -138,8 +138,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisEfetuarPagamentoComprovanteNaoFiscalEvent(EcfDepoisEfetuarPagamentoComprovanteNaoFiscalEventArgs eventargs)
 		{
-			if (DepoisEfetuarPagamentoComprovanteNaoFiscalEvent != null)
-				DepoisEfetuarPagamentoComprovanteNaoFiscalEvent(this, eventargs);
+			if (TSQubcowRq != null)
+				TSQubcowRq(this, eventargs);
 		}
 
 		/// <summary>
@@ -149,8 +149,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesEncerrarComprovanteNaoFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesEncerrarComprovanteNaoFiscalEvent != null)
-				AntesEncerrarComprovanteNaoFiscalEvent(this, eventArgs);
+			if (vgqu4TMY4y != null)
+				vgqu4TMY4y(this, eventArgs);
 		}
 
 		/// <summary>
@@ -160,8 +160,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisEncerrarComprovanteNaoFiscalEvent(EcfDepoisEncerrarComprovanteNaoFiscalEventArgs eventargs)
 		{
-			if (DepoisEncerrarComprovanteNaoFiscalEvent != null)
-				DepoisEncerrarComprovanteNaoFiscalEvent(this, eventargs);
+			if (rxluosT2uV != null)
+				rxluosT2uV(this, eventargs);
 		}
 
 		/// <summary>
@@ -171,8 +171,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesCancelarComprovanteNaoFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesCancelarComprovanteNaoFiscalEvent != null)
-				AntesCancelarComprovanteNaoFiscalEvent(this, eventArgs);
+			if (EPMuUOp03u != null)
+				EPMuUOp03u(this, eventArgs);
 		}
 
 		/// <summary>
@@ -182,8 +182,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisCancelarComprovanteNaoFiscalEvent(EcfDepoisCancelarComprovanteNaoFiscalEventArgs eventargs)
 		{
-			if (DepoisCancelarComprovanteNaoFiscalEvent != null)
-				DepoisCancelarComprovanteNaoFiscalEvent(this, eventargs);
+			if (NZfuyUQIND != null)
+				NZfuyUQIND(this, eventargs);
 		}
 
 		/// <summary>
@@ -193,8 +193,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesCancelarItemComprovanteNaoFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesCancelarItemComprovanteNaoFiscalEvent != null)
-				AntesCancelarItemComprovanteNaoFiscalEvent(this, eventArgs);
+			if (OSAuMWTKCL != null)
+				OSAuMWTKCL(this, eventArgs);
 		}
 
 		/// <summary>
@@ -325,8 +325,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesEmitirLeituraMemoriaFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesEmitirLeituraMemoriaFiscalEvent != null)
-				AntesEmitirLeituraMemoriaFiscalEvent(this, eventArgs);
+			if (WP7uxtGM6c != null)
+				WP7uxtGM6c(this, eventArgs);
 		}
 
 		/// <summary>
@@ -336,8 +336,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisEmitirLeituraMemoriaFiscalEvent(EcfDepoisEmitirLeituraMemoriaFiscalEventArgs eventArgs)
 		{
-			if (DepoisEmitirLeituraMemoriaFiscalEvent != null)
-				DepoisEmitirLeituraMemoriaFiscalEvent(this, eventArgs);
+			if (ddputNdFLQ != null)
+				ddputNdFLQ(this, eventArgs);
 		}
 
 		/// <summary>
@@ -347,8 +347,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesGerarArquivoMemoriaFiscalEvent(EventArgs eventArgs)
 		{
-			if (AntesGerarArquivoMemoriaFiscalEvent != null)
-				AntesGerarArquivoMemoriaFiscalEvent(this, eventArgs);
+			if (UgLuvVNISa != null)
+				UgLuvVNISa(this, eventArgs);
 		}
 
 		/// <summary>
@@ -358,8 +358,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisGerarArquivoMemoriaFiscalEvent(EcfDepoisGerarArquivoMemoriaFiscalEventArgs eventArgs)
 		{
-			if (DepoisGerarArquivoMemoriaFiscalEvent != null)
-				DepoisGerarArquivoMemoriaFiscalEvent(this, eventArgs);
+			if (gnoups302J != null)
+				gnoups302J(this, eventArgs);
 		}
 
 		/// <summary>
@@ -369,8 +369,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesGerarArquivoMemoriaFitaDetalheEvent(EventArgs eventArgs)
 		{
-			if (AntesGerarArquivoMemoriaFitaDetalheEvent != null)
-				AntesGerarArquivoMemoriaFitaDetalheEvent(this, eventArgs);
+			if (H0luHqvuhI != null)
+				H0luHqvuhI(this, eventArgs);
 		}
 
 		/// <summary>
@@ -380,8 +380,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisGerarArquivoMemoriaFitaDetalheEvent(EcfDepoisGerarArquivoMemoriaFitaDetalheEventArgs eventArgs)
 		{
-			if (DepoisGerarArquivoMemoriaFitaDetalheEvent != null)
-				DepoisGerarArquivoMemoriaFitaDetalheEvent(this, eventArgs);
+			if (R9runqYLhK != null)
+				R9runqYLhK(this, eventArgs);
 		}
 
 		/// <summary>
@@ -391,8 +391,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesGerarArquivoMemoriaTotalEvent(EventArgs eventArgs)
 		{
-			if (AntesGerarArquivoMemoriaTotalEvent != null)
-				AntesGerarArquivoMemoriaTotalEvent(this, eventArgs);
+			if (FTau655hPM != null)
+				FTau655hPM(this, eventArgs);
 		}
 
 		/// <summary>
@@ -402,8 +402,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisGerarArquivoMemoriaTotalEvent(EcfDepoisGerarArquivoMemoriaTotalEventArgs eventArgs)
 		{
-			if (DepoisGerarArquivoMemoriaTotalEvent != null)
-				DepoisGerarArquivoMemoriaTotalEvent(this, eventArgs);
+			if (Xu0uk2nDsx != null)
+				Xu0uk2nDsx(this, eventArgs);
 		}
 
 		/// <summary>
@@ -413,8 +413,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesGerarArquivoEspelhoMemoriaFitaDetalheEvent(EventArgs eventArgs)
 		{
-			if (AntesGerarArquivoEspelhoMemoriaFitaDetalheEvent != null)
-				AntesGerarArquivoEspelhoMemoriaFitaDetalheEvent(this, eventArgs);
+			if (UypuOQuegW != null)
+				UypuOQuegW(this, eventArgs);
 		}
 
 		/// <summary>
@@ -424,8 +424,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisGerarArquivoEspelhoMemoriaFitaDetalheEvent(EcfDepoisGerarArquivoEspelhoMemoriaFitaDetalheEventArgs eventArgs)
 		{
-			if (DepoisGerarArquivoEspelhoMemoriaFitaDetalheEvent != null)
-				DepoisGerarArquivoEspelhoMemoriaFitaDetalheEvent(this, eventArgs);
+			if (V8LuJ56Hpl != null)
+				V8LuJ56Hpl(this, eventArgs);
 		}
 
 		/// <summary>
@@ -434,8 +434,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesGerarArquivoBinarioMemoriaFiscalEvent()
 		{
-			if (AntesGerarArquivoBinarioMemoriaFiscalEvent != null)
-				AntesGerarArquivoBinarioMemoriaFiscalEvent(this, EventArgs.Empty);
+			if (cTduBFCQoa != null)
+				cTduBFCQoa(this, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -445,8 +445,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisGerarArquivoBinarioMemoriaFiscalEvent(EcfDepoisGerarArquivoBinarioMemoriaFiscalEventArgs e)
 		{
-			if (DepoisGerarArquivoBinarioMemoriaFiscalEvent != null)
-				DepoisGerarArquivoBinarioMemoriaFiscalEvent(this, e);
+			if (X6PuIWWhoT != null)
+				X6PuIWWhoT(this, e);
 		}
 
 		/// <summary>
@@ -455,8 +455,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesGerarArquivoBinarioMemoriaFitaDetalheEvent()
 		{
-			if (AntesGerarArquivoBinarioMemoriaFitaDetalheEvent != null)
-				AntesGerarArquivoBinarioMemoriaFitaDetalheEvent(this, EventArgs.Empty);
+			if (t5Eu9UCNug != null)
+				t5Eu9UCNug(this, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -466,8 +466,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisGerarArquivoBinarioMemoriaFitaDetalheEvent(EcfDepoisGerarArquivoBinarioMemoriaFitaDetalheEventArgs e)
 		{
-			if (DepoisGerarArquivoBinarioMemoriaFitaDetalheEvent != null)
-				DepoisGerarArquivoBinarioMemoriaFitaDetalheEvent(this, e);
+			if (WTMu7QpaGO != null)
+				WTMu7QpaGO(this, e);
 		}
 
 		/// <summary>
@@ -477,8 +477,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesAbrirRelatorioGerencialEvent(EventArgs eventArgs)
 		{
-			if (AntesAbrirRelatorioGerencialEvent != null)
-				AntesAbrirRelatorioGerencialEvent(this, eventArgs);
+			if (Q3SuNb7CTN != null)
+				Q3SuNb7CTN(this, eventArgs);
 		}
 
 		/// <summary>
@@ -488,8 +488,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisAbrirRelatorioGerencialEvent(EcfDepoisAbrirRelatorioGerencialEventArgs eventArgs)
 		{
-			if (DepoisAbrirRelatorioGerencialEvent != null)
-				DepoisAbrirRelatorioGerencialEvent(this, eventArgs);
+			if (umouYOjCrq != null)
+				umouYOjCrq(this, eventArgs);
 		}
 
 		/// <summary>
@@ -499,8 +499,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesImprimirRelatorioGerencialEvent(EventArgs eventArgs)
 		{
-			if (AntesImprimirRelatorioGerencialEvent != null)
-				AntesImprimirRelatorioGerencialEvent(this, eventArgs);
+			if (epeusBNKmj != null)
+				epeusBNKmj(this, eventArgs);
 		}
 
 		/// <summary>
@@ -510,8 +510,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisImprimirRelatorioGerencialEvent(EventArgs eventArgs)
 		{
-			if (DepoisImprimirRelatorioGerencialEvent != null)
-				DepoisImprimirRelatorioGerencialEvent(this, eventArgs);
+			if (fr7uLUdSwR != null)
+				fr7uLUdSwR(this, eventArgs);
 		}
 
 		/// <summary>
@@ -521,8 +521,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesFecharRelatorioGerencialEvent(EventArgs eventArgs)
 		{
-			if (AntesFecharRelatorioGerencialEvent != null)
-				AntesFecharRelatorioGerencialEvent(this, eventArgs);
+			if (at2u1YxGVf != null)
+				at2u1YxGVf(this, eventArgs);
 		}
 
 		/// <summary>
@@ -532,8 +532,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnDepoisFecharRelatorioGerencialEvent(DataHoraEventArgs eventArgs)
 		{
-			if (DepoisFecharRelatorioGerencialEvent != null)
-				DepoisFecharRelatorioGerencialEvent(this, eventArgs);
+			if (vECu5ReX74 != null)
+				vECu5ReX74(this, eventArgs);
 		}
 
 		/// <summary>
@@ -543,8 +543,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void OnAntesEmitirSangriaEvent(EventArgs eventArgs)
 		{
-			if (AntesEmitirSangriaEvent != null)
-				AntesEmitirSangriaEvent(this, eventArgs);
+			if (FQ1uZ5eUPR != null)
+				FQ1uZ5eUPR(this, eventArgs);
 		}
 
 		/// <summary>

@@ -26,6 +26,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// never cached here.
         /// </summary>
         readonly IEcf ecf;
+
+        private IEcf hZvaWNskMl => ecf;
         /// <summary>
         /// Not readonly and not set in this part. NomeArquivoAuxiliar dereferences it directly, so
         /// it must be assigned before that property is read.

@@ -9,6 +9,7 @@ using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 {
+    using File = System.IO.File;
     public partial class BematechDefault : EcfDefault
     {
         #region Comprovante Não Fiscal

@@ -12,6 +12,7 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 {
+    using File = System.IO.File;
     #region Mp4200
     public class BematechMp4200 : BematechDefault
     {

@@ -13,6 +13,7 @@ using MelriRa.Infrastructure.Crosscutting.Logging;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 {
+    using File = System.IO.File;
     /// <summary>
     /// The elgin default.
     /// </summary>

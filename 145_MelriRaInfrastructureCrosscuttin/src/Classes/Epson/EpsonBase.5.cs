@@ -9,6 +9,7 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
 {
+    using File = System.IO.File;
     public partial class EpsonBase : EcfDefault
     {
         #region Implementação de Métodos Herdados

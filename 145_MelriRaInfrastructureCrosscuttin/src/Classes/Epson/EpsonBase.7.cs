@@ -13,6 +13,7 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
 {
+    using File = System.IO.File;
     public partial class EpsonBase : EcfDefault {
 		/// <summary>
 		/// Every helper here takes and returns object and casts inside, so a wrong runtime type

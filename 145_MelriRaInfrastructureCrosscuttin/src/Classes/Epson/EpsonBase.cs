@@ -9,6 +9,7 @@ using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
 {
+    using File = System.IO.File;
     public partial class EpsonBase : EcfDefault
     {
         public override int Ccf

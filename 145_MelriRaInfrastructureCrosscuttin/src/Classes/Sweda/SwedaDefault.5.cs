@@ -8,6 +8,7 @@ using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 {
+    using File = System.IO.File;
     public partial class SwedaDefault : EcfDefault
     {
         /// <summary>

@@ -11,6 +11,7 @@ using static MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm.ZpmDeclaracoes;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 {
+    using File = System.IO.File;
     public partial class ZpmBase : EcfDefault
     {
         private void LerArquivoMemoriaBinario(string nomeArquivoBinario)

@@ -14,6 +14,7 @@ using MelriRa.Infrastructure.Crosscutting.Logging;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 {
+    using File = System.IO.File;
     public partial class ZpmBase : EcfDefault
     {
         /// <summary>
