@@ -22,8 +22,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             string nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
             string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoRetorno);
-            string dataInicial = FormatarData(parametros.DataInicio, FormatoData.DD_MM_YY);
-            string dataFinal = FormatarData(parametros.DataFim, FormatoData.DD_MM_YY);
+            string dataInicial = FormatarData(parametros.DataInicial, FormatoData.DD_MM_YY);
+            string dataFinal = FormatarData(parametros.DataFinal, FormatoData.DD_MM_YY);
 
             // Downloads the whole detail tape, with empty bounds and TipoDownloadMfd.Total. The
             // date range is applied only in the formatting step below, so the binary file has to
@@ -39,8 +39,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             var parametros = (EcfArquivoBinarioMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
 
             string nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
-            string dataInicial = FormatarData(parametros.DataInicio, FormatoData.DD_MM_YY);
-            string dataFinal = FormatarData(parametros.DataFim, FormatoData.DD_MM_YY);
+            string dataInicial = FormatarData(parametros.DataInicial, FormatoData.DD_MM_YY);
+            string dataFinal = FormatarData(parametros.DataFinal, FormatoData.DD_MM_YY);
 
             // Unlike the text variant, this one limits the detail-tape download itself to the date
             // range, because the binary file is the result.
@@ -83,8 +83,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivo);
             var caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivoRetorno);
-            var dataInicial = FormatarData(parametros.DataInicio, FormatoData.DD_MM_YY);
-            var dataFinal = FormatarData(parametros.DataFim, FormatoData.DD_MM_YY);
+            var dataInicial = FormatarData(parametros.DataInicial, FormatoData.DD_MM_YY);
+            var dataFinal = FormatarData(parametros.DataFinal, FormatoData.DD_MM_YY);
 
             this.ExecutarDownloadMemoriaFiscal(nomeArquivoBinario);
 
@@ -122,8 +122,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivo);
             var caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivoRetorno);
-            var dataInicial = FormatarData(parametros.DataInicio, FormatoData.DD_MM_YY);
-            var dataFinal = FormatarData(parametros.DataFim, FormatoData.DD_MM_YY);
+            var dataInicial = FormatarData(parametros.DataInicial, FormatoData.DD_MM_YY);
+            var dataFinal = FormatarData(parametros.DataFinal, FormatoData.DD_MM_YY);
 
             this.ExecutarDownloadMemoriaFiscal(nomeArquivoBinario);
 
@@ -138,8 +138,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             var parametros = (EcfArquivoEspelhoMemoriaFitaDetalheCoo)arquivoEspelhoMemoriaFiscal;
             string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivoRetorno);
-            string inicioCoo = FormatarNumero(parametros.CooInicio, 6);
-            string fimCoo = FormatarNumero(parametros.CooFim, 6);
+            string inicioCoo = FormatarNumero(parametros.CooInicial, 6);
+            string fimCoo = FormatarNumero(parametros.CooFinal, 6);
 
             // Runs before the mirror command so the library is ready to write the output file.
             this.PrepararGeracaoArquivo();
@@ -165,8 +165,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             var parametros = (EcfArquivoEspelhoMemoriaFitaDetalheData)arquivoEspelhoMemoriaFiscal;
             string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivoRetorno);
-            string dataInicial = FormatarData(parametros.DataInicio, FormatoData.DD_MM_YY);
-            string dataFinal = FormatarData(parametros.DataFim, FormatoData.DD_MM_YY);
+            string dataInicial = FormatarData(parametros.DataInicial, FormatoData.DD_MM_YY);
+            string dataFinal = FormatarData(parametros.DataFinal, FormatoData.DD_MM_YY);
 
             this.PrepararGeracaoArquivo();
 

@@ -19,7 +19,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var archiveMemoryTotalData = (EcfArquivoMemoriaTotalData) arquivoMemoriaTotal;
 
-            var data1 = archiveMemoryTotalData.DataInicio.FormatarData(Enum.FormatoData.DiaMesAno);
+            var data1 = archiveMemoryTotalData.DataInicial.FormatarData(Enum.FormatoData.DiaMesAno);
             var data2 = archiveMemoryTotalData.DataFinal.FormatarData(Enum.FormatoData.DiaMesAno);
 
             var returnValue = DarumaDeclaracoes.rGerarRelatorio_ECF_Daruma("TDM", "DATAM", data1, data2);
@@ -42,7 +42,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var escopo = (EcfArquivoEspelhoMemoriaFitaDetalheCoo) arquivoEspelhoMemoriaFiscal;
 
-            var inicio = escopo.CooInicio.PadLeft(6);
+            var inicio = escopo.CooInicial.PadLeft(6);
 
             var fim = escopo.CooFinal.PadLeft(6);
 
@@ -67,8 +67,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var escopo = (EcfArquivoEspelhoMemoriaFitaDetalheData)arquivoEspelhoMemoriaFiscal;
 
-            var dataInicio = escopo.DataInicio.FormatarData(Enum.FormatoData.AnoMesDia);
-            var dataFim = escopo.DataFim.FormatarData(Enum.FormatoData.AnoMesDia);
+            var dataInicio = escopo.DataInicial.FormatarData(Enum.FormatoData.AnoMesDia);
+            var dataFim = escopo.DataFinal.FormatarData(Enum.FormatoData.AnoMesDia);
 
             var numeroRetorno = DarumaDeclaracoes.rGerarEspelhoMFD_ECF_Daruma("1", dataInicio, dataFim);
 

@@ -105,8 +105,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             var caminhoArquivo = CaminhoArquivos + arquivoMemoriaFiscalData.NomeArquivo;
 
             var caminhoArquivoBinario = CaminhoArquivos + arquivoMemoriaFiscalData.NomeArquivoBin;
-            var dataInicio = arquivoMemoriaFiscalData.DataInicio.ToString(FormatoData.AnoMesDia);
-            var dataFim = arquivoMemoriaFiscalData.DataFim.ToString(FormatoData.AnoMesDia);
+            var dataInicio = arquivoMemoriaFiscalData.DataInicial.ToString(FormatoData.AnoMesDia);
+            var dataFim = arquivoMemoriaFiscalData.DataFinal.ToString(FormatoData.AnoMesDia);
 
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             check = EpsonDeclaracoes.EPSON_Obter_Arquivo_Binario_MF(caminhoArquivo);
@@ -157,9 +157,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
 
             // Only the last six characters of each receipt number are sent. A string shorter than
             // six characters throws.
-            var cooInicio = arquivoEspelhoMemoriaFitaDetalheCoo.CooInicio.Substring(arquivoEspelhoMemoriaFitaDetalheCoo.CooInicio.Length - 6, 6);
+            var cooInicio = arquivoEspelhoMemoriaFitaDetalheCoo.CooInicial.Substring(arquivoEspelhoMemoriaFitaDetalheCoo.CooInicial.Length - 6, 6);
 
-            var cooFim = arquivoEspelhoMemoriaFitaDetalheCoo.CooFim.Substring(arquivoEspelhoMemoriaFitaDetalheCoo.CooFim.Length - 6, 6);
+            var cooFim = arquivoEspelhoMemoriaFitaDetalheCoo.CooFinal.Substring(arquivoEspelhoMemoriaFitaDetalheCoo.CooFinal.Length - 6, 6);
 
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             var caminhoArquivoSaida = Path.GetFileNameWithoutExtension(Path.GetFileName(caminhoArquivoBinario));
@@ -182,8 +182,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             int check;
             var arquivoEspelhoMemoriaFitaDetalheData = (EcfArquivoEspelhoMemoriaFitaDetalheData)arquivoEspelhoMemoriaFiscal;
             var caminhoArquivoBinario = CaminhoArquivos + arquivoEspelhoMemoriaFitaDetalheData.NomeArquivoBin;
-            var dataInicio = arquivoEspelhoMemoriaFitaDetalheData.DataInicio.ToString(FormatoData.AnoMesDia);
-            var dataFim = arquivoEspelhoMemoriaFitaDetalheData.DataFim.ToString(FormatoData.AnoMesDia);
+            var dataInicio = arquivoEspelhoMemoriaFitaDetalheData.DataInicial.ToString(FormatoData.AnoMesDia);
+            var dataFim = arquivoEspelhoMemoriaFitaDetalheData.DataFinal.ToString(FormatoData.AnoMesDia);
 
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             var caminhoArquivoSaida = Path.GetFileNameWithoutExtension(Path.GetFileName(caminhoArquivoBinario));
@@ -217,8 +217,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             int check;
             var arquivoMemoriaFiscalData = (EcfArquivoBinarioMemoriaFitaDetalheData)arquivoMemoriaFiscal;
-            var dataInicio = arquivoMemoriaFiscalData.DataInicio.ToString(FormatoData.AnoMesDia);
-            var dataFim = arquivoMemoriaFiscalData.DataFim.ToString(FormatoData.AnoMesDia);
+            var dataInicio = arquivoMemoriaFiscalData.DataInicial.ToString(FormatoData.AnoMesDia);
+            var dataFim = arquivoMemoriaFiscalData.DataFinal.ToString(FormatoData.AnoMesDia);
             // Here the detail-tape dump is written to the plain name and the fiscal-memory dump to
             // NomeArquivo + "_mf".
             check = EpsonDeclaracoes.EPSON_Obter_Arquivos_Binarios(dataInicio, dataFim, 0, arquivoMemoriaFiscalData.NomeArquivo + "_mf", arquivoMemoriaFiscalData.NomeArquivo);

@@ -263,8 +263,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoMinuta);
             var arquivoFinal = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoFinal);
 
-            var dataInicialFormatada = arquivoMemoriaFitaDetalheData.DataInicio.ToString(FormatoData.DiaMesAno);
-            var dataFinalFormatada = arquivoMemoriaFitaDetalheData.DataFim.ToString(FormatoData.DiaMesAno);
+            var dataInicialFormatada = arquivoMemoriaFitaDetalheData.DataInicial.ToString(FormatoData.DiaMesAno);
+            var dataFinalFormatada = arquivoMemoriaFitaDetalheData.DataFinal.ToString(FormatoData.DiaMesAno);
 
             var destino = ImpressoraDownloadMFD(arquivoMinuta, arquivoFinal, out arquivoErro);
 
@@ -296,8 +296,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             var arquivoMemoriaFitaDetalheBinarioData = (EcfArquivoBinarioMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
             var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoMinuta);
             var arquivoDownload = arquivoMinuta;
-            var dataInicioFormatada = arquivoMemoriaFitaDetalheBinarioData.DataInicio.ToString(FormatoData.DiaMesAno);
-            var dataFimFormatada = arquivoMemoriaFitaDetalheBinarioData.DataFim.ToString(FormatoData.DiaMesAno);
+            var dataInicioFormatada = arquivoMemoriaFitaDetalheBinarioData.DataInicial.ToString(FormatoData.DiaMesAno);
+            var dataFimFormatada = arquivoMemoriaFitaDetalheBinarioData.DataFinal.ToString(FormatoData.DiaMesAno);
 
             string arquivoErro;
 

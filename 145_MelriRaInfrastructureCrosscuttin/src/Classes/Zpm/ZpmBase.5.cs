@@ -113,8 +113,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
             var nomeArquivoTexto = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
 
-            var dadoInicial = arqMemoriaFitaDetalheData.DataInicio.FormatarDataHora(FormatoData.FormatoDataZpm);
-            var dadoFinal = arqMemoriaFitaDetalheData.DataFim.FormatarDataHora(FormatoData.FormatoDataZpm);
+            var dadoInicial = arqMemoriaFitaDetalheData.DataInicial.FormatarDataHora(FormatoData.FormatoDataZpm);
+            var dadoFinal = arqMemoriaFitaDetalheData.DataFinal.FormatarDataHora(FormatoData.FormatoDataZpm);
 
             GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "MFD");
 
@@ -181,8 +181,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
             // This range is formatted with the American date format, unlike the other date-based
             // readings, which use the Zpm format.
-            var dadoInicial = arqMemoriaTotal.DataInicio.FormatarDataHora(FormatoData.FormatoDataAmericano);
-            var dadoFinal = arqMemoriaTotal.DataFim.FormatarDataHora(FormatoData.FormatoDataAmericano);
+            var dadoInicial = arqMemoriaTotal.DataInicial.FormatarDataHora(FormatoData.FormatoDataAmericano);
+            var dadoFinal = arqMemoriaTotal.DataFinal.FormatarDataHora(FormatoData.FormatoDataAmericano);
 
             GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "TDM");
 
