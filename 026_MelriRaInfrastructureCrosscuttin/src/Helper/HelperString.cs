@@ -197,6 +197,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
+        /// The text with every blank taken out: "(11) 3333 4444" gives "(11)33334444"; null stays null.
+        /// </summary>
+        public static string LimparTodosOsEspacos(this string texto)
+        {
+            return texto == null ? null : Regex.Replace(texto, @"\s+", string.Empty);
+        }
+
+        /// <summary>
         /// Null for blank text, so blank and missing read the same; other text as it is.
         /// </summary>
         public static string IsEmptyUseNull(this string texto)
@@ -339,7 +347,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
 
         public static string ToStringEmptyWhenNull(this string texto) => texto ?? string.Empty;
 
-        public static string PreencherComCaractereDireita(string texto, int tamanho, char caractere)
+        public static string PreencherComCaractereDireita(this string texto, int tamanho, char caractere)
         {
             return PreencherComCaractere(texto, Direcao.Direita, tamanho, caractere);
         }
@@ -404,6 +412,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
+        /// The text without control characters (tabs, line breaks and other characters that do not
+        /// print); null stays null.
+        /// </summary>
+        public static string RemoverCaracteresNaoImprimiveis(this string texto)
+        {
+            return texto == null ? null : new string(texto.Where(c => !char.IsControl(c)).ToArray());
+        }
+
+        /// <summary>
         /// Whether the text is one of the codes given; each argument may hold several codes joined
         /// by hyphens, so "55".StringIn("01-1B-04-55") is true and "5".StringIn("55") false.
         /// </summary>
@@ -413,22 +430,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         }
 
         /// <summary>
-        /// The text as a fixed-width field: without the marks . / - ( ) when removerFormatacao, its
-        /// digits only when apenasNumeros, without accents when removerAcentos; cut to tamanho and
-        /// filled with caractere up to tamanho on the side direcao names. Null gives a filled field.
+        /// The text as a fixed-width field: spaces joined and line breaks dropped; without the marks
+        /// . / ( ) º ª , - when removerFormatacao, and without spaces too when
+        /// removerFormatacaoComEspacos; in capitals when converterParaMaiusculo; cut to tamanho and
+        /// filled with caracterAcrescentar up to tamanho on the side direcao names.
         /// </summary>
-        public static string Formatar(this string texto, int tamanho, bool removerFormatacao, bool apenasNumeros, bool removerAcentos, Direcao direcao, char caractere)
+        public static string Formatar(this string texto, int tamanho, bool removerFormatacao, bool removerFormatacaoComEspacos, bool converterParaMaiusculo, Direcao direcao, char caracterAcrescentar)
         {
-            texto = RemoverQuebraDeLinha((texto ?? string.Empty).Trim());
+            texto = string.IsNullOrWhiteSpace(texto) ? string.Empty : RemoverQuebraDeLinha(LimparEspacos(texto));
             if (removerFormatacao)
-                texto = Regex.Replace(texto, "[./()-]", string.Empty);
-            if (apenasNumeros)
-                texto = ApenasNumeros(texto);
-            if (removerAcentos)
-                texto = RemoveDiacritics(texto);
-            if (texto.Length > tamanho)
-                texto = texto.Substring(0, tamanho);
-            return PreencherComCaractere(texto, direcao, tamanho, caractere);
+                texto = Regex.Replace(texto, removerFormatacaoComEspacos ? "[./()ºª, -]" : "[./()ºª,-]", string.Empty);
+            if (converterParaMaiusculo)
+                texto = texto.ToUpper();
+            if (texto.Length > tamanho && tamanho > 0)
+                texto = texto.Substring(0, tamanho).Trim();
+            return PreencherComCaractere(texto, direcao, tamanho, caracterAcrescentar);
         }
 
         public static bool IsNullOrWhiteSpace(this string texto) => string.IsNullOrWhiteSpace(texto);

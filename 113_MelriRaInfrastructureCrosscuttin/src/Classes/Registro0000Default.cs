@@ -28,7 +28,7 @@ namespace MelriRa.Infrastructure.Crosscutting.LivroCaixaDigitalProdutorRural.Cla
             RegistroQ200 = new List<IRegistroQ200>();
         }
 
-        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatoria;
+        public override ArquivoTipo.TipoDeOcorrencia Ocorrencia => ArquivoTipo.TipoDeOcorrencia.Obrigatorio;
         public override string REG => "0000";
         public virtual string NOME_ESC => "LCDPR";
         public virtual string COD_VER => "0013";

@@ -25,8 +25,6 @@ using MelriRa.Application.Main.Dto.Financeiros.Parcelamentos;
 using MelriRa.Application.Main.Dto.NFCes;
 using MelriRa.Application.Main.Dto.StateObjects;
 using MelriRa.Application.Main.Dto.Vendas;
-using MelriRa.Domain.Main.Repositories.Cadastros;
-using MelriRa.Domain.Main.Views;
 using MelriRa.Infrastructure.Crosscutting.Reports.Commons.StateObject.Fincanceiro;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiDePagar.Commons;
 using MelriRa.Infrastructure.Crosscutting.Util.NRE;
@@ -60,51 +58,6 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
                     throw new Exception("Créditos insuficientes para emissão de boleto. Verifique!");
                 }
                 // Bare throw keeps the original stack trace for callers and upper logging.
-                throw;
-            }
-        }
-
-        /// <summary>
-        /// Failures are logged and rethrown with no translation, so callers see the provider's own
-        /// exception.
-        /// </summary>
-        public async Task<BoletoResponse> ObterBoleto(string idBoleto)
-        {
-            try
-            {
-                var getBoleto = GetBoleto.Criar().ComIdBoleto(idBoleto);
-                return await _apiDePagar.GetAsync<BoletoResponse>(getBoleto);
-            }
-            catch (Exception ex)
-            {
-                var log = LoggerFactory.CreateLog();
-                log.LogError("Obter Boleto", ex);
-                throw;
-            }
-        }
-
-        /// <summary>
-        /// Waits for the transaction to move past afterVersion, giving up after timeoutSegundos (10
-        /// by default); pass the version last seen so an unchanged slip is not returned again.
-        /// </summary>
-        public async Task<BoletoResponse> AguardarEmissaoBoleto(string idTransacao, int afterVersion, int timeoutSegundos = 10)
-        {
-            try
-            {
-                var waitTransacao = WaitTransacao.Criar().ComId(idTransacao)
-                    .ComAfterVersion(afterVersion)
-                    .ComTimeout(timeoutSegundos);
-
-                // A new key each time, unlike emission, because waiting does not create anything
-                // and every poll must reach the provider rather than reuse an earlier reply.
-                var idempotencyKey = Guid.NewGuid().ToString();
-
-                return await _apiDePagar.WaitTransacaoV2Async<BoletoResponse>(waitTransacao, idempotencyKey);
-            }
-            catch (Exception ex)
-            {
-                var log = LoggerFactory.CreateLog();
-                log.LogError("Aguardar Emissao Boleto", ex);
                 throw;
             }
         }

@@ -52,7 +52,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoA
         /// </summary>
         public override TipoDeOcorrencia Ocorrencia
         {
-            get { return TipoDeOcorrencia.Nenhum; }
+            get { return TipoDeOcorrencia.Opcional; }
         }
 
         /// <summary>
@@ -110,13 +110,13 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoA
                 // cancelled documents, passes without a message.
                 switch (_codSit)
                 {
-                    case SituacaoDoDocumentoFiscal.DocumentoRegular_Extemporaneo:
-                    case SituacaoDoDocumentoFiscal.DocumentoComUtilizacaoEPFDenegada:
+                    case SituacaoDoDocumentoFiscal.EscrituracaoExtemporaneaDeDocumentoRegular:
+                    case SituacaoDoDocumentoFiscal.Denegado:
                     case SituacaoDoDocumentoFiscal.NumeracaoInutilizada:
-                    case SituacaoDoDocumentoFiscal.Complementar:
-                    case SituacaoDoDocumentoFiscal.Complementar_Extemporaneo:                    
-                    case SituacaoDoDocumentoFiscal.RegimeEspecialAutoridade:
-                    case SituacaoDoDocumentoFiscal.DocumentoCancelado_Extemporaneo:
+                    case SituacaoDoDocumentoFiscal.DocumentoFiscalComplementar:
+                    case SituacaoDoDocumentoFiscal.EscrituracaoExtemporaneaDeDocumentoComplementar:                    
+                    case SituacaoDoDocumentoFiscal.RegimeEspecialOuNormaEspecifica:
+                    case SituacaoDoDocumentoFiscal.EscrituracaoExtemporaneaDeDocumentoCancelado:
                         Erros.Add("Campo Código da situação inválido para o registro.");
                         break;
                 }
@@ -346,7 +346,7 @@ namespace MelriRa.Infrastructure.Crosscutting.EfdContribuicao.Classes.BlocoA
                     Formatos.FormatarNumericoEfdContribuicoes((int)IND_OPER, 1) +
                     Formatos.FormatarNumericoEfdContribuicoes((int)IND_EMIT, 1) +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(COD_PART, 60) +
-                    Formatos.FormatarAlfanumericoEfdContribuicoes((int)COD_SIT, 2) +
+                    Formatos.FormatarAlfanumericoEfdContribuicoes((int)COD_SIT, 2, Direcao.Esquerda, '0') +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(SER, 20) +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(SUB, 20) +
                     Formatos.FormatarAlfanumericoEfdContribuicoes(NUM_DOC, 60) +
