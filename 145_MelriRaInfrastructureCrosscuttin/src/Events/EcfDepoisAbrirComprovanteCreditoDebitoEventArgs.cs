@@ -46,5 +46,22 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
             Modelo = modelo;
             NumeroUsuario = numeroUsuario;            
         }
+
+        /// <summary>
+        /// Every value back to its empty state: texts empty, the rest zero or none.
+        /// </summary>
+        private void Clear()
+        {
+            DataHora = default(DateTime);
+            Ccd = default(int);
+            Gnf = default(int);
+            Coo = default(int);
+            Especie = string.Empty;
+            Valor = default(decimal);
+            NumeroFabricacao = string.Empty;
+            LetraMf = string.Empty;
+            Modelo = string.Empty;
+            NumeroUsuario = default(int);
+        }
     }
 }

@@ -55,5 +55,24 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
             NumeroUsuario = numeroUsuario;
             NumeroEcf = numeroEcf;            
         }
+
+        /// <summary>
+        /// Every value back to its empty state: texts empty, the rest zero or none.
+        /// </summary>
+        private void Clear()
+        {
+            Ccf = default(int);
+            ConsumidorIdentificado = default(bool);
+            Consumidor = default(IEcfConsumidor);
+            Coo = default(int);
+            DataHora = default(DateTime);
+            Gnf = default(int);
+            Grg = default(int);
+            NumeroFabricacao = string.Empty;
+            LetraMf = string.Empty;
+            Modelo = string.Empty;
+            NumeroUsuario = default(int);
+            NumeroEcf = default(int);
+        }
     }
 }

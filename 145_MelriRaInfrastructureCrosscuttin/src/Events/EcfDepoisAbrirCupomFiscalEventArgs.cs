@@ -51,5 +51,23 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
             NumeroEcf = numeroEcf;
             GnfVinculado = gnfVinculado;            
         }
+
+        /// <summary>
+        /// Every value back to its empty state: texts empty, the rest zero or none.
+        /// </summary>
+        private void Clear()
+        {
+            Ccf = default(int);
+            ConsumidorIdentificado = default(bool);
+            Consumidor = default(IEcfConsumidor);
+            Coo = default(int);
+            DataHora = default(DateTime);
+            NumeroFabricacao = string.Empty;
+            LetraMf = string.Empty;
+            Modelo = string.Empty;
+            NumeroUsuario = default(int);
+            NumeroEcf = default(int);
+            GnfVinculado = default(int);
+        }
     }
 }

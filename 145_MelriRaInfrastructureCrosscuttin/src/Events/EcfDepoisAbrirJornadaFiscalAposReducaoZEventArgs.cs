@@ -15,8 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
         public string Modelo { get; set; }
 
         /// <summary>
-        /// The parameterless constructor runs Inicializar, which is declared in another part of
-        /// this partial class.
+        /// The parameterless constructor runs Inicializar, which empties every value.
         /// </summary>
         public EcfDepoisAbrirJornadaFiscalAposReducaoZEventArgs()
         {
@@ -40,6 +39,22 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
             LetraMf = letraMf ?? String.Empty;
             NumeroUsuario = numeroUsuario;
             Modelo = modelo;
+        }
+
+        /// <summary>
+        /// Every value back to its empty state: texts empty, the rest zero or none.
+        /// </summary>
+        private static void Inicializar(EcfDepoisAbrirJornadaFiscalAposReducaoZEventArgs args)
+        {
+            args.NumeroFabricacao = string.Empty;
+            args.Coo = default(int);
+            args.DataHora = default(DateTime);
+            args.Gnf = default(int);
+            args.Cer = default(int);
+            args.Grg = default(int);
+            args.LetraMf = string.Empty;
+            args.NumeroUsuario = default(int);
+            args.Modelo = string.Empty;
         }
     }
 }

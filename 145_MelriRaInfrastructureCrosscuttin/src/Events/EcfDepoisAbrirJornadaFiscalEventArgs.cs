@@ -16,7 +16,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
         public string Modelo { get; set; }
 
         /// <summary>
-        /// Runs Inicializar, which is declared in another part of this partial class.
+        /// Runs Inicializar, which empties every value.
         /// </summary>
         public EcfDepoisAbrirJornadaFiscalEventArgs()
         {
@@ -41,6 +41,23 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
             LetraMf = letraMf ?? String.Empty;
             NumeroUsuario = numeroUsuario;
             Modelo = modelo;
+        }
+
+        /// <summary>
+        /// Every value back to its empty state: texts empty, the rest zero or none.
+        /// </summary>
+        private static void Inicializar(EcfDepoisAbrirJornadaFiscalEventArgs args)
+        {
+            args.ValorFundoDeCaixa = default(decimal);
+            args.NumeroFabricacao = string.Empty;
+            args.Coo = default(int);
+            args.DataHora = default(DateTime);
+            args.Gnf = default(int);
+            args.Cer = default(int);
+            args.Grg = default(int);
+            args.LetraMf = string.Empty;
+            args.NumeroUsuario = default(int);
+            args.Modelo = string.Empty;
         }
     }
 }

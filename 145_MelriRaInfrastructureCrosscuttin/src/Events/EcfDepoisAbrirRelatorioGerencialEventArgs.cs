@@ -41,5 +41,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
             Modelo = modelo;
             NumeroUsuario = numeroUsuario;
         }
+
+        /// <summary>
+        /// Every value back to its empty state: texts empty, the rest zero or none.
+        /// </summary>
+        private static void Inicializar(EcfDepoisAbrirRelatorioGerencialEventArgs args)
+        {
+            args.DataHora = default(DateTime);
+            args.Cer = default(int);
+            args.Coo = default(int);
+            args.Gnf = default(int);
+            args.Grg = default(int);
+            args.NumeroFabricacao = string.Empty;
+            args.LetraMf = string.Empty;
+            args.Modelo = string.Empty;
+            args.NumeroUsuario = default(int);
+        }
     }
 }

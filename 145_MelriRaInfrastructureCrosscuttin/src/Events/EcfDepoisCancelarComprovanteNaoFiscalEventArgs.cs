@@ -21,5 +21,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
             Coo = coo;
             Gnf = gnf;
         }
+
+        /// <summary>
+        /// Every value back to its empty state: texts empty, the rest zero or none.
+        /// </summary>
+        private static void Inicializar(EcfDepoisCancelarComprovanteNaoFiscalEventArgs args)
+        {
+            args.Coo = default(int);
+            args.Gnf = default(int);
+        }
     }
 }

@@ -21,5 +21,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
             Ccf = ccf;
             Coo = coo;
         }
+
+        /// <summary>
+        /// Every value back to its empty state: texts empty, the rest zero or none.
+        /// </summary>
+        private static void Inicializar(EcfDepoisCancelarCupomFiscalEventArgs args)
+        {
+            args.Ccf = default(int);
+            args.Coo = default(int);
+        }
     }
 }
