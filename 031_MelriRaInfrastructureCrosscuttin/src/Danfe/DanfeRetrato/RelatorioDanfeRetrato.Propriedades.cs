@@ -44,7 +44,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Report.Danfe.DanfeRetrato
 
         public bool SuprimirTotaisReformaTributariaDanfeNfe { get; protected set; }
 
-        public RelatorioDanfeRetrato ComNFeProc(NFeProc nfeProc)
+        public RelatorioDanfeRetrato ComNfeProc(NFeProc nfeProc)
         {
             NFeProc = nfeProc;
             return this;
