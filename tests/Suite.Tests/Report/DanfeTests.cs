@@ -16,6 +16,7 @@ using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaF
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.ZX01;
 using MelriRa.Infrastructure.Crosscutting.Mvvm.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Report.Danfe.DanfeRetrato;
+using MelriRa.Infrastructure.Crosscutting.Report.Danfe.DanfeSimplificadoTipo2;
 using MelriRa.Infrastructure.Crosscutting.Report.DanfeNFCe;
 using MelriRa.Infrastructure.Crosscutting.Report.Models;
 using Xunit;
@@ -146,6 +147,69 @@ namespace Suite.Tests.Report
             };
             Assert.Throws<InvalidOperationException>(() => semVia.Processar());
             Assert.Throws<Exception>(() => new RelatorioDanfeNfce79Mm80Mm(null, true, false, false, 30, null, false, true));
+        }
+
+        private static Parametros Vias(params (string titulo, object valor)[] parametros)
+            => new Parametros { ListaDeParametros = parametros.Select(x => (IParametro)new Parametro { Titulo = x.titulo, Valor = x.valor }).ToList() };
+
+        [Fact]
+        public void The_56mm_NFCe_DANFE_prints_the_shop_copy_with_its_password_and_delivery_fee()
+        {
+            var nota = Nota();
+            var danfe = new RelatorioDanfeNfce56Mm57Mm58Mm(nota, true, 20, null, false, false, true) { Parametros = Vias(("Via", 1)) };
+
+            Assert.Same(danfe, danfe.Processar());
+
+            Assert.Same(nota, Assert.Single((List<NFeProc>)danfe.DataSource));
+            Assert.True(Controle(danfe, "viaEstabelecimento").Visible);
+            Assert.False(Controle(danfe, "viaConsumidor").Visible);
+            Assert.True(Controle(danfe, "DetalheDaVenda").Visible);
+            Assert.Equal("123", Controle(danfe, "lblSenha").Text);
+            Assert.True(Controle(danfe, "detailValorEntrega").Visible);
+            Assert.True(Controle(danfe, "lblDesconto").Visible);
+            Assert.False(Controle(danfe, "lblAcrescimo").Visible);
+            Assert.Equal(20, danfe.Margins.Left);
+        }
+
+        [Fact]
+        public void The_NFCe_cancellation_receipt_prints_the_cancellation_protocol_with_its_date_and_time()
+        {
+            var nota = Nota();
+            var cancelamento = new RelatorioDanfeNfceCancelado56Mm57Mm58Mm(nota, 20, null, true)
+            {
+                Parametros = Vias(("Via", 0), ("ProtocoloCancelamento", "135260000000099"), ("DataAutorizacao", new DateTime(2026, 1, 15, 10, 30, 5)))
+            };
+
+            Assert.Same(cancelamento, cancelamento.Processar());
+
+            Assert.Equal("Protocolo: 135260000000099 15/01/2026 10:30:05", Controle(cancelamento, "lblProtocoloCancelamento").Text);
+            Assert.True(Controle(cancelamento, "viaConsumidor").Visible);
+            Assert.True(Controle(cancelamento, "protocoloAutorizacao").Visible);
+            Assert.Equal(268, Controle(cancelamento, "bandCabecalho").Height);
+
+            var semData = new RelatorioDanfeNfceCancelado56Mm57Mm58Mm(Nota(tpAmb: 2), 20, null, true)
+            {
+                Parametros = Vias(("Via", 0), ("ProtocoloCancelamento", "135260000000099"), ("DataAutorizacao", DateTime.MinValue))
+            };
+            semData.Processar();
+            Assert.Equal("Protocolo: 135260000000099", Controle(semData, "lblProtocoloCancelamento").Text);
+            Assert.True(Controle(semData, "msgHomologacao").Visible);
+            Assert.False(Controle(semData, "protocoloAutorizacao").Visible);
+        }
+
+        [Fact]
+        public void The_type_2_simplified_DANFE_prints_the_short_consumer_block_of_an_invoice_issued_offline()
+        {
+            var danfe = new RelatorioDanfeSimplificadoTipo2(Nota(nProt: null), true, 20, null) { Parametros = Vias(("Via", 0)) };
+
+            Assert.Same(danfe, danfe.Processar());
+
+            Assert.True(Controle(danfe, "consumidorEQrcodeResumido").Visible);
+            Assert.False(Controle(danfe, "consumidorEQrcodeNormal").Visible);
+            Assert.True(Controle(danfe, "viaConsumidorResumido").Visible);
+            Assert.True(Controle(danfe, "msgContingencia").Visible);
+            Assert.Equal(322, Controle(danfe, "bandCabecalho").Height);
+            Assert.Equal("www.sefaz.example/nfce/consulta", Controle(danfe, "site").Text);
         }
 
         private static RelatorioDanfeRetrato Retrato(NFeProc nota, byte[] imagem = null, byte[] marcaAgua = null, bool suprimirTotaisReforma = false)

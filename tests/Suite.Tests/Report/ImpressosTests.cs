@@ -226,5 +226,40 @@ namespace Suite.Tests.Report
             Assert.True(Controle(extrato, "logotipoEmitente").Visible);
             Assert.Equal(396, Controle(extrato, "ReportHeader1").Height);
         }
+
+        [Fact]
+        public void A_cancelled_SAT_receipt_prints_both_keys_in_groups_and_their_QR_code_texts()
+        {
+            const string chave = "35260112345678000190590000000010000012345678";
+            const string chaveCancelado = "35260112345678000190590000000010000022345671";
+            var cancelamento = new CFeCancDto
+            {
+                ChaveAcesso = "CFe" + chave,
+                ChaveAcessoCfeCancelado = "CFe" + chaveCancelado,
+                DataEmissao = new DateTime(2026, 1, 15, 10, 30, 0),
+                Total = 12.5m,
+                DocumentoCliente = "",
+                AssinaturaQrCode = "assinatura",
+                InformacaoAdicional = new InfAdicDto()
+            };
+
+            var extrato = ExtratoCfeSatCancelado79Mm80Mm.Criar()
+                .ComCFeCanc(cancelamento)
+                .ComMargemEsquerda(null)
+                .ComRollPaper(true)
+                .ComEmpresaLogadaImagemComprimida(null)
+                .ComCodigoIbgeUf(31)
+                .Build();
+
+            Assert.Same(extrato, extrato.Processar());
+
+            Assert.Same(cancelamento, Assert.Single((List<CFeCancDto>)extrato.DataSource));
+            Assert.Equal("3526 0112 3456 7800 0190 5900 0000 0010 0000 2234 5671 ", Controle(extrato, "lblChaveAcessoCfeCancelado").Text);
+            Assert.Equal(chaveCancelado + "|20260115103000|12.50||assinatura", Controle(extrato, "qrCodeCfeCancelado").Text);
+            Assert.Equal(chave, Controle(extrato, "bcChaveAcesso").Text);
+            Assert.Contains("Sua nota tem valor", Controle(extrato, "txtAplicativo").Text);
+            Assert.Equal(50, extrato.Margins.Left);
+            Assert.False(Controle(extrato, "logotipoEmitente").Visible);
+        }
     }
 }
