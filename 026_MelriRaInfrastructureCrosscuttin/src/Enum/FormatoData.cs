@@ -12,9 +12,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         ddmmaa,
         DiaMesAnoSemBarraAbreviado,
         MMdd,
+        MmAaaa,
         Extenso,
         MesDiaAno,
         Ano,
+        AaaaMm,
         /// <summary>
         /// The usual Brazilian date, dd/MM/yyyy, as DiaMesAno.
         /// </summary>

@@ -7,6 +7,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
     {
         HHmmss,
         SomenteHora,
+        HHmm,
         HorasMinutos,
         ComSegundos
     }

@@ -27,6 +27,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("ddMMyyyy", CultureInfo.InvariantCulture);
                 case FormatoData.AaaaMmDd:
                     return data.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+                case FormatoData.AaaaMm:
+                    return data.ToString("yyyyMM", CultureInfo.InvariantCulture);
                 case FormatoData.ddmmaa:
                 case FormatoData.DiaMesAnoSemBarraAbreviado:
                     return data.ToString("ddMMyy", CultureInfo.InvariantCulture);
@@ -34,6 +36,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("dd 'de' MMMM 'de' yyyy", new CultureInfo("pt-BR"));
                 case FormatoData.MMdd:
                     return data.ToString("MMdd", CultureInfo.InvariantCulture);
+                case FormatoData.MmAaaa:
+                    return data.ToString("MMyyyy", CultureInfo.InvariantCulture);
                 case FormatoData.MesDiaAno:
                     return data.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                 case FormatoData.Ano:
@@ -58,6 +62,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         /// <summary>
         /// The date, or DateTime.MinValue when there is none.
         /// </summary>
-        public static DateTime ToDateTimeOrMinValue(DateTime? data) => data ?? DateTime.MinValue;
+        public static DateTime ToDateTimeOrMinValue(this DateTime? data) => data ?? DateTime.MinValue;
     }
 }

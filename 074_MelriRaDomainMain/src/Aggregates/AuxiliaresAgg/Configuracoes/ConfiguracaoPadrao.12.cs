@@ -1,5 +1,4 @@
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
-using MelriRa.Domain.Main.ValueObjects.Tipos;
 using MelriRa.Infrastructure.Crosscutting.Especificacao.Helpers;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Dominio.Ddd.Enums;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Suporte.Exceptions;
@@ -11,7 +10,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes
     /// These are the factory defaults for the configuration groups, built fresh on each call
     /// without any stored state.
     /// </summary>
-    public static class ConfiguracaoPadrao
+    public static partial class ConfiguracaoPadrao
     {
         #region Geral
 
