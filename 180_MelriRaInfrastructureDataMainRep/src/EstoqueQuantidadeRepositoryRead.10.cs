@@ -14,7 +14,7 @@ using MongoDB.Driver;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {
-    public class EstoqueQuantidadeRepositoryRead : RepositoryRead<EstoqueQuantidade>, IEstoqueQuantidadeRepositoryRead
+    public partial class EstoqueQuantidadeRepositoryRead : RepositoryRead<EstoqueQuantidade>, IEstoqueQuantidadeRepositoryRead
     {
         /// <summary>
         /// For each parent stock in itensUnicos, returns one row per stock reference with the

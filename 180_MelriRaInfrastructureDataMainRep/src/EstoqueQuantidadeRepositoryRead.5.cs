@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {
-    public class EstoqueQuantidadeRepositoryRead : RepositoryRead<EstoqueQuantidade>, IEstoqueQuantidadeRepositoryRead
+    public partial class EstoqueQuantidadeRepositoryRead : RepositoryRead<EstoqueQuantidade>, IEstoqueQuantidadeRepositoryRead
     {
         /// <summary>
         /// Loads every record for the item into memory once and derives all totals from that list.

@@ -3,12 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Domain = MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Quantidades;
-
 using MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosInventario;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {
+    using Domain = MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Quantidades;
 
     public partial class EstoqueQuantidadeRepositoryRead : Core.RepositoryRead<Domain.EstoqueQuantidade>, Domain.IEstoqueQuantidadeRepositoryRead
     {

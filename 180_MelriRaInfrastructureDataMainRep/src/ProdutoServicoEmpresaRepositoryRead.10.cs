@@ -27,7 +27,7 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
     /// Read-side repository for company products and services, joining in memory across several
     /// Mongo collections to build summary DTOs.
     /// </summary>
-    public class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
+    public partial class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
     {
         /// <summary>
         /// Returns one summary per company product/service of the given type and active flag that

@@ -24,7 +24,7 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
     /// IProdutoServicoEmpresaRepositoryRead must be fully covered by members that base class
     /// already provides.
     /// </summary>
-    public class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
+    public partial class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
     {
 
     }

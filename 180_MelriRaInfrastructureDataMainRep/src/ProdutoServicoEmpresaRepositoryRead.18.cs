@@ -30,7 +30,7 @@ using MelriRa.Infrastructure.Crosscutting.Model.SituacoesNfe;
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {
 
-    public class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
+    public partial class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
     {
         #region Relatórios
         /// <summary>

@@ -25,7 +25,7 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
     /// Read-side repository that builds report rows for company products by joining them with their
     /// linked stock, price and tax records.
     /// </summary>
-    public class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
+    public partial class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
     {
 
         public IEnumerable<ProdutoTributosListaDto> ObterListaProdutosComTributos(int codigoClassificacao, int codigoUf, string idEmpresa, bool somenteAtivos, IEnumerable<string> codigosFiltro = null)
