@@ -12,11 +12,6 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
         public static DateTime ToFinalDia(this DateTime data) => data.Date.AddDays(1).AddTicks(-1);
 
         /// <summary>
-        /// The date held, or DateTime.MinValue when there is none.
-        /// </summary>
-        public static DateTime ToDateTimeOrMinValue(this DateTime? data) => data ?? DateTime.MinValue;
-
-        /// <summary>
         /// The date in the given layout; without one, as dd/MM/yyyy.
         /// </summary>
         public static string FormatarData(this DateTime data, FormatoData formato = FormatoData.DiaMesAno)
@@ -26,11 +21,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                 case FormatoData.yyyy_MM_dd:
                     return data.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 case FormatoData.DiaMesAno:
+                case FormatoData.Padrao:
                     return data.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
                 case FormatoData.DdMmAaaa:
                     return data.ToString("ddMMyyyy", CultureInfo.InvariantCulture);
                 case FormatoData.AaaaMmDd:
                     return data.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+                case FormatoData.AaaaMm:
+                    return data.ToString("yyyyMM", CultureInfo.InvariantCulture);
                 case FormatoData.ddmmaa:
                 case FormatoData.DiaMesAnoSemBarraAbreviado:
                     return data.ToString("ddMMyy", CultureInfo.InvariantCulture);
@@ -38,12 +36,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("dd 'de' MMMM 'de' yyyy", new CultureInfo("pt-BR"));
                 case FormatoData.MMdd:
                     return data.ToString("MMdd", CultureInfo.InvariantCulture);
+                case FormatoData.MmAaaa:
+                    return data.ToString("MMyyyy", CultureInfo.InvariantCulture);
                 case FormatoData.MesDiaAno:
                     return data.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                 case FormatoData.Ano:
                     return data.ToString("yyyy", CultureInfo.InvariantCulture);
-                case FormatoData.MmAaaa:
-                    return data.ToString("MMyyyy", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }
@@ -60,5 +58,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
 
             return DateTime.TryParse(texto, CultureInfo.InvariantCulture, DateTimeStyles.None, out data) ? data : DateTime.MinValue;
         }
+
+        /// <summary>
+        /// The date, or DateTime.MinValue when there is none.
+        /// </summary>
+        public static DateTime ToDateTimeOrMinValue(this DateTime? data) => data ?? DateTime.MinValue;
     }
 }

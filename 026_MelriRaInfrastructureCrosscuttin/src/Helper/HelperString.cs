@@ -347,7 +347,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
 
         public static string ToStringEmptyWhenNull(this string texto) => texto ?? string.Empty;
 
-        public static string PreencherComCaractereDireita(string texto, int tamanho, char caractere)
+        public static string PreencherComCaractereDireita(this string texto, int tamanho, char caractere)
         {
             return PreencherComCaractere(texto, Direcao.Direita, tamanho, caractere);
         }
@@ -445,6 +445,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
             if (texto.Length > tamanho && tamanho > 0)
                 texto = texto.Substring(0, tamanho).Trim();
             return PreencherComCaractere(texto, direcao, tamanho, caracterAcrescentar);
+        }
+
+        public static bool IsNullOrWhiteSpace(this string texto) => string.IsNullOrWhiteSpace(texto);
+
+        /// <summary>
+        /// FormatarParaDecimal of the text from position inicio on.
+        /// </summary>
+        public static decimal FormatarParaDecimal(this string texto, int casasDecimais, int inicio)
+        {
+            return FormatarParaDecimal(texto == null || inicio >= texto.Length ? string.Empty : texto.Substring(inicio), casasDecimais);
         }
     }
 }
