@@ -1,5 +1,3 @@
-using MelriRa.Domain.Core.Repositories.Aggregates;
-using MelriRa.Domain.Core.Repositories.Aggregates.Entities;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Impressoras;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
@@ -14,7 +12,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesMunicipal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria;
-using MelriRa.Domain.Main.Enums;
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization;
 using MongoDB.Driver;

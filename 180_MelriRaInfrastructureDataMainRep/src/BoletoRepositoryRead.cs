@@ -1,11 +1,6 @@
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Boletos;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.NotasFiscaisRecebimentoAgg.Historicos;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.NotasFiscaisRecebimentoAgg.Situacao;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Recebimentos;
-using MelriRa.Domain.Main.Aggregates.OperacaoAgg.ContasMensagens;
-using MelriRa.Domain.Main.Aggregates.OperacaoAgg.Vendas.VendasPropaganda;
-using MelriRa.Domain.Main.Aggregates.OperacaoAgg.Vendas.VendasPropaganda.ItensProdutoServicos.ParcelasPropaganda;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;

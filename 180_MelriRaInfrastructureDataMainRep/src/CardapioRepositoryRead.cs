@@ -8,7 +8,6 @@ using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Cardapios;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Impressoras;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PrazosMedios;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TabelasPreco;
 using MelriRa.Infrastructure.Crosscutting.Criptografia;
 using MelriRa.Infrastructure.Crosscutting.Enum;

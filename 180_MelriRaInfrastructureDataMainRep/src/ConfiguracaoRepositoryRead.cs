@@ -7,7 +7,6 @@ using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Financeiros;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Industrias;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.EmailsModelo;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.OperacoesAtivo;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CentrosCusto;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Juros;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Multas;

@@ -12,7 +12,6 @@ using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Data.Core;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
-using MelriRa.Infrastructure.Data.Core.Specifications;
 using MongoDB.Bson;
 using MongoDB.Driver;
 using MelriRa.Domain.Core;

@@ -1,12 +1,9 @@
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {
     using System.Collections.Generic;
-    using MelriRa.Domain.Core.Contracts.Aggregates.Flavors;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Quantidades;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
-    using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos.PrincipaisProdutos.ClassificacoesProdutos.Quantities;
     using MelriRa.Infrastructure.Data.Core;
-    using MelriRa.Infrastructure.Data.Main.MappingRepositories;
     using MongoDB.Bson;
 
     public partial class EstoqueQuantidadeRepositoryRead : RepositoryRead<EstoqueQuantidade>, IEstoqueQuantidadeRepositoryRead

@@ -10,14 +10,9 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Main.Infos;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.BancoDeDados;
-using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.BancoDeDados.RegistrosVersao;
 using MelriRa.Infrastructure.Data.Core;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
-using MelriRa.Infrastructure.Data.Main.Profiles;
-using MelriRa.Infrastructure.Data.Main.Specifications;
 using MongoDB.Bson;
 using MongoDB.Driver;
 

@@ -3,7 +3,6 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using MelriRa.Domain.Core.Interfaces.Specifications;
 	using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 	using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 	using MelriRa.Infrastructure.Data.Core;

@@ -8,29 +8,20 @@ using MongoDB.Driver;
 using MongoDB.Bson;
 using System.Collections.Concurrent;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Clientes;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Fornecedores;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.UnidadesMedidas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Vendedores;
 using MelriRa.Infrastructure.Crosscutting.Dto;
 using MelriRa.Infrastructure.Crosscutting.Dto.Auxiliares.GestaoEmpresarial;
-using MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.Fiscal.Manifesto.Types;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.ValueObject;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.Auxiliares;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.Pessoas;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.UFs;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types;
 using MongoDB.Bson.Serialization;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Abastecimentos;
-using MelriRa.Domain.Main.Aggregates.SincronizacoesAgg;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {

@@ -1,7 +1,4 @@
-using MelriRa.Domain.Core.Helpers;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Laboratorios;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Sngpcs;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.EmpresasAgg;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Quantidades;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
@@ -9,27 +6,16 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Infrastructure.Crosscutting.Dto.Auxiliares.Estoques;
 using MelriRa.Infrastructure.Crosscutting.Dto.Auxiliares.Sngpcs;
-using MelriRa.Infrastructure.Crosscutting.FabApp.Constantes;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.Enumeradores.RegistrosPafEcf;
 using MelriRa.Infrastructure.Data.Core;
 using MongoDB.Driver;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using MongoDB.Driver.Linq;
-using MelriRa.Domain.Core.Notificacoes;
-using MelriRa.Infrastructure.Data.Core.Constantes;
-using MelriRa.Infrastructure.Data.Core.Entities;
-using MelriRa.Infrastructure.Data.Core.Factories;
-using MelriRa.Infrastructure.Data.Core.Helpers;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
-using MelriRa.Infrastructure.Data.Core.Models;
-using MelriRa.Infrastructure.Data.Main.Contexts;
 using MongoDB.Bson;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens.Calculos;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {

@@ -9,7 +9,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.Dto.Auxiliares.Sngpcs;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.DsCBAnvisa;
 using MelriRa.Infrastructure.Data.Core;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories

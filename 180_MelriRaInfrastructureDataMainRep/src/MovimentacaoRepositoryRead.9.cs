@@ -5,7 +5,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.Dto.Auxiliares.Sngpcs;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.DsCBAnvisa;
 using MelriRa.Infrastructure.Data.Core;
 using MongoDB.Driver;
 using System.Collections.Generic;

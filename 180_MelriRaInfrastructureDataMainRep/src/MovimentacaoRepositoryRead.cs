@@ -10,7 +10,6 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Data.Core;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
-using MelriRa.Infrastructure.Data.Main.Repositories.Specifications;
 using MongoDB.Bson;
 using System;
 using System.Collections.Generic;

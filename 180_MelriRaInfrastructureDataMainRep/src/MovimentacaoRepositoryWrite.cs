@@ -2,7 +2,6 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
 {
     using MelriRa.Domain.Main;
     using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg;
-    using MelriRa.Domain.Main.Aggregates.ParceirosAgg;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
     using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
@@ -10,20 +9,15 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Devolucoes;
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-    using MelriRa.Domain.Main.Ajustes;
     using MelriRa.Domain.Main.Projections;
     using MelriRa.Infrastructure.Crosscutting;
-    using MelriRa.Infrastructure.Crosscutting.Command;
-    using MelriRa.Infrastructure.Crosscutting.Dictionaries;
     using MelriRa.Infrastructure.Crosscutting.Enum;
     using MelriRa.Infrastructure.Crosscutting.Extensions;
     using MelriRa.Infrastructure.Crosscutting.Helper;
     using MelriRa.Infrastructure.Crosscutting.Logging;
-    using MelriRa.Infrastructure.Crosscutting.ModelAux.ImpressaoFOP;
     using MelriRa.Infrastructure.Crosscutting.Validation;
     using MelriRa.Infrastructure.Data.Core;
     using MelriRa.Infrastructure.Data.Core.Interfaces;
-    using MelriRa.Infrastructure.Data.Main.Context;
     using MongoDB.Driver;
     using System;
     using System.Linq;

@@ -4,7 +4,6 @@ using MongoDB.Driver;
 using IMongoAlias = MongoDB.Driver.IMongoCollection<MelriRa.Domain.Main.Aggregates.CadastrosAgg.NaturezasOperacao.NaturezaOperacaoBase>;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.NaturezasOperacao;
 using MelriRa.Infrastructure.Data.Core;
-using MelriRa.Infrastructure.Crosscutting.Model.NaturezasOperacao;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {

@@ -9,7 +9,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Colaboradores;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.RelacoesVendedorCliente;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal;
 using MelriRa.Infrastructure.Data.Core;
 using MongoDB.Bson;
 using MongoDB.Driver;

@@ -1,9 +1,7 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Servicos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributosEstadualAgg;
 using MelriRa.Infrastructure.Data.Core;
-using MelriRa.Infrastructure.Data.Main.Parsers;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;

@@ -1,15 +1,9 @@
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Contatos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Grupos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
-using MelriRa.Domain.Main.Aggregates.EmpresasAgg;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
-using MelriRa.Domain.Core.Extensions;
 using MongoDB.Bson;
 using MelriRa.Infrastructure.Data.Core;
-using MelriRa.Infrastructure.Crosscutting.ExtensionMethods;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-using MelriRa.Domain.Main.Aggregates.CodigosAgg;
-using MelriRa.Domain.Main.Aggregates.FinanceiroAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using System.Linq.Expressions;

@@ -19,20 +19,15 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Factories;
-using MelriRa.Domain.Main.Queries;
-using MelriRa.Domain.Main.Repositories;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Dto.Auxiliares.GestaoEmpresarial;
-using MelriRa.Infrastructure.Crosscutting.Dto.Identificacao;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Extensions;
 using MelriRa.Infrastructure.Data.Core;
-using MelriRa.Infrastructure.Data.Core.Extensions;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MongoDB.Bson;
 using MongoDB.Driver;
-using MelriRa.Infrastructure.Crosscutting.Comparer;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {

@@ -11,7 +11,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using MelriRa.Infrastructure.Data.Core;
 using System;
 using System.Linq;

@@ -3,11 +3,8 @@ using MongoDB.Bson;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.MovimentacoesEstoque;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.Quantidades;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Grupos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.SubGrupos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria;
@@ -17,15 +14,11 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
 using MelriRa.Infrastructure.Crosscutting.Extensions;
 using MelriRa.Infrastructure.Data.Core;
-using MelriRa.Infrastructure.Data.Core.Messages;
-using MelriRa.Infrastructure.Data.Core.Services;
-using MelriRa.Infrastructure.Data.Main.DataSetMapping;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
-using MelriRa.Infrastructure.Crosscutting.Model.SituacoesNfe;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {

@@ -10,8 +10,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
-using MelriRa.Infrastructure.Crosscutting.Model.Classificacoes;
-using MelriRa.Infrastructure.Crosscutting.UF.UF;
 using MelriRa.Infrastructure.Data.Core;
 using MongoDB.Bson;
 using MongoDB.Driver;

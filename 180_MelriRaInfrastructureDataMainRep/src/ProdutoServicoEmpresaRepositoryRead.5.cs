@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Empresas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Enderecos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
@@ -19,8 +17,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.P
 using MelriRa.Infrastructure.Crosscutting.Dto;
 using MelriRa.Infrastructure.Crosscutting.Function;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.Classificacoes;
-using MelriRa.Infrastructure.Crosscutting.SelfTransfer;
 using MelriRa.Infrastructure.Data.Core;
 using MongoDB.Bson;
 using MongoDB.Driver;

@@ -5,11 +5,7 @@ using System.Collections.Generic;
 using MongoDB.Bson;
 using MongoDB.Driver;
 
-using MelriRa.Infrastructure.Crosscutting.Filters;
-using MelriRa.Infrastructure.Data.Core.Configs;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Data.Core.Filters;
-using MelriRa.Infrastructure.Crosscutting.Concentrador.Filters;
 
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;

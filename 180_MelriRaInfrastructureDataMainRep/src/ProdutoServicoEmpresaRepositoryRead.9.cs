@@ -6,7 +6,6 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
     using System.Linq.Expressions;
     using Crosscutting.Dto.Relatorios;
     using MelriRa.Infrastructure.Data.Core;
-    using Domain.Main.Aggregates.CadastrosAgg.Components;
     using Domain.Main.Aggregates.CadastrosAgg.Grupos;
     using Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
     using Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Precos;
@@ -17,7 +16,6 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
     using MongoDB.Driver;
     using Infrastructure.Crosscutting.Helper;
     using Infrastructure.Crosscutting.Interfaces;
-    using Infrastructure.Crosscutting.Model.Relatorios;
     using MongoDB.Bson;
     using MongoDB.Bson.Serialization;
 

@@ -20,7 +20,6 @@ using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf;
 using MelriRa.Infrastructure.Crosscutting.Service;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Data.Core;
-using MelriRa.Infrastructure.Data.Core.Extensions;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.AlteracoesPreco;

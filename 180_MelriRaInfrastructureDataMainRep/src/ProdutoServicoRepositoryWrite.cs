@@ -15,7 +15,6 @@ using MelriRa.Infrastructure.Crosscutting.Function;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresArredondamentoTruncamento;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.GenerosItem;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.IndicadoresOperacaoIbsCbs;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.TiposItem;
 using MelriRa.Infrastructure.Data.Core;
 using MongoDB.Bson;

@@ -1,7 +1,6 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PropriedadesRurais;
 using MelriRa.Infrastructure.Data.Core;
-using MelriRa.Infrastructure.Data.Core.Criterio.Queries;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Enum;

@@ -10,7 +10,6 @@ using MelriRa.Infrastructure.Crosscutting.Dto.Auxiliares.Sngpcs;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Data.Core;
-using MelriRa.Infrastructure.Data.Main.DataContexts;
 using MongoDB.Bson;
 using MongoDB.Driver;
 

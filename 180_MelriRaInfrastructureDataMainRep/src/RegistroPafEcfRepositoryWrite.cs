@@ -27,7 +27,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes.Builders;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {

@@ -9,12 +9,10 @@ using MelriRa.Infrastructure.Data.Core.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Promocoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TabelasPreco;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Enums;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Precos;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Data;
-using MelriRa.Infrastructure.Data.Core.DependencyInjection;
 
 namespace MelriRa.Infrastructure.Data.Main.Repositories
 {

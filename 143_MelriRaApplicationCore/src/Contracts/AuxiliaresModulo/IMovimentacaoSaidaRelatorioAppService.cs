@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using MelriRa.Application.Main.Dto.Movimentacoes.Relatorios;
-using MelriRa.Domain.Main.Entities;
-using MelriRa.Domain.Main.Entities.Movimentacoes;
 using MelriRa.Infrastructure.Crosscutting.Dto;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
 using MelriRa.Infrastructure.Crosscutting.Enum;

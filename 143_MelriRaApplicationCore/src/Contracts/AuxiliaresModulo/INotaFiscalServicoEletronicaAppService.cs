@@ -1,7 +1,6 @@
 using MelriRa.Application.Main.Dto.Financeiros.CentrosCusto;
 using MelriRa.Application.Main.Dto.Financeiros.PlanosConta;
 using MelriRa.Application.Main.Dto.Movimentacoes;
-using MelriRa.Domain.Main.Entities.Movimentacoes;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using System.Collections.Generic;
 

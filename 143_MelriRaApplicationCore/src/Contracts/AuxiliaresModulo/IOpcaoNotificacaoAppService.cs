@@ -1,5 +1,4 @@
 using MelriRa.Application.Main.Dto.Auxiliares.OpcoesNotificacao;
-using MelriRa.Domain.Main.Entities.Auxiliares;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

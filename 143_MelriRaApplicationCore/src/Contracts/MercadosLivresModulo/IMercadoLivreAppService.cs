@@ -3,7 +3,6 @@ using MelriRa.Application.Main.Dto.Financeiros.CentrosCusto;
 using MelriRa.Application.Main.Dto.Financeiros.PlanosConta;
 using MelriRa.Application.Main.Dto.MercadosLivres;
 using MelriRa.Application.Main.Dto.Movimentacoes;
-using MelriRa.Infrastructure.Crosscutting.Service.MercadoLivre.Classes.Pedidos;
 
 namespace MelriRa.Application.Core.Contracts.MercadosLivresModulo
 {

@@ -1,5 +1,4 @@
 using System;
-using MelriRa.Application.Main.Start;
 using MelriRa.Application.Main.Dto;
 using System.Threading.Tasks;
 using MelriRa.Application.Main.Dto.Mobiles;

@@ -3,7 +3,6 @@ using MelriRa.Application.Main.Dto;
 using MelriRa.Application.Main.Dto.Mobiles;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Dto.PedidosMobile;
-using MelriRa.Infrastructure.Crosscutting.Dto.EnvioEmail;
 
 namespace MelriRa.Application.Core.Contracts.MobileDevices
 {

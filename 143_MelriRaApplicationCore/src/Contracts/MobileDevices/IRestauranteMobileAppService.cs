@@ -1,7 +1,6 @@
 using MelriRa.Application.Main.Dto;
 using MelriRa.Application.Main.Dto.Auxiliares.Restaurantes;
 using MelriRa.Application.Main.Dto.Cadastros.Mobile;
-using MelriRa.Infrastructure.Crosscutting.Dto.EnvioEmail;
 using MelriRa.Infrastructure.Crosscutting.Dto.PedidosMobile;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using MelriRa.Application.Main.Start;
 using MelriRa.Application.Main.Dto;
 using System.Threading.Tasks;
 using MelriRa.Application.Main.Dto.Mobiles;

@@ -2,7 +2,6 @@ using MelriRa.Application.Core.Contracts.CadastrosModulo;
 using MelriRa.Application.Main.Dto;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
 using MelriRa.Application.Main.Dto.ConhecimentosTransporteEletronico;
-using MelriRa.Domain.Main.Entities;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
 using System.Collections.Generic;
 using System.Threading.Tasks;

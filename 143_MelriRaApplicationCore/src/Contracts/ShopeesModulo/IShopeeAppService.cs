@@ -3,7 +3,6 @@ using MelriRa.Application.Main.Dto.Financeiros.PlanosConta;
 using MelriRa.Application.Main.Dto.Movimentacoes;
 using MelriRa.Application.Main.Dto.Shopees;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Infrastructure.Crosscutting.Service.ApiShopee.Classes.V2_0.Pedidos;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -3,7 +3,6 @@ using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.AlteracoesRapidas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Multas;
 using MelriRa.Infrastructure.Crosscutting;
-using MelriRa.Infrastructure.Crosscutting.Enum.AlteracoesRapidas;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Application.Core.Projections.AuxiliaresProjection

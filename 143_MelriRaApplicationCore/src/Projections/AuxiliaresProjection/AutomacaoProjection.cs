@@ -4,7 +4,6 @@ namespace MelriRa.Application.Core.Projections.AuxiliaresProjection
 	using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
 	using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Automacoes;
 	using MelriRa.Infrastructure.Crosscutting;
-	using MelriRa.Infrastructure.Crosscutting.Projection;
 
 	/// <summary>
 	/// Maps the automatic report and fiscal-file generation settings and the regeneration

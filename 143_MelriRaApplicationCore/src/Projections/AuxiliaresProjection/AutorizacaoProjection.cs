@@ -4,7 +4,6 @@ namespace MelriRa.Application.Core.Projections.AuxiliaresProjection
 	using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 	using MelriRa.Infrastructure.Crosscutting;
 	using MelriRa.Infrastructure.Crosscutting.Helper;
-	using MelriRa.Infrastructure.Crosscutting.Projection;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;

@@ -4,7 +4,6 @@ namespace MelriRa.Application.Core.Projections.AuxiliaresProjection
 	using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
 	using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Auxiliares;
 	using MelriRa.Infrastructure.Crosscutting;
-	using MelriRa.Infrastructure.Crosscutting.Projection;
 
 	/// <summary>
 	/// Maps the e-mail, credit-check, customer-statement and cashback messaging group of settings

@@ -1,17 +1,10 @@
 using MelriRa.Application.Main.Dto.ConhecimentosTransporteEletronico;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Cidades;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.CartasCorrecao;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes;
-using MelriRa.Infrastructure.Crosscutting.Enums.Csosn;
-using MelriRa.Infrastructure.Crosscutting.Enums.IcmsStn;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Domain.Main.Aggregates.ConhecimentosTransporteEletronico;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Produtos;
-using MelriRa.Domain.Main.Aggregates.CestAgg;
-using MelriRa.Domain.Main.Aggregates.NcmAgg;
 
 namespace MelriRa.Application.Core.Projections.AuxiliaresProjection
 {

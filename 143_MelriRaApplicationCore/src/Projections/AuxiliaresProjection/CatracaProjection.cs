@@ -1,9 +1,5 @@
-using MelriRa.Application.Main.Dto.Auxiliares.Cidades;
 using MelriRa.Application.Main.Dto.Auxiliares.Configuracoes;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Cidades;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor.Grupos;
-using MelriRa.Infrastructure.Crosscutting.Enums.Csosn;
-using MelriRa.Infrastructure.Crosscutting.Enums.IcmsStn;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
 

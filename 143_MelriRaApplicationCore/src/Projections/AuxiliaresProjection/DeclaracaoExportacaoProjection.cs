@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MelriRa.Application.Main.Dto.Auxiliares.DeclaracoesExportacao;
 using MelriRa.Application.Core.Projections.MovimentacoesProjection;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.TiposConhecimentoEmbarque;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.DeclaracoesExportacao.TiposDocumentoExportacao;

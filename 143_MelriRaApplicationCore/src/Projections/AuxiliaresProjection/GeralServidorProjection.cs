@@ -3,21 +3,12 @@ using MelriRa.Application.Main.Dto.Auxiliares.Inutilizacoes;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Industrias;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.ProcessoEcfsDav;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor.Grupos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Inutilizacoes;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Application.Main.Dto.Auxiliares.Convenios;
 using MelriRa.Application.Main.Dto.Auxiliares.SincronizacoesEcommerce;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Creditos;
-using MelriRa.Infrastructure.Crosscutting.Exception;
-using MelriRa.Infrastructure.Crosscutting.NFeNFCe.Helper;
-using MelriRa.Infrastructure.Crosscutting.Service.Ecommerce.Classes;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ImpressoraNFCe.DadosAdicionais;
-using MelriRa.Application.Main.Dto.Auxiliares.ImpressoraNFCe.DadosAdicionais;
-using MelriRa.Infrastructure.Crosscutting.NetFramework.Utils;
 
 namespace MelriRa.Application.Core.Projections.AuxiliaresProjection
 {

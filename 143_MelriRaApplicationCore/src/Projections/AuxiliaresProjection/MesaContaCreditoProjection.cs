@@ -1,7 +1,6 @@
 using MelriRa.Application.Main.Dto.Auxiliares.Restaurantes;
 using MelriRa.Application.Core.Projections.MovimentacoesProjection;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Restaurantes;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Recebimentos;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Collections.Generic;
 using System.Linq;

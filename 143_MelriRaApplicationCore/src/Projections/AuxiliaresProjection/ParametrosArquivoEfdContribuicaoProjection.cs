@@ -1,8 +1,6 @@
 using MelriRa.Application.Main.Dto.Auxiliares.ArquivosFiscais;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ArquivosFiscais;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ArquivosFiscais.AssinaturaDigital;
-using MelriRa.Domain.Main.Aggregates.EmpresaAgg.Empresas;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 

@@ -3,7 +3,6 @@ using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ArquivosFiscais;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.AuxiliaresProjection
 {

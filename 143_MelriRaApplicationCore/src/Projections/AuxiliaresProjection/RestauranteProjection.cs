@@ -13,7 +13,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection.Financeiros;
 using MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Classes;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Especies.Recebimentos;
 

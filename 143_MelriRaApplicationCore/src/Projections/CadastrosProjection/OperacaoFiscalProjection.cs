@@ -6,7 +6,6 @@ using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Application.Main.Dto.Cadastros.TributacoesEstadual;
 using MelriRa.Application.Core.Projections.CadastrosProjection;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using MelriRa.Domain.Main.Aggregates;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection

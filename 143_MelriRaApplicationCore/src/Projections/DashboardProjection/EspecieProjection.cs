@@ -1,5 +1,4 @@
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Service.DigiWeb.Classes;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Especies.Pagamentos;
 
 namespace MelriRa.Application.Core.Projections.DashboardProjection

@@ -5,7 +5,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.MovimentosConta;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Service.DigiWeb.Classes;
-using MelriRa.Infrastructure.Crosscutting.Service.DigiWeb.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,50 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using MelriRa.Application.Core.Queries.DashboardQuery;
-using MelriRa.Domain.Core.Interfaces.Queries;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Application.Core.Extensions;
 using MongoDB.Bson;
 using MelriRa.Domain.Core;
 
 
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.PostosCombustiveis;
-using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndComposicaoAgg;
-using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndItemAgg;
-using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndPreCompraAgg;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.RegraNegociosPrecosNotas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
-using MelriRa.Application.Main.Dto.PostosCombustiveis;
-using MelriRa.Application.Main.Dto.PosVenda.TipoArranjos;
-using MelriRa.Application.Main.Dto.PosVenda.Parceiros;
-using MelriRa.Application.Main.Dto.PreVendasBase;
 using MelriRa.Application.Core.Projections.CadastrosProjection.ProdutosServicos;
-using MelriRa.Application.Main.Dto.Enderecos;
-using MelriRa.Application.Main.Dto.PosVenda.TiposArranjoTributacao;
-using MelriRa.Application.Main.Dto.PreVendasAgg.PreVendas.OrPreVndComposicao;
-using MelriRa.Application.Main.Dto.PreVendasAgg.PreVendas.OrPreVndItem;
-using MelriRa.Application.Main.Dto.PreVendasAgg.PreVendas.OrPreVndPreCompra;
-using MelriRa.Application.Main.Dto.CadastrosAgg.Pessoas.Juridicas.Emitentes;
-using MelriRa.Application.Main.Dto.CadastrosAgg.Pessoas;
-using MelriRa.Application.Main.Dto.CadastrosAgg.Pessoas.Juridicas.RegraNegociosPrecosNotas;
-using MelriRa.Application.Main.Dto.CadastrosAgg.Pessoas.Juridicas.RamosAtividades;
-using MelriRa.Domain.Main.Aggregates.PosVendaAgg.TipoArranjoAgg;
-using MelriRa.Domain.Main.Aggregates.PosVendaAgg.TipoArranjoTributacaoAgg;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-using MelriRa.Domain.Main.Aggregates.PreVendasAgg;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Servicos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.RamosAtividades;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CarteirasRecebimentos;
-using MelriRa.Domain.Main.Aggregates.PosVendaAgg.TipoArranjoItemAgg;
-using MelriRa.Domain.Main.Aggregates.PosVendaAgg.ParceiroAgg;
-using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndItemAgg.ReferenciasArranjos;
-using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndItemArranjoAgg;
-using MelriRa.Domain.Main.Aggregates.PreVendasAgg.OrPreVndItemAgg.ReferenciasComissoes;
 
 
 

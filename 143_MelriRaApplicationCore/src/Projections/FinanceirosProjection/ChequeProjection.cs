@@ -5,7 +5,6 @@ using MelriRa.Application.Main.Dto.Financeiros.Cheques;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Cheques;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection.Financeiros.Bancos;
 using MongoDB.Bson;
 
 namespace MelriRa.Application.Core.Projections.FinanceirosProjection

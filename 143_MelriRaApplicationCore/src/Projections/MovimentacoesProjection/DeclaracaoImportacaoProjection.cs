@@ -5,7 +5,6 @@ using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.TiposIntermedio;
 using MelriRa.Infrastructure.Crosscutting.Model.TiposViaTransporte;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using System.Linq;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection

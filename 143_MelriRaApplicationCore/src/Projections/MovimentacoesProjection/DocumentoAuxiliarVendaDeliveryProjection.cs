@@ -7,11 +7,9 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.Aggregates.TabelaPrecoAgg;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
 using MelriRa.Infrastructure.Crosscutting.Model.Prioridades;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesEntrega;
 using System.Collections.Generic;
@@ -26,7 +24,6 @@ using IModalidadeFrete = MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFr
 using ModalidadesFrete = MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete.ModalidadesFrete;
 using IndicadoresPresencaComprador = MelriRa.Infrastructure.Crosscutting.FluentFactory<MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.IndicadoresPresencaConsumidor.IndicadorPresencaCompradorFactory>;
 using IndicadoresOperacaoConsumidorFinal = MelriRa.Infrastructure.Crosscutting.FluentFactory<MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal.IndicadorOperacaoConsumidorFinalFactory>;
-using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection
 {

@@ -3,7 +3,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.DocumentosFiscaisReferenci
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ModelosDocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using System.Collections.Generic;
 using System.Linq;
 

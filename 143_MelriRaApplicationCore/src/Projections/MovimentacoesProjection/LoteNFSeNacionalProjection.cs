@@ -1,6 +1,3 @@
-using MelriRa.Application.Core.Dfe.Nfse.NacionalCalculosDTO;
-using MelriRa.Application.Main.Dto.Queries.AtendimentoCaixa;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.CodigosTss;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS.Saidas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesMunicipal;
@@ -14,7 +11,6 @@ using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTIBSCBS.ClassificacoesTributariasIbsCbs;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.IndicadoresOperacaoIbsCbs;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.Municipios;
 using System;
 using System.Collections.Generic;

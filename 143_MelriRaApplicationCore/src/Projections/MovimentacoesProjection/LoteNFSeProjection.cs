@@ -13,17 +13,13 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.DocumentosFiscaisReferenci
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.IndicadoresFormaPagamento;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.Aggregates.ProdutosServicosAgg.ValueObjects;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesServidor.Grupos;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalServicoEletronica;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTIBSCBS.ClassificacoesTributariasIbsCbs;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTIBSCBS.SituacoesTributariasIbsCbs;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.IndicadoresOperacaoIbsCbs;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.Municipios;
 using MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario;
-using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection
 {

@@ -1,6 +1,5 @@
 using System.Linq;
 using MelriRa.Application.Core.Projections.MovimentacoesProjection.PessoasHistorico;
-using MelriRa.Application.Core.Projections.PessoasProjection;
 using MelriRa.Application.Main.Dto;
 using MelriRa.Application.Main.Dto.Movimentacoes;
 using MelriRa.Domain.Core;
@@ -8,10 +7,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
-using MelriRa.Domain.Main.Aggregates.TabelaPrecoAgg;
-using MelriRa.Domain.Main.Projections.Entradas;
-using MelriRa.Domain.Main.Projections.Movimentacoes;
-using MelriRa.Domain.Main.Projections.Movimentacoes.PessoaHistorico;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 

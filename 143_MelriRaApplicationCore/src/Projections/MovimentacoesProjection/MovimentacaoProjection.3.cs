@@ -9,8 +9,6 @@ namespace MelriRa.Application.Core.Projections.MovimentacoesProjection
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas.StatusDavOs;
     using MelriRa.Infrastructure.Crosscutting.Helper;
-    using MelriRa.Infrastructure.Crosscutting.Model.NaturezasOperacao;
-    using MelriRa.Infrastructure.Crosscutting.Model.StatusDavOs;
     using System.Collections.Generic;
     using System.Linq;
 

@@ -12,7 +12,6 @@ namespace MelriRa.Application.Core.Projections.MovimentacoesProjection
     using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
     using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
     using MelriRa.Infrastructure.Crosscutting.Helper;
-    using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -17,10 +17,7 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Enum.DocumentosFiscaisEletronicos;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.NaturezasOperacao;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesEntrega;
-using MelriRa.Infrastructure.Crosscutting.Projection;
-using MelriRa.Infrastructure.Crosscutting.Projection.Movimentacoes;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection
 {

@@ -1,7 +1,6 @@
 using MelriRa.Application.Main.Dto.Movimentacoes;
 using MelriRa.Application.Core.Projections.CadastrosProjection.Objetos;
 using MelriRa.Application.Core.Projections.CadastrosProjection.TiposPersonalizado;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Aliquotas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Objetos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposPersonalizado;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;

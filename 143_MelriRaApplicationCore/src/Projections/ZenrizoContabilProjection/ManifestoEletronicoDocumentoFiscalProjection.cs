@@ -4,7 +4,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ManifestosEletronicoDocume
 using MelriRa.Infrastructure.Crosscutting.DFe.Util;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model;
-using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiZenrizoContabil;
 using Newtonsoft.Json;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiZenrizoContabil.Classes;

@@ -1,13 +1,10 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.NotasFiscais.CartaCorrecoes;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.NotasFiscais.Inutilizacoes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Infrastructure.Crosscutting.DFe.Util;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiZenrizoContabil;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiZenrizoContabil.Classes;
 using System;

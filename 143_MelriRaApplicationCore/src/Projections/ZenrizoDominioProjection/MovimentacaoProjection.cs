@@ -5,7 +5,6 @@ using MelriRa.Infrastructure.Crosscutting.DFe.Util;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model;
-using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiZenrizoDominio;
 using MelriRa.Infrastructure.Crosscutting.Service.ApiZenrizoDominio.Classes;
 using System;

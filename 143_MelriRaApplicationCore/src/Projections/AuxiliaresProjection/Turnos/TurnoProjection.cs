@@ -7,7 +7,6 @@ using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Turnos;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.Sistemas;
 
 namespace MelriRa.Application.Core.Projections.AuxiliaresProjection.Turnos
 {

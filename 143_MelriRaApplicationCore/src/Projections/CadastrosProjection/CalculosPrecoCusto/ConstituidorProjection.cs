@@ -3,7 +3,6 @@ using System.Linq;
 using MelriRa.Application.Main.Dto.Cadastros.CalculosPrecoCusto;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.Model.CalculosPrecoCusto;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.CalculosPrecoCusto
 {

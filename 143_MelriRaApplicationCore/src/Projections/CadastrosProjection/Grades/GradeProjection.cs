@@ -3,7 +3,6 @@ using MelriRa.Domain.Main.Aggregates;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Grades;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.Grades;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using MelriRa.Application.Main.Dto.Cadastros.Grupos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Grupos;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.Grupos;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas;
 using MelriRa.Application.Main.Dto.Cadastros.Hospedagens;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Hospedagens;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using System.Collections.Generic;
 using System.Linq;
 

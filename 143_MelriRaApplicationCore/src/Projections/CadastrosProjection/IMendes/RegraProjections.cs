@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Application.Main.Dto.Cadastros.ConsultasProdutoIMendes;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Helper.IMendes;
 using IMendesClient = MelriRa.Infrastructure.Crosscutting.Service.IMendes.Classes.Retorno.RegrasFiscais;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.IMendes

@@ -4,8 +4,6 @@ using MelriRa.Application.Main.Dto.Cadastros.Locacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Locacoes;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Data.Core.Extension;
-using MelriRa.Infrastructure.Data.Core.Interface;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Locacoes
 {

@@ -1,10 +1,6 @@
 using MelriRa.Application.Main.Dto.Cadastros.Mobile;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Assemblies;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Assemblies;
-using MelriRa.Infrastructure.Crosscutting.Enum.Cadastros.Pessoas.Fisicas;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.AuxiliaresVO.Tipos;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.Municipios;
 using EnderecoFactoryAlias = MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Enderecos.EnderecoFactory;
 using MelriRa.Infrastructure.Crosscutting;

@@ -8,7 +8,6 @@ using System.Linq;
 
 using static MelriRa.Infrastructure.Crosscutting.Helper.HelperString;
 using static MelriRa.Infrastructure.Crosscutting.Helper.HelperIEnumerable;
-using MelriRa.Domain.Core.Repositories;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Mobile

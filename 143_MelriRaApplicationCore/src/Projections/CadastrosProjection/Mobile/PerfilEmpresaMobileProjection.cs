@@ -3,9 +3,7 @@ using System.Linq;
 using MelriRa.Application.Main.Dto.Cadastros.Mobile;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Usuarios;
-using MelriRa.Domain.Main.Aggregates.Mobiles.Designers.Concretes;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.Sistemas;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Mobile
 {

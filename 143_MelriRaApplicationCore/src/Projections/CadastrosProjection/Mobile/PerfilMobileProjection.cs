@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Application.Main.Dto.Cadastros.Mobile;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.Sistemas;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Mobile
 {

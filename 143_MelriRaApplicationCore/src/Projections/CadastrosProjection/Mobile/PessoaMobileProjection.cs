@@ -17,7 +17,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Telefones;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Logging;
-using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Mobile
 {

@@ -1,7 +1,6 @@
 using System;
 using MelriRa.Application.Main.Dto.Cadastros.Mobile;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.Sistemas;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Mobile
 {

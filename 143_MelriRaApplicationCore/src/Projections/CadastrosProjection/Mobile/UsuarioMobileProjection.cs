@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Application.Main.Dto.Cadastros.Mobile;
 using MelriRa.Infrastructure.Crosscutting.Logging;
-using MelriRa.Infrastructure.Crosscutting.Model.Sistemas;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Mobile
 {

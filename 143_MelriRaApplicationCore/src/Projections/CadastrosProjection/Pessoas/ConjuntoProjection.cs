@@ -3,7 +3,6 @@ using System.Linq;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Veiculos;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas
 {

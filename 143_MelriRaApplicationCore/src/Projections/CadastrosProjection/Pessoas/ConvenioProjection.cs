@@ -1,6 +1,5 @@
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.OperacoesFinanceiras;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 

@@ -1,13 +1,10 @@
 using System;
 using MelriRa.Application.Main.Dto.Cadastros.Metas;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
-using MelriRa.Application.Main.Dto.Enums;
-using MelriRa.Domain.Core.Aggregates.ConfiguracoesAgg.Sistemas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes;
-using MelriRa.Infrastructure.Crosscutting.Enum.Farma;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Extensions;
 using MelriRa.Infrastructure.Crosscutting.Helper;

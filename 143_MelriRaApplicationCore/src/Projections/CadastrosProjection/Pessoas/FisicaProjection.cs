@@ -2,15 +2,9 @@ using System;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Fluent;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Colaboradores;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Pacientes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Prescritores;
-using MelriRa.Domain.Core.Aggregates.ConfiguracoesAgg;
-using MelriRa.Domain.Core.Aggregates.ConfiguracoesAgg.Sistemas;
-using MelriRa.Infrastructure.Crosscutting.Enum.Farma;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Extensions;
 

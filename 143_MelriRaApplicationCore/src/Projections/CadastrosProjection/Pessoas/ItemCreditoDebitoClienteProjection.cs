@@ -3,7 +3,6 @@ using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Cashback;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.CreditosCliente;
 using MelriRa.Infrastructure.Crosscutting.Model;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.RamosAtividade;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.RamosAtividade;

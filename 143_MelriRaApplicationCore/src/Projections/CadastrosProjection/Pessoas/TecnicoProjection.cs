@@ -2,9 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Colaboradores;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
-using MelriRa.Application.Core.Projections.CadastrosProjection.Metas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Metas;
-using MelriRa.Domain.Main.Aggregates.FarmaciaAgg.Precificacoes;
 using MelriRa.Application.Main.Dto.Cadastros.Metas;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas

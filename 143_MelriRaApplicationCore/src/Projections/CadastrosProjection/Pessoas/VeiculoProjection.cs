@@ -5,7 +5,6 @@ using MelriRa.Application.Main.Dto.Mobiles;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Veiculos;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas
 {

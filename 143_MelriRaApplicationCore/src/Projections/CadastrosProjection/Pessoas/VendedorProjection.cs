@@ -2,7 +2,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Fisicas.Colaboradores;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
-using MelriRa.Application.Core.Projections.CadastrosProjection.Metas;
 using MelriRa.Application.Main.Dto.Cadastros.Metas;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas

@@ -1,8 +1,6 @@
 #region using
 
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
-using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos.EstoquesMovimentacao;
-using MelriRa.Application.Core.Projections.CadastrosProjection.ProdutosServicos.EstoquesMovimentacao;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques.EstoquesMovimentacao;
 using MelriRa.Infrastructure.Crosscutting;
@@ -11,7 +9,6 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Application.Core.Projections.CadastrosProjection.Grades;
-using MelriRa.Infrastructure.Crosscutting.Utils;
 
 #endregion
 

@@ -2,7 +2,6 @@ using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.ProdutosServicos
 {

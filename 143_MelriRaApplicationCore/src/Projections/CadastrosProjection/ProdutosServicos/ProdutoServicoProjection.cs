@@ -8,7 +8,6 @@ namespace MelriRa.Application.Core.Projections.CadastrosProjection.ProdutosServi
     using Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Servicos;
     using Domain.Main.Aggregates;
     using Infrastructure.Crosscutting;
-    using Infrastructure.Crosscutting.Projection;
     using Projections.CadastrosProjection.TiposPersonalizado;
     using Projections.IndustriasProjection.FichasTecnicas;
     using System.Linq;

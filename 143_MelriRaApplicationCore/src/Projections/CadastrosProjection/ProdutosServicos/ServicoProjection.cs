@@ -1,7 +1,6 @@
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Servicos;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.ProdutosServicos
 {

@@ -1,5 +1,3 @@
-using MelriRa.Application.Core.Projections.CadastrosProjection.Fiscais;
-using MelriRa.Application.Core.Projections.CrosscuttingProjection;
 using MelriRa.Application.Main.Dto.Cadastros.RelacoesCfopDevolucao;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.RelacoesCfopDevolucao;

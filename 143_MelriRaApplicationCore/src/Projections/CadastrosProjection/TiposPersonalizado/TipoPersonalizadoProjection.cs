@@ -3,7 +3,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposPersonalizado;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.TiposValor;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,13 +1,9 @@
 using MelriRa.Application.Main.Dto.Cadastros.TributacoesEstadual;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais.Interfaces;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.ProdutosServicos;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.TributacoesEstadual;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.MotivosDesoneracaoICMS;
-using MelriRa.Infrastructure.Crosscutting.Projection;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.SituacoesTributaria.CsSOSN;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.SituacoesTributaria.CsSTICMS;
 using MelriRa.Application.Core.Projections.AuxiliaresProjection;
 using MelriRa.Application.Core.Projections.CadastrosProjection.ProdutosServicos;

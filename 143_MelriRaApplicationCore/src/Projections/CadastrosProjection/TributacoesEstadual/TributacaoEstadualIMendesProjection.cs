@@ -1,10 +1,8 @@
 using MelriRa.Application.Core.Projections.CadastrosProjection.TiposPersonalizado;
 using MelriRa.Application.Main.Dto.Cadastros.ProdutosServicos;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Produtos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using System.Collections.Generic;
 using System.Linq;
 

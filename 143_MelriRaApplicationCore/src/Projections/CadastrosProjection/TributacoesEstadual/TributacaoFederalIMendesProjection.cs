@@ -5,7 +5,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Domain.Core;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.TributacoesEstadual
 {

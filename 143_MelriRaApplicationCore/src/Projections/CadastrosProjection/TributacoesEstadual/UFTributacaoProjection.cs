@@ -4,7 +4,6 @@ using MelriRa.Application.Main.Dto.Cadastros.TributacoesEstadual;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuais;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using HelperObject = MelriRa.Infrastructure.Crosscutting.Helper.HelperObject;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.TributacoesEstadual

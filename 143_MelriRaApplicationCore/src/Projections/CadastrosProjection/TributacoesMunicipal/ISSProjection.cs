@@ -2,7 +2,6 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Application.Main.Dto.Cadastros.TributacoesMunicipal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesMunicipal;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.Municipios;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using MelriRa.Application.Main.Dto.Cadastros.TributacoesEstadual;
 using MelriRa.Application.Main.Dto.Cadastros;
 

@@ -1,11 +1,8 @@
 using MelriRa.Application.Main.Dto.Cadastros.ReformasTributarias;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.ClassificacoesIbsCbs.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTIBSCBS;
 using System;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.TributacoesReformaTributaria

@@ -2,7 +2,6 @@ using MelriRa.Application.Main.Dto.Cadastros.ReformasTributarias;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais;
 using MelriRa.Infrastructure.Crosscutting.Dto.Cadastros.TributacoesReformaTributaria;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using System.Collections.Generic;
 using System.Linq;
 

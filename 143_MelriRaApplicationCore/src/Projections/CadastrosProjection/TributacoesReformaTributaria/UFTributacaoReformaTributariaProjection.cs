@@ -5,9 +5,6 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais;
 using MelriRa.Application.Main.Dto.Cadastros.ReformasTributarias;
-using MelriRa.Infrastructure.Crosscutting.Projection;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscais;
-using MelriRa.Application.Core.Projections.EPAF.LojaProjection;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.TributacoesReformaTributaria
 {

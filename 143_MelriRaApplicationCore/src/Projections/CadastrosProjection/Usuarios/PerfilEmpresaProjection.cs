@@ -3,7 +3,6 @@ using MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas;
 using MelriRa.Application.Main.Dto.Cadastros.Usuarios;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Usuarios;
 using MelriRa.Infrastructure.Crosscutting;
-using MelriRa.Infrastructure.Crosscutting.Model.Sistemas;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Helper;

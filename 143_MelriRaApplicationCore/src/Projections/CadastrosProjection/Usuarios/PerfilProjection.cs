@@ -1,10 +1,7 @@
 using MelriRa.Application.Main.Dto.Cadastros.Usuarios;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Usuarios;
-using MelriRa.Domain.Main.Base;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.Sistemas;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,7 +1,6 @@
 using MelriRa.Application.Main.Dto.Mobiles;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Usuarios;
-using MelriRa.Domain.Main.Base;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.Cryptography;

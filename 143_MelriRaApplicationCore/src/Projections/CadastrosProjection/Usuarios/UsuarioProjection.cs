@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Application.Main.Dto.Cadastros.Usuarios;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Usuarios;
-using MelriRa.Domain.Main.Base;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.Sistemas;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Usuarios
 {

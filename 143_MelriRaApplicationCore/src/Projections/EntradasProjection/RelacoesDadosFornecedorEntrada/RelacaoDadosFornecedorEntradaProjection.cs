@@ -6,8 +6,6 @@ namespace MelriRa.Application.Core.Projections.EntradasProjection.RelacoesDadosF
     using Domain.Main.Aggregates.MovimentacoesAgg.RelacoesDadosFornecedorEntrada;
     using Infrastructure.Crosscutting.Dto.Cadastros.TributacoesEstadual;
     using Infrastructure.Crosscutting.Helper;
-    using Infrastructure.Crosscutting.Projection;
-    using Infrastructure.Crosscutting.ValueObject.CadastrosVO.SituacoesTributaria.CsSOSN;
     using Infrastructure.Crosscutting.ValueObject.CadastrosVO.SituacoesTributaria.CsSTICMS;
     using Main.Dto.Entradas.RelacoesDadosFornecedorEntrada;
 

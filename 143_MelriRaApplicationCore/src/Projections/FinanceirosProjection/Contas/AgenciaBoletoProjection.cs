@@ -1,9 +1,7 @@
 using MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas;
 using MelriRa.Application.Main.Dto.Financeiros.Contas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
-using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Planos;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection.Financeiros.Bancos;
 using System.Diagnostics.CodeAnalysis;
 
 namespace MelriRa.Application.Core.Projections.FinanceirosProjection.Contas

@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas;
-using MelriRa.Application.Main.Dto.EmpresaAgg;
 using MelriRa.Application.Main.Dto.Financeiros.Contas;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.CreditosDebitos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.MovimentosConta;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection.Financeiros.Bancos;
 
 namespace MelriRa.Application.Core.Projections.FinanceirosProjection.Contas
 {

@@ -2,7 +2,6 @@ using MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas;
 using MelriRa.Application.Core.Projections.FinanceirosProjection.Contas;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
 using MelriRa.Application.Main.Dto.Financeiros.PagamentosRecebimentos;
-using MelriRa.Application.Main.Dto.Financeiros.PagamentosRecebimentos.Parcelas;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Financeiros;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;

@@ -7,8 +7,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Contas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PlanosConta;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
-using MelriRa.Infrastructure.Crosscutting.Projection.Financeiros;
 using System;
 using System.Linq;
 

@@ -18,7 +18,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parce
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Dto.Financeiros.EspeciesPagamento;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection.Financeiros;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Especies.Pagamentos;
 
 namespace MelriRa.Application.Core.Projections.FinanceirosProjection.PagamentosRecebimentos

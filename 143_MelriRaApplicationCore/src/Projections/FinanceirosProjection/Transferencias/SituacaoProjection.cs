@@ -1,6 +1,5 @@
 using MelriRa.Application.Main.Dto.Financeiros.Transferencias;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.SituacoesTransferencias;
 
 namespace MelriRa.Application.Core.Projections.FinanceirosProjection.Transferencias
 {

@@ -5,7 +5,6 @@ using MelriRa.Application.Main.Dto.Financeiros.Transferencias;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.Transferencias;
-using MelriRa.Domain.Main.Helper;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 

@@ -1,4 +1,3 @@
-using MelriRa.Application.Main.Dto.CadastrosDto.ProdutosServicos;
 using MelriRa.Application.Main.Dto.Industrias.EstoquesFisico;
 using MelriRa.Application.Core.Projections.CadastrosProjection.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.IndustriasAgg.EstoquesFisico;

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Collections.Generic;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ConhecimentosTransporteEletronico;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.NotasFiscalEletronica;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.DFe.ConhecimentoTransporteEletronico.Classes.ConhecimentoTransporteOutrosServicos;
 

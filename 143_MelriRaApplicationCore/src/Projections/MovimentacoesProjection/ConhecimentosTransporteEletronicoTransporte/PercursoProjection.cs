@@ -1,7 +1,6 @@
 using MelriRa.Application.Main.Dto.ConhecimentosTransporteEletronico;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ConhecimentosTransporteEletronico;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.UFs;
 using System.Collections.Generic;
 using System.Linq;

@@ -11,7 +11,6 @@ using MelriRa.Application.Core.Projections.FinanceirosProjection.PagamentosReceb
 using MelriRa.Application.Core.Projections.MovimentacoesProjection.ImportacoesXmlCTe;
 using MelriRa.Application.Core.Projections.MovimentacoesProjection.PessoasHistorico;
 using MelriRa.Application.Main.Dto.Movimentacoes;
-using MelriRa.Application.Main.Dto.Movimentacoes.Entradas;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS.Entradas;
@@ -25,9 +24,6 @@ using MelriRa.Infrastructure.Crosscutting.DFe.ConhecimentoTransporteEletronico.C
 using MelriRa.Infrastructure.Crosscutting.DFe.ConhecimentoTransporteEletronico.Classes.ConhecimentoTransporteOutrosServicos;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
-using MelriRa.Infrastructure.Crosscutting.Projection;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS.Entradas;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.Municipios;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Entradas

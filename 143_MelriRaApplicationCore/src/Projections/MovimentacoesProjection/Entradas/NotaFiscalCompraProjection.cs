@@ -14,10 +14,6 @@ using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.FinalidadesEmissaoNFe;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
-using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal;
-using MelriRa.Infrastructure.Crosscutting.Projection.Movimentacoes;
-using MelriRa.Infrastructure.Crosscutting.Dto.Movimentacoes;
 using MelriRa.Application.Core.Projections.MovimentacoesProjection.Saidas;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Entradas

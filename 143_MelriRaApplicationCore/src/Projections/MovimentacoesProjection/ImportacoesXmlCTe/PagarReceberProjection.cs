@@ -5,7 +5,6 @@ using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ImportacoesXmlCTe;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Especies.Pagamentos;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.ImportacoesXmlCTe

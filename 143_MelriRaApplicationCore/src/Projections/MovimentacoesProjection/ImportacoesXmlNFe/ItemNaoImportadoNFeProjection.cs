@@ -6,7 +6,6 @@ using MelriRa.Application.Core.Projections.EntradasProjection.RelacoesDadosForne
 using MelriRa.Application.Main.Dto.Movimentacoes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ImportacoesXmlNFe;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.ImportacoesXmlNFe
 {

@@ -11,9 +11,6 @@ using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.FinalidadesEmissaoNFe;
-using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
-using MelriRa.Infrastructure.Crosscutting.Model.NaturezasOperacao;
 using System;
 using System.Linq;
 

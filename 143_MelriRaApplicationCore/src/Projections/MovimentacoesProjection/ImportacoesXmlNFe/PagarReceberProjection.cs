@@ -5,7 +5,6 @@ using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.W01;
 using MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.Y01;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Especies.Pagamentos;
 using System.Collections.Generic;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.ImportacoesXmlNFe

@@ -1,5 +1,4 @@
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.OperacoesFiscal;
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Operacoes.Interfaces;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces;
 using MelriRa.Infrastructure.Crosscutting;

@@ -9,8 +9,6 @@ using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model;
-using MelriRa.Infrastructure.Crosscutting.Projection;
-using MelriRa.Infrastructure.Crosscutting.Validators.Movimentacao.ConhecimentosTransporteEletronico;
 using MongoDB.Bson;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.ManifestosEletronicoDocumentoFiscal

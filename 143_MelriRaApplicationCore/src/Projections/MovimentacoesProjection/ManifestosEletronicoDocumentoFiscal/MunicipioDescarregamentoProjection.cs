@@ -1,7 +1,6 @@
 using MelriRa.Application.Main.Dto.ManifestosEletronicoDocumentoFiscal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ManifestosEletronicoDocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using MelriRa.Application.Main.Dto.ManifestosEletronicoDocumentoFiscal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ManifestosEletronicoDocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.ManifestosEletronicoDocumentoFiscal
 {

@@ -1,6 +1,5 @@
 using MelriRa.Infrastructure.Crosscutting.Dto.PedidosIfood;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Orders;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.PedidosIfood
 {

@@ -5,7 +5,6 @@ using System.Linq;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.PedidosIfood
 {
-    using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Orders;
 
     /// <summary>
     /// Maps iFood additional fees to internal extra-charge DTOs.

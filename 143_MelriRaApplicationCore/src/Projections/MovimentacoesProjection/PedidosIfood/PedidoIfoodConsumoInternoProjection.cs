@@ -3,7 +3,6 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.PedidosIfood
 {
-    using MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Orders;
 
     /// <summary>
     /// Maps iFood dine-in data (mode, time, notes, table) to the internal DTO.

@@ -1,6 +1,5 @@
 using MelriRa.Application.Core.Projections.CadastrosProjection.ProdutosServicos;
 using MelriRa.Application.Core.Projections.FinanceirosProjection;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.ConhecimentosTransporteEletronicoProjection;
 using MelriRa.Application.Main.Dto.Movimentacoes.PedidosMobile;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;

@@ -2,7 +2,6 @@ using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.Convenios;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.PessoasHistorico
 {

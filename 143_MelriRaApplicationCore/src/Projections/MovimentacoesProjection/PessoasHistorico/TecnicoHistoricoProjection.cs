@@ -6,8 +6,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Main.Enumerators;
-using MelriRa.Domain.Main.Enumerators.Cadastros;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.PessoasHistorico
 {

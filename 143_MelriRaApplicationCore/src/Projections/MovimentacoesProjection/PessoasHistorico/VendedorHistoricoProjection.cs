@@ -4,8 +4,6 @@ using MelriRa.Application.Main.Dto.Movimentacoes.PedidosMobile;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
-using MelriRa.Domain.Main.Enumerators;
-using MelriRa.Domain.Main.Enumerators.Cadastros;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 

@@ -3,7 +3,6 @@ using MelriRa.Application.Core.Projections.CadastrosProjection;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.UnidadesMedida;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.UnidadesMedida;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.ProdutosServicosHistorico
 {

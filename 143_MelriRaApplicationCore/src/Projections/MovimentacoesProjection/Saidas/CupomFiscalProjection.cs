@@ -12,12 +12,10 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
-using MelriRa.Domain.Core.Aggregates.VendaCashbackAgg;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Saidas
 {

@@ -13,13 +13,10 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Atendimentos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.IndicadoresPresencaConsumidor;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Objetos;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Volumes;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Saidas
 {

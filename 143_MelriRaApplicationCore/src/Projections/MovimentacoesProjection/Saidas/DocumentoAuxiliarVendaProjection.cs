@@ -13,7 +13,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Saidas
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Application.Core.Projections.AuxiliaresProjection;
-using MelriRa.Application.Core.Projections.CadastrosProjection.CfopsOperacoes;
 using MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas;
 using MelriRa.Application.Core.Projections.CadastrosProjection.TabelasPreco;
 using MelriRa.Application.Core.Projections.FinanceirosProjection;
@@ -19,7 +18,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Saidas
 {

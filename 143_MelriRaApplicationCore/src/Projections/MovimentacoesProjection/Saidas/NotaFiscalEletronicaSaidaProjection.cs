@@ -12,9 +12,6 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.OrientacoesDanfe;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.FinalidadesEmissaoNFe;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
-using MelriRa.Infrastructure.Crosscutting.Projection;
-using MelriRa.Infrastructure.Crosscutting.Projection.Movimentacoes;
 using System.Linq;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Saidas

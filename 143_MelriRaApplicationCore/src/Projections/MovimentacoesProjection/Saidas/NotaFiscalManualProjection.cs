@@ -10,7 +10,6 @@ using MelriRa.Application.Core.Projections.MovimentacoesProjection.PessoasHistor
 using MelriRa.Application.Core.Projections.FinanceirosProjection.PagamentosRecebimentos;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Saidas

@@ -1,8 +1,6 @@
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
 using MelriRa.Application.Main.Dto.Movimentacoes;
 using MelriRa.Application.Core.Projections.FinanceirosProjection.PagamentosRecebimentos;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.ItensMovimentacoes;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.MovimentacoesReferenciadas;
 using MelriRa.Application.Core.Projections.MovimentacoesProjection.PessoasHistorico;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Autorizacoes;
 using MelriRa.Application.Core.Projections.AuxiliaresProjection;
@@ -20,30 +18,10 @@ using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Application.Core.Projections.CadastrosProjection.TabelasPreco;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
-using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
-using MelriRa.Infrastructure.Crosscutting.Model.StatusDavOs;
-using MelriRa.Application.Core.Projections.OrcamentoImportado;
 using MongoDB.Bson;
-using MelriRa.Application.Core.Projections.CadastrosProjection.Orcamentos;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.NumerosSerie;
-using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.IndicadoresPresencaConsumidor;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesTributarias.Interfaces;
 using MelriRa.Domain.Core;
-using MelriRa.Application.Core.Projections.CadastrosProjection.ConfiguracoesTributarias;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesTributarias;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.TributosReferenciados;
 using MelriRa.Application.Main.Dto;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Ledgers;
-using MelriRa.Domain.Main.Aggregates.UnitOfWorkAgg;
-using MelriRa.Application.Core.Projections.PontosDeVenda;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.ItensSerializedsMovimentacoes;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.FormasImportacoes;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.ExportacoesImportacoes;
-using MelriRa.Application.Core.Projections.CadastrosProjection.Empresas;
-using MelriRa.Application.Core.Projections.CadastrosProjection.Empresas.RegistrosINRMDDigitais;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.FormasTransporte;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.VagoesImportacoes;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Saidas
 {

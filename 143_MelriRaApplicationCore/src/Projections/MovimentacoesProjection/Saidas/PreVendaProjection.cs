@@ -6,34 +6,18 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parce
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico;
 using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesTributarias.Interfaces;
 using MelriRa.Domain.Core;
-using MelriRa.Application.Core.Projections.CadastrosProjection.ConfiguracoesTributarias;
-using MelriRa.Infrastructure.Crosscutting.Model.CFOPs;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.ConfiguracoesTributarias;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.TributosReferenciados;
 using MelriRa.Application.Core.Projections.FinanceirosProjection.PagamentosRecebimentos;
 using MelriRa.Application.Core.Projections.MovimentacoesProjection.PessoasHistorico;
 using MongoDB.Bson;
 using MelriRa.Application.Main.Dto;
 using System.Dynamic;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.IndicadoresPresencaConsumidor;
-using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PreVendas;
-using MelriRa.Domain.Main.Aggregates.UnitOfWorkAgg;
 using MelriRa.Application.Core.Projections.CadastrosProjection.TabelasPreco;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Application.Core.Projections.AuxiliaresProjection;
-using MelriRa.Application.Core.Projections.PontosDeVenda;
-using MelriRa.Application.Core.Projections.OrcamentoImportado;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.ItensMovimentacoes;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.ItensSerializedsMovimentacoes;
-using MelriRa.Application.Core.Projections.MovimentacoesProjection.NumerosSerie;
-using MelriRa.Application.Core.Projections.CadastrosProjection.Orcamentos;
 using MelriRa.Application.Main.Dto.Movimentacoes;
-using MelriRa.Application.Core.Projections.CadastrosProjection.Empresas;
-using MelriRa.Application.Core.Projections.CadastrosProjection.Empresas.RegistrosINRMDDigitais;
-using MelriRa.Application.Main.Dto.Financeiros.PagamentosRecebimentos.Parcelas;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Saidas
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
-using MelriRa.Infrastructure.Crosscutting.Service.Shipay.Classes.Orders;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Shipay
 {

@@ -3,7 +3,6 @@ using HelperIEnumerable = MelriRa.Infrastructure.Crosscutting.Helper.HelperIEnum
 using HelperDate = MelriRa.Infrastructure.Crosscutting.Helper.HelperDate;
 using HelperObject = MelriRa.Infrastructure.Crosscutting.Helper.HelperObject;
 using HelperString = MelriRa.Infrastructure.Crosscutting.Helper.HelperString;
-using MelriRa.Infrastructure.Crosscutting.Service.IMendes.Classes.Retorno.SaneamentoGrades;
 using System.Collections.Generic;
 using System.Linq;
 

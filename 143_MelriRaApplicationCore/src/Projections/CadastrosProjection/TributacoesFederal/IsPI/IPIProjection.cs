@@ -3,7 +3,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.TributacoesFederal.IsPI
 {

@@ -4,7 +4,6 @@ using MelriRa.Application.Main.Dto.Cadastros.TributacoesFederal.PsISCOFINS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.TributacoesFederal.PsISCOFINS
 {

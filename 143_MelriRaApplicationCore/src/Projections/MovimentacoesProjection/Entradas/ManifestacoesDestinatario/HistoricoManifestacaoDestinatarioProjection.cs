@@ -3,7 +3,6 @@ using System.Linq;
 using MelriRa.Application.Main.Dto.Movimentacoes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.ManifestacoesDestinatario;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.SituacoesManifestacoesDestinatario;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Entradas.ManifestacoesDestinatario
 {

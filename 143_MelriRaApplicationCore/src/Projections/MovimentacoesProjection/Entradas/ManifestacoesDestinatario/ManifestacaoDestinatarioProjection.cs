@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Application.Core.Projections.Base;
 using MelriRa.Application.Main.Dto.Movimentacoes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Entradas.ManifestacoesDestinatario;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;

@@ -5,7 +5,6 @@ using MelriRa.Application.Main.Dto.Movimentacoes;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas.ControlesEntrega;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.SituacoesControleEntrega;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection.Saidas.ControlesEntrega
 {

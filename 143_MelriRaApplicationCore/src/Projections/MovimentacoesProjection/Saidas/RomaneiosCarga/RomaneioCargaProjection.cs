@@ -1,13 +1,9 @@
 using MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas;
 using MelriRa.Application.Main.Dto.Movimentacoes;
-using MelriRa.Domain.Main.Aggregates.EmpresaReferenciaAgg;
-using MelriRa.Domain.Main.Aggregates.GruposLocaisEstoqueAgg;
-using MelriRa.Domain.Main.Aggregates.LocaisEstoqueAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas.RomaneiosCarga;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Repository;
 using MongoDB.Bson;
 using System;
 using System.Collections.Generic;

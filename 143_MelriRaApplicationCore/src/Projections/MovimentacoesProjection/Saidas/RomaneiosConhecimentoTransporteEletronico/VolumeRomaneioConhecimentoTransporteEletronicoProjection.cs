@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelriRa.Application.Core.Projections.ProdutosProjection;
 using MelriRa.Application.Main.Dto.Movimentacoes;
 using MelriRa.Domain.Main.Aggregates;
-using MelriRa.Domain.Main.Aggregates.ProdutoAgg;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas.RomaneiosConhecimentoTransporteEletronico;
 
