@@ -12,7 +12,7 @@ namespace MelriRa.Application.Core.Contracts.CadastrosModulo
     /// Contract for quick menus scoped to a company, including display order, mobile feeds and
     /// delivery-platform sync.
     /// </summary>
-    public interface IMenuRapidoAppService : ICrudEmpresaAppService<MenuRapidoDto>
+    public interface IMenuRapidoAppService : ICrudEmpresaAppService<MenuRapidoDto>, IReferenciaAtualizarAppService<MenuRapidoDto>, IReferenciaAppService<MenuRapidoDto>
     {
         IEnumerable<ItemOrdemMenuRapidoDto> ObterOrdemMenu(IUsuarioIdentity usuarioIdentity);
 

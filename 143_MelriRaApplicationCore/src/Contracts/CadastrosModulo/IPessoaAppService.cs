@@ -12,6 +12,9 @@ using System.Threading.Tasks;
 
 namespace MelriRa.Application.Core.Contracts.CadastrosModulo
 {
+    // The commission records of Financeiros.Comissoes, not the commission kinds of Cadastros.Pessoas.
+    using ComissaoDto = MelriRa.Application.Main.Dto.Financeiros.Comissoes.ComissaoDto;
+
     /// <summary>
     /// People registry covering customers, companies, sellers and technicians, plus credit,
     /// cashback and mobile endpoints.

@@ -6,6 +6,9 @@ using MelriRa.Application.Main.Dto.Mobiles;
 
 namespace MelriRa.Application.Core.Contracts.FinanceirosModulo
 {
+	// The bank account of Mobiles, not the table account of Cadastros.Mobile.
+	using ContaMobileDto = MelriRa.Application.Main.Dto.Mobiles.ContaMobileDto;
+
 	/// <summary>
 	/// Mobile account views; results come wrapped in ApiData rather than returned bare.
 	/// </summary>

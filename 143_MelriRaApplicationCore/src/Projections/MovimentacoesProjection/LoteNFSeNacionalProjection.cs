@@ -19,6 +19,9 @@ using System.Linq;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection
 {
+    // The lot items of the NFS-e layout, not the domain's movement items.
+    using Item = MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalServicoEletronica.Item;
+
     public static class LoteNFSeNacionalProjection
     {
         #region Dados do lote

@@ -23,6 +23,9 @@ using MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection
 {
+    // The lot items of the NFS-e layout, not the domain's movement items.
+    using Item = MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalServicoEletronica.Item;
+
     public static class LoteNFSeProjection
     {
         public const string SeparadorServicoDiscriminacaoQuebraLinha = "|";

@@ -16,7 +16,7 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Application.Core.Projections.MovimentacoesProjection
 {
-    public static class MovimentacaoProjection
+    public static partial class MovimentacaoProjection
     {
         /// <summary>
         /// Flattens any movement kind into one summary DTO by layering the fields of each type it

@@ -4,6 +4,9 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas
 {
+    // The domain class, which the sibling namespace CadastrosProjection.IMendes would hide.
+    using IMendes = MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.Emitentes.IMendes;
+
     public static class IMendesProjection
     {
         /// <summary>

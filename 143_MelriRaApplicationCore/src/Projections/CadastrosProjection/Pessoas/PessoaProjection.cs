@@ -28,6 +28,10 @@ using EnderecoEletronicoProjection = MelriRa.Application.Core.Projections.Auxili
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas
 {
+    // The commission records of Financeiros.Comissoes, not the commission kinds of Cadastros.Pessoas.
+    using ComissaoDto = MelriRa.Application.Main.Dto.Financeiros.Comissoes.ComissaoDto;
+    using ComissaoDtoNull = MelriRa.Application.Main.Dto.Financeiros.Comissoes.ComissaoDtoNull;
+
     public static class PessoaProjection
     {
         public static PessoaDto ProjectedAsDto(this Pessoa pessoa)
