@@ -88,7 +88,7 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
 
         public override async Task<IPage<Conta>> Find(ISpecification<Conta> specification,
             string informacao, short pagina = 1, int tamanho = Int32.MaxValue,
-            SortType pSort = SortType.Undefined,
+            SortType pSort = SortType.None,
             Expression<Func<Conta, object>> pOrderBy = null)
         {
             // The base page is unpacked to an array so Preencher can mutate the same instances

@@ -59,7 +59,7 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
         #endregion
 
         public override async Task<IPage<Pessoa>> Find(ISpecification<Pessoa> specification, string informacao, short pagina = 1, int tamanho = int.MaxValue,
-            SortType pSort = SortType.Asc, System.Linq.Expressions.Expression<Func<Pessoa, Object>> pOrderBy = null)
+            SortType pSort = SortType.Ascending, System.Linq.Expressions.Expression<Func<Pessoa, Object>> pOrderBy = null)
         {
             var find = await base.Find(specification, informacao, pagina, tamanho, pSort, pOrderBy);
             var retorno = new Page<Pessoa>(pagina, tamanho, Preencher(find.Lista.ToArray()));

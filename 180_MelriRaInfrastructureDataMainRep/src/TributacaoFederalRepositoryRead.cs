@@ -32,7 +32,7 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
         }
 
         public override async Task<IPage<TributacaoFederal>> Find(ISpecification<TributacaoFederal> specification, string informacao,
-            short pagina = 1, int tamanho = int.MaxValue, SortType pSort = SortType.Asc, Expression<Func<TributacaoFederal, object>> pOrderBy = null)
+            short pagina = 1, int tamanho = int.MaxValue, SortType pSort = SortType.Ascending, Expression<Func<TributacaoFederal, object>> pOrderBy = null)
         {
             var itens = await base.Find(specification, informacao, pagina, tamanho, pSort, pOrderBy);
             // The page is rebuilt with the requested page and size, not the values on the base

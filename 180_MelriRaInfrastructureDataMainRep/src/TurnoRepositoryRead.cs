@@ -46,7 +46,7 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
             }
         }
 
-        public override async Task<IPage<Turno>> Find(ISpecification<Turno> specification, string informacao, short pagina = 1, int tamanho = int.MaxValue,  SortType pSort = SortType.Asc, Expression<Func<Turno, object>> pOrderBy = null)
+        public override async Task<IPage<Turno>> Find(ISpecification<Turno> specification, string informacao, short pagina = 1, int tamanho = int.MaxValue,  SortType pSort = SortType.Ascending, Expression<Func<Turno, object>> pOrderBy = null)
         {
             var itens = await base.Find(specification, informacao, pagina, tamanho, pSort, pOrderBy);
             // Same lazy Preencher: the user lookup runs when the page's list is enumerated, not

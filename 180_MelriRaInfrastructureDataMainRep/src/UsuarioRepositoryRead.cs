@@ -44,7 +44,7 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
             return null;
         }
 
-        public override async Task<IPage<UsuarioBase>> Find(ISpecification<UsuarioBase> specification, string informacao, short pagina = 1, int tamanho = int.MaxValue, SortType pSort = SortType.Normal, Expression<System.Func<UsuarioBase, object>> pOrderBy = null)
+        public override async Task<IPage<UsuarioBase>> Find(ISpecification<UsuarioBase> specification, string informacao, short pagina = 1, int tamanho = int.MaxValue, SortType pSort = SortType.None, Expression<System.Func<UsuarioBase, object>> pOrderBy = null)
         {
             var componentes = await base.Find(specification, informacao, pagina, tamanho, pSort, pOrderBy);
 
