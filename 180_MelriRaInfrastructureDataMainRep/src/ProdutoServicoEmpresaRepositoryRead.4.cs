@@ -10,8 +10,6 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
-using MelriRa.Infrastructure.Crosscutting.Model.Classificacoes;
-using MelriRa.Infrastructure.Crosscutting.UF.UF;
 using MelriRa.Infrastructure.Data.Core;
 using MongoDB.Bson;
 using MongoDB.Driver;
@@ -25,7 +23,7 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
     /// Read-side repository that builds report rows for company products by joining them with their
     /// linked stock, price and tax records.
     /// </summary>
-    public class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
+    public partial class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
     {
 
         public IEnumerable<ProdutoTributosListaDto> ObterListaProdutosComTributos(int codigoClassificacao, int codigoUf, string idEmpresa, bool somenteAtivos, IEnumerable<string> codigosFiltro = null)
