@@ -1,0 +1,16 @@
+namespace TalriBex.Database.Models
+{
+    /// <summary>
+    /// Pairs the id of a record saved in the target database with the source's Identificador.
+    /// </summary>
+    public class ImpressoraDb : BaseDb
+    {
+        public ImpressoraDb()
+        {
+        }
+
+        public ImpressoraDb(string objectId, int identificador) : base(objectId, identificador)
+        {
+        }
+    }
+}
