@@ -5,8 +5,7 @@ using System.Web.Script.Serialization;
 namespace TalriBex.Framework.Errors
 {
     /// <summary>
-    /// Log of the source records that a conversion skipped. Partial: AdicionarLog is what 015-023
-    /// call.
+    /// Log of the source records that a conversion skipped or failed on.
     /// </summary>
     public static partial class ErrorInfo
     {
@@ -31,5 +30,14 @@ namespace TalriBex.Framework.Errors
             lock (Trava)
                 File.AppendAllText(Path.Combine(Directory.GetCurrentDirectory(), $"Log{tipo}.txt"), $"{DateTime.Now:s} {mensagem}{Environment.NewLine}{registro}{Environment.NewLine}");
         }
+
+        public static void AdicionarLog<T>(string tipo, string mensagem, T objeto) => AdicionarLog(tipo, mensagem, (object) objeto);
+
+        /// <summary>
+        /// Records a source record whose conversion failed, in the log of its type, before the
+        /// caller rethrows the failure with the record's id.
+        /// </summary>
+        public static void GerarLog(object objeto)
+            => AdicionarLog(objeto?.GetType().Name ?? nameof(Object), "Falha ao converter o registro", objeto);
     }
 }

@@ -71,7 +71,7 @@ namespace TalriBex.Framework.Services
         /// </summary>
         private SequenciaMovimentacao RetornaSequenciaMovimentacao(SequenciaMovimentacaoConversor sequenciaMovimentacaoConversao)
         {
-            return new SequenciaMovimentacao(sequenciaMovimentacaoConversao.Id, (int)sequenciaMovimentacaoConversao.TipoSequenciaMovimentacao, RetornaObjetoSequenciaMovimentacao(sequenciaMovimentacaoConversao));
+            return new SequenciaMovimentacao(sequenciaMovimentacaoConversao.Id, (int)sequenciaMovimentacaoConversao.Tipo, RetornaObjetoSequenciaMovimentacao(sequenciaMovimentacaoConversao));
         }
     }
 }

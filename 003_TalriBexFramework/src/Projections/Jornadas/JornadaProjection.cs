@@ -1,6 +1,5 @@
 using TalriBex.Framework.Helpers;
 using TalriBex.Framework.Models.Jornadas;
-using TalriBex.Framework.Models.Jornadas.Objects;
 using TalriBex.Framework.Services.Dados;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Jornadas;

@@ -1,6 +1,5 @@
 using TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos;
 using TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos.Parcelas;
-using TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos.Vale;
 using TalriBex.Framework.Services.Dados;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Infrastructure.Crosscutting;

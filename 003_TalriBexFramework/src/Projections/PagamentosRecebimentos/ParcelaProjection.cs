@@ -1,15 +1,12 @@
-using TalriBex.Framework.Db.Firebird;
 using TalriBex.Framework.Errors;
 using System;
 using System.Linq;
 using TalriBex.Framework.Helpers;
-using TalriBex.Framework.Models.Base;
 using TalriBex.Framework.Models.Entidades;
 using TalriBex.Framework.Models.Enums.PagamentosRecebimentos;
 using TalriBex.Framework.Models.PagamentosRecebimentos;
 using TalriBex.Framework.Models.PagamentosRecebimentos.Objects;
 using TalriBex.Framework.Services.Dados;
-using TalriBex.Framework.Services.Selects;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Juros;
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Multas;
@@ -17,7 +14,6 @@ using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parce
 using MelriRa.Domain.Main.Aggregates.FinanceirosAgg.PagamentosRecebimentos.Parcelas.Recebimentos;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.FinanceirosVO.Especies.Pagamentos;
-using TalriBex.Framework.Models.Pessoas;
 using MongoDB.Bson;
 
 namespace TalriBex.Framework.Projections.PagamentosRecebimentos

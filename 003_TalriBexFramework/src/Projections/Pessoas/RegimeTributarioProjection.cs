@@ -1,5 +1,4 @@
 using TalriBex.Framework.Models.Enums.Pessoa;
-using TalriBex.Framework.Models.RegimesTributarios;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Juridicas.RegimesTributario;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario;

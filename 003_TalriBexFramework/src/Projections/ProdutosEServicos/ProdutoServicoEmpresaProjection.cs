@@ -1,7 +1,6 @@
 using System;
 using TalriBex.Framework.Errors;
 using TalriBex.Framework.Models.Cadastros.ProdutosEServicosEmpresa;
-using TalriBex.Framework.Models.Cadastros.ProdutosEServicosEmpresa.Objects.ProdutoServico;
 using TalriBex.Framework.Services.Dados;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Localizacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;

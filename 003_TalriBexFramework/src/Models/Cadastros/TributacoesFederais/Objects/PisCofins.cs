@@ -1,5 +1,4 @@
 using TalriBex.Framework.Models.Enums.TributacoesFederais;
-using TalriBex.Framework.Models.Utils;
 using System.Linq;
 
 namespace TalriBex.Framework.Models.Cadastros.TributacoesFederais.Objects

@@ -1,13 +1,9 @@
-using TalriBex.Framework.Converters.Helpers;
 using TalriBex.Framework.Models.Cadastros.FatoresConversao.Objects;
 using TalriBex.Framework.Models.Enums.Movimentacoes;
 using TalriBex.Framework.Models.Movimentacoes.Objects.Estoque;
-using TalriBex.Framework.Models.Movimentacoes.Objects.EstoqueLotes;
-using TalriBex.Framework.Models.Movimentacoes.Objects.EstoqueSeriais;
 using TalriBex.Framework.Models.Movimentacoes.Objects.Itens.Tanques;
 using TalriBex.Framework.Models.Movimentacoes.Objects.Tributacoes.Federais;
 using TalriBex.Framework.Services.Dados;
-using TalriBex.Framework.Services.Legados;
 using System.Collections.Generic;
 using System.Linq;
 
