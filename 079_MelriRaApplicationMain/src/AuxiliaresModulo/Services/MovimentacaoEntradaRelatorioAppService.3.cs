@@ -19,10 +19,8 @@ using System.Linq;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoEntradaRelatorioAppService : IMovimentacaoEntradaRelatorioAppService
+    public partial class MovimentacaoEntradaRelatorioAppService : IMovimentacaoEntradaRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
-        private readonly IRepositoryRead<ProdutoServico> _produtoServicoRepositoryRead;
 
         /// <summary>
         /// The final date is extended to the end of its day and the start date is cut to midnight,

@@ -30,7 +30,7 @@ using MongoDB.Bson;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoEntradaRelatorioAppService : IMovimentacaoEntradaRelatorioAppService
+    public partial class MovimentacaoEntradaRelatorioAppService : IMovimentacaoEntradaRelatorioAppService
     {
         public IEnumerable<ItemMovimentadoDto> BuscarPorPessoaEProdutos(string pessoaReferencia, FilterFactory[] filtros)
         {

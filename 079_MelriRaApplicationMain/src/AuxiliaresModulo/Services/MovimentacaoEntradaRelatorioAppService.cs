@@ -25,7 +25,7 @@ using MongoDB.Bson;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoEntradaRelatorioAppService : IMovimentacaoEntradaRelatorioAppService
+    public partial class MovimentacaoEntradaRelatorioAppService : IMovimentacaoEntradaRelatorioAppService
     {
         private readonly IRepositoryEmpresaRead<ManifestacaoDestinatario> _manifestacaoDestinatarioRepositoryRead;
         private readonly IRepositoryEmpresaRead<MovimentacaoCtrc> _movimentacaoCtrcRepositoryRead;

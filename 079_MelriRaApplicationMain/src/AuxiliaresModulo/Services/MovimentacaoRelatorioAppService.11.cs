@@ -21,9 +21,8 @@ using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoRelatorioAppService : IMovimentacaoRelatorioAppService
+    public partial class MovimentacaoRelatorioAppService : IMovimentacaoRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
 
         public ApuracaoIcmsDto ObterApuracoesIcmsPorMovimentacao(DateTime dataInicial, DateTime dataFinal, string operacaoFiscalReferencia, IUsuarioIdentity usuarioIdentity)
         {

@@ -21,10 +21,8 @@ using System.Threading.Tasks;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoRelatorioAppService : IMovimentacaoRelatorioAppService
+    public partial class MovimentacaoRelatorioAppService : IMovimentacaoRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
-        private readonly IRepositoryRead<OperacaoFiscal> _operacaoFiscalRepositoryRead;
 
         /// <summary>
         /// Totals net item values per document, type and CFOP for a date range, over sales when

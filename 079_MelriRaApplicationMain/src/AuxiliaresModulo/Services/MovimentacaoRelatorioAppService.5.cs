@@ -18,10 +18,8 @@ using System.Linq;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoRelatorioAppService : IMovimentacaoRelatorioAppService
+    public partial class MovimentacaoRelatorioAppService : IMovimentacaoRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
-        private readonly ITributacaoFederalRepositoryRead _tributacaoFederalRepositoryRead;
 
         /// <summary>
         /// Codes 1 and 2 of tipoMovimento select sales and purchase documents. Any other code

@@ -18,9 +18,8 @@ using System.Linq;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
+    public partial class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
 
         public DocumentosAuxiliaresPorPeriodoDto DavOuPreVendaOuOrcamentoPorNumero(TipoMovimentacao tipoMovimentacao, String numeracoesEspecificas, IUsuarioIdentity usuarioIdentity)
         {

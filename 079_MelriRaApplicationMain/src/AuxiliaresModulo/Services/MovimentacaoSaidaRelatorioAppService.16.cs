@@ -15,10 +15,8 @@ using System.Linq;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
+    public partial class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
-        private readonly IProdutoServicoRepositoryRead _produtoServicoRepositoryRead;
         /// <summary>
         /// Lists the products or services sold in the period, grouped per company, with the PIS,
         /// COFINS and ICMS situation of each grouping. When consolidado is true, every company is

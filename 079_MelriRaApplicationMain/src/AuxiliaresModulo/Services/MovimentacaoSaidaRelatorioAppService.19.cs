@@ -17,11 +17,8 @@ namespace MelriRa.Application.Main.AuxiliaresModulo.Services
     using Infrastructure.Crosscutting.Helper;
     using Infrastructure.Crosscutting.Interfaces;
 
-    public class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
+    public partial class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
-        private readonly IProdutoServicoEmpresaRepositoryRead _produtoServicoEmpresaRepositoryRead;
-        private readonly IUsuarioRepositoryRead _usuarioRepositoryRead;
 
         /// <summary>
         /// When consolidado is true, sales from every company are counted. Otherwise only the

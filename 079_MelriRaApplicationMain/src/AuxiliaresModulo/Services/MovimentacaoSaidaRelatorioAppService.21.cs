@@ -12,11 +12,9 @@ using MelriRa.Domain.Core;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
+    public partial class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
 
-        private readonly IUsuarioRepositoryRead _usuarioRepositoryRead;
 
         /// <summary>
         /// The date range, seller, customer, origin and status filters are applied in the query,

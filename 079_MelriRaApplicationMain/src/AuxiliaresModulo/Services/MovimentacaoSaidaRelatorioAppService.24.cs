@@ -12,9 +12,8 @@ using MelriRa.Infrastructure.Crosscutting.Model.StatusDavOs;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
+    public partial class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
 
         public DocumentosAuxiliaresPorPeriodoDto DavOuDavOsOuOrcamentoPendentePorVencimento(DateTime dataInicial, DateTime dataFinal, IUsuarioIdentity usuarioIdentity)
         {

@@ -19,12 +19,9 @@ using MelriRa.Infrastructure.Crosscutting.Interfaces;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
+    public partial class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
-        private readonly IPessoaRepositoryRead _pessoaRepositoryRead;
 
-        private const string VendedorNaoInformado = "Não informado";
 
         public async Task<IEnumerable<RelatorioVendasCartaoDto>> ObterRelatorioVendasCartao(DateTime dataInicial, DateTime dataFinal, IUsuarioIdentity usuarioIdentity)
         {

@@ -25,12 +25,8 @@ namespace MelriRa.Application.Main.AuxiliaresModulo.Services
     /// Builds the outbound-movement reports: products from one supplier sold per company, and a
     /// year's completed sales totalled per month by kind of sales document.
     /// </summary>
-    public class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
+    public partial class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
-        private readonly IRepositoryRead<ItemRelacaoProdutoServicoEmpresaFornecedor>
-            _itemRelacaoProdutoServicoEmpresaFornecedorRead;
-
         /// <summary>
         /// Returns one row per company, product and unit price for the supplier's products sold
         /// between dataInicial and dataFinal. When consolidado is true every company is included,

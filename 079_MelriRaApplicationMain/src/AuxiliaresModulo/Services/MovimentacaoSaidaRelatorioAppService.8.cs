@@ -15,9 +15,8 @@ using System.Threading.Tasks;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
+    public partial class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
 
         public async Task<DadosRelatorioResumoVendasDto> ResumoVendas(DateTime dataInicial, DateTime dataFinal, int origemMovimentacao, IUsuarioIdentity usuarioIdentity)
         {

@@ -35,7 +35,7 @@ using System.Linq;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
+    public partial class MovimentacaoSaidaRelatorioAppService : IMovimentacaoSaidaRelatorioAppService
     {
         private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
         private readonly IProdutoServicoEmpresaRepositoryRead _produtoServicoEmpresaRepositoryRead;

@@ -27,14 +27,8 @@ using System.Threading.Tasks;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class ProdutoServicoRelatorioAppService : IProdutoServicoRelatorioAppService
+    public partial class ProdutoServicoRelatorioAppService : IProdutoServicoRelatorioAppService
     {
-        private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
-        private readonly IProdutoServicoEmpresaRepositoryRead _produtoServicoEmpresaRepositoryRead;
-        private readonly IRepositoryRead<Marca> _marcaRepositoryRead;
-        private readonly IRepositoryRead<ItemRelacaoProdutoServicoEmpresaFornecedor> _relacaoProdutoServicoEmpresaFornecedorRead;
-        private readonly IPessoaRepositoryRead _pessoaRepositoryRead;
-        private readonly IOrdemProducaoRepositoryRead _ordemProducaoRepositoryRead;
 
         #region Listar Produtos Marca
 

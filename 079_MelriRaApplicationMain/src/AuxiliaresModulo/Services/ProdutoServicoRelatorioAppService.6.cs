@@ -21,10 +21,8 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposMapa;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services
 {
-    public class ProdutoServicoRelatorioAppService : IProdutoServicoRelatorioAppService
+    public partial class ProdutoServicoRelatorioAppService : IProdutoServicoRelatorioAppService
     {
-        private readonly IProdutoServicoEmpresaRepositoryRead _produtoServicoEmpresaRepositoryRead;
-        private readonly ITabelaPrecoRepositoryRead _tabelaPrecoRepositoryRead;
         public IEnumerable<ProdutoListaCatalogoDto> ObterListaProdutosCatalogo(string tabelaPrecoReferencia, string marcaReferencia, string subGrupoReferencia, IUsuarioIdentity usuarioIdentity)
         {
             // The price tables filled in below are applied to these instances and read back in the

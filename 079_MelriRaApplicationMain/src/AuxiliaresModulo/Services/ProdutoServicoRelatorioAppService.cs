@@ -43,7 +43,7 @@ namespace MelriRa.Application.Main.AuxiliaresModulo.Services
     /// Read-only report queries over products and production orders. Every query is scoped to the
     /// company of the calling user.
     /// </summary>
-    public class ProdutoServicoRelatorioAppService: IProdutoServicoRelatorioAppService
+    public partial class ProdutoServicoRelatorioAppService: IProdutoServicoRelatorioAppService
     {
         private readonly IMovimentacaoRepositoryRead _movimentacaoRepositoryRead;
         private readonly IProdutoServicoEmpresaRepositoryRead _produtoServicoEmpresaRepositoryRead;

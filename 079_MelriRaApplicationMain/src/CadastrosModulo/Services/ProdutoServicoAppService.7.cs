@@ -26,14 +26,6 @@ namespace MelriRa.Application.Main.CadastrosModulo.Services
 
     public partial class ProdutoServicoAppService : IProdutoServicoAppService, IAdicionarEmpresaAppService<ProdutoServicoEmpresaDto>, IAtualizarEmpresaAppService<ProdutoServicoEmpresaDto>, IReferenciaEmpresaAppService<ProdutoServicoEmpresaDto>, IReferenciaAtualizarEmpresaAppService<ProdutoServicoEmpresaDto>
     {
-        public async Task<SaldoIcmsStRetidoDto> ObterSaldoIcmsStRetido(string produtoEmpresaReferencia)
-        {
-            return await Task.Factory.StartNew(() =>
-            {
-                var produtoEmpresa = _produtoServicoEmpresaRepositoryRead.GetBy(produtoEmpresaReferencia);
-                return SaldoIcmsStRetidoProjection.ProjectDto(produtoEmpresa.SaldoIcmsStRetido);
-            });
-        }
 
         public async Task SalvarSaldoIcmsStRetido(SaldoIcmsStRetidoDto dto, IUsuarioIdentity usuarioIdentity)
         {
