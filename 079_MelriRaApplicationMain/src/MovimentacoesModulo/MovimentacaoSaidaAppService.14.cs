@@ -4,21 +4,7 @@ using MelriRa.Application.Core.Contracts.CadastrosModulo;
 using MelriRa.Application.Core.Contracts.MovimentacoesModulo;
 using MelriRa.Application.Core.Projections.MovimentacoesProjection;
 using MelriRa.Application.Main.Dto.Movimentacoes;
-using MelriRa.Application.Main.Properties;
-using MelriRa.Domain.Main.Aggregates.AjudantesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
-using MelriRa.Domain.Main.Aggregates.OperacoesFiscaisAgg;
-using MelriRa.Domain.Main.Aggregates.ProdutosAgg;
-using MelriRa.Domain.Main.DomainServices;
-using MelriRa.Domain.Main.Queries.MovimentacoesQuery;
-using MelriRa.Domain.Main.Queries.OperacoesFiscaisQuery;
-using MelriRa.Domain.Main.Queries.ProdutosQuery;
-using MelriRa.Infrastructure.Data.Core.Interfaces.UnitOfWork;
-using MelriRa.Infrastructure.Data.Core.Validations;
-using MelriRa.Infrastructure.Data.Core.Validations.Aspect;
-using MelriRa.Infrastructure.Crosscutting.Utils.Service;
-using MelriRa.Infrastructure.Crosscutting.Utils.Service.Interface;
-using MelriRa.Infrastructure.Crosscutting.Utils.Support.Report;
 using MongoDB.Bson;
 
 namespace MelriRa.Application.Main.MovimentacoesModulo

@@ -11,7 +11,6 @@ using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.SequenciaisMovimentacoes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Core;
-using MelriRa.Infrastructure.Crosscutting.Enums;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Application.Main.AlteracoesRapidasModulo.Services

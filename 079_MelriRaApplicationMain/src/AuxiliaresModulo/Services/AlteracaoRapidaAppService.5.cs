@@ -6,7 +6,6 @@ using MelriRa.Application.Core.Contracts.CadastrosModulo;
 using MelriRa.Application.Main.Dto.Auxiliares.AlteracoesRapidas;
 using MelriRa.Application.Core.Projections.CadastrosProjection;
 using MelriRa.Application.Core.Projections.FinanceirosProjection.Contas;
-using MelriRa.Domain.Core.Errors;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.AlteracoesRapidas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Infrastructure.Data.Core.Interfaces;

@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using MelriRa.Application.Core.Contracts.AlteracoesRapidasModulo;
-using MelriRa.Application.Core.Projections.AuxiliarProjection;
 using MelriRa.Application.Main.Dto.Auxiliares.AlteracoesRapidas;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.AlteracoesRapidas;
-using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.AlteracoesRapidas.Status;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Precos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
-using MelriRa.Infrastructure.Crosscutting.Enums;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MongoDB.Bson;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using MelriRa.Application.Core.Contracts.ConfiguracoesServidorModulo;
-using MelriRa.Application.Core.Helpers;
 using MelriRa.Application.Core.Projections.AuxiliaresProjection;
 using MelriRa.Application.Main.Dto.Auxiliares.BackupsRestaurados;
 using MelriRa.Application.Main.Dto.Auxiliares.Configuracoes;

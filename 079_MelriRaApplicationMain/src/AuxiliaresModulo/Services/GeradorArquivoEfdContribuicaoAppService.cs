@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using MelriRa.Application.Core.Contracts.AuxiliaresModulo;
-using MelriRa.Application.Core.Contracts.LogModulo;
 using MelriRa.Application.Core.Projections.AuxiliaresProjection;
 using MelriRa.Application.Main.Dto.Auxiliares.ArquivosFiscais;
 using MelriRa.Domain.Core;

@@ -10,13 +10,9 @@ using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Configuracoes.Tipos;
 using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Restaurantes;
-using MelriRa.Domain.Main.Aggregates.PessoasAgg;
-using MelriRa.Domain.Main.Aggregates.ProdutosServicosAgg;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Interfaces;
-using MelriRa.Infrastructure.Crosscutting.Mapper;
-using MelriRa.Infrastructure.Data.Core.Exceptions;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 
 namespace MelriRa.Application.Main.AuxiliaresModulo.Services

@@ -9,7 +9,6 @@ namespace MelriRa.Application.Main.AuxiliaresModulo.Services
     using Domain.Core;
     using Domain.Main.Aggregates.AuxiliaresAgg.Restaurantes;
     using Dto.Auxiliares.Restaurantes;
-    using Infrastructure.Crosscutting.Constants;
     using Infrastructure.Crosscutting.Enum;
     using Infrastructure.Crosscutting.Helper;
     using Infrastructure.Data.Core.Interfaces;

@@ -1,5 +1,4 @@
 using MelriRa.Application.Core.Contracts.CadastrosModulo;
-using MelriRa.Application.Core.Services;
 using MelriRa.Application.Main.Dto.Cadastros.Grades;
 using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Grades;

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using MelriRa.Application.Core;
 using MelriRa.Domain.Core;
-using MelriRa.Domain.Core.Interfaces;
 using MelriRa.Application.Main.Dto;
 using MelriRa.Application.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Validation;

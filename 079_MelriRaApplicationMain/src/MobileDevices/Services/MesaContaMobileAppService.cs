@@ -10,7 +10,6 @@ using MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Restaurantes;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Impressoras;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Infrastructure.Crosscutting.Enum;
-using MelriRa.Infrastructure.Crosscutting.Enum.NFe;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Data.Core.Interfaces;
 
