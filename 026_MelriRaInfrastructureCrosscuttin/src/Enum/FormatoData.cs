@@ -20,6 +20,18 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         /// <summary>
         /// The usual Brazilian date, dd/MM/yyyy, as DiaMesAno.
         /// </summary>
-        Padrao
+        Padrao,
+        /// <summary>
+        /// yyMMdd, the two-digit year first.
+        /// </summary>
+        AaMmDd,
+        /// <summary>
+        /// dd/MM/yy, DiaMesAno with a two-digit year.
+        /// </summary>
+        DiaMesAnoAbreviado,
+        /// <summary>
+        /// The instant in UTC as ISO 8601 writes it: yyyy-MM-ddTHH:mm:ssZ.
+        /// </summary>
+        Iso8601Utc
     }
 }

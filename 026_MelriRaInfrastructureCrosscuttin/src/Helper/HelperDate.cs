@@ -42,6 +42,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                 case FormatoData.Ano:
                     return data.ToString("yyyy", CultureInfo.InvariantCulture);
+                case FormatoData.AaMmDd:
+                    return data.ToString("yyMMdd", CultureInfo.InvariantCulture);
+                case FormatoData.DiaMesAnoAbreviado:
+                    return data.ToString("dd/MM/yy", CultureInfo.InvariantCulture);
+                case FormatoData.Iso8601Utc:
+                    return data.ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }

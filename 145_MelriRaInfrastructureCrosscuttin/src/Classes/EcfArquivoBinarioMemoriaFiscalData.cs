@@ -10,7 +10,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             {
                 // The name is CaractereSubstituir, the date without slashes and the time without
                 // colons, joined by underscores and ending in ".txt".
-                return string.Concat(CaractereSubstituir, "_", HelperDate.FormatarData(DataHora, Enum.FormatoData.Sem_Barra), "_", HelperTime.FormatarHora(DataHora, Enum.FormatoHora.Sem_Dois_Pontos), ".txt");
+                return string.Concat(CaractereSubstituir, "_", HelperDate.FormatarData(DataHora, Enum.FormatoData.DdMmAaaa), "_", HelperTime.FormatarHora(DataHora, Enum.FormatoHora.HHmmss), ".txt");
             }
         }
     }

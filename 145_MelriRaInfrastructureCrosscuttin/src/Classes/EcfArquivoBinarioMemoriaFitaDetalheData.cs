@@ -10,7 +10,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             {
                 // Same naming rule as the fiscal memory file: the replace character, date and time
                 // joined by underscores, with a ".txt" extension.
-                return string.Concat(CaractereSubstituir, "_", HelperDate.FormatarData(DataHora, Enum.FormatoData.Sem_Barra), "_", HelperTime.FormatarHora(DataHora, Enum.FormatoHora.Sem_Dois_Pontos), ".txt");
+                return string.Concat(CaractereSubstituir, "_", HelperDate.FormatarData(DataHora, Enum.FormatoData.DdMmAaaa), "_", HelperTime.FormatarHora(DataHora, Enum.FormatoHora.HHmmss), ".txt");
             }
         }
     }

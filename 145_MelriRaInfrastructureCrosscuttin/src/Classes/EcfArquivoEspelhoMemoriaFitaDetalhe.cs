@@ -37,7 +37,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         {
             // The stem is fixed once, at construction time. NomeArquivo and NomeArquivoBinario
             // share it and differ only by extension.
-            _nomeArquivo = string.Concat("EMFD", CaractereSubstituir, "_", HelperDate.FormatarData(DateTime.Now, Enum.FormatoData.Sem_Barra), "_", HelperTime.FormatarHora(DateTime.Now, Enum.FormatoHora.Sem_Dois_Pontos));
+            _nomeArquivo = string.Concat("EMFD", CaractereSubstituir, "_", HelperDate.FormatarData(DateTime.Now, Enum.FormatoData.DdMmAaaa), "_", HelperTime.FormatarHora(DateTime.Now, Enum.FormatoHora.HHmmss));
         }
     }
 }

@@ -18,8 +18,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// Placeholder stamped into every name, between the prefix and the date.
         /// </summary>
         public string CaractereSubstituir => "#";
-        public virtual string NomeArquivo => "MF" + CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AnoMesDia) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HoraMinutoSegundo) + ".txt";
-        public virtual string NomeArquivoBinario => CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AnoMesDia) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HoraMinutoSegundo) + ".mf";
+        public virtual string NomeArquivo => "MF" + CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AaaaMmDd) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HHmmss) + ".txt";
+        public virtual string NomeArquivoBinario => CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AaaaMmDd) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HHmmss) + ".mf";
         public virtual bool Valido => !string.IsNullOrWhiteSpace(NomeArquivo) && !string.IsNullOrWhiteSpace(CaractereSubstituir);
 
         protected EcfArquivoMemoriaFiscal()

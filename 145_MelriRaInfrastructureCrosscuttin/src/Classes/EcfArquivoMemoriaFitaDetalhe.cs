@@ -11,12 +11,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// <summary>
         /// The file name is the "MFD" prefix, marker, date and time, then ".txt".
         /// </summary>
-        public override string NomeArquivo => "MFD" + CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AnoMesDia) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HoraMinutoSegundo) + ".txt";
+        public override string NomeArquivo => "MFD" + CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AaaaMmDd) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HHmmss) + ".txt";
 
         /// <summary>
         /// Same stem as the text name but without the prefix, ending in ".mfd".
         /// </summary>
-        public override string NomeArquivoBinario => CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AnoMesDia) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HoraMinutoSegundo) + ".mfd";
+        public override string NomeArquivoBinario => CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AaaaMmDd) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HHmmss) + ".mfd";
 
         protected EcfArquivoMemoriaFitaDetalhe()
         {

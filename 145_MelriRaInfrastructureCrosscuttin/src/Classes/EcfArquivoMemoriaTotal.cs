@@ -9,8 +9,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
     /// </summary>
     public class EcfArquivoMemoriaTotal : EcfArquivoMemoriaFiscal
     {
-        public override string NomeArquivo => "TDM" + CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AnoMesDia) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HoraMinutoSegundo) + "_CON.txt";
-        public override string NomeArquivoBinario => CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AnoMesDia) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HoraMinutoSegundo) + ".bin";
+        public override string NomeArquivo => "TDM" + CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AaaaMmDd) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HHmmss) + "_CON.txt";
+        public override string NomeArquivoBinario => CaractereSubstituir + "_" + HelperDate.FormatarData(DataHora, FormatoData.AaaaMmDd) + "_" + HelperTime.FormatarHora(DataHora, FormatoHora.HHmmss) + ".bin";
 
         public EcfArquivoMemoriaTotal()
         {

@@ -2,7 +2,8 @@
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 {
     /// <summary>
-    /// Adds no members; exists to type recovered Reduction Z data apart from EcfDadosReducaoZ.
+    /// Reduction Z data read back from the printer, apart from EcfDadosReducaoZ; it also keeps
+    /// what some printers report beside the closing's counters and totals.
     /// </summary>
     public class EcfDadosRecuperadosReducaoZ : EcfDadosReducaoZ
     {
@@ -13,5 +14,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         }
 
         #endregion CONSTRUTORES
+
+        /// <summary>
+        /// The owner's CNPJ as the printer holds it.
+        /// </summary>
+        public string CNPJUsuario { get; set; }
     }
 }

@@ -126,7 +126,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
                 .ComVendaBruta(VendaBruta)
                 .ComTotalizadores((Totalizadores ?? Enumerable.Empty<IEcfAliquota>()).Select(x =>
                 {
-                    return EnvioPafEcfTotalizador.Criar().ComValor(x.Valor).ComIndice(x.Indice).ComPercentual(x.Percentual).ComTipo(x.Tipo);
+                    return EnvioPafEcfTotalizador.Criar().ComValor(x.Valor).ComIndice(x.Indice.ToInt()).ComPercentual(x.Percentual).ComTipo(x.Tipo);
                 }).ToListEmptyWhenNull());
         }
     }

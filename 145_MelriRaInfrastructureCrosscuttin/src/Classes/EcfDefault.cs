@@ -389,6 +389,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// </summary>
         public virtual bool DllsInstaladas { get; internal set; }
 
+        /// <summary>
+        /// Whether the maker's library file is found where the program loads it from, the working
+        /// folder.
+        /// </summary>
+        protected bool VerificarDllInstalada(string dll)
+        {
+            return File.Exists(dll);
+        }
+
         #endregion Fabricante
 
         #region Integrador
@@ -1345,7 +1354,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             // change together.
             return Path.Combine(this.CaminhoArquivos,  
                 string.Concat("FrameworkEcfZenrizo_DadosReducaoZ_", 
-                reducaoz.DataHora.FormatarData( FormatoData.DataSQlite),
+                reducaoz.DataHora.FormatarData( FormatoData.yyyy_MM_dd),
                 reducaoz.NumeroFabricacao, "_",
                 reducaoz.Crz, ".xml"));
         }

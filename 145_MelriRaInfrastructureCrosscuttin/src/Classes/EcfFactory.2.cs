@@ -51,7 +51,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             // any other code calling XmlFileFactory.Create afterwards also gets the auxiliary file
             // factory.
             XmlFileFactory.SetCurrent(new XmlAuxiliarFileFactory());
-            this.mclaVEdnZv = XmlFileFactory.Create();
+            this.file = XmlFileFactory.Create();
             #region Configurar
 
             // Subscribing here means every later change to the device state is forwarded as events

@@ -531,9 +531,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             {
                 OnAntesImprimirComprovanteCreditoDebitoEvent(EventArgs.Empty);
 
-                // The lines are passed through wc0abyaT5Q before printing, and exceptions from
+                // The lines are cut to the printer's width before printing, and exceptions from
                 // either call are reported the same way.
-                hZvaWNskMl.ImprimirComprovanteCreditoDebito(wc0abyaT5Q(linhas));
+                hZvaWNskMl.ImprimirComprovanteCreditoDebito(ajustarTamanhoLinhasMaximas(linhas));
 
                 OnDepoisImprimirComprovanteCreditoDebitoEvent(EventArgs.Empty);
             }

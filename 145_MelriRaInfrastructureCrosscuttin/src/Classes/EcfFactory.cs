@@ -308,14 +308,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         public string NumeroFabricacao { get { return ecf.NumeroFabricacao; } }
 
         /// <summary>
-        /// Computed on every read by VerificarNumeroFabricacaoPciGerenciador rather than stored, so
+        /// Computed on every read from the auxiliary file rather than stored, so
         /// the cost and any side effects of that method apply to each access.
         /// </summary>
         public string NumeroFabricacaoArquivoAuxiliar
         {
             get
             {
-                return VerificarNumeroFabricacaoPciGerenciador();
+                return ObterNumeroFabricacaoArquivoAuxiliar();
             }
         }
 

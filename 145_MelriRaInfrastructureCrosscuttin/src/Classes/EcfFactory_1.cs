@@ -286,9 +286,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             if (!System.IO.File.Exists(NomeArquivoAuxiliar))
                 throw new EcfArquivoNaoExisteException("Arquivo auxiliar");
 
-            var auxiliar = mclaVEdnZv.Read<Auxiliar>();
+            var auxiliar = file.Read<Auxiliar>();
             action.Invoke(auxiliar);
-            mclaVEdnZv.Save(auxiliar);
+            file.Save(auxiliar);
         }
 
         /// <summary>
@@ -300,7 +300,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             if (string.IsNullOrWhiteSpace(NumeroFabricacao))
                 throw new EcfInformacaoInvalidaException("Número de fabricação");
 
-            AlterarArquivoAuxiliar(aXDaMxIBty);
+            AlterarArquivoAuxiliar(Cifrar);
         }
 
         /// <summary>
@@ -309,7 +309,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void EscreverGrandeTotalArquivoAuxiliar()
         {
-            AlterarArquivoAuxiliar(lqma0yFADm);
+            AlterarArquivoAuxiliar(Cifrar2);
         }
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string ObterNumeroFabricacaoArquivoAuxiliar()
         {
-            return LerArquivoAuxiliar(auxiliar => auxiliar.ManeoL49oi);
+            return LerArquivoAuxiliar(auxiliar => auxiliar.NumeroFabricacao);
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
             if (!System.IO.File.Exists(NomeArquivoAuxiliar))
                 return "Arquivo auxiliar inválido";
 
-            var auxiliar = mclaVEdnZv.Read<Auxiliar>();
+            var auxiliar = file.Read<Auxiliar>();
 
             try
             {
@@ -353,7 +353,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         [MethodImpl(MethodImplOptions.NoInlining)]
         private decimal ObterGrandeTotalArquivoAuxiliar()
         {
-            var valor = LerArquivoAuxiliar(auxiliar => auxiliar.iTIuTWHuxD);
+            var valor = LerArquivoAuxiliar(auxiliar => auxiliar.GrandeTotal);
 
             if (valor != null && valor.Length == 0)
                 return decimal.MinusOne;

@@ -57,7 +57,7 @@ public abstract class EcfLeituraMemoriaFiscal : IEcfLeituraMemoriaFiscal
     /// Nome do arquivo de destino do banco de memória fiscal.
     /// </summary>
     public virtual string NomeArquivo => 
-        (Completa ? "LMFC" : "LMFS") + HelperDate.FormatarData(DataAtual, FormatoData.Ano_Mes_Dia) + "_" + HelperTime.FormatarHora(DataAtual, FormatoHora.Hora) + ".txt";
+        (Completa ? "LMFC" : "LMFS") + HelperDate.FormatarData(DataAtual, FormatoData.yyyy_MM_dd) + "_" + HelperTime.FormatarHora(DataAtual, FormatoHora.HHmmss) + ".txt";
 
     /// <summary>
     /// Propriedade de Validação.

@@ -1,10 +1,20 @@
+using System;
+
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
 {
     public class EcfDepoisEmitirLeituraMemoriaFiscalEventArgs : EcfDepoisEmitirDocumentoBaseEventArgs
     {
         /// <summary>
-        /// Private setter with no constructor or method assigning it in this class, so it keeps its
-        /// default of null unless set from inside the class.
+        /// The printer's document fields, then the file the reading was written to.
+        /// </summary>
+        public EcfDepoisEmitirLeituraMemoriaFiscalEventArgs(string numeroFabricacao, string letraMf, string modelo, DateTime dataHora, int coo, int numeroUsuario, string arquivo)
+            : base(numeroFabricacao, letraMf, modelo, dataHora, coo, numeroUsuario)
+        {
+            Arquivo = arquivo;
+        }
+
+        /// <summary>
+        /// The file the reading was written to, as the driver returned it.
         /// </summary>
         public string Arquivo { get; private set; }
     }

@@ -28,5 +28,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
         {
             this.Arquivo = arquivo;
         }
+
+        /// <summary>
+        /// The period exported and the file written.
+        /// </summary>
+        public EcfDepoisGerarArquivoBinarioMemoriaFiscalEventArgs(DateTime dataInicial, DateTime dataFinal, String arquivo)
+            : this(arquivo)
+        {
+            this.DataInicial = dataInicial;
+            this.DataFinal = dataFinal;
+        }
     }
 }

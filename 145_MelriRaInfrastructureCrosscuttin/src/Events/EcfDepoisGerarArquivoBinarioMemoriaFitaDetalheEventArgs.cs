@@ -28,5 +28,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Events
         {
             this.NomeArquivo = nomeArquivo;
         }
+
+        /// <summary>
+        /// The period exported and the file written.
+        /// </summary>
+        public EcfDepoisGerarArquivoBinarioMemoriaFitaDetalheEventArgs(DateTime dataInicial, DateTime dataFinal, String nomeArquivo)
+            : this(nomeArquivo)
+        {
+            this.DataInicial = dataInicial;
+            this.DataFinal = dataFinal;
+        }
     }
 }

@@ -27,5 +27,11 @@ namespace ModuleInitialization
 		/// No method shown here reads or writes this flag.
 		/// </summary>
 		private static bool initialized;
+
+		/// <summary>
+		/// The instance callback the constructor hands itself to; nothing in the assembly assigns
+		/// it, and nothing constructs this class.
+		/// </summary>
+		internal static ProxyDelegates.ProxyDelegateLoader.ProxyCallback RP9dusM3cS8VDNom7Ut;
 	}
 }

@@ -12,6 +12,12 @@ namespace ProxyDelegates
 		/// </summary>
 		internal static object manifestModule;
 
+		/// <summary>
+		/// The instance callback the constructor hands itself to; nothing in the assembly assigns
+		/// it, and nothing constructs this class.
+		/// </summary>
+		internal static ProxyCallback HU46yhMlenchY0Bcr6u;
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ProxyDelegateLoader()
 		{

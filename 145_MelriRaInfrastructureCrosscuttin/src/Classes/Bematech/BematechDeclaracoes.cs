@@ -42,7 +42,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         public static extern int Bematech_FI_AcrescimoItemNaoFiscalMFD(string parametro1, string tipoDescontoAcrescimo, string valorDescontoAcrescimo, string valor);
 
         [DllImport(Biblioteca)]
-        public static extern int Bematech_FI_ArquivoMFD(string nomeArquivoBinario, string dadoInicial, string dadoFinal, string tipoDownloadBematech, string parametro5, string parametro6, string parametro7, string parametro8, string parametro9);
+        public static extern int Bematech_FI_ArquivoMFD(string nomeArquivoBinario, string dadoInicial, string dadoFinal, string tipoDownloadBematech, string parametro5, int parametro6, string parametro7, string parametro8, int parametro9);
 
         [DllImport(Biblioteca)]
         public static extern int Bematech_FI_CancelaCupom();
@@ -55,6 +55,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
         [DllImport(Biblioteca)]
         public static extern int Bematech_FI_CancelaRecebimentoNaoFiscalMFD(string parametro1, string parametro2, string parametro3);
+
+        [DllImport(Biblioteca)]
+        public static extern int Bematech_FI_CGC_IE(StringBuilder cgc, StringBuilder inscricaoEstadual);
 
         [DllImport(Biblioteca)]
         public static extern int Bematech_FI_CodigoBarrasCODE39MFD(string informacao);
@@ -204,7 +207,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         public static extern int Bematech_FI_NumeroSubstituicoesProprietario(ref string retorno);
 
         [DllImport(Biblioteca)]
-        public static extern int Bematech_FI_ProgramaAliquota(string aliquotaString, string tipoTributo);
+        public static extern int Bematech_FI_ProgramaAliquota(string aliquotaString, int tipoTributo);
 
         [DllImport(Biblioteca)]
         public static extern int Bematech_FI_ProgramaFormaPagamentoMFD(string descricao, string vinculado);
@@ -222,7 +225,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         public static extern int Bematech_FI_RetornoAliquotasCV0909(StringBuilder indiceAliquotasString);
 
         [DllImport(Biblioteca)]
-        public static extern int Bematech_FI_RetornoImpressoraMFD(ref string acknowledge, ref string st1, ref string st2, ref string st3);
+        public static extern int Bematech_FI_RetornoImpressoraMFD(ref int acknowledge, ref int st1, ref int st2, ref int st3);
 
         [DllImport(Biblioteca)]
         public static extern int Bematech_FI_Sangria(string parametro1);

@@ -106,7 +106,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var retorno = new StringBuilder(889);
             var retornoCodigo = BematechDeclaracoes.Bematech_FI_VerificaTotalizadoresParciaisMFD(retorno);
-            TratarRetorno(retornoCodigo);
+            TratarRetornoDoComando(retornoCodigo);
             return retorno.ToString().Split(RetornarCaractereSeparador()).ToArray();
         }
 
@@ -114,7 +114,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var retorno = new StringBuilder(48);
             var retornoCodigo = BematechDeclaracoes.Bematech_FI_VerificaIndiceAliquotasIss(retorno);
-            TratarRetorno(retornoCodigo);
+            TratarRetornoDoComando(retornoCodigo);
             return retorno.ToString().Split(RetornarCaractereSeparador()).ToArray();
         }
 
@@ -122,7 +122,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var retorno = new StringBuilder(79);
             var retornoCodigo = BematechDeclaracoes.Bematech_FI_RetornoAliquotas(retorno);
-            TratarRetorno(retornoCodigo);
+            TratarRetornoDoComando(retornoCodigo);
             return retorno.ToString().Split(RetornarCaractereSeparador()).ToArray();
         }
 
@@ -150,7 +150,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var retorno = new StringBuilder(599);
             var retornoCodigo = BematechDeclaracoes.Bematech_FI_VerificaTotalizadoresNaoFiscaisMFD(retorno);
-            TratarRetorno(retornoCodigo);
+            TratarRetornoDoComando(retornoCodigo);
 
             // The result always has 30 slots; the last two fields of the reply go to slots 28 and
             // 29, and any slot not filled stays null.
@@ -173,7 +173,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var retorno = new StringBuilder(149);
             var retornoCodigo = BematechDeclaracoes.Bematech_FI_ContadoresTotalizadoresNaoFiscaisMFD(retorno);
-            TratarRetorno(retornoCodigo);
+            TratarRetornoDoComando(retornoCodigo);
             return retorno.ToString().Split(RetornarCaractereSeparador()).ToArray();
         }
 
@@ -188,7 +188,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 retorno = valorLevado;
 
                 var retornoCodigo = BematechDeclaracoes.Bematech_FI_ValorTotalizadorNaoFiscalMFD(totalizador, retorno);
-                TratarRetorno(retornoCodigo);
+                TratarRetornoDoComando(retornoCodigo);
             }
             else
                 return Decimal.Zero;
@@ -206,14 +206,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             int.TryParse(contador, out contadorReferencia);
 
             var totalizadorNaoFiscal = new EcfComprovanteNaoFiscal();
-            totalizadorNaoFiscal.Contador = index;
+            totalizadorNaoFiscal.Id = index;
             // Codes are 1-based and two digits wide, so index 0 becomes "01".
-            totalizadorNaoFiscal.Codigo = (index + 1).ToString().ToStringLeftZero(2);
+            totalizadorNaoFiscal.Indice = (index + 1).ToStringLeftZero(2);
             // Null slots become an empty name, and the value lookup below returns zero for them
             // instead of calling the printer.
-            totalizadorNaoFiscal.Totalizador = totalizador == null ? string.Empty : totalizador.Trim();
-            totalizadorNaoFiscal.ContadorTotalizadorNaoFiscal = contadorReferencia;
-            totalizadorNaoFiscal.ValorTotalizador = RetornarValorDoTotalizadorNaoFiscal(totalizador == null ? null : totalizador.Trim());
+            totalizadorNaoFiscal.Descricao = totalizador == null ? string.Empty : totalizador.Trim();
+            totalizadorNaoFiscal.Contador = contadorReferencia;
+            totalizadorNaoFiscal.Valor = RetornarValorDoTotalizadorNaoFiscal(totalizador == null ? null : totalizador.Trim());
             return totalizadorNaoFiscal;
         }
 
@@ -239,7 +239,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var retorno = new StringBuilder(919);
             var retornoCodigo = BematechDeclaracoes.Bematech_FI_VerificaFormasPagamentoMFD(retorno);
-            TratarRetorno(retornoCodigo);
+            TratarRetornoDoComando(retornoCodigo);
 
             return retorno.ToString().Split(RetornarCaractereSeparador()).ToArray();
         }
@@ -248,17 +248,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             // Each entry is fixed width: name in columns 0 to 15, value in 16 to 29, and a flag at
             // column 44.
-            string valorCortado = descricao.RetirarValorColuna(16, 14);
+            string valorCortado = descricao.CopiarTexto(16, 14);
             int tipoEspecie;
-            int.TryParse(descricao.RetirarValorColuna(44, 1), out tipoEspecie);
+            int.TryParse(descricao.CopiarTexto(44, 1), out tipoEspecie);
 
             var especiePagamento = new EcfEspeciePagamento();
-            especiePagamento.Contador = index;
-            especiePagamento.Codigo = (index + 1).ToString().ToStringLeftZero(2);
-            especiePagamento.Descricao = descricao.RetirarValorColuna(0, 16);
-            // A flag of 1 marks the method as Permuta; anything else, or an unparsable flag,
-            // counts as false.
-            especiePagamento.Permuta = tipoEspecie == 1;
+            especiePagamento.Id = index;
+            especiePagamento.Indice = (index + 1).ToStringLeftZero(2);
+            especiePagamento.Descricao = descricao.CopiarTexto(0, 16);
+            // A flag of 1 lets the method take a linked receipt; anything else, or an unparsable
+            // flag, counts as false.
+            especiePagamento.PermiteVinculado = tipoEspecie == 1;
             // Same two-decimal rule as the other values: the last two digits are cents.
             especiePagamento.Valor = valorCortado.Insert(valorCortado.Length - 2, ",").ToDecimal();
             return especiePagamento;
@@ -273,8 +273,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             retorno = new StringBuilder(6);
             retornoCodigo = BematechDeclaracoes.Bematech_FI_VersaoFirmwareMFD(retorno);
 
-            TratarRetorno(retornoCodigo);
-            Firmware = retorno.ToString().Trim();
+            TratarRetornoDoComando(retornoCodigo);
+            VersaoSoftwareBasico = retorno.ToString().Trim();
 
             //Carrega da data da última modificação
             CarregarDataUltimaModificacao();
@@ -295,7 +295,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             {
                 // The time buffer is parsed alone; a failed parse is ignored and the previous date
                 // is kept.
-                DataUltimaModificacao = DateTime.Parse(hora.ToString().Trim());
+                DataHoraSoftwareBasico = DateTime.Parse(hora.ToString().Trim());
             }
             catch
             {
@@ -315,8 +315,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             retorno = new StringBuilder(10);
             retornoCodigo = BematechDeclaracoes.Bematech_FI_ModeloImpressora(retorno);
 
-            TratarRetorno(retornoCodigo);
-            ModeloEcf = retorno.ToString().Trim();
+            TratarRetornoDoComando(retornoCodigo);
+            Modelo = retorno.ToString().Trim();
         }
 
         public override void CarregarNumeroEcf()
@@ -331,7 +331,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             //Pega o número da caixa
             retornoCodigo = BematechDeclaracoes.Bematech_FI_NumeroCaixa(ref valorLevado);
 
-            TratarRetorno(retornoCodigo);
+            TratarRetornoDoComando(retornoCodigo);
 
             // A non-numeric reply leaves the register number at zero.
             int.TryParse(valorLevado, out numeroCaixa);
@@ -346,7 +346,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             retorno = new StringBuilder(20);
             retornoCodigo = BematechDeclaracoes.Bematech_FI_NumeroSerieMFD(retorno);
 
-            TratarRetorno(retornoCodigo);
+            TratarRetornoDoComando(retornoCodigo);
             NumeroFabricacao = retorno.ToString().Trim();
 
             // The serial-number load also refreshes the extra memory flag, so calling it has this
@@ -363,7 +363,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             var retornoCodigo = BematechDeclaracoes.Bematech_FI_DataHoraGravacaoUsuarioSWBasicoMFAdicional(data, hora, reservado);
             // Only the first character of the reserved field is kept, and a failed call clears the
             // value to empty.
-            MfAdicional = retornoCodigo == 1 ? reservado.ToString().RetirarValorColuna(0, 1) : String.Empty;
+            LetraMf = retornoCodigo == 1 ? reservado.ToString().CopiarTexto(0, 1) : String.Empty;
         }
     }
 }

@@ -7,6 +7,7 @@ using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Types;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
@@ -28,7 +29,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 retorno = new string(' ', 4);
                 resultado = BematechDeclaracoes.Bematech_FI_NumeroSubstituicoesProprietario(ref retorno);
 
-                ProcessarRetorno(resultado);
+                TratarRetornoDoComando(resultado);
 
                 int.TryParse(retorno.Substring(0, 4), out numeroUsuario);
 
@@ -48,13 +49,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 retorno = new string(' ', 21);
                 resultado = BematechDeclaracoes.Bematech_FI_InscricaoMunicipalMFD(ref retorno);
 
-                ProcessarRetorno(resultado);
+                TratarRetornoDoComando(resultado);
 
             } while (0 == 1);
 
             // Any non-space character in the municipal registration grants the ISS discount; an
             // all-blank answer denies it.
-            PermissaoDescontoIss = retorno.Trim().Any();
+            PermiteDescontoIss = retorno.Trim().Any();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -79,19 +80,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         [MethodImpl(MethodImplOptions.NoInlining)]
         private EcfRelatorioGerencial CriarRelatorioGerencial(int i, string s)
         {
-            int ehTotalizador;
-            // The first four characters are read as the totalizer flag and the rest as the
-            // description. An entry shorter than four characters throws here. A non-numeric flag
-            // becomes 0.
-            int.TryParse(s.Substring(0, 4), out ehTotalizador);
+            int contador;
+            // The first four characters are read as the report's counter and the rest as the
+            // description. An entry shorter than four characters throws here. A non-numeric
+            // counter becomes 0.
+            int.TryParse(s.Substring(0, 4), out contador);
 
             return
                 new EcfRelatorioGerencial
                 {
-                    Indice = i,
-                    Ordem = (i + 1).ToString(CultureInfo.InvariantCulture).Zerar(Direcao.Esquerda, 2),
+                    Id = i,
+                    Indice = (i + 1).ToString(CultureInfo.InvariantCulture).PreencherComCaractere(Direcao.Esquerda, 2, '0'),
                     Descricao = s.Substring(4, s.Length - 4),
-                    EhTotalizador = ehTotalizador
+                    Contador = contador
                 };
         }
 
@@ -104,7 +105,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             retorno.Capacity = 660;
             var resultado = BematechDeclaracoes.Bematech_FI_VerificaRelatorioGerencialMFD(retorno);
 
-            ProcessarRetorno(resultado);
+            TratarRetornoDoComando(resultado);
 
             // Splitting always yields at least one element, so an empty answer still produces one
             // entry.
@@ -123,12 +124,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             } while (0 == 1);
 
             // The vendor settings file must already exist; it is edited in place, never created.
-            if (!path.Exists()) throw new EcfArquivoNaoExisteException(path);
+            if (!System.IO.File.Exists(path)) throw new EcfArquivoNaoExisteException(path);
 
             using (var ini = new IniFile(path))
             {
-                ini.WriteValue("Sistema", "CrLfVinculado", "1");
-                ini.WriteValue("Sistema", "CrLfGerencial", "1");
+                ini.Write("Sistema", "CrLfVinculado", "1");
+                ini.Write("Sistema", "CrLfGerencial", "1");
             }
         }
 
@@ -143,11 +144,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             } while (0 == 1);
 
-            if (!path.Exists()) throw new EcfArquivoNaoExisteException(path);
+            if (!System.IO.File.Exists(path)) throw new EcfArquivoNaoExisteException(path);
 
             using (var ini = new IniFile(path))
             {
-                ini.WriteValue("Sistema", "Porta", porta.ToStringSeguro());
+                ini.Write("Sistema", "Porta", porta.ToStringEmptyWhenNull());
             }
         }
 
@@ -162,7 +163,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             {
                 path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), "BemaFI32.ini");
                 // The loop body runs once; continue only skips the throw when the file exists.
-                if (path.Exists()) continue;
+                if (System.IO.File.Exists(path)) continue;
                 throw new EcfArquivoNaoExisteException(path);
             } while (0 == 1);
 
@@ -175,7 +176,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             using (var ini = new IniFile(path))
             {
-                ini.WriteValue("Sistema", "Path", CaminhoArquivos);
+                ini.Write("Sistema", "Path", CaminhoArquivos);
             }
         }
 
@@ -197,10 +198,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 tipo.Capacity = 8;
                 retorno = BematechDeclaracoes.Bematech_FI_MarcaModeloTipoImpressoraMFD(fabricante, modelo, tipo);
 
-                ProcessarRetorno(retorno);
+                TratarRetornoDoComando(retorno);
             } while (0 == 1);
 
-            TipoEcf = tipo.ToString().Trim();
+            Tipo = tipo.ToString().Trim();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -212,7 +213,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             {
                 // The id is sent to the printer only when the settings file does not already
                 // record it, so repeated calls do not reprogram it.
-                if (Equals(ini.ReadString("SoftwareHouse", "NomeAplicativo"), IdAplicativo)) return;
+                if (Equals(ini.Read("SoftwareHouse", "NomeAplicativo"), IdAplicativo)) return;
 
                 int resultado;
 
@@ -220,11 +221,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 {
                     resultado = BematechDeclaracoes.Bematech_FI_ProgramaIdAplicativoMFD(IdAplicativo);
 
-                    ProcessarRetorno(resultado);
+                    TratarRetornoDoComando(resultado);
 
                     // Written only after the printer call has been processed, so the file records
                     // an id the printer accepted.
-                    ini.WriteValue("SoftwareHouse", "NomeAplicativo", IdAplicativo);
+                    ini.Write("SoftwareHouse", "NomeAplicativo", IdAplicativo);
 
                 } while (0 == 1);
             }
@@ -246,7 +247,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 this.Porta = Porta.ToLower() == "usb" ? "USB" : Porta;
                 retorno = BematechDeclaracoes.Bematech_FI_VerificaImpressoraLigada();
 
-                ProcessarRetorno(retorno);
+                TratarRetornoDoComando(retorno);
 
             } while (0 == 1);
         }
@@ -255,7 +256,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         private void HabilitarRetornoEstendido()
         {
             BematechDeclaracoes.Bematech_FI_HabilitaDesabilitaRetornoEstendidoMFD("1");
-            O4DFpKYNG1();
+            TabelaErrorCode();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -274,7 +275,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 // processing ends the method early.
                 Ligado = resultado == 1;
 
-                ProcessarRetorno(resultado);
+                TratarRetornoDoComando(resultado);
 
             } while (0 == 1);
         }
@@ -294,7 +295,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
                 retorno = BematechDeclaracoes.Bematech_FI_MonitoramentoPapel(ref papelAcabando);
 
-                ProcessarRetorno(retorno);
+                TratarRetornoDoComando(retorno);
 
             } while (0 == 1);
         }
@@ -312,7 +313,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 flag.Capacity = 1;
                 retorno = BematechDeclaracoes.Bematech_FI_VerificaZPendente(flag);
 
-                ProcessarRetorno(retorno);
+                TratarRetornoDoComando(retorno);
 
             } while (0 == 1);
 
@@ -335,7 +336,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
                 retorno = BematechDeclaracoes.Bematech_FI_FlagsFiscais(ref flags);
 
-                ProcessarRetorno(retorno);
+                TratarRetornoDoComando(retorno);
 
                 // Only bit 8 decides the result. Clearing bits 64, 128, 32 and 16 first does not
                 // change that test. For example, flags 72 (64 + 8) gives true, and 64 gives false.
@@ -371,7 +372,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
                 var resultado = BematechDeclaracoes.Bematech_FI_DataMovimento(retorno);
 
-                ProcessarRetorno(resultado);
+                TratarRetornoDoComando(resultado);
 
                 // If the date is blank or unreadable, TryParseExact leaves dataMovimento at
                 // DateTime.MinValue. The check below then reports the fiscal day as closed.
@@ -393,7 +394,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 flags = 0;
 
                 resultado = BematechDeclaracoes.Bematech_FI_FlagsFiscais(ref flags);
-                ProcessarRetorno(resultado);
+                TratarRetornoDoComando(resultado);
 
             } while (0 == 1);
 
@@ -457,7 +458,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 resultado = BematechDeclaracoes.Bematech_FI_VerificaEstadoGaveta(out estado);
                 // A drawer state of 0 is read as open; any other value is read as closed.
                 GavetaAberta = estado == 0;
-                ProcessarRetorno(resultado);
+                TratarRetornoDoComando(resultado);
             } while (0 == 1);
         }
     }

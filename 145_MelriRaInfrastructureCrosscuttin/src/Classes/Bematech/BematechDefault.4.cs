@@ -49,16 +49,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             this.TratarRetornoDoComando(retorno);
             this.VerificarDataHora();
 
-            // NumeroSerie is passed both as the second and the last argument.
-            var args = new EcfDepoisEmitirLeituraXEventArgs(this.DataHora,
-                                                            this.NumeroSerie,
-                                                            this.VersaoTerminal,
-                                                            this.MarcaDaImpressoraFiscal,
-                                                            this.ModeloDaImpressoraFiscal,
-                                                            this.NumeroSerie);
-            this.SendDepoisEmitirLeituraX(args);
+            var args = new EcfDepoisEmitirLeituraXEventArgs(this.NumeroFabricacao,
+                                                            this.LetraMf,
+                                                            this.Modelo,
+                                                            this.DataHora,
+                                                            this.Coo,
+                                                            this.NumeroUsuario);
+            this.OnEmitiuLeituraXAberturaJornadaFiscalEvent(args);
 
-            this.SuprimentoDeCaixa(valorFundoDeCaixa);
+            this.EmitirSuprimento(valorFundoDeCaixa);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -73,7 +72,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             var retorno = 0;
 
             // The running gross item value is zeroed for the new receipt.
-            this.w5PFkRhILt = 0;
+            this._valorLiquidoItem = 0;
             
             retorno = BematechDeclaracoes.Bematech_FI_AbreCupom("");
             
@@ -87,14 +86,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             // The running gross item value is zeroed for the new receipt, as in the overload
             // without a consumer.
-            this.w5PFkRhILt = 0;
+            this._valorLiquidoItem = 0;
             
             // Each field is right-padded to a fixed width: 20 for the document number, 30 for the
             // name and 79 for the address. The non-fiscal receipt opener below uses 14 for the
             // document number instead.
-            retorno = BematechDeclaracoes.Bematech_FI_AbreCupomMFD($"{consumidor.CpfCnpjEmFormatoWs.CompletarDireita(20)}",
-                                                                   $"{consumidor.Nome.CompletarDireita(30)}",
-                                                                   $"{consumidor.Endereco.CompletarDireita(79)}");
+            retorno = BematechDeclaracoes.Bematech_FI_AbreCupomMFD($"{consumidor.Documento.PreencherComCaractere(Direcao.Direita, 20)}",
+                                                                   $"{consumidor.Nome.PreencherComCaractere(Direcao.Direita, 30)}",
+                                                                   $"{consumidor.Endereco.PreencherComCaractere(Direcao.Direita, 79)}");
 
             this.TratarRetornoDoComando(retorno);
         }
@@ -117,7 +116,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             // The item number is sent as at least three digits, left-padded with zeros, so item 7
             // becomes "007".
             retorno = BematechDeclaracoes.Bematech_FI_CancelaItemGenerico(numeroItem.ToString(CultureInfo.InvariantCulture)
-                                                                                    .Completar(Direcao.Esquerda, 3, '0'));
+                                                                                    .PreencherComCaractere(Direcao.Esquerda, 3, '0'));
 
             this.TratarRetornoDoComando(retorno);
         }
@@ -127,8 +126,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var retorno = 0;
             
-            retorno = BematechDeclaracoes.Bematech_FI_EfetuaFormaPagamento($"{especiePagamento.Descricao.CompletarDireita(16)}",
-                                                                           $"{especiePagamento.Valor.FormatarValor(2, 13, false)}");
+            retorno = BematechDeclaracoes.Bematech_FI_EfetuaFormaPagamento($"{especiePagamento.Descricao.PreencherComCaractere(Direcao.Direita, 16)}",
+                                                                           $"{especiePagamento.Valor.FormatarCampoValor(2, 13, false)}");
 
             this.TratarRetornoDoComando(retorno);
         }
@@ -138,9 +137,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             // The customer text is only accumulated here and sent to the printer when the fiscal
             // receipt is closed. Repeated calls before closing append the data again.
-            this.thwFOFAjhh += "Cnpj/Cpf: " + consumidor.CpfCnpjEmFormatoWs.Completar(Direcao.Direita, 38, ' ');
-            this.thwFOFAjhh += "Nome: " + consumidor.Nome.Completar(Direcao.Direita, 42, ' ');
-            this.thwFOFAjhh += "End.: " + consumidor.Endereco.Completar(Direcao.Direita, 42, ' ');
+            this._dadosConsumidor += "Cnpj/Cpf: " + consumidor.Documento.PreencherComCaractere(Direcao.Direita, 38, ' ');
+            this._dadosConsumidor += "Nome: " + consumidor.Nome.PreencherComCaractere(Direcao.Direita, 42, ' ');
+            this._dadosConsumidor += "End.: " + consumidor.Endereco.PreencherComCaractere(Direcao.Direita, 42, ' ');
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -154,14 +153,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             // Customer data from IdentificarConsumidor is appended only while the promotional text
             // is at most 240 characters. Otherwise it is dropped for this receipt, because it is
             // still cleared below.
-            if (btexto.Length <= 240 && !string.IsNullOrWhiteSpace(this.thwFOFAjhh))
+            if (btexto.Length <= 240 && !string.IsNullOrWhiteSpace(this._dadosConsumidor))
             {
-                btexto += this.thwFOFAjhh;
+                btexto += this._dadosConsumidor;
             }
 
             // The accumulated customer text is cleared on every close, whether or not it was
             // printed, so it never carries over to the next receipt.
-            this.thwFOFAjhh = string.Empty;
+            this._dadosConsumidor = string.Empty;
 
             // This is a final truncation to the printer limit. It can cut through the customer
             // data appended above, because that data is added before this check.
@@ -176,12 +175,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             // The text is wrapped between ESC 'E' and ESC 'F' control sequences, which switch
             // emphasized print on and off.
-            return new String[] { "" + (char)27,
+            return string.Concat(new String[] { "" + (char)27,
                            "" + Convert.ToChar(69),
                            texto,
                            "" + (char)27,
                            "" + Convert.ToChar(70)
-            }.Concatenar();
+            });
 
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -191,7 +190,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             var numeroItem = descontoAcrescimoItem.NumeroItem;
 
             var numeroItemFormatado = numeroItem.ToString(CultureInfo.InvariantCulture)
-                                            .Completar(Direcao.Esquerda, 3, '0');
+                                            .PreencherComCaractere(Direcao.Esquerda, 3, '0');
 
             string tipoDescontoAcrescimoTexto;
             string tipoValorOuPercentualTexto;
@@ -228,19 +227,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                     // The percentage is applied to the running value, so successive adjustments
                     // compound. For example, 100 with a 10% discount becomes 90, and a further 10%
                     // surcharge gives 99, not 100.
-                    this.w5PFkRhILt -= this.w5PFkRhILt * descontoAcrescimoItem.Valor / 100;
+                    this._valorLiquidoItem -= this._valorLiquidoItem * descontoAcrescimoItem.Valor / 100;
                     break;
 
                 case EcfTipo.DescontoAcrescimo.DescontoValor:
-                    this.w5PFkRhILt -= descontoAcrescimoItem.Valor;
+                    this._valorLiquidoItem -= descontoAcrescimoItem.Valor;
                     break;
 
                 case EcfTipo.DescontoAcrescimo.AcrescimoPercentual:
-                    this.w5PFkRhILt += this.w5PFkRhILt * descontoAcrescimoItem.Valor / 100;
+                    this._valorLiquidoItem += this._valorLiquidoItem * descontoAcrescimoItem.Valor / 100;
                     break;
 
                 case EcfTipo.DescontoAcrescimo.AcrescimoValor:
-                    this.w5PFkRhILt += descontoAcrescimoItem.Valor;
+                    this._valorLiquidoItem += descontoAcrescimoItem.Valor;
                     break;
 
                 default:
@@ -267,25 +266,25 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 default:
                     tipoDescontoAcrescimoTexto = "D";
                     tipoValorOuPercentualTexto = "%";
-                    valorTexto = valor.FormatarValor(2, 5, false);
+                    valorTexto = valor.FormatarCampoValor(2, 5, false);
                     break;
 
                 case EcfTipo.DescontoAcrescimo.DescontoValor:
                     tipoDescontoAcrescimoTexto = "D";
                     tipoValorOuPercentualTexto = "$";
-                    valorTexto = valor.FormatarValor(2, 12, false);
+                    valorTexto = valor.FormatarCampoValor(2, 12, false);
                     break;
 
                 case EcfTipo.DescontoAcrescimo.AcrescimoPercentual:
                     tipoDescontoAcrescimoTexto = "A";
                     tipoValorOuPercentualTexto = "%";
-                    valorTexto = valor.FormatarValor(2, 5, false);
+                    valorTexto = valor.FormatarCampoValor(2, 5, false);
                     break;
 
                 case EcfTipo.DescontoAcrescimo.AcrescimoValor:
                     tipoDescontoAcrescimoTexto = "A";
                     tipoValorOuPercentualTexto = "$";
-                    valorTexto = valor.FormatarValor(2, 12, false);
+                    valorTexto = valor.FormatarCampoValor(2, 12, false);
                     break;
             }
         }
@@ -331,18 +330,18 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             // This resets the running gross value to the unit price for the item being sold, so
             // later item discounts and surcharges apply to this item only. The value is not
             // multiplied by quantity.
-            this.w5PFkRhILt = produtoServico.ValorUnitario;
+            this._valorLiquidoItem = produtoServico.PrecoUnitario;
 
-            var codigoBematech = $@"{produtoServico.Codigo.CompletarDireita(49)}";
+            var codigoBematech = $@"{produtoServico.Codigo.PreencherComCaractere(Direcao.Direita, 49)}";
 
-            var descricao = $@"{produtoServico.Descricao.CompletarDireita(201)}";
-            var aliquotaIcm = this.ObterAliquota(produtoServico.SituacaoTributaria, produtoServico.Aliquota);
+            var descricao = $@"{produtoServico.Descricao.PreencherComCaractere(Direcao.Direita, 201)}";
+            var aliquotaIcm = this.EncontrarAliquota(produtoServico.TipoTributacao, produtoServico.PercentualAliquota);
 
             // Unit price and quantity are padded to widths 9 and 7, using the configured decimal
             // places. Only quantity passes true as the last formatting argument.
-            var valorUnitario = $@"{produtoServico.ValorUnitario.FormatarValor(this.CasasDecimaisPrecoUnitario, 9, false)}";
-            var quantidade = $@"{produtoServico.Quantidade.FormatarValor(this.CasasDecimaisQuantidade, 7, true)}";
-            var unidadeMedida = $@"{produtoServico.UnidadeMedida.CompletarDireita(2)}";
+            var valorUnitario = $@"{produtoServico.PrecoUnitario.FormatarCampoValor(this.CasasDecimaisPrecoUnitario, 9, false)}";
+            var quantidade = $@"{produtoServico.Quantidade.FormatarCampoValor(this.CasasDecimaisQuantidade, 7, true)}";
+            var unidadeMedida = $@"{produtoServico.UnidadeMedida.PreencherComCaractere(Direcao.Direita, 2)}";
             retorno = BematechDeclaracoes.Bematech_FI_VendeItemDepartamento(codigoBematech,
                                                                             descricao,
                                                                             aliquotaIcm,
@@ -371,9 +370,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var retorno = 0;
             
-            retorno = BematechDeclaracoes.Bematech_FI_AbreRecebimentoNaoFiscalMFD($"{consumidor.CpfCnpjEmFormatoWs.CompletarDireita(14)}",
-                                                                                  $"{consumidor.Nome.CompletarDireita(30)}",
-                                                                                  $"{consumidor.Endereco.CompletarDireita(79)}");
+            retorno = BematechDeclaracoes.Bematech_FI_AbreRecebimentoNaoFiscalMFD($"{consumidor.Documento.PreencherComCaractere(Direcao.Direita, 14)}",
+                                                                                  $"{consumidor.Nome.PreencherComCaractere(Direcao.Direita, 30)}",
+                                                                                  $"{consumidor.Endereco.PreencherComCaractere(Direcao.Direita, 79)}");
             
             this.TratarRetornoDoComando(retorno);
         }
@@ -394,7 +393,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             var retorno = 0;
             
             retorno = BematechDeclaracoes.Bematech_FI_CancelaItemNaoFiscalMFD(numeroItem.ToString(CultureInfo.InvariantCulture)
-                                                                                        .Completar(Direcao.Esquerda, 3, '0'));
+                                                                                        .PreencherComCaractere(Direcao.Esquerda, 3, '0'));
             
             this.TratarRetornoDoComando(retorno);
         }
@@ -404,8 +403,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var retorno = 0;
 
-            retorno = BematechDeclaracoes.Bematech_FI_EfetuaFormaPagamento($"{especiePagamento.Descricao.CompletarDireita(16)}",
-                                                                           $"{especiePagamento.Valor.FormatarValor(2, 13, false)}");
+            retorno = BematechDeclaracoes.Bematech_FI_EfetuaFormaPagamento($"{especiePagamento.Descricao.PreencherComCaractere(Direcao.Direita, 16)}",
+                                                                           $"{especiePagamento.Valor.FormatarCampoValor(2, 13, false)}");
             
             this.TratarRetornoDoComando(retorno);
         }

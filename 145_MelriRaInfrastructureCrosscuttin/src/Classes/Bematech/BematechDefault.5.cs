@@ -6,6 +6,7 @@ using System.Linq;
 using MelriRa.Infrastructure.Crosscutting.Criptografia;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 {
@@ -23,19 +24,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             base.RegistrarItemComprovanteNaoFiscal(registrarItemComprovanteNaoFiscal);
 
-            totalizador = ValueOperator.FormatString(registrarItemComprovanteNaoFiscal.Valor, 2, 12, false);
-            retorno = BematechDeclaracoes.Bematech_FI_EfetuaRecebimentoNaoFiscalMFD(EncontrarIndiceComprovanteNaoFiscal(registrarItemComprovanteNaoFiscal.CodigoComprovanteNaoFiscal), totalizador);
+            totalizador = registrarItemComprovanteNaoFiscal.Valor.FormatarCampoValor(2, 12, false);
+            retorno = BematechDeclaracoes.Bematech_FI_EfetuaRecebimentoNaoFiscalMFD(EncontrarIndiceComprovanteNaoFiscal(registrarItemComprovanteNaoFiscal.Descricao), totalizador);
 
             TratarRetornoDoComando(retorno);
 
             // A zero adjustment skips the second command, so the item is recorded with no discount
             // or surcharge.
-            if (registrarItemComprovanteNaoFiscal.DescontoAcrescimo.Valor == 0)
+            if (registrarItemComprovanteNaoFiscal.ValorDescontoAcrescimo == 0)
                 return;
 
             // This sets the discount, surcharge and value strings, overwriting the totalizer text
             // used above.
-            TratarTipoEValorDescontoAcrescimo(registrarItemComprovanteNaoFiscal.DescontoAcrescimo.TipoDescontoAcrescimo, registrarItemComprovanteNaoFiscal.DescontoAcrescimo.Valor,
+            TratarTipoEValorDescontoAcrescimo(registrarItemComprovanteNaoFiscal.DescontoAcrescimo, registrarItemComprovanteNaoFiscal.ValorDescontoAcrescimo,
                 out descontoBematech, out acrescimoBematech, out totalizador);
             // The empty first argument is passed to the library unchanged.
             retorno = BematechDeclaracoes.Bematech_FI_AcrescimoItemNaoFiscalMFD("", descontoBematech, acrescimoBematech, totalizador);
@@ -48,7 +49,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             // The name match ignores case. If no totalizer has this name, FirstOrDefault returns
             // null and reading Indice throws.
-            return TotalizadoresNaoFiscais.FirstOrDefault(t => t.Nome.ToUpper() == descricao.ToUpper()).Indice;
+            return TotalizadoresNaoFiscais.FirstOrDefault(t => t.Descricao.ToUpper() == descricao.ToUpper()).Indice;
         }
 
         public override void TotalizarComprovanteNaoFiscal(IEcfDescontoAcrescimo descontoAcrescimo)
@@ -65,7 +66,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             if (descontoAcrescimo.Valor != 0)
             {
-                TratarTipoEValorDescontoAcrescimo(descontoAcrescimo.TipoDescontoAcrescimo, descontoAcrescimo.Valor, out descontoBematech, out acrescimoBematech, out totalizador);
+                TratarTipoEValorDescontoAcrescimo(descontoAcrescimo.Tipo, descontoAcrescimo.Valor, out descontoBematech, out acrescimoBematech, out totalizador);
                 retorno = BematechDeclaracoes.Bematech_FI_AcrescimoDescontoSubtotalRecebimentoMFD(descontoBematech, acrescimoBematech, totalizador);
                 TratarRetornoDoComando(retorno);
             }
@@ -82,9 +83,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             // The payment description is cut to 16 characters and the COO is formatted to 6, the
             // sizes passed to the voucher command.
-            string formaPagamentoBematech = comprovanteCreditoDebito.FormaPagamento.Descricao.Truncar(16);
-            string cooBematech = comprovanteCreditoDebito.Coo.Formatar(6);
-            string valorBematech = ValueOperator.FormatString(comprovanteCreditoDebito.FormaPagamento.Valor, 2, 14, false);
+            string formaPagamentoBematech = comprovanteCreditoDebito.EspeciePagamento.Descricao.CopiarTexto(16);
+            string cooBematech = comprovanteCreditoDebito.Documento.ToStringLeftZero(6);
+            string valorBematech = comprovanteCreditoDebito.EspeciePagamento.Valor.FormatarCampoValor(2, 14, false);
             var retorno = BematechDeclaracoes.Bematech_FI_AbreComprovanteNaoFiscalVinculado(formaPagamentoBematech, valorBematech, cooBematech);
 
             TratarRetornoDoComando(retorno);
@@ -135,7 +136,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         public override void EmitirReducaoZ()
         {
             int retorno;
-            PrepararRelatorioReducaoZ();
+            ProcessarDadosUltimaReducaoZ();
 
             // Crz must be captured here, before FechamentoDoDia runs, so the stored reduction
             // number is taken from the value before the day is closed.
@@ -152,7 +153,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             // Coo is read after the reduction, so it reflects the counter once the day is closed.
             DadosReducaoZ.Coo = Coo;
 
-            GravarDadosReducaoZ();
+            SalvarDadosUltimaReducaoZ();
         }
         #endregion
 
@@ -164,12 +165,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             // has the same requirement for its own type.
             var leituraMemoriaFiscalData = (EcfLeituraMemoriaFiscalData)leituraMemoriaFiscal;
 
-            var dataInicialBematech = leituraMemoriaFiscalData.DataInicial.Formatar(FormatoData.Formatada);
-            var dataFinalBematech = leituraMemoriaFiscalData.DataFinal.Formatar(FormatoData.Formatada);
+            var dataInicialBematech = leituraMemoriaFiscalData.DataInicial.FormatarData(FormatoData.DiaMesAnoAbreviado);
+            var dataFinalBematech = leituraMemoriaFiscalData.DataFinal.FormatarData(FormatoData.DiaMesAnoAbreviado);
             // "s" asks for the simplified reading and "c" for the complete one.
-            var simplificada = leituraMemoriaFiscalData.Simplificada ? "s" : "c";
+            var simplificada = leituraMemoriaFiscalData.Completa ? "c" : "s";
 
-            if (leituraMemoriaFiscalData.Impressao)
+            if (leituraMemoriaFiscalData.Impressa)
                 LeituraMemoriaFiscalData(dataInicialBematech, dataFinalBematech, simplificada);
             else
                 LeituraMemoriaFiscalSerialData(dataInicialBematech, dataFinalBematech, simplificada, leituraMemoriaFiscalData.NomeArquivo);
@@ -206,12 +207,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             var crzInicial = leituraMemoriaFiscalCrz.CrzInicial;
             // Reduction numbers are padded on the left with zeros to 4 digits, for example 7
             // becomes "0007". The invariant culture keeps the digits free of local formatting.
-            var cooInicial = ValueOperator.FormatString(crzInicial.ToString(CultureInfo.InvariantCulture), Direcao.Esquerda, 4, '0');
+            var cooInicial = crzInicial.ToString(CultureInfo.InvariantCulture).PreencherComCaractere(Direcao.Esquerda, 4, '0');
             var crzFinal = leituraMemoriaFiscalCrz.CrzFinal;
-            var cooFinal = ValueOperator.FormatString(crzFinal.ToString(CultureInfo.InvariantCulture), Direcao.Esquerda, 4, '0');
-            var simplificada = leituraMemoriaFiscalCrz.Simplificada ? "s" : "c";
+            var cooFinal = crzFinal.ToString(CultureInfo.InvariantCulture).PreencherComCaractere(Direcao.Esquerda, 4, '0');
+            var simplificada = leituraMemoriaFiscalCrz.Completa ? "c" : "s";
 
-            if (leituraMemoriaFiscalCrz.Impressao)
+            if (leituraMemoriaFiscalCrz.Impressa)
                 LeituraMemoriaFiscalCrz(cooInicial, cooFinal, simplificada);
             else
                 LeituraMemoriaFiscalSerialCrz(cooInicial, cooFinal, simplificada, leituraMemoriaFiscalCrz.NomeArquivo);
@@ -252,6 +253,34 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             return file == null ? string.Empty : file.FullName;
         }
 
+        /// <summary>
+        /// Deletes the text files the library left from an earlier generation, of every kind
+        /// (MF, MFD and TDM), so only this run's output is found afterwards.
+        /// </summary>
+        private void ApagarTodosOsArquivos()
+        {
+            foreach (TipoGeracaoArquivoMfd tipo in System.Enum.GetValues(typeof(TipoGeracaoArquivoMfd)))
+                ApagarArquivo(tipo.ToString().ToUpperInvariant());
+        }
+
+        /// <summary>
+        /// The library writes its files to the folder the settings file names, so that folder is
+        /// set to CaminhoArquivos before it generates one.
+        /// </summary>
+        private void PrepararGeracaoArquivo()
+        {
+            ConfigurarCaminhoArquivos();
+        }
+
+        /// <summary>
+        /// What follows the kind of file in the names the library gives its files: the printer's
+        /// manufacturing number.
+        /// </summary>
+        private string ExtensaoPorCaracterZero()
+        {
+            return (NumeroFabricacao ?? string.Empty).Trim();
+        }
+
         private void ApagarArquivo(string extensao)
         {
 
@@ -268,11 +297,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var arquivoMemoriaFitaDetalheBematech = (EcfArquivoMemoriaFitaDetalheCoo)arquivoMemoriaFitaDetalhe;
 
-            var inicio = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoInicio);
-            var fim = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoFim);
+            var inicio = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
+            var fim = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
 
-            var cooInicio = arquivoMemoriaFitaDetalheBematech.CooInicio.Formatar(6);
-            var cooFim = arquivoMemoriaFitaDetalheBematech.CooFim.Formatar(6);
+            var cooInicio = arquivoMemoriaFitaDetalheBematech.CooInicial.ToStringLeftZero(6);
+            var cooFim = arquivoMemoriaFitaDetalheBematech.CooFinal.ToStringLeftZero(6);
 
             // The detailed memory is first downloaded whole into the start file. The COO range is
             // applied only when that binary is converted into the end file.
@@ -285,13 +314,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
         public virtual void ExecutarDownloadMemoriaFitaDetalhe(string nomeArquivoBinario, string dadoInicial = "", string dadoFinal = "", TipoDownloadMfd tipoDownload = TipoDownloadMfd.Total)
         {
-            var tipoDownloadBematech = tipoDownload.BuscarAtributo<ValorIndicePorExtensaoAttribute>().Valor;
+            var tipoDownloadBematech = tipoDownload.RetornarDescricao();
 
             // All earlier files are deleted before the download, so that nothing left over is
             // mistaken for this download's output.
             ApagarTodosOsArquivos();
 
-            var retorno = BematechDeclaracoes.Bematech_FI_DownloadMFD(nomeArquivoBinario, tipoDownloadBematech, dadoInicial, dadoFinal, NumeroUsuario.Formatar(2));
+            var retorno = BematechDeclaracoes.Bematech_FI_DownloadMFD(nomeArquivoBinario, tipoDownloadBematech, dadoInicial, dadoFinal, NumeroUsuario.ToStringLeftZero(2));
 
             TratarRetornoDoComando(retorno);
         }
@@ -326,11 +355,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             // finds only the file made by this run.
             ApagarArquivo(arquivoTemporario);
 
-            var tipoDownloadBematech = tipoDownloadArquivoMfd.BuscarAtributo<ValorIndicePorExtensaoAttribute>().Valor;
+            var tipoDownloadBematech = tipoDownloadArquivoMfd.RetornarDescricao();
 
             // The key arguments are passed to the library as shown; the library signs the
             // generated file with them, and the final 1 is passed through unchanged.
-            BematechDeclaracoes.Bematech_FI_ArquivoMFD(nomeArquivoBinario, dadoInicial, dadoFinal, tipoDownloadBematech, NumeroUsuario.Formatar(2), (Int32)tipoGeracao, "BCA2C5836F4C06429566A3D40EE6B72CE4199DAA8249DC790FA1778CC07ACE34366C9654E4DB5184D0BA26454DE86A2ABC20383903334BB29A28C9EFEB2791200BB48747EFE5F932EA1EA857B9D94383E097FCD1F0914475412C7F60B37A86946507DB59A546926D80B8B87DA22CE6F955CCB9B64160747A1A07C25B65470A79", "<CHAVE_PRIVADA>", 1);
+            BematechDeclaracoes.Bematech_FI_ArquivoMFD(nomeArquivoBinario, dadoInicial, dadoFinal, tipoDownloadBematech, NumeroUsuario.ToStringLeftZero(2), (Int32)tipoGeracao, "BCA2C5836F4C06429566A3D40EE6B72CE4199DAA8249DC790FA1778CC07ACE34366C9654E4DB5184D0BA26454DE86A2ABC20383903334BB29A28C9EFEB2791200BB48747EFE5F932EA1EA857B9D94383E097FCD1F0914475412C7F60B37A86946507DB59A546926D80B8B87DA22CE6F955CCB9B64160747A1A07C25B65470A79", "<CHAVE_PRIVADA>", 1);
 
             // The output file is found by its prefix, and that file is moved to the requested
             // name. If no file matches, the source passed on is an empty string.

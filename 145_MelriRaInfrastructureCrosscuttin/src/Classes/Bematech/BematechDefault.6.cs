@@ -7,6 +7,7 @@ using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 {
@@ -20,16 +21,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var parametros = (EcfArquivoMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
 
-            string nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
-            string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoRetorno);
-            string dataInicial = FormatarData(parametros.DataInicial, FormatoData.DD_MM_YY);
-            string dataFinal = FormatarData(parametros.DataFinal, FormatoData.DD_MM_YY);
+            string nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
+            string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
+            string dataInicial = HelperDate.FormatarData(parametros.DataInicial, FormatoData.ddmmaa);
+            string dataFinal = HelperDate.FormatarData(parametros.DataFinal, FormatoData.ddmmaa);
 
             // Downloads the whole detail tape, with empty bounds and TipoDownloadMfd.Total. The
             // date range is applied only in the formatting step below, so the binary file has to
             // exist before DownloadMemoriaFiscal reads it.
             this.ExecutarDownloadMemoriaFitaDetalhe(nomeArquivoBinario, string.Empty, string.Empty, TipoDownloadMfd.Total);
-            DownloadMemoriaFiscal(caminhoArquivo, nomeArquivoBinario, dataInicial, dataFinal, TipoDownloadArquivoMfd.Data, TipoGeracaoArquivoMfd.Mfd);
+            GerarArquivoMemoriaFitaDetalheMFouMFD(caminhoArquivo, nomeArquivoBinario, dataInicial, dataFinal, TipoDownloadArquivoMfd.Data, TipoGeracaoArquivoMfd.Mfd);
             return GerarArquivoMemoriaFitaDetalhe(arquivoMemoriaFitaDetalhe);
         }
 
@@ -38,9 +39,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var parametros = (EcfArquivoBinarioMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
 
-            string nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
-            string dataInicial = FormatarData(parametros.DataInicial, FormatoData.DD_MM_YY);
-            string dataFinal = FormatarData(parametros.DataFinal, FormatoData.DD_MM_YY);
+            string nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
+            string dataInicial = HelperDate.FormatarData(parametros.DataInicial, FormatoData.ddmmaa);
+            string dataFinal = HelperDate.FormatarData(parametros.DataFinal, FormatoData.ddmmaa);
 
             // Unlike the text variant, this one limits the detail-tape download itself to the date
             // range, because the binary file is the result.
@@ -61,12 +62,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var parametros = (EcfArquivoMemoriaFiscalCrz)arquivoMemoriaFiscal;
 
-            var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivo);
-            var caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivoRetorno);
+            var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivoBinario);
+            var caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivo);
             // DateTime.MinValue and DateTime.Now make the date range as wide as it can be, so this
             // CRZ export never filters by date.
-            var dataInicial = FormatarData(DateTime.MinValue, FormatoData.DD_MM_YY);
-            var dataFinal = FormatarData(DateTime.Now, FormatoData.DD_MM_YY);
+            var dataInicial = HelperDate.FormatarData(DateTime.MinValue, FormatoData.ddmmaa);
+            var dataFinal = HelperDate.FormatarData(DateTime.Now, FormatoData.ddmmaa);
 
             this.ExecutarDownloadMemoriaFiscal(nomeArquivoBinario);
 
@@ -81,10 +82,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var parametros = (EcfArquivoMemoriaFiscalData)arquivoMemoriaFiscal;
 
-            var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivo);
-            var caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivoRetorno);
-            var dataInicial = FormatarData(parametros.DataInicial, FormatoData.DD_MM_YY);
-            var dataFinal = FormatarData(parametros.DataFinal, FormatoData.DD_MM_YY);
+            var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivoBinario);
+            var caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivo);
+            var dataInicial = HelperDate.FormatarData(parametros.DataInicial, FormatoData.ddmmaa);
+            var dataFinal = HelperDate.FormatarData(parametros.DataFinal, FormatoData.ddmmaa);
 
             this.ExecutarDownloadMemoriaFiscal(nomeArquivoBinario);
 
@@ -97,18 +98,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var parametros = (EcfArquivoMemoriaTotalCoo)arquivoMemoriaTotal;
 
-            string nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivo);
-            string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivoRetorno);
-            // COO counters are formatted to 6 digits. For example, 42 becomes "000042" if
-            // FormatarNumero zero-pads.
-            string inicio = FormatarNumero(parametros.CooInicio, 6);
-            string fim = FormatarNumero(parametros.CooFim, 6);
+            string nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivoBinario);
+            string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivo);
+            // COO counters are formatted to 6 digits. For example, 42 becomes "000042".
+            string inicio = parametros.CooInicial.ToStringLeftZero(6);
+            string fim = parametros.CooFinal.ToStringLeftZero(6);
 
             // The total-memory report by COO still downloads the fiscal memory first. The COO
             // bounds only take effect in the formatting step.
             this.ExecutarDownloadMemoriaFiscal(nomeArquivoBinario);
 
-            DownloadMemoriaFiscal(caminhoArquivo, nomeArquivoBinario, inicio, fim, TipoDownloadArquivoMfd.Coo, TipoGeracaoArquivoMfd.Tdm);
+            GerarArquivoMemoriaFitaDetalheMFouMFD(caminhoArquivo, nomeArquivoBinario, inicio, fim, TipoDownloadArquivoMfd.Coo, TipoGeracaoArquivoMfd.Tdm);
             return GerarArquivoMemoriaTotal(arquivoMemoriaTotal);
         }
 
@@ -120,14 +120,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             var tipoDownloadMemoriaFiscal = TipoDownloadArquivoMfd.Data;
             var tipoGeracaoArquivoMemoriaFiscal = TipoGeracaoArquivoMfd.Tdm;
 
-            var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivo);
-            var caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivoRetorno);
-            var dataInicial = FormatarData(parametros.DataInicial, FormatoData.DD_MM_YY);
-            var dataFinal = FormatarData(parametros.DataFinal, FormatoData.DD_MM_YY);
+            var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivoBinario);
+            var caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivo);
+            var dataInicial = HelperDate.FormatarData(parametros.DataInicial, FormatoData.ddmmaa);
+            var dataFinal = HelperDate.FormatarData(parametros.DataFinal, FormatoData.ddmmaa);
 
             this.ExecutarDownloadMemoriaFiscal(nomeArquivoBinario);
 
-            DownloadMemoriaFiscal(caminhoArquivo, nomeArquivoBinario, dataInicial, dataFinal, tipoDownloadMemoriaFiscal, tipoGeracaoArquivoMemoriaFiscal);
+            GerarArquivoMemoriaFitaDetalheMFouMFD(caminhoArquivo, nomeArquivoBinario, dataInicial, dataFinal, tipoDownloadMemoriaFiscal, tipoGeracaoArquivoMemoriaFiscal);
             return GerarArquivoMemoriaTotal(arquivoMemoriaTotal);
         }
 
@@ -137,9 +137,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             Int32 retorno;
 
             var parametros = (EcfArquivoEspelhoMemoriaFitaDetalheCoo)arquivoEspelhoMemoriaFiscal;
-            string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivoRetorno);
-            string inicioCoo = FormatarNumero(parametros.CooInicial, 6);
-            string fimCoo = FormatarNumero(parametros.CooFinal, 6);
+            string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivo);
+            string inicioCoo = parametros.CooInicial.ToStringLeftZero(6);
+            string fimCoo = parametros.CooFinal.ToStringLeftZero(6);
 
             // Runs before the mirror command so the library is ready to write the output file.
             this.PrepararGeracaoArquivo();
@@ -151,7 +151,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 inicioCoo,
                 fimCoo,
                 "C",
-                FormatarNumero(this.ProgramacaoChave, 2),
+                this.NumeroUsuario.ToStringLeftZero(2),
                 "CHAVE_PUBLICA_PLACEHOLDER",
                 "CHAVE_PRIVADA_PLACEHOLDER");
             TratarRetornoDoComando(retorno);
@@ -164,9 +164,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             Int32 retorno;
 
             var parametros = (EcfArquivoEspelhoMemoriaFitaDetalheData)arquivoEspelhoMemoriaFiscal;
-            string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivoRetorno);
-            string dataInicial = FormatarData(parametros.DataInicial, FormatoData.DD_MM_YY);
-            string dataFinal = FormatarData(parametros.DataFinal, FormatoData.DD_MM_YY);
+            string caminhoArquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivo);
+            string dataInicial = HelperDate.FormatarData(parametros.DataInicial, FormatoData.ddmmaa);
+            string dataFinal = HelperDate.FormatarData(parametros.DataFinal, FormatoData.ddmmaa);
 
             this.PrepararGeracaoArquivo();
 
@@ -177,7 +177,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                 dataInicial,
                 dataFinal,
                 "D",
-                FormatarNumero(this.ProgramacaoChave, 2),
+                this.NumeroUsuario.ToStringLeftZero(2),
                 "CHAVE_PUBLICA_PLACEHOLDER",
                 "CHAVE_PRIVADA_PLACEHOLDER");
             TratarRetornoDoComando(retorno);
@@ -191,10 +191,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             // If no registered report matches the id, null is passed as the code, which leaves the
             // choice of report to the library.
-            IEcfRelatorioGerencial relatorioGerencial = RelatoriosGerenciais.FirstOrDefault(r => r.Identificador == id);
+            IEcfRelatorioGerencial relatorioGerencial = RelatoriosGerenciais.FirstOrDefault(r => r.Id == id);
 
             if (relatorioGerencial != null)
-                retorno = BematechDeclaracoes.Bematech_FI_AbreRelatorioGerencialMFD(relatorioGerencial.CodigoRelatorioGerencial);
+                retorno = BematechDeclaracoes.Bematech_FI_AbreRelatorioGerencialMFD(relatorioGerencial.Indice);
             else
                 retorno = BematechDeclaracoes.Bematech_FI_AbreRelatorioGerencialMFD(null);
 
@@ -250,7 +250,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             // A withdrawal is formatted to width 14, while a deposit below uses width 15. Keep
             // these widths separate when you change either one.
-            var retorno = BematechDeclaracoes.Bematech_FI_Sangria(FormatarValor(valor, 2, 14, false));
+            var retorno = BematechDeclaracoes.Bematech_FI_Sangria(valor.FormatarCampoValor(2, 14, false));
             TratarRetornoDoComando(retorno);
         }
 
@@ -258,7 +258,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         public override void EmitirSuprimento(decimal valor)
         {
             // The deposit is sent with an empty payment description.
-            var retorno = BematechDeclaracoes.Bematech_FI_Suprimento(FormatarValor(valor, 2, 15, false), string.Empty);
+            var retorno = BematechDeclaracoes.Bematech_FI_Suprimento(valor.FormatarCampoValor(2, 15, false), string.Empty);
             TratarRetornoDoComando(retorno);
         }
 
@@ -271,10 +271,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             // device-specific ones.
             base.CadastrarAliquota(tipo, percentual);
 
-            // Worked example: 7.5 formatted with 2 decimals gives "7.50", then the separators are
-            // stripped to "750" and it is left-padded to "0750". The library expects four digits
-            // with two implied decimals.
-            var aliquotaString = FormatarValor(percentual, 2, 5, false).ToDescimalSeparator().Replace(",", "").Replace(".", "").Padding(Direcao.Left, 4, '0');
+            // Worked example: 7.5 formatted with 2 decimals gives "07,50", then the separators are
+            // stripped to "0750", four digits. The library expects four digits with two implied
+            // decimals.
+            var aliquotaString = percentual.FormatarCampoValor(2, 5, false).Replace(",", "").Replace(".", "").PreencherComCaractere(Direcao.Esquerda, 4, '0');
             // ICMS is sent as 0. Every other tax type is sent as 1.
             var tipoTributo = tipo == Tributacao.ICMS ? 0 : 1;
 

@@ -13,13 +13,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected int RetornarPosicaoLivreTotalizadorNaoFiscal()
         {
-            // Only entries with a non-empty Numero are considered. The first such entry ends the
+            // Only entries with a non-empty Indice are considered. The first such entry ends the
             // loop, so at most one value is ever parsed.
-            foreach (string numeroTotalizador in TotalizadoresNaoFiscais.Where(x => !string.IsNullOrEmpty(x.Numero)).Select(x => x.Numero))
+            foreach (string numeroTotalizador in TotalizadoresNaoFiscais.Where(x => !string.IsNullOrEmpty(x.Indice)).Select(x => x.Indice))
             {
                 int posicao;
                 // If the number is not a valid integer, TryParse sets posicao to 0. So a malformed
-                // Numero gives the same result as having no entry at all.
+                // Indice gives the same result as having no entry at all.
                 int.TryParse(numeroTotalizador, out posicao);
 
                 return posicao;
@@ -54,9 +54,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected string RetornarPosicaoLivreRelatorioGerencial()
         {
-            // Returns the Numero of the first report type that has one, or null when none do.
+            // Returns the Indice of the first report type that has one, or null when none do.
             // Unlike the totalizer lookup, the value is passed on as text without parsing.
-            return RelatoriosGerenciais.Where(x => !string.IsNullOrEmpty(x.Numero)).Select(x => x.Numero)
+            return RelatoriosGerenciais.Where(x => !string.IsNullOrEmpty(x.Indice)).Select(x => x.Indice)
                 .FirstOrDefault();
         }
 
@@ -74,32 +74,32 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             // The report list is refreshed before each lookup, so the counter comes from a fresh
             // query, not from cached entries.
-            ConsultarRelatoriosGerenciais();
+            CarregarRelatoriosGerenciais();
             IEcfRelatorioGerencial relatorioGerencial =
-                RelatoriosGerenciais.FirstOrDefault(x => x.Sequencia == sequencia);
+                RelatoriosGerenciais.FirstOrDefault(x => x.Id == sequencia);
 
             // An unknown sequence returns 0 instead of throwing. Callers cannot tell a missing
             // report type from a counter that is truly zero.
             if (relatorioGerencial == null)
                 return 0;
 
-            return relatorioGerencial.Cer;
+            return relatorioGerencial.Contador;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override int RetornarCon(int sequencia)
         {
             // The totalizer list is refreshed first, for the same reason as in RetornarCer.
-            ConsultarTotalizadoresNaoFiscais();
+            CarregarTotalizadoresNaoFiscais();
 
             IEcfComprovanteNaoFiscal comprovanteNaoFiscal =
-                TotalizadoresNaoFiscais.FirstOrDefault(x => x.Sequencia == sequencia);
+                TotalizadoresNaoFiscais.FirstOrDefault(x => x.Id == sequencia);
 
             // An unknown sequence returns 0, so it cannot be told apart from a real zero counter.
             if (comprovanteNaoFiscal == null)
                 return 0;
 
-            return comprovanteNaoFiscal.Con;
+            return comprovanteNaoFiscal.Contador;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -109,7 +109,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             // codes raised by the library itself. Zero and the positive keys match the device
             // error numbering. Calling this again replaces the whole table rather than merging
             // into it.
-            eUqF6qKxJY = new Dictionary<int, string>
+            _tabelaErros = new Dictionary<int, string>
             {
                 {-1, "Erro de Execução na Função. Verifique!"},
                 {-2, "Parâmetro Inválido!"},
@@ -377,16 +377,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
                     );
                 // ST1 is checked first, then ST2, then ST3. A throw from an earlier check stops
                 // the later ones, so only the first failing register is reported.
-                TratarRespostaImpressora(st1);
-                VerificarStatus2(st2);
-                VerificarStatus3(st3);
+                TratarUltimoAviso(st1);
+                TratarStatusErro(st2);
+                RetornarUltimoErro(st3);
                 return;
             }
             // Only negative codes reach this line. Each is used as a key in the table built by
             // TabelaErrorCode. A negative code with no entry, such as -9, raises
             // KeyNotFoundException instead of a readable message. The table must already be filled
             // before this runs.
-            throw new Exception(eUqF6qKxJY[codigoRetorno]);
+            throw new Exception(_tabelaErros[codigoRetorno]);
         }
     }
 }

@@ -158,7 +158,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
                 // Negative codes set both flags false and throw nothing.
                 if (codigoErro > 0 && codigoErro != 63 && codigoErro != 66)
-                    throw new Exception(eUqF6qKxJY[codigoErro]);
+                    throw new Exception(_tabelaErros[codigoErro]);
             }
         }
 
@@ -182,10 +182,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
             retorno.NumeroUsuario = NumeroUsuario;
             retorno.CNPJUsuario = CNPJUsuario ?? string.Empty;
-            retorno.MarcaImpressora = Marca.ToString();
-            retorno.ModeloImpressora = Modelo;
+            retorno.Marca = Marca.ToString();
+            retorno.Modelo = Modelo;
             retorno.NumeroFabricacao = NumeroFabricacao ?? string.Empty;
-            retorno.MFAdicional = MFAdicional;
+            retorno.MfAdicional = LetraMf;
 
             // The printer reply is one delimited string; field positions below are fixed by that
             // layout, so a shorter reply throws on indexing rather than yielding defaults.
@@ -205,19 +205,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 
                 BematechDeclaracoes.Bematech_FI_DataHoraReducao(DataReducao, HoraReducao);
 
-                retorno.DataHoraEmissao = new DateTime(DataReducao.ToString().Substring(4, 2).ToInt(), DataReducao.ToString().Substring(2, 2).ToInt(), DataReducao.ToString().Substring(0, 2).ToInt(), HoraReducao.ToString().Substring(0, 2).ToInt(), HoraReducao.ToString().Substring(2, 2).ToInt(), HoraReducao.ToString().Substring(4, 2).ToInt()).AddYears(2000);
+                retorno.DataHora = new DateTime(DataReducao.ToString().Substring(4, 2).ToInt(), DataReducao.ToString().Substring(2, 2).ToInt(), DataReducao.ToString().Substring(0, 2).ToInt(), HoraReducao.ToString().Substring(0, 2).ToInt(), HoraReducao.ToString().Substring(2, 2).ToInt(), HoraReducao.ToString().Substring(4, 2).ToInt()).AddYears(2000);
             }
             catch { }
 
-            retorno.CRZ = TmpRetorno[2].Substring(0, 4).ToInt();
-            retorno.COO = TmpRetorno[3].Substring(0, 6).ToInt();
-            retorno.CRO = TmpRetorno[1].Substring(0, 4).ToInt();
+            retorno.Crz = TmpRetorno[2].Substring(0, 4).ToInt();
+            retorno.Coo = TmpRetorno[3].Substring(0, 6).ToInt();
+            retorno.Cro = TmpRetorno[1].Substring(0, 4).ToInt();
             // Grand total is 18 digits with two implied decimals, split the same way as
             // ConverterValor but with a 16-digit integer part.
             retorno.GrandeTotal = (TmpRetorno[15].Substring(0, 16) + "," + TmpRetorno[15].Substring(16, 2)).ToDecimal(2, 0);
             // Daily gross sales are the difference from the previous grand total, so a null
             // dadosReducaoZXml throws here.
-            retorno.VendaBrutaDiaria = retorno.GrandeTotal - dadosReducaoZXml.GrandeTotal;
+            retorno.VendaBruta = retorno.GrandeTotal - dadosReducaoZXml.GrandeTotal;
 
             //Declaração de Variáveis
             int Posicao = 0;
@@ -277,6 +277,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             retorno.EspeciesPagamento = new List<IEcfEspeciePagamento>(EspeciesPagamento);
 
             return retorno;
+        }
+
+        /// <summary>
+        /// The owner's CNPJ as the printer holds it, trimmed.
+        /// </summary>
+        protected string CNPJUsuario
+        {
+            get
+            {
+                var cnpj = new StringBuilder(18);
+                var inscricaoEstadual = new StringBuilder(15);
+                return BematechDeclaracoes.Bematech_FI_CGC_IE(cnpj, inscricaoEstadual) == 1 ? cnpj.ToString().Trim() : null;
+            }
         }
 
         /// <summary>

@@ -387,7 +387,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void NotificarLeituraXAberturaJornadaFiscal(object ecfDefault, object argumentos)
         {
-            ((EcfDefault)ecfDefault).OnEmitiuLeituraXAberturaJornadaFiscalEvent((EcfDepoisEmitirLeituraXEventArgs)argumentos);
+            ((BematechDefault)ecfDefault).OnEmitiuLeituraXAberturaJornadaFiscalEvent((EcfDepoisEmitirLeituraXEventArgs)argumentos);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

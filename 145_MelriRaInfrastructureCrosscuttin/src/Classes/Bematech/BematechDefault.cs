@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
 {
@@ -46,6 +47,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         };
 
         private decimal _valorLiquidoItem;
+
+        /// <summary>
+        /// The consumer lines IdentificarConsumidor gathers, printed with the next coupon's footer.
+        /// </summary>
+        private string _dadosConsumidor;
+
+        /// <summary>
+        /// The library's messages for its negative return codes and the printer's extended error
+        /// codes, filled by TabelaErrorCode when communication starts.
+        /// </summary>
+        private Dictionary<int, string> _tabelaErros;
 
         private string _retornoImpressora;
 
@@ -348,19 +360,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             // True only when the vendor library file is found, as checked by the base class
             // helper.
-            get { return VerificarDllsInstaladas("BemaFI32.dll"); }
+            get { return VerificarDllInstalada("BemaFI32.dll"); }
         }
         public override void CarregarAliquotas()
         {
             // The programmed rates, the ISS index list and the partial totalizers are read before
             // Aliquotas is cleared. If any of these reads throws, the previous table stays
             // untouched.
-            var aliquotas = RetornarAliquotasProgramadas();
+            var aliquotas = VerificarAliquotas();
             var iIss = RetornarIndiceAliquotasIss();
             var totalizadores = RetornarTotalizadoresParciais();
             // The first totalizer field holds the amounts for the programmed rates. It must yield
             // at least one value per rate, or valores[i] throws.
-            var valores = ConverterParaVariasAliquotasIss(totalizadores[0]);
+            var valores = TratarRetornoAliquotas(totalizadores[0]);
             var qtdAliquotas = aliquotas.Count();
 
             Aliquotas.Clear();
@@ -394,8 +406,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
         {
             var result = new EcfAliquota
             {
-                Sequencia = sequencia,
-                TipoAliquota = TratarTipoAliquota(aliquota),
+                Id = sequencia,
+                Tipo = TratarTipoAliquota(aliquota),
                 Percentual = TratarPercentualAliquota(aliquota),
                 Valor = valor
             };
@@ -407,13 +419,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             {
                 // The name is padded to five characters and its prefix letter is dropped. For
                 // example, "TII" becomes "II  " and "SISS" becomes "ISS ".
-                result.Codigo = aliquota.PadRight(5).Remove(0, 1);
+                result.Indice = aliquota.PadRight(5).Remove(0, 1);
             }
             else
             {
-                // The code is the 1-based position. For example, sequence 0 gives 1, passed to
-                // AjustarStringDir with 2.
-                result.Codigo = (sequencia + 1).AjustarStringDir(2);
+                // The code is the 1-based position in two digits. For example, sequence 0 gives
+                // "01".
+                result.Indice = (sequencia + 1).ToStringLeftZero(2);
             }
             return result;
         }
@@ -430,6 +442,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech
             decimal.TryParse(s, out var sRetorno);
 
             return sRetorno;
+        }
+
+        /// <summary>
+        /// A printer amount whose comma is already in place, such as "0000000000000123,45", as a
+        /// number with casasDecimais places; tamanho is the width of the printer's field.
+        /// </summary>
+        private static decimal ConverterValorImpressora(string valor, int casasDecimais, int tamanho)
+        {
+            return valor.ToDecimal(casasDecimais);
         }
     }
 }

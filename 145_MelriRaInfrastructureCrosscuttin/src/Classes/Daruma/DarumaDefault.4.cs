@@ -123,8 +123,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // This cast throws InvalidCastException unless the caller passes an
             // EcfLeituraMemoriaFiscalData.
             var dadosLeituraMemoriaFiscal = (EcfLeituraMemoriaFiscalData)leituraMemoriaFiscal;
-            var inicio = dadosLeituraMemoriaFiscal.DataInicial.ToString(FormatoData.Iso8601Utc);
-            var final = dadosLeituraMemoriaFiscal.DataFinal.ToString(FormatoData.Iso8601Utc);
+            var inicio = dadosLeituraMemoriaFiscal.DataInicial.FormatarData(FormatoData.Iso8601Utc);
+            var final = dadosLeituraMemoriaFiscal.DataFinal.FormatarData(FormatoData.Iso8601Utc);
 
             // The complete-reading setting is changed before either read is issued, so the read
             // that follows runs with it already in place.
@@ -224,8 +224,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var dadosArquivoMemoriaFitaDetalhe = (EcfArquivoMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
 
-            var inicio = dadosArquivoMemoriaFitaDetalhe.DataInicial.ToString(FormatoData.Iso8601Utc);
-            var final = dadosArquivoMemoriaFitaDetalhe.DataFinal.ToString(FormatoData.Iso8601Utc);
+            var inicio = dadosArquivoMemoriaFitaDetalhe.DataInicial.FormatarData(FormatoData.Iso8601Utc);
+            var final = dadosArquivoMemoriaFitaDetalhe.DataFinal.FormatarData(FormatoData.Iso8601Utc);
 
             // Date ranges use the "DATAM" selector in both the download and the report call.
             var retorno = DarumaDeclaracoes.rEfetuarDownloadMFD_ECF_Daruma("DATAM", inicio, final, dadosArquivoMemoriaFitaDetalhe.ArquivoDownload);
@@ -248,8 +248,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var dadosArquivoMemoriaFitaDetalhe = (EcfArquivoBinarioMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
 
-            var inicio = dadosArquivoMemoriaFitaDetalhe.DataInicial.ToString(FormatoData.Iso8601Utc);
-            var final = dadosArquivoMemoriaFitaDetalhe.DataFinal.ToString(FormatoData.Iso8601Utc);
+            var inicio = dadosArquivoMemoriaFitaDetalhe.DataInicial.FormatarData(FormatoData.Iso8601Utc);
+            var final = dadosArquivoMemoriaFitaDetalhe.DataFinal.FormatarData(FormatoData.Iso8601Utc);
 
             // In the binary export, only the download runs. No text report is generated and no
             // file is renamed here.
@@ -292,8 +292,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             int retorno;
             var dadosMemoriaFiscalData = (EcfArquivoMemoriaFiscalData)arquivoMemoriaFiscal;
-            var inicio = dadosMemoriaFiscalData.DataInicial.ToString(FormatoData.Iso8601Utc);
-            var final = dadosMemoriaFiscalData.DataFinal.ToString(FormatoData.Iso8601Utc);
+            var inicio = dadosMemoriaFiscalData.DataInicial.FormatarData(FormatoData.Iso8601Utc);
+            var final = dadosMemoriaFiscalData.DataFinal.FormatarData(FormatoData.Iso8601Utc);
 
             // Here too the whole fiscal memory is downloaded, and only the report is limited by
             // date.

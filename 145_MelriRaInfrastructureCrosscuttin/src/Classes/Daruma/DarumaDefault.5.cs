@@ -67,8 +67,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var escopo = (EcfArquivoEspelhoMemoriaFitaDetalheData)arquivoEspelhoMemoriaFiscal;
 
-            var dataInicio = escopo.DataInicial.FormatarData(Enum.FormatoData.AnoMesDia);
-            var dataFim = escopo.DataFinal.FormatarData(Enum.FormatoData.AnoMesDia);
+            var dataInicio = escopo.DataInicial.FormatarData(Enum.FormatoData.AaaaMmDd);
+            var dataFim = escopo.DataFinal.FormatarData(Enum.FormatoData.AaaaMmDd);
 
             var numeroRetorno = DarumaDeclaracoes.rGerarEspelhoMFD_ECF_Daruma("1", dataInicio, dataFim);
 

@@ -19,8 +19,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
             // Both dates go to the printer in yyMMdd form without separators; for example, the 5th
             // of March 2024 becomes "240305".
-            var reducaoInicial = leituraMemoriaData.ReducaoInicial.ToString(FormatoData.Data_yyMMdd_SemBarra);
-            var reducaoFinal = leituraMemoriaData.ReducaoFinal.ToString(FormatoData.Data_yyMMdd_SemBarra);
+            var reducaoInicial = leituraMemoriaData.ReducaoInicial.FormatarData(FormatoData.AaMmDd);
+            var reducaoFinal = leituraMemoriaData.ReducaoFinal.FormatarData(FormatoData.AaMmDd);
 
             // "c" asks the printer for a complete reading and "s" for a simplified one.
             string tipo;
@@ -179,8 +179,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.Arquivo);
             // Dates for the Ato 17 generator use the ddMMyy layout with the 'M' flag. The printed
             // and serial readings above use yyMMdd instead.
-            var dataInicial = arquivoMemoria.DataInicial.ToString(FormatoData.Data_ddMMyy);
-            var dataFinal = arquivoMemoria.DataFinal.ToString(FormatoData.Data_ddMMyy);
+            var dataInicial = arquivoMemoria.DataInicial.FormatarData(FormatoData.ddmmaa);
+            var dataFinal = arquivoMemoria.DataFinal.FormatarData(FormatoData.ddmmaa);
 
             LerMemoriasBinario(arquivoRespostaBinario);
             GerarArquivoAto17Binario(arquivoRespostaBinario, arquivo, dataInicial, dataFinal, 'M', @"MFD");
@@ -219,8 +219,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             var arquivoMemoria = (EcfArquivoMemoriaFiscalData)arquivoMemoriaFiscal;
             arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.ArquivoRespostaBinario);
             arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.Arquivo);
-            var dataInicial = arquivoMemoria.DataInicial.ToString(FormatoData.Data_ddMMyy);
-            var dataFinal = arquivoMemoria.DataFinal.ToString(FormatoData.Data_ddMMyy);
+            var dataInicial = arquivoMemoria.DataInicial.FormatarData(FormatoData.ddmmaa);
+            var dataFinal = arquivoMemoria.DataFinal.FormatarData(FormatoData.ddmmaa);
 
             LerMemoriasBinario(arquivoRespostaBinario);
             GerarArquivoAto17Binario(arquivoRespostaBinario, arquivo, dataInicial, dataFinal, 'M', @"MF");
@@ -266,8 +266,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             var arquivoMemoria = (EcfArquivoMemoriaTotalData)arquivoMemoriaTotal;
             arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.ArquivoRespostaBinario);
             arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.Arquivo);
-            var dataInicial = arquivoMemoria.DataInicial.ToString(FormatoData.Data_ddMMyy);
-            var dataFinal = arquivoMemoria.DataFinal.ToString(FormatoData.Data_ddMMyy);
+            var dataInicial = arquivoMemoria.DataInicial.FormatarData(FormatoData.ddmmaa);
+            var dataFinal = arquivoMemoria.DataFinal.FormatarData(FormatoData.ddmmaa);
 
             LerMemoriasBinario(arquivoRespostaBinario);
             GerarArquivoAto17Binario(arquivoRespostaBinario, arquivo, dataInicial, dataFinal, 'M', @"TDM");
@@ -344,8 +344,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             arquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.Arquivo);
             // Mirror exports by date format their dates with Data_Ddmmyy, which is a different
             // FormatoData member from the Data_ddMMyy used by the Ato 17 exports.
-            var dataInicial = arquivoMemoria.DataInicial.ToString(FormatoData.Data_Ddmmyy);
-            var dataFinal = arquivoMemoria.DataFinal.ToString(FormatoData.Data_Ddmmyy);
+            var dataInicial = arquivoMemoria.DataInicial.FormatarData(FormatoData.ddmmaa);
+            var dataFinal = arquivoMemoria.DataFinal.FormatarData(FormatoData.ddmmaa);
 
             DownloadMfd(arquivoRespostaBinario, dataInicial, dataFinal, TipoDownloadMfd.Data);
             FormatarDadosMfd(arquivoRespostaBinario, arquivo, dataInicial, dataFinal, TipoDownloadMfd.Data);

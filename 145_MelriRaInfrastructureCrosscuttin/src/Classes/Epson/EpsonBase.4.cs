@@ -163,8 +163,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             var reducaoZ = (EcfLeituraMemoriaFiscalData)leituraMemoriaFiscal;
-            var dataFinalMfContruida = (string)reducaoZ.DataFinalMf.FormatarData(FormatoData.DdMmAa);
-            var dataInicialMfContruida = (string)reducaoZ.DataInicialMf.FormatarData(FormatoData.DdMmAa);
+            var dataFinalMfContruida = (string)reducaoZ.DataFinalMf.FormatarData(FormatoData.ddmmaa);
+            var dataInicialMfContruida = (string)reducaoZ.DataInicialMf.FormatarData(FormatoData.ddmmaa);
             if (reducaoZ.LeituraSimplificada)
             {
                 EmitirLeituraMemoriaFiscalDataSimplificada(dataInicialMfContruida, dataFinalMfContruida, reducaoZ.LeituraSintetizada ? 1 : 3);
@@ -225,8 +225,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             var parametroArquivoOrigem = (EcfArquivoMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
             var nomeArquivoOrigem = PathComplementar.Combine(CaminhoArquivos, parametroArquivoOrigem.NomeArquivoOrigem);
             var nomeArquivoDestino = PathComplementar.Combine(CaminhoArquivos, parametroArquivoOrigem.NomeArquivoDestino);
-            var inicio = (string)parametroArquivoOrigem.Inicio.FormatarData(FormatoData.DdMmAa);
-            var fim = (string)parametroArquivoOrigem.Fim.FormatarData(FormatoData.DdMmAa);
+            var inicio = (string)parametroArquivoOrigem.Inicio.FormatarData(FormatoData.ddmmaa);
+            var fim = (string)parametroArquivoOrigem.Fim.FormatarData(FormatoData.ddmmaa);
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             var retorno = EpsonDeclaracoes.EPSON_Obter_Arquivo_Binario_MFD(nomeArquivoOrigem);
             TratarRetornoComando(retorno);

@@ -105,8 +105,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             var caminhoArquivo = CaminhoArquivos + arquivoMemoriaFiscalData.NomeArquivo;
 
             var caminhoArquivoBinario = CaminhoArquivos + arquivoMemoriaFiscalData.NomeArquivoBin;
-            var dataInicio = arquivoMemoriaFiscalData.DataInicial.ToString(FormatoData.AnoMesDia);
-            var dataFim = arquivoMemoriaFiscalData.DataFinal.ToString(FormatoData.AnoMesDia);
+            var dataInicio = arquivoMemoriaFiscalData.DataInicial.FormatarData(FormatoData.AaaaMmDd);
+            var dataFim = arquivoMemoriaFiscalData.DataFinal.FormatarData(FormatoData.AaaaMmDd);
 
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             check = EpsonDeclaracoes.EPSON_Obter_Arquivo_Binario_MF(caminhoArquivo);
@@ -132,8 +132,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
 
             var caminhoArquivoTotal = CaminhoArquivos + arquivoMemoriaTotalData.NomeArquivoBin;
 
-            var dataInicio = arquivoMemoriaTotalData.DataInicial.ToString(FormatoData.AnoMesDia);
-            var dataFim = arquivoMemoriaTotalData.DataFinal.ToString(FormatoData.AnoMesDia);
+            var dataInicio = arquivoMemoriaTotalData.DataInicial.FormatarData(FormatoData.AaaaMmDd);
+            var dataFim = arquivoMemoriaTotalData.DataFinal.FormatarData(FormatoData.AaaaMmDd);
 
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             var caminhoArquivoSaida = Path.GetFileNameWithoutExtension(Path.GetFileName(caminhoArquivoTotal));
@@ -182,8 +182,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             int check;
             var arquivoEspelhoMemoriaFitaDetalheData = (EcfArquivoEspelhoMemoriaFitaDetalheData)arquivoEspelhoMemoriaFiscal;
             var caminhoArquivoBinario = CaminhoArquivos + arquivoEspelhoMemoriaFitaDetalheData.NomeArquivoBin;
-            var dataInicio = arquivoEspelhoMemoriaFitaDetalheData.DataInicial.ToString(FormatoData.AnoMesDia);
-            var dataFim = arquivoEspelhoMemoriaFitaDetalheData.DataFinal.ToString(FormatoData.AnoMesDia);
+            var dataInicio = arquivoEspelhoMemoriaFitaDetalheData.DataInicial.FormatarData(FormatoData.AaaaMmDd);
+            var dataFim = arquivoEspelhoMemoriaFitaDetalheData.DataFinal.FormatarData(FormatoData.AaaaMmDd);
 
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             var caminhoArquivoSaida = Path.GetFileNameWithoutExtension(Path.GetFileName(caminhoArquivoBinario));
@@ -202,8 +202,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             int check;
             var arquivoMemoriaFiscalData = (EcfArquivoBinarioMemoriaFiscalData)arquivoMemoriaFiscal;
-            var dataInicio = arquivoMemoriaFiscalData.DataInicio.ToString(FormatoData.AnoMesDia);
-            var dataFim = arquivoMemoriaFiscalData.DataFim.ToString(FormatoData.AnoMesDia);
+            var dataInicio = arquivoMemoriaFiscalData.DataInicio.FormatarData(FormatoData.AaaaMmDd);
+            var dataFim = arquivoMemoriaFiscalData.DataFim.FormatarData(FormatoData.AaaaMmDd);
             // The fiscal-memory dump goes to NomeArquivo and the detail-tape dump to NomeArquivo +
             // "_mfd". The detail-tape variant below swaps these roles, so each method keeps its
             // own file under the plain name.
@@ -217,8 +217,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             int check;
             var arquivoMemoriaFiscalData = (EcfArquivoBinarioMemoriaFitaDetalheData)arquivoMemoriaFiscal;
-            var dataInicio = arquivoMemoriaFiscalData.DataInicial.ToString(FormatoData.AnoMesDia);
-            var dataFim = arquivoMemoriaFiscalData.DataFinal.ToString(FormatoData.AnoMesDia);
+            var dataInicio = arquivoMemoriaFiscalData.DataInicial.FormatarData(FormatoData.AaaaMmDd);
+            var dataFim = arquivoMemoriaFiscalData.DataFinal.FormatarData(FormatoData.AaaaMmDd);
             // Here the detail-tape dump is written to the plain name and the fiscal-memory dump to
             // NomeArquivo + "_mf".
             check = EpsonDeclaracoes.EPSON_Obter_Arquivos_Binarios(dataInicio, dataFim, 0, arquivoMemoriaFiscalData.NomeArquivo + "_mf", arquivoMemoriaFiscalData.NomeArquivo);

@@ -20,7 +20,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             var valorCheque = cheque.Valor.FormatarCampoValor(2, 13, true);
             var nomeFavorecido = cheque.Favorecido.LimparEspacos().CopiarTexto(40);
             var cidade = cheque.Cidade.LimparEspacos().CopiarTexto(30);
-            var data = cheque.Data.FormatarData(FormatoData.Nenhum);
+            var data = cheque.Data.FormatarData(FormatoData.Padrao);
 
             // The currency names are set again before every cheque print.
             EpsonDeclaracoes.EPSON_Cheque_Configurar_Moeda("REAL", "REAIS");

@@ -260,8 +260,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             var arquivoBinarioMemoriaFiscal = (EcfArquivoBinarioMemoriaFiscalData)arquivoMemoriaFiscal;
 
-            var dataInicial = arquivoBinarioMemoriaFiscal.DataInicial.FormatarData(FormatoData.yyMUuMdd);
-            var dataFinal = arquivoBinarioMemoriaFiscal.DataFinal.FormatarData(FormatoData.yyMUuMdd);
+            var dataInicial = arquivoBinarioMemoriaFiscal.DataInicial.FormatarData(FormatoData.AaaaMmDd);
+            var dataFinal = arquivoBinarioMemoriaFiscal.DataFinal.FormatarData(FormatoData.AaaaMmDd);
 
             // The first argument selects a date range. Dates go in the printer's date format, and
             // the file is written under CaminhoArquivos before the generic step builds on it.
@@ -275,8 +275,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             var arquivoBinarioMemoriaFiscal = (EcfArquivoBinarioMemoriaFitaDetalheData)arquivoMemoriaFiscal;
 
-            var dataInicial = arquivoBinarioMemoriaFiscal.DataInicial.FormatarData(FormatoData.yyMUuMdd);
-            var dataFinal = arquivoBinarioMemoriaFiscal.DataFinal.FormatarData(FormatoData.yyMUuMdd);
+            var dataInicial = arquivoBinarioMemoriaFiscal.DataInicial.FormatarData(FormatoData.AaaaMmDd);
+            var dataFinal = arquivoBinarioMemoriaFiscal.DataFinal.FormatarData(FormatoData.AaaaMmDd);
 
             var retorno = EpsonDeclaracoes.EPSON_ESC_ECF_Obter_Binario_MFD("1", dataInicial, dataFinal, Path.Combine(CaminhoArquivos, arquivoBinarioMemoriaFiscal.NomeArquivoBinario));
             TratarRetornoDoComando(retorno);

@@ -9,8 +9,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
         public Sweda()
         {
-            // The constructor registers this factory through InjetarEcf.
+            // The constructor runs the module start hook through InjetarEcf.
             InjetarEcf(this);
+        }
+
+        /// <summary>
+        /// The module's start hook, as BematechMp7000.InicializarModulo runs it; the factory
+        /// itself is kept by the EcfFactory that created it.
+        /// </summary>
+        private static void InjetarEcf(IEcfMarcaFactory fabrica)
+        {
+            global::ModuleInitialization.ModuleInitializer.Initialize();
         }
 
         /// <summary>

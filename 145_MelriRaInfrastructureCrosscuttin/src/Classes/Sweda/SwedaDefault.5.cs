@@ -78,10 +78,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             var caminhoDestino = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscalData.NomeArquivo);
 
             var data_inicial = arquivoMemoriaFiscalData.Inicio
-                .ToStringFormat(FormatoData.DataPAF);
+                .FormatarData(FormatoData.AaaaMmDd);
 
             var data_final = arquivoMemoriaFiscalData.Fim
-                .ToStringFormat(FormatoData.DataPAF);
+                .FormatarData(FormatoData.AaaaMmDd);
 
             string caminhoMFTemp;
 
@@ -190,10 +190,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             var caminhoDestino = Path.Combine(CaminhoArquivos, arquivoMemoriaTotalData.NomeArquivo);
 
             var data_inicial = arquivoMemoriaTotalData.Inicio
-                .ToStringFormat(FormatoData.DataPAF);
+                .FormatarData(FormatoData.AaaaMmDd);
 
             var data_final = arquivoMemoriaTotalData.Fim
-                .ToStringFormat(FormatoData.DataPAF);
+                .FormatarData(FormatoData.AaaaMmDd);
 
             string caminhoMFTemp;
 
@@ -284,9 +284,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             var nomeArquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFitaDetalheData.NomeArquivo);
 
-            var data_inicial = arquivoEspelhoMemoriaFitaDetalheData.Inicio.ToStringFormat(FormatoData.DataPAF);
+            var data_inicial = arquivoEspelhoMemoriaFitaDetalheData.Inicio.FormatarData(FormatoData.AaaaMmDd);
 
-            var data_final = arquivoEspelhoMemoriaFitaDetalheData.Fim.ToStringFormat(FormatoData.DataPAF);
+            var data_final = arquivoEspelhoMemoriaFitaDetalheData.Fim.FormatarData(FormatoData.AaaaMmDd);
 
             var retorno = SwedaDeclaracoes.ECF_DownloadMFD(
                 nomeArquivo,

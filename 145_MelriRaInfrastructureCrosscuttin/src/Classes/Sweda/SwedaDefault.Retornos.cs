@@ -53,8 +53,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         {
             var reducaoZLeituraMemoriaFiscal = (EcfLeituraMemoriaFiscalData)leituraMemoriaFiscal;
 
-            var dataInicio = reducaoZLeituraMemoriaFiscal.DataInicial.ToString(FormatoData.DiaMesAno);
-            var dataFim = reducaoZLeituraMemoriaFiscal.DataFinal.ToString(FormatoData.DiaMesAno);
+            var dataInicio = reducaoZLeituraMemoriaFiscal.DataInicial.FormatarData(FormatoData.DiaMesAno);
+            var dataFim = reducaoZLeituraMemoriaFiscal.DataFinal.FormatarData(FormatoData.DiaMesAno);
             // The library takes "S" for a simplified reading and "C" for a complete one.
             var simplificado = reducaoZLeituraMemoriaFiscal.Simplificado ? "S" : "C";
 
@@ -263,8 +263,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoMinuta);
             var arquivoFinal = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoFinal);
 
-            var dataInicialFormatada = arquivoMemoriaFitaDetalheData.DataInicial.ToString(FormatoData.DiaMesAno);
-            var dataFinalFormatada = arquivoMemoriaFitaDetalheData.DataFinal.ToString(FormatoData.DiaMesAno);
+            var dataInicialFormatada = arquivoMemoriaFitaDetalheData.DataInicial.FormatarData(FormatoData.DiaMesAno);
+            var dataFinalFormatada = arquivoMemoriaFitaDetalheData.DataFinal.FormatarData(FormatoData.DiaMesAno);
 
             var destino = ImpressoraDownloadMFD(arquivoMinuta, arquivoFinal, out arquivoErro);
 
@@ -296,8 +296,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             var arquivoMemoriaFitaDetalheBinarioData = (EcfArquivoBinarioMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
             var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoMinuta);
             var arquivoDownload = arquivoMinuta;
-            var dataInicioFormatada = arquivoMemoriaFitaDetalheBinarioData.DataInicial.ToString(FormatoData.DiaMesAno);
-            var dataFimFormatada = arquivoMemoriaFitaDetalheBinarioData.DataFinal.ToString(FormatoData.DiaMesAno);
+            var dataInicioFormatada = arquivoMemoriaFitaDetalheBinarioData.DataInicial.FormatarData(FormatoData.DiaMesAno);
+            var dataFimFormatada = arquivoMemoriaFitaDetalheBinarioData.DataFinal.FormatarData(FormatoData.DiaMesAno);
 
             string arquivoErro;
 

@@ -113,8 +113,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
             var nomeArquivoTexto = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
 
-            var dadoInicial = arqMemoriaFitaDetalheData.DataInicial.FormatarDataHora(FormatoData.FormatoDataZpm);
-            var dadoFinal = arqMemoriaFitaDetalheData.DataFinal.FormatarDataHora(FormatoData.FormatoDataZpm);
+            var dadoInicial = arqMemoriaFitaDetalheData.DataInicial.FormatarData(FormatoData.AaMmDd);
+            var dadoFinal = arqMemoriaFitaDetalheData.DataFinal.FormatarData(FormatoData.AaMmDd);
 
             GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "MFD");
 
@@ -146,8 +146,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivoBinario);
             var nomeArquivoTexto = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivo);
 
-            var dadoInicial = arqMemoriaFiscalData.DataInicial.FormatarDataHora(FormatoData.FormatoDataZpm);
-            var dadoFinal = arqMemoriaFiscalData.DataFinal.FormatarDataHora(FormatoData.FormatoDataZpm);
+            var dadoInicial = arqMemoriaFiscalData.DataInicial.FormatarData(FormatoData.AaMmDd);
+            var dadoFinal = arqMemoriaFiscalData.DataFinal.FormatarData(FormatoData.AaMmDd);
 
             GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "MF");
 
@@ -181,8 +181,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
             // This range is formatted with the American date format, unlike the other date-based
             // readings, which use the Zpm format.
-            var dadoInicial = arqMemoriaTotal.DataInicial.FormatarDataHora(FormatoData.FormatoDataAmericano);
-            var dadoFinal = arqMemoriaTotal.DataFinal.FormatarDataHora(FormatoData.FormatoDataAmericano);
+            var dadoInicial = arqMemoriaTotal.DataInicial.FormatarData(FormatoData.MesDiaAno);
+            var dadoFinal = arqMemoriaTotal.DataFinal.FormatarData(FormatoData.MesDiaAno);
 
             GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "TDM");
 

@@ -74,7 +74,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         protected void AdicionarParametro(string parametro, DateTime valor)
         {
             // The date is sent as year, month and day, in that order.
-            ZpmDeclaracoes.DLLG2_AdicionaParam(CjVj8XWquV, parametro, valor.FormatarToString(FormatoData.YYMMDD), 2);
+            ZpmDeclaracoes.DLLG2_AdicionaParam(CjVj8XWquV, parametro, valor.FormatarData(FormatoData.AaMmDd), 2);
         }
 
         /// <summary>
