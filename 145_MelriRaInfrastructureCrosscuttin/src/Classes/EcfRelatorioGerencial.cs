@@ -10,6 +10,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         public int Contador { get; set; }
 
         /// <summary>
+        /// Whether the report's slot is shared with the detail tape's memory.
+        /// </summary>
+        public bool CompartilhadoMfd { get; set; }
+
+        /// <summary>
         /// A new instance starts with zero numbers and empty rather than null strings, so callers
         /// can read Indice and Descricao without a null check.
         /// </summary>

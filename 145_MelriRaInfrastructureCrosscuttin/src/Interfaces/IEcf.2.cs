@@ -422,6 +422,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces
         string Indice { get; set; }
         string Descricao { get; set; }
         int Contador { get; set; }
+        bool CompartilhadoMfd { get; set; }
     }
 
     public interface IEcfLeituraMemoriaFiscal

@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Logging;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
@@ -29,7 +30,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 intTentativa++;
             }
 
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
             // Splitting an empty reply still yields one empty element, so callers receive a single
             // blank entry.
@@ -50,7 +51,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 intTentativa++;
             }
 
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
             return stkDados.ToString().Split(CaracterSeparacao()).ToArray();
         }
@@ -69,7 +70,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 intTentativa++;
             }
 
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
             return stkDados.ToString().Split(CaracterSeparacao()).ToArray();
         }
@@ -102,7 +103,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             var stkDados = new StringBuilder { Capacity = 285 };
             // Single call with no busy retry, unlike the loops above.
             var intRetorno = ElginDeclaracoes.Elgin_VerificaTotalizadoresNaoFiscaisMFD(stkDados);
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
             return stkDados.ToString().Split(CaracterSeparacao()).ToArray();
         }
@@ -112,7 +113,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             var stkDados = new StringBuilder(149);
             var intRetorno = ElginDeclaracoes.Elgin_ContadoresTotalizadoresNaoFiscaisMFD(stkDados);
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
             return stkDados.ToString().Split(CaracterSeparacao()).ToArray();
         }
@@ -121,15 +122,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         private EcfComprovanteNaoFiscal MontarTotalizadorNaoFiscal(int index, string ifrm_Estr_Totalizador_NF, string ifrm_Valor_Totalizador)
         {
             var totalizador = new EcfComprovanteNaoFiscal();
-            totalizador.Index = index;
+            totalizador.Id = index;
             // Two-digit, zero-padded form of the position. For example, 7 becomes "07".
             totalizador.Indice = index.ToString("d2");
-            totalizador.Descricao = ifrm_Estr_Totalizador_NF.TrimWhitespaces();
-            totalizador.TotalizadorNaoFiscal = Convert.ToInt32(ifrm_Valor_Totalizador.TrimWhitespaces());
+            totalizador.Descricao = ifrm_Estr_Totalizador_NF.Trim();
+            totalizador.Contador = Convert.ToInt32(ifrm_Valor_Totalizador.Trim());
             // The description is passed as the first argument, which is only tested for emptiness.
             // An empty description gives zero without calling the library. The library lookup is
             // keyed by the two-digit index.
-            totalizador.Valor = this.Elgin_ValorTotalizadorNaoFiscal(ifrm_Estr_Totalizador_NF.TrimWhitespaces(), index.ToString("d2"));
+            totalizador.Valor = this.Elgin_ValorTotalizadorNaoFiscal(ifrm_Estr_Totalizador_NF.Trim(), index.ToString("d2"));
 
             return totalizador;
         }
@@ -141,20 +142,20 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
             int retorno;
 
-            if (ifrm_Valor_Totalizador.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(ifrm_Valor_Totalizador))
             {
                 return decimal.Zero;
             }
 
             retorno = ElginDeclaracoes.Elgin_ValorTotalizadorNaoFiscalMFD(ifrm_Indice_Totalizador_NF, stkDado);
 
-            this.AnalisarRetorno(retorno);
+            this.TratarRetornoDoComando(retorno);
 
-            var valor = stkDado.ToString().TrimWhitespaces();
+            var valor = stkDado.ToString().Trim();
             // The library returns the amount without a decimal separator, with two implied
             // decimals. For example, "12345" becomes "123,45", which is 123.45. The trimmed value
             // must have at least two characters, or Insert throws.
-            return valor.Insert(valor.Length - 2, ",").StringToDecimal(2, 0);
+            return valor.Insert(valor.Length - 2, ",").ToDecimal(2, 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -182,7 +183,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             var stkDados = new StringBuilder { Capacity = 3016 };
             var intRetorno = ElginDeclaracoes.Elgin_VerificaFormasPagamentoMFD(stkDados);
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
             return stkDados.ToString().Split(CaracterSeparacao()).ToArray();
         }
@@ -193,17 +194,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // Each payment entry has a fixed layout: characters 0-15 hold the description, 16-29
             // the amount with two implied decimals, and 44 the linked-receipt flag. An entry
             // shorter than 45 characters makes Substring throw.
-            var ifrm_Estr_Especie1 = ifrm_Estr_Especie.Substring(0, 16).TrimWhitespaces();
-            var ifrm_Estr_Especie2 = ifrm_Estr_Especie.Substring(16, 14).TrimWhitespaces();
+            var ifrm_Estr_Especie1 = ifrm_Estr_Especie.Substring(0, 16).Trim();
+            var ifrm_Estr_Especie2 = ifrm_Estr_Especie.Substring(16, 14).Trim();
 
             var especiePagamento = new EcfEspeciePagamento();
-            especiePagamento.Index = index;
+            especiePagamento.Id = index;
             especiePagamento.Indice = RetornarIndicePagamento(index, ifrm_Estr_Especie1);
             especiePagamento.Descricao = ifrm_Estr_Especie1;
             // The flag counts as allowed only when it is exactly 1. A blank or non-numeric
             // character makes Convert.ToInt32 throw.
-            especiePagamento.PermiteVinculado = (Convert.ToInt32(ifrm_Estr_Especie.Substring(44, 1).TrimWhitespaces()) == 1);
-            especiePagamento.Valor = ifrm_Estr_Especie2.Insert(ifrm_Estr_Especie2.Length - 2, ",").StringToDecimal(2, 0);
+            especiePagamento.PermiteVinculado = (Convert.ToInt32(ifrm_Estr_Especie.Substring(44, 1).Trim()) == 1);
+            especiePagamento.Valor = ifrm_Estr_Especie2.Insert(ifrm_Estr_Especie2.Length - 2, ",").ToDecimal(2, 0);
 
             return especiePagamento;
         }
@@ -232,9 +233,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 intTentativa++;
             }
 
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
-            SoftwareBasico = stkData.ToString().TrimWhitespaces();
+            VersaoSoftwareBasico = stkData.ToString().Trim();
 
             this.Elgin_DataHoraSoftwareBasico();
         }
@@ -256,14 +257,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 intTentativa++;
             }
 
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
             // The date is set only when both parts came back; otherwise the previous
-            // DateTimeSoftwareBasico is kept. For example, "150321" and "143000" combine to
+            // DataHoraSoftwareBasico is kept. For example, "150321" and "143000" combine to
             // "150321 143000", which parses with "ddMMyy HHmmss" as 15 March 2021 at 14:30:00.
-            if (straData.ToString().IsNotNullOrEmpty() && stkHora.ToString().IsNotNullOrEmpty())
+            if (!string.IsNullOrEmpty(straData.ToString()) && !string.IsNullOrEmpty(stkHora.ToString()))
             {
-                DateTimeSoftwareBasico = string.Format("{0} {1}", straData, stkHora).ConvertToDateTimePorFormato("ddMMyy HHmmss",
+                DataHoraSoftwareBasico = DateTime.ParseExact(string.Format("{0} {1}", straData, stkHora), "ddMMyy HHmmss",
                     CultureInfo.InvariantCulture);
             }
         }
@@ -280,9 +281,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             var stkDados = new StringBuilder(20);
             var intRetorno = ElginDeclaracoes.Elgin_ModeloImpressora(stkDados);
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
-            Modelo = stkDados.ToString().TrimWhitespaces();
+            Modelo = stkDados.ToString().Trim();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -290,7 +291,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             var stkDados = new StringBuilder(4);
             var intRetorno = ElginDeclaracoes.Elgin_NumeroCaixa(stkDados);
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
             // If the till number does not parse, intCaixa stays 0, so NumeroEcf becomes 0 rather
             // than failing.
@@ -301,16 +302,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void CarregarNumeroFabricacao()
         {
-            // The buffer holds 21 characters. The first 20 are read as the serial number and the
-            // one at offset 20 as the manufacturing number.
+            // The buffer holds 21 characters. The first 20 are read as the manufacturing number and
+            // the one at offset 20 as the letter of the additional fiscal memory.
             var stkDado = new StringBuilder { Capacity = 21 };
 
             var intRetorno = ElginDeclaracoes.Elgin_NumeroSerie(stkDado);
 
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
-            NumeroSerie = stkDado.ToString().LimitBetween(0, 20, true);
-            NumeroFabricacao = stkDado.ToString().LimitBetween(20, 1, true);
+            NumeroFabricacao = stkDado.ToString().CopiarTexto(0, 20, true);
+            LetraMf = stkDado.ToString().CopiarTexto(20, 1, true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -322,9 +323,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
             int intRetorno = ElginDeclaracoes.Elgin_NumeroSubstituicoesProprietario(stkSubstituicao);
 
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
-            NumeroSubstituicao = stkSubstituicao.ToString().StringToInt();
+            NumeroSubstituicao = stkSubstituicao.ToString().ToInt();
             NumeroUsuario = NumeroSubstituicao;
         }
 
@@ -333,7 +334,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             // This model is always reported as not allowing an ISS discount. The printer is not
             // queried.
-            PermitirDescontoISS = false;
+            PermiteDescontoIss = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -350,7 +351,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
             for (index = 0; index < intCountStraValues; index++)
             {
-                RelatoriosGerenciais.Add(this.MontarRelatorioGerencial(index, straValues[index]));
+                RelatoriosGerenciais.Add(this.GerarRelatorioGerencial(index, straValues[index]));
             }
         }
 
@@ -359,7 +360,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             var stkDados = new StringBuilder { Capacity = 659 };
             var intRetorno = ElginDeclaracoes.Elgin_VerificaRelatorioGerencialMFD(stkDados);
-            this.AnalisarRetorno(intRetorno);
+            this.TratarRetornoDoComando(intRetorno);
 
             // An empty reply produces one report built from an empty string.
             return stkDados.ToString().Split(CaracterSeparacao());

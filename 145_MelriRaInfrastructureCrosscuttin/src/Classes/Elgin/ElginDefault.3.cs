@@ -2,6 +2,9 @@ using MelriRa.Infrastructure.Crosscutting.Ecf.Events;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Types;
+using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting.Logging;
 using MelriRa.Infrastructure.Crosscutting.NetFramework.File;
 using System;
 using System.Globalization;
@@ -22,15 +25,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 // description. A non-empty descricao shorter than four characters makes Substring
                 // throw.
                 descricaoCaracteres = descricao.Substring(4, descricao.Length - 4).Trim();
-                cotaOrdem = CnvStr.ToInt(descricao.Substring(0, 4));
+                cotaOrdem = descricao.Substring(0, 4).ToInt();
             }
 
             return new EcfRelatorioGerencial
             {
-                Identificador = identificador,
-                Indice = identificador.Right(2),
+                Id = identificador,
+                Indice = identificador.ToString(CultureInfo.InvariantCulture).CopiarTexto(Sentido.Direita, 2),
                 Descricao = descricaoCaracteres,
-                CotaOrdem = cotaOrdem
+                Contador = cotaOrdem
             };
         }
         public override void ConfigurarPortaEcf(String porta)
@@ -41,11 +44,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // method only writes the Porta key and never creates the file.
             caminhoArquivoPlaca = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Elgin.ini");
 
-            if (!UtlArqInfo.Existe(caminhoArquivoPlaca))
+            if (!System.IO.File.Exists(caminhoArquivoPlaca))
                 throw new EcfArquivoNaoExisteException(caminhoArquivoPlaca);
 
             using (IniFile arqIni = new IniFile(caminhoArquivoPlaca))
-                arqIni.Escrever("Sistema", "Porta", porta.Trim());
+                arqIni.Write("Sistema", "Porta", porta.Trim());
         }
 
         public override void ConfigurarCaminhoArquivos()
@@ -57,13 +60,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             base.ConfigurarCaminhoArquivos();
             caminhoArquivoPlaca = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Elgin.ini");
 
-            if (!UtlArqInfo.Existe(caminhoArquivoPlaca))
+            if (!System.IO.File.Exists(caminhoArquivoPlaca))
                 throw new EcfArquivoNaoExisteException(caminhoArquivoPlaca);
 
             using (IniFile arqIni = new IniFile(caminhoArquivoPlaca))
             {
-                arqIni.Escrever("Sistema", "Path", CaminhoArquivos);
-                arqIni.Escrever("Sistema", "PathRFD", CaminhoArquivos);
+                arqIni.Write("Sistema", "Path", CaminhoArquivos);
+                arqIni.Write("Sistema", "PathRFD", CaminhoArquivos);
             }
         }
 
@@ -75,43 +78,43 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             var modelo = new StringBuilder { Capacity = 20 };
             var tipo = new StringBuilder { Capacity = 7 };
             var retorno = ElginDeclaracoes.Elgin_MarcaModeloTipoImpressoraMFD(marca, modelo, tipo);
-            Tipo = retorno;
-            HomologacaoSh = tipo.ToString().Trim();
+            TratarRetornoDoComando(retorno);
+            Tipo = tipo.ToString().Trim();
         }
 
         public override void ConfigurarIdAplicativo()
         {
             base.ConfigurarIdAplicativo();
 
-            Tipo = ElginDeclaracoes.Elgin_ProgramaIdAplicativoMFD(IdApp);
+            TratarRetornoDoComando(ElginDeclaracoes.Elgin_ProgramaIdAplicativoMFD(IdAplicativo));
         }
 
         public override void IniciarComunicacao()
         {
-            Log.Logar($"ElginDefault - Iniciando comunicação");
+            LoggerFactory.CreateLog().LogInfo("ElginDefault - Iniciando comunicação");
             // Extended return is switched on before the port is opened, so the status calls that
             // follow report extended codes.
             HabilitarRetornoEstendido();
 
-            Tipo = ElginDeclaracoes.Elgin_AbrePortaSerial();
+            TratarRetornoDoComando(ElginDeclaracoes.Elgin_AbrePortaSerial());
         }
 
         private void HabilitarRetornoEstendido()
         {
             ElginDeclaracoes.Elgin_HabilitaDesabilitaRetornoEstendidoMFD("1");
-            yMVV9KRCc7();
+            CarregarRetornos();
         }
 
         public override void TerminarComunicacao()
         {
-            Tipo = ElginDeclaracoes.Elgin_FechaPortaSerial();
+            TratarRetornoDoComando(ElginDeclaracoes.Elgin_FechaPortaSerial());
         }
 
         public override void VerificarEcfLigado()
         {
             int retorno = ElginDeclaracoes.Elgin_VerificaImpressoraLigada();
             Ligado = retorno == 1;
-            Tipo = retorno;
+            TratarRetornoDoComando(retorno);
         }
 
         public override void VerificarTampaAberta()
@@ -127,7 +130,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         public override void VerificarPoucoPapel()
         {
             var sensorPoucoPapel = new StringBuilder(1);
-            Tipo = ElginDeclaracoes.Elgin_VerificaSensorPoucoPapelMFD(sensorPoucoPapel);
+            TratarRetornoDoComando(ElginDeclaracoes.Elgin_VerificaSensorPoucoPapelMFD(sensorPoucoPapel));
         }
 
         public override void VerificarFimPapel()
@@ -147,14 +150,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
         public override void VerificarReducaoZPendente()
         {
-            Tipo = ElginDeclaracoes.Elgin_VerificaZPendente(out int pendente);
+            TratarRetornoDoComando(ElginDeclaracoes.Elgin_VerificaZPendente(out int pendente));
             ReducaoZPendente = pendente == 1;
         }
 
         public override void VerificarReducaoZEmitidaHoje()
         {
             int sinaisEmitidos = 0;
-            Tipo = ElginDeclaracoes.Elgin_FlagsFiscais(ref sinaisEmitidos);
+            TratarRetornoDoComando(ElginDeclaracoes.Elgin_FlagsFiscais(ref sinaisEmitidos));
             // Bit 8 of the fiscal flags marks a Z reduction already issued today; for example,
             // flags 9 (8 + 1) give true.
             ReducaoZEmitidaHoje = (sinaisEmitidos & 8) >= 8;
@@ -164,7 +167,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             int sinaisEmitidos = 0;
 
-            Tipo = ElginDeclaracoes.Elgin_LeIndicadores(ref sinaisEmitidos);
+            TratarRetornoDoComando(ElginDeclaracoes.Elgin_LeIndicadores(ref sinaisEmitidos));
             // Bit 64 of the indicators marks an open fiscal day; for example, 66 gives true and 2
             // gives false.
             JornadaFiscalAberta = (sinaisEmitidos & 64) >= 64;
@@ -239,7 +242,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
             // A drawer state of 0 is read as open, and any other value as closed.
             GavetaAberta = estado == 0;
-            Tipo = retorno;
+            TratarRetornoDoComando(retorno);
         }
 
         public override void VerificarDataHora()
@@ -250,30 +253,29 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             ano = new StringBuilder { Capacity = 6 };
             hora = new StringBuilder { Capacity = 6 };
             retorno = ElginDeclaracoes.Elgin_DataHoraImpressora(ano, hora);
-            Tipo = retorno;
+            TratarRetornoDoComando(retorno);
 
             // The date arrives as ddMMyy and the time as HHmmss, for example "150324" and
-            // "142530". If parsing fails, DataHoraImpressora becomes DateTime.MinValue, and the
-            // return code in Tipo is the only sign of the failure.
+            // "142530". If parsing fails, DataHora becomes DateTime.MinValue.
             DateTime.TryParseExact($"{ano} {hora}", "ddMMyy HHmmss", null, DateTimeStyles.AllowWhiteSpaces, out DateTime dataHora);
-            DataHoraImpressora = dataHora;
+            DataHora = dataHora;
         }
 
         public override void AbrirJornadaFiscal(decimal valorFundoDeCaixa)
         {
             var retorno = 0;
 
-            // The fiscal day is opened first; then the printer data is reloaded so the X-reading
-            // event carries the current GT and next COO. The opening cash float is recorded last.
+            // The fiscal day is opened first; then the printer clock is read so the X-reading event
+            // carries the printer's own time. The opening cash float is recorded last.
             retorno = ElginDeclaracoes.Elgin_AberturaDoDia("0", String.Empty);
-            Tipo = retorno;
+            TratarRetornoDoComando(retorno);
 
-            CarregarInformacoesEcf();
+            VerificarDataHora();
 
-            AoEmitirLeituraXAposAcao(new EcfDepoisEmitirLeituraXEventArgs(
-                Marca, Modelo, VersaoFirmware, Fabricante, Gt, ProximoCoo));
+            OnEmitiuLeituraXAberturaJornadaFiscalEvent(new EcfDepoisEmitirLeituraXEventArgs(
+                NumeroFabricacao, LetraMf, Modelo, DataHora, Coo, NumeroUsuario));
 
-            IniciarLancamentoSuprimentoFiscal(valorFundoDeCaixa);
+            EmitirSuprimento(valorFundoDeCaixa);
         }
 
         public override void AbrirJornadaFiscalAposReducaoZ()
@@ -282,33 +284,31 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
         /// <summary>
         /// Envia o comando para a impressora abrir um novo cupom
-        /// fiscal e atualiza a propriedade Tipo do
-        /// objeto EcfDefault.
+        /// fiscal e trata o retorno da impressora.
         /// </summary>
         public override void AbrirCupomFiscal()
         {
             var retorno = 0;
 
-            // The counter WFUVZqBJjD is reset whenever a new receipt is opened.
-            WFUVZqBJjD = 0;
+            // The net item value is reset whenever a new receipt is opened.
+            valorLiquidoItem = 0;
             retorno = ElginDeclaracoes.Elgin_AbreCupom("");
 
-            Tipo = retorno;
+            TratarRetornoDoComando(retorno);
         }
 
         #region "Métodos Virtuais"
 
         /// <summary>
         /// Envia o comando para a impressora abrir um novo cupom
-        /// fiscal e atualiza a propriedade Tipo do
-        /// objeto EcfDefault.
+        /// fiscal e trata o retorno da impressora.
         /// </summary>
         /// <param name="consumidor">Informações do consumidor que irá compor o cupom fiscal</param>
         public override void AbrirCupomFiscal(IEcfConsumidor consumidor)
         {
             int retorno = 0;
 
-            WFUVZqBJjD = 0;
+            valorLiquidoItem = 0;
             // The consumer fields are padded to fixed widths of 20, 30 and 79. PadRight does not
             // truncate, so longer values are passed through unchanged, and a null field throws.
             var documento = consumidor.Documento.PadRight(20);
@@ -316,51 +316,49 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             var endereco = consumidor.Endereco.PadRight(79);
             retorno = ElginDeclaracoes.Elgin_AbreCupomMFD(documento, nomeConsumidor, endereco);
 
-            Tipo = retorno;
+            TratarRetornoDoComando(retorno);
         }
 
         /// <summary>
         /// Envia o comando para a impressora cancelar o cupom
-        /// fiscal que está aberto e atualiza a propriedade Tipo
-        /// do objeto EcfDefault.
+        /// fiscal que está aberto e trata o retorno da impressora.
         /// </summary>
         public override void CancelarCupomFiscal()
         {
             int retorno = ElginDeclaracoes.Elgin_CancelaCupom();
-            Tipo = retorno;
+            TratarRetornoDoComando(retorno);
         }
 
         /// <summary>
         /// Envia o comando para a impressora cancelar um 
-        /// determinado item do cupom fiscal que está aberto e 
-        /// atualiza a propriedade Tipo do objeto EcfDefault.
+        /// determinado item do cupom fiscal que está aberto e
+        /// trata o retorno da impressora.
         /// </summary>
         public override void CancelarItemCupomFiscal(int numeroItem)
         {
             // The item number is sent as its three rightmost digits.
-            int retorno = ElginDeclaracoes.Elgin_CancelaItemGenerico(numeroItem.Right(3));
-            Tipo = retorno;
+            int retorno = ElginDeclaracoes.Elgin_CancelaItemGenerico(numeroItem.ToString(CultureInfo.InvariantCulture).CopiarTexto(Sentido.Direita, 3));
+            TratarRetornoDoComando(retorno);
         }
 
         /// <summary>
         /// Envia o comando para a impressora efetuar o pagamento
-        /// do cupom fiscal que está aberto e atualiza a 
-        /// propriedade Tipo do objeto EcfDefault.
+        /// do cupom fiscal que está aberto e trata o retorno
+        /// da impressora.
         /// </summary>
         public override void EfetuarPagamentoCupomFiscal(IEcfEspeciePagamento especiePagamento)
         {
             // The payment description is trimmed and padded to 16 characters.
             var descricao = especiePagamento.Descricao.Trim().PadRight(16);
             // The amount is formatted with 2 decimals in a 13-character field.
-            var valorPago = especiePagamento.ValorPagamento.ToString(2, 13, false);
+            var valorPago = especiePagamento.Valor.FormatarCampoValor(2, 13, false);
             var retorno = ElginDeclaracoes.Elgin_EfetuaFormaPagamento((String)descricao, valorPago);
-            Tipo = retorno;
+            TratarRetornoDoComando(retorno);
         }
 
         /// <summary>
         /// Envia o comando para identificar o consumidor para a 
-        /// emissão do cupom fiscal, lê o retorno da impressora e
-        /// atualiza a propriedade Tipo do objeto EcfDefault.
+        /// emissão do cupom fiscal e trata o retorno da impressora.
         /// </summary>
         public override void IdentificarConsumidor(IEcfConsumidor consumidor)
         {
@@ -368,7 +366,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             var nome = consumidor.Nome.PadRight(30);
             var endereco = consumidor.Endereco.PadRight(79);
             var retorno = ElginDeclaracoes.Elgin_IdentificaConsumidor(documento, nome, endereco);
-            Tipo = retorno;
+            TratarRetornoDoComando(retorno);
         }
 
         #endregion

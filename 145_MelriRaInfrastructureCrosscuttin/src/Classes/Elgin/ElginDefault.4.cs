@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Types;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 {
@@ -60,14 +61,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         public override void LancarDescontoAcrescimoItemCupomFiscal(IEcfDescontoAcrescimoItem descontoAcrescimoItem)
         {
                 // The item number is zero-padded to 3 digits, as the printer command expects.
-                string numeroItem = descontoAcrescimoItem.NumeroItem.CompletarComZeros(3);
-                PreencherTipoEValorAcrescimoDesconto(descontoAcrescimoItem.TipoAcrescimoDesconto, descontoAcrescimoItem.ValorAcrescimoDesconto, out string tipo, out string formato, out string valor);
+                string numeroItem = descontoAcrescimoItem.NumeroItem.ToStringLeftZero(3);
+                PreencherTipoEValorAcrescimoDesconto(descontoAcrescimoItem.Tipo, descontoAcrescimoItem.Valor, out string tipo, out string formato, out string valor);
 
                 int retorno = ElginDeclaracoes.Elgin_AcrescimoDescontoItemMFD(numeroItem, tipo, formato, valor);
                 TratarRetornoDoComando(retorno);
 
                 // The local total is only updated when the printer returned exactly 1. Another
-                // return value leaves WFUVZqBJjD as it was, even if TratarRetornoDoComando does
+                // return value leaves valorLiquidoItem as it was, even if TratarRetornoDoComando does
                 // not throw.
                 if (retorno == 1)
                     CalcularValorTotalDescontoAcrescimo(descontoAcrescimoItem);
@@ -76,24 +77,24 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CalcularValorTotalDescontoAcrescimo(IEcfDescontoAcrescimoItem descontoAcrescimoItem)
         {
-            switch (descontoAcrescimoItem.TipoAcrescimoDesconto)
+            switch (descontoAcrescimoItem.Tipo)
             {
                 case EcfTipo.DescontoAcrescimo.DescontoValor:
-                    // Worked example: with WFUVZqBJjD at 10.00, a value discount of 1.50 gives
+                    // Worked example: with valorLiquidoItem at 10.00, a value discount of 1.50 gives
                     // 8.50 and a 10 percent discount gives 9.00.
-                    WFUVZqBJjD -= descontoAcrescimoItem.ValorAcrescimoDesconto;
+                    valorLiquidoItem -= descontoAcrescimoItem.Valor;
                     break;
                 case EcfTipo.DescontoAcrescimo.DescontoPercentual:
                     // Percent adjustments use the current value, so a second percent adjustment on
                     // the same item compounds with the first. Two 10 percent discounts on 10.00
                     // give 8.10, not 8.00.
-                    WFUVZqBJjD -= WFUVZqBJjD * descontoAcrescimoItem.ValorAcrescimoDesconto / 100;
+                    valorLiquidoItem -= valorLiquidoItem * descontoAcrescimoItem.Valor / 100;
                     break;
                 case EcfTipo.DescontoAcrescimo.AcrescimoPercentual:
-                    WFUVZqBJjD += WFUVZqBJjD * descontoAcrescimoItem.ValorAcrescimoDesconto / 100;
+                    valorLiquidoItem += valorLiquidoItem * descontoAcrescimoItem.Valor / 100;
                     break;
                 case EcfTipo.DescontoAcrescimo.AcrescimoValor:
-                    WFUVZqBJjD += descontoAcrescimoItem.ValorAcrescimoDesconto;
+                    valorLiquidoItem += descontoAcrescimoItem.Valor;
                     break;
                 case EcfTipo.DescontoAcrescimo.Nenhum:
                     break;
@@ -114,7 +115,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                     formato = "$";
                     // Value amounts are padded to a field of 12 characters with 2 decimals, while
                     // percentages below use a field of 5.
-                    valor = valorAcrescimoDesconto.FormatarValor(2, 12, false);
+                    valor = valorAcrescimoDesconto.FormatarCampoValor(2, 12, false);
                     break;
                     
                 case EcfTipo.DescontoAcrescimo.DescontoPercentual:
@@ -123,19 +124,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 default:
                     tipo = "D";
                     formato = "%";
-                    valor = valorAcrescimoDesconto.FormatarValor(2, 5, false);
+                    valor = valorAcrescimoDesconto.FormatarCampoValor(2, 5, false);
                     break;
                     
                 case EcfTipo.DescontoAcrescimo.AcrescimoPercentual:
                     tipo = "A";
                     formato = "%";
-                    valor = valorAcrescimoDesconto.FormatarValor(2, 5, false);
+                    valor = valorAcrescimoDesconto.FormatarCampoValor(2, 5, false);
                     break;
                     
                 case EcfTipo.DescontoAcrescimo.AcrescimoValor:
                     tipo = "A";
                     formato = "$";
-                    valor = valorAcrescimoDesconto.FormatarValor(2, 12, false);
+                    valor = valorAcrescimoDesconto.FormatarCampoValor(2, 12, false);
                     break;
             }
         }
@@ -145,7 +146,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             base.TotalizarCupomFiscal(descontoAcrescimo);
 
-            PreencherTipoEValorAcrescimoDesconto(descontoAcrescimo.TipoAcrescimoDesconto, descontoAcrescimo.ValorAcrescimoDesconto, out string tipo, out string formato, out string valor);
+            PreencherTipoEValorAcrescimoDesconto(descontoAcrescimo.Tipo, descontoAcrescimo.Valor, out string tipo, out string formato, out string valor);
             
             // Starts closing the receipt with the subtotal adjustment. EncerrarCupomFiscal later
             // finishes the close with the promotional text.
@@ -159,20 +160,20 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             base.VenderItemCupomFiscal(produtoServico);
 
-            // WFUVZqBJjD starts from the unit price of the item just sold, not from price times
+            // valorLiquidoItem starts from the unit price of the item just sold, not from price times
             // quantity. A later item adjustment works from this value.
-            WFUVZqBJjD = produtoServico.PrecoUnitario;
+            valorLiquidoItem = produtoServico.PrecoUnitario;
 
             // Each field is cut to the width the printer call accepts: code 14, description 200,
             // unit 2.
-            var codigo = produtoServico.Codigo.ToString().Truncar(14);
-            var descricao = produtoServico.Descricao.ToString().Truncar(200);
-            var aliquotaICMS = ObterAliquotaICMSPDV(produtoServico.CodigoAliquotaIcms, produtoServico.TipoTributacao);
+            var codigo = produtoServico.Codigo.ToString().CopiarTexto(14);
+            var descricao = produtoServico.Descricao.ToString().CopiarTexto(200);
+            var aliquotaICMS = EncontrarAliquota(produtoServico.TipoTributacao, produtoServico.PercentualAliquota);
             // Price and quantity use the configured decimal places. The same
             // CasasDecimaisPrecoUnitario is also passed in the call, so the two must stay in step.
-            var precoUnitario = produtoServico.PrecoUnitario.FormatarValor(CasasDecimaisPrecoUnitario, 8, false);
-            var quantidade = produtoServico.Quantidade.FormatarValor(CasasDecimaisQuantidade, 7, false);
-            var unidade = produtoServico.Unidade.ToString().Truncar(2);
+            var precoUnitario = produtoServico.PrecoUnitario.FormatarCampoValor(CasasDecimaisPrecoUnitario, 8, false);
+            var quantidade = produtoServico.Quantidade.FormatarCampoValor(CasasDecimaisQuantidade, 7, false);
+            var unidade = produtoServico.UnidadeMedida.ToString().CopiarTexto(2);
 
             // The item call is always sent with a "$" format and a "0" amount, so no adjustment is
             // applied at sale time. Item adjustments go through
@@ -212,9 +213,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void AbrirComprovanteNaoFiscal(IEcfConsumidor consumidor)
         {
-            string nome = consumidor.Nome.Truncar(20);
-            string endereco = consumidor.Endereco.Truncar(30);
-            string cpfCnpj = consumidor.CpfCnpj.Truncar(79);
+            string nome = consumidor.Nome.CopiarTexto(20);
+            string endereco = consumidor.Endereco.CopiarTexto(30);
+            string cpfCnpj = consumidor.Documento.CopiarTexto(79);
 
             int retorno = ElginDeclaracoes.Elgin_AbreRecebimentoNaoFiscalMFD(nome, endereco, cpfCnpj);
             TratarRetornoDoComando(retorno);
@@ -230,15 +231,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void CancelarItemComprovanteNaoFiscal(int numeroItem)
         {
-            int retorno = ElginDeclaracoes.Elgin_CancelaItemNaoFiscalMFD(numeroItem.CompletarComZeros(3));
+            int retorno = ElginDeclaracoes.Elgin_CancelaItemNaoFiscalMFD(numeroItem.ToStringLeftZero(3));
             TratarRetornoDoComando(retorno);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void EfetuarPagamentoComprovanteNaoFiscal(IEcfEspeciePagamento especiePagamento)
         {
-            string formaPagamento = especiePagamento.Descricao.ToString().Truncar(16);
-            string valorPagamento = especiePagamento.ValorPagamento.FormatarValor(2, 13, false);
+            string formaPagamento = especiePagamento.Descricao.ToString().CopiarTexto(16);
+            string valorPagamento = especiePagamento.Valor.FormatarCampoValor(2, 13, false);
 
             int retorno = ElginDeclaracoes.Elgin_EfetuaFormaPagamento(formaPagamento, valorPagamento);
             TratarRetornoDoComando(retorno);
@@ -258,14 +259,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             base.RegistrarItemComprovanteNaoFiscal(registrarItemComprovanteNaoFiscal);
 
-            // QuantidadeItem, not a price field, is formatted as the amount of the item, with 2
-            // decimals in a field of 12.
-            string valorItem = registrarItemComprovanteNaoFiscal.QuantidadeItem.FormatarValor(2, 12, false);
+            // The item's amount, with 2 decimals in a field of 12.
+            string valorItem = registrarItemComprovanteNaoFiscal.Valor.FormatarCampoValor(2, 12, false);
 
-            // The index sent is the one read from TotalizadoresNaoFiscais that equals the
-            // requested index. If none matches, FirstOrDefault yields the type's default value
-            // before .Indice is read.
-            var idxTotalizadorNaoFiscalComprovanteNaoFisca = TotalizadoresNaoFiscais.FirstOrDefault(x => x.Indice.Equals(registrarItemComprovanteNaoFiscal.IdxComprovanteNaoFiscal)).Indice;
+            // The index sent is that of the totalizer in TotalizadoresNaoFiscais named as the item
+            // names it. If none matches, FirstOrDefault yields null before .Indice is read.
+            var idxTotalizadorNaoFiscalComprovanteNaoFisca = TotalizadoresNaoFiscais.FirstOrDefault(x => x.Descricao.Equals(registrarItemComprovanteNaoFiscal.Descricao)).Indice;
 
                 int retorno = ElginDeclaracoes.Elgin_EfetuaRecebimentoNaoFiscalMFD(idxTotalizadorNaoFiscalComprovanteNaoFisca, valorItem);
 
@@ -273,13 +272,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
                 // A surcharge is only sent when its value is non-zero, and only after the item
                 // itself was registered.
-                if (registrarItemComprovanteNaoFiscal.ValorAcrescimoItem != 0)
+                if (registrarItemComprovanteNaoFiscal.ValorDescontoAcrescimo != 0)
                 {
                     string tipoAcresicmo = string.Empty;
                     string formatoAcrescimo = string.Empty;
                     string valorAcrescimo = string.Empty;
 
-                    PreencherTipoEValorAcrescimoDesconto(registrarItemComprovanteNaoFiscal.TipoAcrescimo, registrarItemComprovanteNaoFiscal.ValorAcrescimoItem, out tipoAcresicmo, out formatoAcrescimo, out valorAcrescimo);
+                    PreencherTipoEValorAcrescimoDesconto(registrarItemComprovanteNaoFiscal.DescontoAcrescimo, registrarItemComprovanteNaoFiscal.ValorDescontoAcrescimo, out tipoAcresicmo, out formatoAcrescimo, out valorAcrescimo);
 
                     int retornoAcresicmoItemNaoFiscalMFD = ElginDeclaracoes.Elgin_AcrescimoItemNaoFiscalMFD(string.Empty, tipoAcresicmo, formatoAcrescimo, valorAcrescimo);
 
@@ -292,11 +291,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             // A zero or negative adjustment returns before the base call and before any printer
             // command, so nothing is sent to the printer in that case.
-            if (descontoAcrescimo.ValorAcrescimoDesconto <= 0)
+            if (descontoAcrescimo.Valor <= 0)
                 return;
 
             base.TotalizarComprovanteNaoFiscal(descontoAcrescimo);
-            PreencherTipoEValorAcrescimoDesconto(descontoAcrescimo.TipoAcrescimoDesconto, descontoAcrescimo.ValorAcrescimoDesconto, out string tipo, out string formato, out string valor);
+            PreencherTipoEValorAcrescimoDesconto(descontoAcrescimo.Tipo, descontoAcrescimo.Valor, out string tipo, out string formato, out string valor);
 
             int retorno = ElginDeclaracoes.Elgin_AcrescimoDescontoSubtotalRecebimentoMFD(tipo, formato, valor);
             TratarRetornoDoComando(retorno);
@@ -309,10 +308,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void AbrirComprovanteCreditoDebito(IEcfComprovanteCreditoDebito comprovanteCreditoDebito)
         {
-            var formaPagamento = comprovanteCreditoDebito.EspeciePagamento.Descricao.ToString().Truncar(16);
-            // The code is zero-padded to 6 digits, as the card slip command expects.
-            var formatarComprovanteCreditoDebitoVinculado = comprovanteCreditoDebito.Codigo.CompletarComZeros(6);
-            var valorPagamento = comprovanteCreditoDebito.EspeciePagamento.ValorPagamento.FormatarValor(2, 13, false);
+            var formaPagamento = comprovanteCreditoDebito.EspeciePagamento.Descricao.ToString().CopiarTexto(16);
+            // The document number is zero-padded to 6 digits, as the card slip command expects.
+            var formatarComprovanteCreditoDebitoVinculado = comprovanteCreditoDebito.Documento.ToStringLeftZero(6);
+            var valorPagamento = comprovanteCreditoDebito.EspeciePagamento.Valor.FormatarCampoValor(2, 13, false);
 
             int retorno = ElginDeclaracoes.Elgin_AbreComprovanteNaoFiscalVinculado(formaPagamento, valorPagamento, formatarComprovanteCreditoDebitoVinculado);
             TratarRetornoDoComando(retorno);
@@ -359,23 +358,24 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             // Values are read before the day is closed, so they describe the period that this
             // reduction ends.
-            SolicitarValoresReducaoZ();
+            ProcessarDadosUltimaReducaoZ();
 
             // The count is read before closing, and one is added only after TratarRetornoDoComando
             // has run on the close result.
-            int quantidadeDeReducoesZ = ObterQuantidadeDeReducoesZ();
+            int quantidadeDeReducoesZ = Crz;
 
             int retorno = ElginDeclaracoes.Elgin_FechamentoDoDia();
 
             TratarRetornoDoComando(retorno);
 
-            DadosReducaoZ.QuantidadeDeReducoesZ = quantidadeDeReducoesZ + 1;
+            DadosReducaoZ.Crz = quantidadeDeReducoesZ + 1;
 
-            DadosReducaoZ.CopiarValoresReducaoZ(this.MapearModeloEcf());
+            // The COO is read after the close, so it is that of the reduction itself.
+            DadosReducaoZ.Coo = Coo;
 
-            // The reduction data is only saved once the close was handled and the copied values
-            // were taken from this printer's model.
-            SalvarDadosReducaoZ();
+            // The reduction data is only saved once the close was handled and the counters were
+            // taken from the printer.
+            SalvarDadosUltimaReducaoZ();
         }
     }
 }

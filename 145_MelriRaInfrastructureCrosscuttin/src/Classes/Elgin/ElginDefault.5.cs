@@ -5,6 +5,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
     using MelriRa.Infrastructure.Crosscutting.Enum;
     using TipoDownloadMfd = MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Bematech.BematechDefault.TipoDownloadMfd;
     using Interfaces;
+    using MelriRa.Infrastructure.Crosscutting.Helper;
 
     public partial class ElginDefault : EcfDefault
     {
@@ -19,8 +20,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
             // Both dates go to the printer in yyMMdd form without separators; for example, the 5th
             // of March 2024 becomes "240305".
-            var reducaoInicial = leituraMemoriaData.ReducaoInicial.FormatarData(FormatoData.AaMmDd);
-            var reducaoFinal = leituraMemoriaData.ReducaoFinal.FormatarData(FormatoData.AaMmDd);
+            var reducaoInicial = leituraMemoriaData.DataInicial.FormatarData(FormatoData.AaMmDd);
+            var reducaoFinal = leituraMemoriaData.DataFinal.FormatarData(FormatoData.AaMmDd);
 
             // "c" asks the printer for a complete reading and "s" for a simplified one.
             string tipo;
@@ -33,15 +34,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 tipo = @"s";
             }
 
-            // When Impressao is true the reading is printed on the printer. Otherwise it is sent
-            // over serial and saved under Arquivo in CaminhoArquivos.
-            if (leituraMemoriaData.Impressao)
+            // When Impressa is true the reading is printed on the printer. Otherwise it is sent
+            // over serial and saved under NomeArquivo in CaminhoArquivos.
+            if (leituraMemoriaData.Impressa)
             {
                 LeituraMemoriaFiscalData(reducaoInicial, reducaoFinal, tipo);
             }
             else
             {
-                LeituraMemoriaFiscalSerialData(reducaoInicial, reducaoFinal, tipo, leituraMemoriaData.Arquivo);
+                LeituraMemoriaFiscalSerialData(reducaoInicial, reducaoFinal, tipo, leituraMemoriaData.NomeArquivo);
             }
 
             // The printer call runs before the base class builds the return value. If
@@ -53,14 +54,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         private void LeituraMemoriaFiscalData(string dataInicial, string dataFinal, string tipo)
         {
             var retorno = ElginDeclaracoes.Elgin_LeituraMemoriaFiscalData(dataInicial, dataFinal, tipo);
-            TratarRetorno(retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LeituraMemoriaFiscalSerialData(string dataInicial, string dataFinal, string tipo, string arquivo)
         {
             var retorno = ElginDeclaracoes.Elgin_LeituraMemoriaFiscalSerialData(dataInicial, dataFinal, tipo);
-            TratarRetorno(retorno);
+            TratarRetornoDoComando(retorno);
 
             // After the serial reading, the library's output is taken from IMPRESSAO.TXT in
             // CaminhoArquivos and moved to the caller's file name. This depends on the serial call
@@ -79,9 +80,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // on the cast.
             var leituraMemoriaCrz = (EcfLeituraMemoriaFiscalCrz)leituraMemoriaFiscal;
 
-            // Reduction numbers are sent with four digits, as produced by ToString(4).
-            var reducaoInicial = leituraMemoriaCrz.ReducaoInicial.ToString(4);
-            var reducaoFinal = leituraMemoriaCrz.ReducaoFinal.ToString(4);
+            // Reduction numbers are sent with four digits, zero-padded on the left.
+            var reducaoInicial = leituraMemoriaCrz.CrzInicial.ToStringLeftZero(4);
+            var reducaoFinal = leituraMemoriaCrz.CrzFinal.ToStringLeftZero(4);
 
             string tipo;
             if (leituraMemoriaCrz.Completa)
@@ -93,13 +94,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 tipo = @"s";
             }
 
-            if (leituraMemoriaCrz.Impressao)
+            if (leituraMemoriaCrz.Impressa)
             {
                 LeituraMemoriaFiscalReducao(reducaoInicial, reducaoFinal, tipo);
             }
             else
             {
-                LeituraMemoriaFiscalSerialReducao(reducaoInicial, reducaoFinal, tipo, leituraMemoriaCrz.Arquivo);
+                LeituraMemoriaFiscalSerialReducao(reducaoInicial, reducaoFinal, tipo, leituraMemoriaCrz.NomeArquivo);
             }
 
             return EmitirLeituraMemoriaFiscal(leituraMemoriaFiscal);
@@ -109,14 +110,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         private void LeituraMemoriaFiscalReducao(string reducaoInicial, string reducaoFinal, string tipo)
         {
             var retorno = ElginDeclaracoes.Elgin_LeituraMemoriaFiscalReducao(reducaoInicial, reducaoFinal, tipo);
-            TratarRetorno(retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LeituraMemoriaFiscalSerialReducao(string reducaoInicial, string reducaoFinal, string tipo, string arquivo)
         {
             var retorno = ElginDeclaracoes.Elgin_LeituraMemoriaFiscalSerialReducao(reducaoInicial, reducaoFinal, tipo);
-            TratarRetorno(retorno);
+            TratarRetornoDoComando(retorno);
 
             // Same hand-off as the date reading: the serial output is picked up from IMPRESSAO.txt
             // in CaminhoArquivos and moved to the requested name.
@@ -133,13 +134,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             string arquivoRespostaBinario, arquivo;
             var arquivoMemoria = (EcfArquivoMemoriaFitaDetalheCoo)arquivoMemoriaFitaDetalhe;
-            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.ArquivoRespostaBinario);
-            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.Arquivo);
+            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
+            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
             // The initial and final values are formatted to six digits, the width used here for
             // COO ranges, while reduction ranges below use four. The 'C' flag tells the Ato 17
             // generator that the range is counter based.
-            var parametroInicial = arquivoMemoria.ReducaoInicial.ToString(6);
-            var parametroFinal = arquivoMemoria.ReducaoFinal.ToString(6);
+            var parametroInicial = arquivoMemoria.CooInicial.ToStringLeftZero(6);
+            var parametroFinal = arquivoMemoria.CooFinal.ToStringLeftZero(6);
 
             LerMemoriasBinario(arquivoRespostaBinario);
             GerarArquivoAto17Binario(arquivoRespostaBinario, arquivo, parametroInicial, parametroFinal, 'C', @"MFD");
@@ -153,18 +154,18 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // The binary dump is written to arquivoRespostaBinario. Every Ato 17 export reads that
             // same path straight afterwards, so the two calls must keep this order and share the
             // path.
-            var retorno = ElginDeclaracoes.Elgin_LeMemoriasBinario(arquivoRespostaBinario, NumeroSerie, true);
-            TratarRetorno(retorno);
+            var retorno = ElginDeclaracoes.Elgin_LeMemoriasBinario(arquivoRespostaBinario, NumeroFabricacao, true);
+            TratarRetornoDoComando(retorno);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void GerarArquivoAto17Binario(string arquivoOrigem, string arquivoDestino, string parametroInicial, string parametroFinal, char tipoParametro, string tipoLeitura)
         {
-            // NumeroUsuario is read right after CarregarUsuario, so this call has to come first
+            // NumeroUsuario is read right after CarregarNumeroUsuario, so this call has to come first
             // for the value to be loaded for this export.
-            CarregarUsuario();
+            CarregarNumeroUsuario();
             var retorno = ElginDeclaracoes.Elgin_GeraArquivoATO17Binario(arquivoOrigem, arquivoDestino, parametroInicial, parametroFinal, tipoParametro, NumeroUsuario.ToString(), tipoLeitura);
-            TratarRetorno(retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         /// <summary>
@@ -175,8 +176,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             string arquivoRespostaBinario, arquivo;
             var arquivoMemoria = (EcfArquivoMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
-            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.ArquivoRespostaBinario);
-            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.Arquivo);
+            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
+            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
             // Dates for the Ato 17 generator use the ddMMyy layout with the 'M' flag. The printed
             // and serial readings above use yyMMdd instead.
             var dataInicial = arquivoMemoria.DataInicial.FormatarData(FormatoData.ddmmaa);
@@ -196,10 +197,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             string arquivoRespostaBinario, arquivo;
             var arquivoMemoria = (EcfArquivoMemoriaFiscalCrz)arquivoMemoriaFiscal;
-            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.ArquivoRespostaBinario);
-            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.Arquivo);
-            var reducaoInicial = arquivoMemoria.ReducaoInicial.ToString(4);
-            var reducaoFinal = arquivoMemoria.ReducaoFinal.ToString(4);
+            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivoBinario);
+            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivo);
+            var reducaoInicial = arquivoMemoria.CrzInicial.ToStringLeftZero(4);
+            var reducaoFinal = arquivoMemoria.CrzFinal.ToStringLeftZero(4);
 
             LerMemoriasBinario(arquivoRespostaBinario);
             // The "MF" reading type selects the fiscal memory layout. "MFD" is used for the detail
@@ -217,8 +218,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             string arquivoRespostaBinario, arquivo;
             var arquivoMemoria = (EcfArquivoMemoriaFiscalData)arquivoMemoriaFiscal;
-            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.ArquivoRespostaBinario);
-            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.Arquivo);
+            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivoBinario);
+            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivo);
             var dataInicial = arquivoMemoria.DataInicial.FormatarData(FormatoData.ddmmaa);
             var dataFinal = arquivoMemoria.DataFinal.FormatarData(FormatoData.ddmmaa);
 
@@ -238,20 +239,20 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // CooInicial and CooFinal are formatted before the dump is read, so an invalid range
             // only shows up once the library is called.
             var arquivoMemoria = (EcfArquivoMemoriaTotalCoo)arquivoMemoriaTotal;
-            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.ArquivoRespostaBinario);
-            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.Arquivo);
+            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivoBinario);
+            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivo);
             var coo = arquivoMemoria.CooInicial;
             // COO values are padded on the left with zeros to six digits, using the invariant
             // culture so no group separators appear; for example, 123 becomes "000123".
-            var reducaoZInicial = coo.ToString(CultureInfo.InvariantCulture).PreencherTexto(Direcao.Esquerda, 6, '0');
+            var reducaoZInicial = coo.ToString(CultureInfo.InvariantCulture).PreencherComCaractere(Direcao.Esquerda, 6, '0');
             coo = arquivoMemoria.CooFinal;
-            var reducaoZFinal = coo.ToString(CultureInfo.InvariantCulture).PreencherTexto(Direcao.Esquerda, 6, '0');
+            var reducaoZFinal = coo.ToString(CultureInfo.InvariantCulture).PreencherComCaractere(Direcao.Esquerda, 6, '0');
 
             LerMemoriasBinario(arquivoRespostaBinario);
             GerarArquivoAto17Binario(arquivoRespostaBinario, arquivo, reducaoZInicial, reducaoZFinal, 'C', @"TDM");
             // The binary dump is deleted only after the Ato 17 text file has been written. The
             // fiscal and detail tape exports by reduction or date keep their dump.
-            ExcluirArquivo(arquivoRespostaBinario);
+            System.IO.File.Delete(arquivoRespostaBinario);
 
             return GerarArquivoMemoriaTotal(arquivoMemoriaTotal);
         }
@@ -264,14 +265,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             string arquivoRespostaBinario, arquivo;
             var arquivoMemoria = (EcfArquivoMemoriaTotalData)arquivoMemoriaTotal;
-            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.ArquivoRespostaBinario);
-            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.Arquivo);
+            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivoBinario);
+            arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivo);
             var dataInicial = arquivoMemoria.DataInicial.FormatarData(FormatoData.ddmmaa);
             var dataFinal = arquivoMemoria.DataFinal.FormatarData(FormatoData.ddmmaa);
 
             LerMemoriasBinario(arquivoRespostaBinario);
             GerarArquivoAto17Binario(arquivoRespostaBinario, arquivo, dataInicial, dataFinal, 'M', @"TDM");
-            ExcluirArquivo(arquivoRespostaBinario);
+            System.IO.File.Delete(arquivoRespostaBinario);
 
             return GerarArquivoMemoriaTotal(arquivoMemoriaTotal);
         }
@@ -284,10 +285,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             string arquivoRespostaBinario, arquivo;
             var arquivoMemoria = (EcfArquivoEspelhoMemoriaFitaDetalheCoo)arquivoEspelhoMemoriaFiscal;
-            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.ArquivoRespostaBinario);
-            arquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.Arquivo);
-            var cooInicial = arquivoMemoria.ReducaoInicial.ToString(6);
-            var cooFinal = arquivoMemoria.ReducaoFinal.ToString(6);
+            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivoBinario);
+            arquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivo);
+            var cooInicial = arquivoMemoria.CooInicial.ToStringLeftZero(6);
+            var cooFinal = arquivoMemoria.CooFinal.ToStringLeftZero(6);
 
             // The download and the formatting receive the same range and type. Formatting reads
             // the raw file that the download has just written.
@@ -295,7 +296,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             FormatarDadosMfd(arquivoRespostaBinario, arquivo, cooInicial, cooFinal, TipoDownloadMfd.Coo);
             // The raw MFD download is an intermediate file. It is removed once FormatarDadosMfd
             // has written the mirror file.
-            ExcluirArquivo(arquivoRespostaBinario);
+            System.IO.File.Delete(arquivoRespostaBinario);
 
             return GerarArquivoEspelhoMemoriaFitaDetalhe(arquivoEspelhoMemoriaFiscal);
         }
@@ -305,11 +306,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             var usuario = string.Empty;
             // The user number is only sent for Total and Coo downloads. For a date download an
-            // empty string goes to the library instead, so CarregarUsuario is not needed on that
+            // empty string goes to the library instead, so CarregarNumeroUsuario is not needed on that
             // path.
             if (tipoDownload == TipoDownloadMfd.Total || tipoDownload == TipoDownloadMfd.Coo)
             {
-                CarregarUsuario();
+                CarregarNumeroUsuario();
                 usuario = NumeroUsuario.ToString();
             }
 
@@ -317,19 +318,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // enum changes which kind of download the printer performs.
             var tipo = (int)tipoDownload;
             var retorno = ElginDeclaracoes.Elgin_DownloadMFD(arquivo, tipo.ToString(), parametroInicial, parametroFinal, usuario);
-            TratarRetorno(retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void FormatarDadosMfd(string arquivoOrigem, string arquivoDestino, string parametroInicial, string parametroFinal, TipoDownloadMfd tipoDownload)
         {
-            CarregarUsuario();
+            CarregarNumeroUsuario();
             // The enum value is passed as its integer in text, so the numbering of TipoDownloadMfd
             // must match the codes the Elgin library expects for the download type. The "0"
             // argument is sent unchanged on every call.
             var tipo = (int)tipoDownload;
             var retorno = ElginDeclaracoes.Elgin_FormatoDadosMFD(arquivoOrigem, arquivoDestino, @"0", tipo.ToString(), parametroInicial, parametroFinal, NumeroUsuario.ToString());
-            TratarRetorno(retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         /// <summary>
@@ -340,16 +341,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             string arquivoRespostaBinario, arquivo;
             var arquivoMemoria = (EcfArquivoEspelhoMemoriaFitaDetalheData)arquivoEspelhoMemoriaFiscal;
-            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.ArquivoRespostaBinario);
-            arquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.Arquivo);
-            // Mirror exports by date format their dates with Data_Ddmmyy, which is a different
-            // FormatoData member from the Data_ddMMyy used by the Ato 17 exports.
+            arquivoRespostaBinario = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivoBinario);
+            arquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivo);
+            // Mirror exports by date format their dates as ddMMyy, as the Ato 17 exports do.
             var dataInicial = arquivoMemoria.DataInicial.FormatarData(FormatoData.ddmmaa);
             var dataFinal = arquivoMemoria.DataFinal.FormatarData(FormatoData.ddmmaa);
 
             DownloadMfd(arquivoRespostaBinario, dataInicial, dataFinal, TipoDownloadMfd.Data);
             FormatarDadosMfd(arquivoRespostaBinario, arquivo, dataInicial, dataFinal, TipoDownloadMfd.Data);
-            ExcluirArquivo(arquivoRespostaBinario);
+            System.IO.File.Delete(arquivoRespostaBinario);
 
             return GerarArquivoEspelhoMemoriaFitaDetalhe(arquivoEspelhoMemoriaFiscal);
         }

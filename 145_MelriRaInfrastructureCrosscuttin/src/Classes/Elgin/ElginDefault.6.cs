@@ -5,6 +5,7 @@ using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 {
@@ -14,7 +15,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             var relatorioGerencial = RelatoriosGerenciais.FirstOrDefault(p => p.Id == id);
             // An id with no matching report passes null to the printer call.
-            var codigoRetorno = ElginDeclaracoes.Elgin_AbreRelatorioGerencialMFD(relatorioGerencial != null ? RetornarDescricaoParaTipoDocumento(relatorioGerencial) : null);
+            var codigoRetorno = ElginDeclaracoes.Elgin_AbreRelatorioGerencialMFD(relatorioGerencial != null ? relatorioGerencial.Indice : null);
 
             TratarRetornoDoComando(codigoRetorno);
         }
@@ -41,7 +42,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // Zero or a negative count feeds nothing.
             for (var i = 0; i < numeroLinhas; i++)
             {
-                var codigoRetorno = ElginDeclaracoes.Elgin_RelatorioGerencial(CharUtil.CaracterBranco());
+                var codigoRetorno = ElginDeclaracoes.Elgin_RelatorioGerencial(" ");
                 TratarRetornoDoComando(codigoRetorno);
             }
         }
@@ -62,13 +63,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         {
             // The supply value is formatted to 2 decimals within a width of 15, while the
             // withdrawal below uses 14.
-            var codigoRetorno = ElginDeclaracoes.Elgin_Suprimento(CasasDecimaisValorRecebimento(valor, 2, 15), string.Empty);
+            var codigoRetorno = ElginDeclaracoes.Elgin_Suprimento(valor.FormatarCampoValor(2, 15), string.Empty);
             TratarRetornoDoComando(codigoRetorno);
         }
 
         public override void EmitirSangria(decimal valor)
         {
-            var codigoRetorno = ElginDeclaracoes.Elgin_Sangria(CasasDecimaisValorRecebimento(valor, 2, 14));
+            var codigoRetorno = ElginDeclaracoes.Elgin_Sangria(valor.FormatarCampoValor(2, 14));
             TratarRetornoDoComando(codigoRetorno);
         }
 
@@ -80,7 +81,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
             // Decimal separators are removed and the digits are left-padded with zeros to 4
             // characters. Icms maps to type 0 and every other Tributacao maps to 1.
-            var aliquota = CasasDecimaisValorRecebimento(percentual, 2, 5).Trim().Replace(",", "").Replace(".", "").Preencher(Direcao.Esquerda, 4, '0');
+            var aliquota = percentual.FormatarCampoValor(2, 5).Trim().Replace(",", "").Replace(".", "").PreencherComCaractere(Direcao.Esquerda, 4, '0');
             var tipoAliquota = tipo == Tributacao.Icms ? 0 : 1;
             var retorno = ElginDeclaracoes.Elgin_ProgramaAliquota(aliquota, tipoAliquota);
             TratarRetornoDoComando(retorno);
@@ -111,10 +112,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
         private int IndexarTotalizadorNaoFiscal()
         {
-            // Picks the first totalizer whose Indice converts to true. If none does, the default
+            // Picks the first totalizer whose Id converts to true. If none does, the default
             // value is passed to the printer.
-            return TotalizadoresNaoFiscais.Where(tot => Convert.ToBoolean(tot.Indice))
-                                          .Select(tot => tot.Indice)
+            return TotalizadoresNaoFiscais.Where(tot => Convert.ToBoolean(tot.Id))
+                                          .Select(tot => tot.Id)
                                           .FirstOrDefault();
         }
 
@@ -147,21 +148,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         public override int RetornarCer(int sequencia)
         {
             // The list is reloaded before each lookup. If no entry matches the sequence, reading
-            // Id throws.
+            // its counter throws.
             CarregarRelatoriosGerenciais();
 
-            var relatorioGerencial = RelatoriosGerenciais.FirstOrDefault(p => p.Sequencia == sequencia);
-            return Convert.ToInt32(relatorioGerencial.Id);
+            var relatorioGerencial = RelatoriosGerenciais.FirstOrDefault(p => p.Id == sequencia);
+            return Convert.ToInt32(relatorioGerencial.Contador);
         }
 
         public override int RetornarCon(int sequencia)
         {
-            // Same as RetornarCer: reloads first, and an unmatched sequence throws when Id is
-            // read.
+            // Same as RetornarCer: reloads first, and an unmatched sequence throws when the
+            // counter is read.
             CarregarTotalizadoresNaoFiscais();
 
-            var computador = TotalizadoresNaoFiscais.FirstOrDefault(p => p.Sequencia == sequencia);
-            return Convert.ToInt32(computador.Id);
+            var computador = TotalizadoresNaoFiscais.FirstOrDefault(p => p.Id == sequencia);
+            return Convert.ToInt32(computador.Contador);
         }
 
         /// <summary>
@@ -191,7 +192,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // the same status.
             TratarUltimoAviso(estadoImpressora);
             TratarErroImpressora(erroImpressora);
-            TratarEstadoImprimindo(estadoImprimindo);
+            RetornarUltimoErro(estadoImprimindo);
         }
 
         private void VerificarRetornoImpressora()
@@ -322,14 +323,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         public override void RetornarUltimoErro(int codigoErro)
         {
             // Zero, negative codes and the codes 63 and 66 are ignored. Any other code is used as
-            // an index into QoFV5IZIhx.
+            // an index into the return table.
             if (codigoErro <= 0)
                 return;
 
             if ((codigoErro == 63 || codigoErro == 66))
                 return;
 
-            throw new Exception(QoFV5IZIhx[codigoErro]);
+            throw new Exception(_tabelaRetornos[codigoErro]);
         }
     }
 }

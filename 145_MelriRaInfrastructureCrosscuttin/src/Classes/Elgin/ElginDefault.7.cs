@@ -20,7 +20,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // ArgumentException when the dictionary is built, not when it is read. Codes run
             // without gaps from 0 to 213, and each call replaces the whole table rather than
             // merging into it.
-            this.QoFV5IZIhx = new Dictionary<int, string>
+            this._tabelaRetornos = new Dictionary<int, string>
                 {
                    {0,"COMANDO OK"},
                    {1,"COMANDO INVÁLIDO"},
@@ -250,7 +250,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             Int32 intFuncao = ElginDeclaracoes.Elgin_AcionaGuilhotinaMFD(TipoAcionamentoGuilhotinaMFD.CorteParcialFimDocumento);
             // The library's return code is passed on here instead of being discarded, so the
             // cutter result goes through the same handling as other library calls.
-            this.ytRAshgHLFjCawUd6j3(intFuncao);
+            this.TratarRetornoDoComando(intFuncao);
+        }
+
+        /// <summary>
+        /// Prints a text the library wrote, one report line per line of the text, in the
+        /// management report that is open.
+        /// </summary>
+        private void ImprimirConteudo(String pConteudo)
+        {
+            ImprimirRelatorioGerencial(pConteudo.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None));
         }
 
         /// <summary>
@@ -271,7 +280,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
         /// <summary>
         /// Passes the full contents of every text file whose name starts with the given name to
-        /// m7SfW0PLGINBSOTHqW1, one call per file.
+        /// ImprimirConteudo, one call per file.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] private void ProcessarArquivos(String pNomeArquivo)
         {
@@ -288,7 +297,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 // Each file's full text is read and handed on separately; contents are never
                 // joined across files. An unreadable file throws and stops the loop, so files
                 // after it are not handled.
-                m7SfW0PLGINBSOTHqW1(objArquivos[intCont].OpenText().ReadToEnd());
+                ImprimirConteudo(objArquivos[intCont].OpenText().ReadToEnd());
             }
         }
 
@@ -298,11 +307,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] private void ProcessarConteudo(String pConteudo)
         {
-            // Null and empty text are both skipped, so m7SfW0PLGINBSOTHqW1 is only called with
+            // Null and empty text are both skipped, so ImprimirConteudo is only called with
             // content that has at least one character. Whitespace-only text still passes.
-            if (!pConteudo.IsNullOrEmpty())
+            if (!string.IsNullOrEmpty(pConteudo))
             {
-                m7SfW0PLGINBSOTHqW1(pConteudo);
+                ImprimirConteudo(pConteudo);
             }
         }
     }

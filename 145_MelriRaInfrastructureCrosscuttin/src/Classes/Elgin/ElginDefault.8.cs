@@ -47,26 +47,25 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 return dadosRecuperados;
             }
 
-            HooLawPAB1irvtOhd2K(dadosRecuperados, Bvs45F46UX5W3CNQGrW(this));
-            wVZ3APPcFqV41dofbgt(dadosRecuperados, DOl18t4I3kZXaOMfYsM(this) ?? string.Empty);
-            DxEJsQPhYcIBBnj3vAI(dadosRecuperados, nsrQ15Pm8R2fSpH4w2Q(Marca));
-            eTuA0nPGKZck7ZYXauJ(dadosRecuperados, gdifWi4VMjGSroBwcTh(this));
-            PsAiZjkeYmCj1Vxc6bA(dadosRecuperados, KR3OFLPzlVVM88L2NLn(this) ?? string.Empty);
-            JZ6sbXksWf07lQIAEB2(dadosRecuperados, wKX20ikiB0RRpKf4NS5(this));
+            dadosRecuperados.NumeroUsuario = NumeroUsuario;
+            dadosRecuperados.CNPJUsuario = CNPJUsuario ?? string.Empty;
+            dadosRecuperados.Marca = Marca.ToString();
+            dadosRecuperados.Modelo = Modelo;
+            dadosRecuperados.NumeroFabricacao = NumeroFabricacao ?? string.Empty;
+            dadosRecuperados.MfAdicional = LetraMf;
 
-            // The separator is a comma (see rfrVLgASkk). Every field from here on is taken by its
+            // The separator is a comma (see CaracterSeparacao). Every field from here on is taken by its
             // position in this array. The reply must have at least 37 fields, and each field used
             // must be at least as long as its Substring reaches, or the method throws.
-            var dados = data.ToString().Split(rfrVLgASkk());
+            var dados = data.ToString().Split(CaracterSeparacao());
 
             // Field 36 is read as DDMMYY: characters 0-1 are the day, 2-3 the month and 4-5 the
             // year. The DateTime is built with the two-digit year and then moved by 2000 years.
             // Example: "150316" becomes new DateTime(16, 3, 15), then 2016-03-15. DateTime needs a
             // year of at least 1, so year digits of "00" cannot be built here. This step is
             // outside any try, so such a value makes the whole method throw.
-            Srrs3DkZX014DIaYG9n(
-                dadosRecuperados,
-                new DateTime(HelperString.ToInt(dados[36].Substring(4, 2)), HelperString.ToInt(dados[36].Substring(2, 2)), HelperString.ToInt(dados[36].Substring(0, 2))).AddYears(2000));
+            dadosRecuperados.DataMovimento =
+                new DateTime(HelperString.ToInt(dados[36].Substring(4, 2)), HelperString.ToInt(dados[36].Substring(2, 2)), HelperString.ToInt(dados[36].Substring(0, 2))).AddYears(2000);
 
             // This step has its own try, so a failure only leaves this date and time unset. The
             // rest of the result is still filled in.
@@ -78,9 +77,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 var r = new StringBuilder(6);
                 var c = new StringBuilder(6);
                 ElginDeclaracoes.Elgin_DataHoraReducao(r, c);
-                YEEymbk2OlmQyu7pQPy(
-                    dadosRecuperados,
-                    new DateTime(HelperString.ToInt(r.ToString().Substring(4, 2)), HelperString.ToInt(r.ToString().Substring(2, 2)), HelperString.ToInt(r.ToString().Substring(0, 2)), HelperString.ToInt(c.ToString().Substring(0, 2)), HelperString.ToInt(c.ToString().Substring(2, 2)), HelperString.ToInt(c.ToString().Substring(4, 2))).AddYears(2000));
+                dadosRecuperados.DataHora =
+                    new DateTime(HelperString.ToInt(r.ToString().Substring(4, 2)), HelperString.ToInt(r.ToString().Substring(2, 2)), HelperString.ToInt(r.ToString().Substring(0, 2)), HelperString.ToInt(c.ToString().Substring(0, 2)), HelperString.ToInt(c.ToString().Substring(2, 2)), HelperString.ToInt(c.ToString().Substring(4, 2))).AddYears(2000);
             }
             catch
             {
@@ -88,14 +86,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
 
             // Only a fixed-width prefix of each counter field is used: 4 digits here, 6 in the
             // next line and 4 in the one after.
-            TpwElCkCPoE5NFf9n4F(dadosRecuperados, HelperString.ToInt(dados[2].Substring(0, 4)));
-            AnD9OUkwYNsXGNbHjyD(dadosRecuperados, HelperString.ToInt(dados[3].Substring(0, 6)));
-            UIBZuVkfPhL6VqjNNp5(dadosRecuperados, HelperString.ToInt(dados[1].Substring(0, 4)));
+            dadosRecuperados.Crz = HelperString.ToInt(dados[2].Substring(0, 4));
+            dadosRecuperados.Coo = HelperString.ToInt(dados[3].Substring(0, 6));
+            dadosRecuperados.Cro = HelperString.ToInt(dados[1].Substring(0, 4));
             // Field 15 is read as 18 digits whose last two are the cents. A comma is inserted
             // between them before conversion. Example: "000000000001234550" becomes
             // "0000000000012345,50", which is 12345.50.
-            wkDMCZkSHDTZ5MMUvAN(dadosRecuperados, HelperString.ToDecimal(dados[15].Substring(0, 16) + "," + dados[15].Substring(16, 2), 2, 0));
-            HlTMEwkQcMY5BOyH7hl(dadosRecuperados, B6JNiG4uFFiCeat1Qor(WJeODdkYoS7hoePpe6v(dadosRecuperados), EWLInIkqnNEIEoaSsNT(dadosReducaoZXml)));
+            dadosRecuperados.GrandeTotal = HelperString.ToDecimal(dados[15].Substring(0, 16) + "," + dados[15].Substring(16, 2), 2, 0);
+            dadosRecuperados.VendaBruta = dadosRecuperados.GrandeTotal - dadosReducaoZXml.GrandeTotal;
 
             // This is the offset into field 16 for the next ICMS rate. Each ICMS rate takes the
             // next 14-character slot, so the first reads from 0 and the second from 14. This only
@@ -110,32 +108,32 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 switch (aliquotaEcf.Tipo)
                 {
                     case Enum.Tributacao.ECF_T16:
-                        HmnRxUkXeWX3E3rT9dA(aliquotaEcf, DOqVsOd8eW(dados[20].Substring(0, 14)));
+                        aliquotaEcf.Valor = DOqVsOd8eW(dados[20].Substring(0, 14));
                         break;
                     case Enum.Tributacao.ECF_Tt:
                         // ECF_Tt reads field 18, the same field as ECF_I1 below.
-                        HmnRxUkXeWX3E3rT9dA(aliquotaEcf, DOqVsOd8eW(dados[18].Substring(0, 14)));
+                        aliquotaEcf.Valor = DOqVsOd8eW(dados[18].Substring(0, 14));
                         break;
                     case Enum.Tributacao.ECF_ICMS:
                         // Field 16 must be at least indiceIcms + 14 characters long for every ICMS
                         // rate configured, or Substring throws.
-                        HmnRxUkXeWX3E3rT9dA(aliquotaEcf, DOqVsOd8eW(dados[16].Substring(indiceIcms, 14)));
+                        aliquotaEcf.Valor = DOqVsOd8eW(dados[16].Substring(indiceIcms, 14));
                         indiceIcms += 14;
                         break;
                     case Enum.Tributacao.ECF_F1:
-                        HmnRxUkXeWX3E3rT9dA(aliquotaEcf, DOqVsOd8eW(dados[17].Substring(0, 14)));
+                        aliquotaEcf.Valor = DOqVsOd8eW(dados[17].Substring(0, 14));
                         break;
                     case Enum.Tributacao.ECF_I1:
-                        HmnRxUkXeWX3E3rT9dA(aliquotaEcf, DOqVsOd8eW(dados[18].Substring(0, 14)));
+                        aliquotaEcf.Valor = DOqVsOd8eW(dados[18].Substring(0, 14));
                         break;
                     case Enum.Tributacao.ECF_N1:
-                        HmnRxUkXeWX3E3rT9dA(aliquotaEcf, DOqVsOd8eW(dados[19].Substring(0, 14)));
+                        aliquotaEcf.Valor = DOqVsOd8eW(dados[19].Substring(0, 14));
                         break;
                     // ISS rates are left without a value taken from the reply.
                     case Enum.Tributacao.ISS:
                         break;
                     case Enum.Tributacao.ECF_ISS:
-                        HmnRxUkXeWX3E3rT9dA(aliquotaEcf, DOqVsOd8eW(dados[21].Substring(0, 14)));
+                        aliquotaEcf.Valor = DOqVsOd8eW(dados[21].Substring(0, 14));
                         break;
                 }
             }
@@ -157,8 +155,27 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             return ePWvu8gK2OjZ0cPeoRq(WQFDQ8gBAOBcUlfSFRD(wlYTx3goDqYfiTXDcUq(a, 0, 12), ",", wlYTx3goDqYfiTXDcUq(a, 12, 2)), 2, 0);
         }
 
+        /// <summary>
+        /// The owner's CNPJ as the printer holds it, trimmed.
+        /// </summary>
+        protected string CNPJUsuario
+        {
+            get
+            {
+                var cnpj = new StringBuilder(18);
+                var inscricaoEstadual = new StringBuilder(15);
+                return ElginDeclaracoes.Elgin_CGC_IE(cnpj, inscricaoEstadual) == 1 ? cnpj.ToString().Trim() : null;
+            }
+        }
+
+        /// <summary>
+        /// The messages for the printer's return codes, filled by CarregarRetornos when
+        /// communication starts.
+        /// </summary>
+        private Dictionary<int, string> _tabelaRetornos;
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private char rfrVLgASkk()
+        private char CaracterSeparacao()
         {
             // This is the field separator used to split the report reply.
             return ',';
@@ -173,15 +190,26 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             return ePWvu8gK2OjZ0cPeoRq(vZJDSKgVKvNbPuPBqIf(a, xS2vS4gIuvACDhbybEY(a) - 2, ","), 2, c);
         }
 
+        /// <summary>
+        /// A printer amount with two implied decimals, such as "000000001234", as a number
+        /// (12.34); tamanho is the width of the printer's field. The text must have at least two
+        /// characters.
+        /// </summary>
+        private static decimal DefaultStringToDecimal(string valor, int tamanho)
+        {
+            var texto = valor.Trim();
+            return texto.Insert(texto.Length - 2, ",").ToDecimal(2);
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static int MNHZeug4q4how8uESQG(object a)
+        internal static int ConverterStringToInt(object a)
         {
             // The argument must be a string or null. Any other type makes the cast throw.
             return HelperString.ToInt((string)a);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static int SqRTKLgP61oT2wdYYUj(object a)
+        internal static int DefaultStringToInt(object a)
         {
             return HelperObject.ToInt(a);
         }
@@ -420,7 +448,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object wgEA8IgzqFxnfYElkRy(int a, object c)
         {
-            return Cr5VjDYFPy(a, c);
+            return RetornarIndicePagamento(a, c);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

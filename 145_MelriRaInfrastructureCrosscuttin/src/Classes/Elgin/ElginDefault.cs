@@ -157,7 +157,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
                 // pipe-separated record. Each property reads its own field position: 7-9 are ICMS
                 // discount, surcharge and cancel; 10-12 are ISS; 14-16 are non-fiscal. A reply
                 // with fewer fields throws IndexOutOfRange.
-                var resultado = retorno.ToString().Split(ImpressoraConstantes.Pipe);
+                var resultado = retorno.ToString().Split(CaracterSeparacao());
                 return DefaultStringToDecimal(resultado[8], 14);
             }
         }
@@ -168,7 +168,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             {
                 var retorno = new StringBuilder(889);
                 ElginDeclaracoes.Elgin_VerificaTotalizadoresParciaisMFD(retorno);
-                var resultado = retorno.ToString().Split(ImpressoraConstantes.Pipe);
+                var resultado = retorno.ToString().Split(CaracterSeparacao());
                 return DefaultStringToDecimal(resultado[11], 14);
             }
         }
@@ -179,7 +179,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             {
                 var retorno = new StringBuilder(889);
                 ElginDeclaracoes.Elgin_VerificaTotalizadoresParciaisMFD(retorno);
-                var resultado = retorno.ToString().Split(ImpressoraConstantes.Pipe);
+                var resultado = retorno.ToString().Split(CaracterSeparacao());
                 return DefaultStringToDecimal(resultado[15], 14);
             }
         }
@@ -190,7 +190,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             {
                 var retorno = new StringBuilder(889);
                 ElginDeclaracoes.Elgin_VerificaTotalizadoresParciaisMFD(retorno);
-                var resultado = retorno.ToString().Split(ImpressoraConstantes.Pipe);
+                var resultado = retorno.ToString().Split(CaracterSeparacao());
                 return DefaultStringToDecimal(resultado[9], 14);
             }
         }
@@ -201,7 +201,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             {
                 var retorno = new StringBuilder(889);
                 ElginDeclaracoes.Elgin_VerificaTotalizadoresParciaisMFD(retorno);
-                var resultado = retorno.ToString().Split(ImpressoraConstantes.Pipe);
+                var resultado = retorno.ToString().Split(CaracterSeparacao());
                 return DefaultStringToDecimal(resultado[12], 14);
             }
         }
@@ -212,7 +212,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             {
                 var retorno = new StringBuilder(889);
                 ElginDeclaracoes.Elgin_VerificaTotalizadoresParciaisMFD(retorno);
-                var resultado = retorno.ToString().Split(ImpressoraConstantes.Pipe);
+                var resultado = retorno.ToString().Split(CaracterSeparacao());
                 return DefaultStringToDecimal(resultado[16], 14);
             }
         }
@@ -223,7 +223,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             {
                 var retorno = new StringBuilder(889);
                 ElginDeclaracoes.Elgin_VerificaTotalizadoresParciaisMFD(retorno);
-                var resultado = retorno.ToString().Split(ImpressoraConstantes.Pipe);
+                var resultado = retorno.ToString().Split(CaracterSeparacao());
                 return DefaultStringToDecimal(resultado[7], 14);
             }
         }
@@ -234,7 +234,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             {
                 var retorno = new StringBuilder(889);
                 ElginDeclaracoes.Elgin_VerificaTotalizadoresParciaisMFD(retorno);
-                var resultado = retorno.ToString().Split(ImpressoraConstantes.Pipe);
+                var resultado = retorno.ToString().Split(CaracterSeparacao());
                 return DefaultStringToDecimal(resultado[10], 14);
             }
         }
@@ -245,7 +245,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             {
                 var retorno = new StringBuilder(889);
                 ElginDeclaracoes.Elgin_VerificaTotalizadoresParciaisMFD(retorno);
-                var resultado = retorno.ToString().Split(ImpressoraConstantes.Pipe);
+                var resultado = retorno.ToString().Split(CaracterSeparacao());
                 return DefaultStringToDecimal(resultado[14], 14);
             }
         }
@@ -266,7 +266,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         }
 
         //***************Verificar Ecf Compatível*****************
-        public override bool DllsInstaladas => VerificadorHelper.VerificarDllExiste("elgin.dll");
+        public override bool DllsInstaladas => VerificarDllInstalada("elgin.dll");
 
         #region Métodos sobrescritos
 
@@ -276,9 +276,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // them twice.
             Aliquotas.Clear();
 
-            var tipos = GerarListaAliquotaInicialImpressoraElgin();
-            var indicesAliquotasIss = RetornarIndicesAliquotasIssImpressoraElgin();
-            var relatoriosGerenciais = RetornarRelatoriosGerenciaisPadraoImpressoraElgin();
+            var tipos = Elgin_RetornoAliquotas();
+            var indicesAliquotasIss = Elgin_VerificaIndiceAliquotasIss();
+            var relatoriosGerenciais = Elgin_VerificaTotalizadoresParciaisMFD();
             var valoresAliquotas = ConverterRetornoRelatorioGerencialParaArrayDecimal(relatoriosGerenciais[0]);
             var quantidadeAliquotas = tipos.Count();
 
@@ -297,7 +297,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
             // they must stay in step with the list checked in GerarAliquota.
             var totalizadores = new[] { "TII", "TNN", "TFF", "SISS", "SNSS", "SFSS" };
             // Starts at 1 because report 0 holds the rate values; reports 1 to 6 line up with the
-            // six special totals in this order. Their IdAliquota values continue after the last
+            // six special totals in this order. Their Id values continue after the last
             // rate, from quantidadeAliquotas + 1.
             for (var j = 1; j <= totalizadores.Length; j++)
             {
@@ -315,10 +315,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         private EcfAliquota GerarAliquota(int idAliquota, string indice, decimal baseCalculo)
         {
             var retorno = new EcfAliquota();
-            retorno.IdAliquota = idAliquota;
-            retorno.TipoTributacao = RetornarTipoTributacao(indice);
-            retorno.AliquotaPercentual = RetornarAliquotaPercentual(indice);
-            retorno.BaseCalculo = baseCalculo;
+            retorno.Id = idAliquota;
+            retorno.Tipo = RetornarTipoTributacao(indice);
+            retorno.Percentual = RetornarAliquotaPercentual(indice);
+            retorno.Valor = baseCalculo;
 
             if (indice == "TII" || indice == "TNN" || indice == "TFF" || indice == "SISS" || indice == "SNSS" || indice == "SFSS")
             {
