@@ -41,5 +41,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         /// dd/MM/yyyy HH:mm.
         /// </summary>
         DataHoraMinuto
+        /// yyMMdd, the two-digit year first.
+        /// </summary>
+        AaMmDd,
+        /// <summary>
+        /// dd/MM/yy, DiaMesAno with a two-digit year.
+        /// </summary>
+        DiaMesAnoAbreviado,
+        /// <summary>
+        /// The instant in UTC as ISO 8601 writes it: yyyy-MM-ddTHH:mm:ssZ.
+        /// </summary>
+        Iso8601Utc
     }
 }

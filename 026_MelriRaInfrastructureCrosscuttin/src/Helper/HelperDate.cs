@@ -48,6 +48,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Helper
                     return data.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                 case FormatoData.DataHoraMinuto:
                     return data.ToString("dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture);
+                case FormatoData.AaMmDd:
+                    return data.ToString("yyMMdd", CultureInfo.InvariantCulture);
+                case FormatoData.DiaMesAnoAbreviado:
+                    return data.ToString("dd/MM/yy", CultureInfo.InvariantCulture);
+                case FormatoData.Iso8601Utc:
+                    return data.ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(formato));
             }
