@@ -1,20 +1,21 @@
 namespace MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao
 {
     /// <summary>
-    /// A situation of a movement (pending, concluded, cancelled, ...), by its code and text. Each
-    /// situation is a class of its own; the interfaces it implements say what a movement in it
-    /// allows.
+    /// A situation of a movement (waiting, concluded, cancelled, authorised, ...): its code, its
+    /// text, the colour the lists show it in and the verb of the command that moves a movement into
+    /// it. Each situation is a class of its own; the interfaces it implements say what a movement
+    /// in it allows. Movements and their histories store it with its code, which the queries read.
     /// </summary>
-    public abstract class SituacaoMovimentacao
+    public abstract class SituacaoMovimentacao : CodigoDescricao
     {
-        protected SituacaoMovimentacao(int codigo, string descricao)
+        protected SituacaoMovimentacao(int codigo, string descricao, string cor, string descricaoComando) : base(codigo, descricao)
         {
-            Codigo = codigo;
-            Descricao = descricao;
+            Cor = cor;
+            DescricaoComando = descricaoComando;
         }
 
-        public int Codigo { get; }
+        public string Cor { get; protected set; }
 
-        public string Descricao { get; }
+        public string DescricaoComando { get; protected set; }
     }
 }
