@@ -40,7 +40,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         /// <summary>
         /// dd/MM/yyyy HH:mm.
         /// </summary>
-        DataHoraMinuto
+        DataHoraMinuto,
+        /// <summary>
         /// yyMMdd, the two-digit year first.
         /// </summary>
         AaMmDd,
