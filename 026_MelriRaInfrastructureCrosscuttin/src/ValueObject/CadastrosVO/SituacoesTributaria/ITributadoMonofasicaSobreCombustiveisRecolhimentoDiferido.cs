@@ -1,0 +1,10 @@
+namespace MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.SituacoesTributaria
+{
+    /// <summary>
+    /// An ICMS tax situation: single-phase taxation of fuels with deferred payment. The tax-rate
+    /// records built for it hold the values this taxation needs.
+    /// </summary>
+    public interface ITributadoMonofasicaSobreCombustiveisRecolhimentoDiferido
+    {
+    }
+}
