@@ -1,0 +1,12 @@
+namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresArredondamentoTruncamento
+{
+    /// <summary>
+    /// Truncamento (code 1).
+    /// </summary>
+    public class Truncamento : IndicadorArredondamentoTruncamento
+    {
+        public Truncamento() : base(1, "Truncamento", "T")
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresProducaoPropriaTerceiro
+{
+    /// <summary>
+    /// Terceiro (code 1).
+    /// </summary>
+    public class Terceiro : IndicadorProducaoPropriaTerceiro
+    {
+        public Terceiro() : base(1, "Terceiro", "T")
+        {
+        }
+    }
+}
