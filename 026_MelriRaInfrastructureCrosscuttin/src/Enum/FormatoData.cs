@@ -40,6 +40,18 @@ namespace MelriRa.Infrastructure.Crosscutting.Enum
         /// <summary>
         /// dd/MM/yyyy HH:mm.
         /// </summary>
-        DataHoraMinuto
+        DataHoraMinuto,
+        /// <summary>
+        /// yyMMdd, the two-digit year first.
+        /// </summary>
+        AaMmDd,
+        /// <summary>
+        /// dd/MM/yy, DiaMesAno with a two-digit year.
+        /// </summary>
+        DiaMesAnoAbreviado,
+        /// <summary>
+        /// The instant in UTC as ISO 8601 writes it: yyyy-MM-ddTHH:mm:ssZ.
+        /// </summary>
+        Iso8601Utc
     }
 }
