@@ -5,5 +5,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario
     /// </summary>
     public class RegimeNormal : RegimeTributario
     {
+        public const int CodigoRegimeTributario = 3;
+
+        public RegimeNormal() : base(CodigoRegimeTributario, "Regime normal")
+        {
+        }
     }
 }

@@ -5,5 +5,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario
     /// </summary>
     public class SimplesNacional : RegimeTributario
     {
+        public const int CodigoRegimeTributario = 1;
+
+        public SimplesNacional() : base(CodigoRegimeTributario, "Simples Nacional")
+        {
+        }
     }
 }

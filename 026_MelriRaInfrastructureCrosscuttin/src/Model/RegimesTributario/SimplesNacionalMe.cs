@@ -5,5 +5,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario
     /// </summary>
     public class SimplesNacionalMe : RegimeTributario
     {
+        public const int CodigoRegimeTributario = 5;
+
+        public SimplesNacionalMe() : base(CodigoRegimeTributario, "Simples Nacional - ME/EPP")
+        {
+        }
     }
 }

@@ -5,5 +5,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.RegimesTributario
     /// </summary>
     public class SimplesNacionalMei : RegimeTributario
     {
+        public const int CodigoRegimeTributario = 4;
+
+        public SimplesNacionalMei() : base(CodigoRegimeTributario, "Simples Nacional - MEI")
+        {
+        }
     }
 }
