@@ -19,8 +19,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.Classificacoes
         };
 
         /// <summary>
-        /// A new instance of the one with the code; null when none has it.
+        /// A new instance of the classification with the code; null when none has it.
         /// </summary>
-        public static Classificacao ObterPorCodigo(int codigo) => Dados.FirstOrDefault(x => x.Codigo == codigo);
+        public static Classificacao ObterClassificacaoPorCodigo(int codigo) => Dados.FirstOrDefault(x => x.Codigo == codigo);
     }
 }

@@ -1,3 +1,5 @@
+using MelriRa.Infrastructure.Crosscutting.Enum;
+
 namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresArredondamentoTruncamento
 {
     /// <summary>
@@ -5,7 +7,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresArredondamentoTru
     /// </summary>
     public class Arredondamento : IndicadorArredondamentoTruncamento
     {
-        public Arredondamento() : base(0, "Arredondamento", "A")
+        public Arredondamento() : base(0, "Arredondamento", Iat.Arredondar)
         {
         }
     }

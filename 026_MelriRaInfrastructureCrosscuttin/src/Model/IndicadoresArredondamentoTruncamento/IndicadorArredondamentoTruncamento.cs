@@ -1,10 +1,11 @@
 using MelriRa.Infrastructure.Crosscutting.Model;
+using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresArredondamentoTruncamento
 {
     /// <summary>
-    /// Whether an item's total is rounded or truncated (A or T, as the fiscal printer and the SPED
-    /// write it).
+    /// Whether an item's total is rounded or truncated (IAT), as the fiscal printer and the PAF-ECF
+    /// files write it.
     /// </summary>
     public abstract class IndicadorArredondamentoTruncamento : CodigoDescricao
     {
@@ -12,11 +13,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresArredondamentoTru
         {
         }
 
-        protected IndicadorArredondamentoTruncamento(int codigo, string descricao, string indicador) : base(codigo, descricao)
+        protected IndicadorArredondamentoTruncamento(int codigo, string descricao, Iat tipo) : base(codigo, descricao)
         {
-            Indicador = indicador;
+            Tipo = tipo;
         }
 
-        public string Indicador { get; protected set; }
+        /// <summary>
+        /// The indicator the PAF-ECF files write.
+        /// </summary>
+        public Iat Tipo { get; protected set; }
     }
 }

@@ -1,3 +1,5 @@
+using MelriRa.Infrastructure.Crosscutting.Enum;
+
 namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresArredondamentoTruncamento
 {
     /// <summary>
@@ -5,7 +7,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresArredondamentoTru
     /// </summary>
     public class Truncamento : IndicadorArredondamentoTruncamento
     {
-        public Truncamento() : base(1, "Truncamento", "T")
+        public Truncamento() : base(1, "Truncamento", Iat.Truncar)
         {
         }
     }

@@ -20,5 +20,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresEscalaRelevante
         /// A new instance of the one with the code; null when none has it.
         /// </summary>
         public static IndicadorEscalaRelevante ObterPorCodigo(int codigo) => Dados.FirstOrDefault(x => x.Codigo == codigo);
+
+        /// <summary>
+        /// The indicator an item takes when none was given: not applicable.
+        /// </summary>
+        public static IndicadorEscalaRelevante Padrao => new NaoAplicavel();
     }
 }

@@ -20,5 +20,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumido
         /// A new instance of the one with the code; null when none has it.
         /// </summary>
         public static IndicadorOperacaoConsumidorFinal ObterPorCodigo(int codigo) => Dados.FirstOrDefault(x => x.Codigo == codigo);
+
+        public static IndicadorOperacaoConsumidorFinal ObterConsumidorFinal() => new ConsumidorFinal();
+
+        public static IndicadorOperacaoConsumidorFinal ObterNormal() => new Normal();
     }
 }

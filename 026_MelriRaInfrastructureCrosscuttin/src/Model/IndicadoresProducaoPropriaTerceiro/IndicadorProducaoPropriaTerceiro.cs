@@ -1,9 +1,11 @@
 using MelriRa.Infrastructure.Crosscutting.Model;
+using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresProducaoPropriaTerceiro
 {
     /// <summary>
-    /// Whether a product is made by the company itself or by a third party (P or T).
+    /// Whether a product is made by the company itself or by a third party (IPPT of the PAF-ECF
+    /// files).
     /// </summary>
     public abstract class IndicadorProducaoPropriaTerceiro : CodigoDescricao
     {
@@ -11,11 +13,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresProducaoPropriaTe
         {
         }
 
-        protected IndicadorProducaoPropriaTerceiro(int codigo, string descricao, string indicador) : base(codigo, descricao)
+        protected IndicadorProducaoPropriaTerceiro(int codigo, string descricao, Ippt tipo) : base(codigo, descricao)
         {
-            Indicador = indicador;
+            Tipo = tipo;
         }
 
-        public string Indicador { get; protected set; }
+        /// <summary>
+        /// The indicator the PAF-ECF files write.
+        /// </summary>
+        public Ippt Tipo { get; protected set; }
     }
 }

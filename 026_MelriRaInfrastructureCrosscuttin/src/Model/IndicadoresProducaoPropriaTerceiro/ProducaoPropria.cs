@@ -1,3 +1,5 @@
+using MelriRa.Infrastructure.Crosscutting.Enum;
+
 namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresProducaoPropriaTerceiro
 {
     /// <summary>
@@ -5,7 +7,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresProducaoPropriaTe
     /// </summary>
     public class ProducaoPropria : IndicadorProducaoPropriaTerceiro
     {
-        public ProducaoPropria() : base(0, "Produção própria", "P")
+        public ProducaoPropria() : base(0, "Produção própria", Ippt.Proprio)
         {
         }
     }

@@ -1,3 +1,5 @@
+using MelriRa.Infrastructure.Crosscutting.Enum;
+
 namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresProducaoPropriaTerceiro
 {
     /// <summary>
@@ -5,7 +7,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.IndicadoresProducaoPropriaTe
     /// </summary>
     public class Terceiro : IndicadorProducaoPropriaTerceiro
     {
-        public Terceiro() : base(1, "Terceiro", "T")
+        public Terceiro() : base(1, "Terceiro", Ippt.Terceiros)
         {
         }
     }

@@ -17,5 +17,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao
         public string Cor { get; protected set; }
 
         public string DescricaoComando { get; protected set; }
+
+        /// <summary>
+        /// The situation's code, for the searches that filter by it.
+        /// </summary>
+        public static explicit operator int(SituacaoMovimentacao situacao) => situacao.Codigo;
     }
 }

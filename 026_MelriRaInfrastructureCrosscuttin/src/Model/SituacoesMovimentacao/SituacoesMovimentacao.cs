@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Situacoes = MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
 
 namespace MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao
 {
@@ -13,11 +14,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao
         /// </summary>
         public static IEnumerable<SituacaoMovimentacao> Dados => new SituacaoMovimentacao[]
         {
-            new Aguardando(), new Concluido(), new Atrasado(), new Cancelado(), new Entregue(),
-            new Rejeitado(), new Denegado(), new Aprovado(), new Recebido(), new Transmitido(),
-            new Inutilizado(), new Autorizado(), new Contingencia(), new EmitidoCupomFiscal(),
-            new ImportadoDocumentoFiscal(), new Encerrado(), new Pronto(), new Devolvido(),
-            new Expirado(), new Iniciado(), new Desmontado(), new TransformadoEmDavDavOs()
+            new Situacoes.Aguardando(), new Situacoes.Concluido(), new Situacoes.Atrasado(), new Situacoes.Cancelado(), new Situacoes.Entregue(),
+            new Situacoes.Rejeitado(), new Situacoes.Denegado(), new Situacoes.Aprovado(), new Situacoes.Recebido(), new Situacoes.Transmitido(),
+            new Situacoes.Inutilizado(), new Situacoes.Autorizado(), new Situacoes.Contingencia(), new Situacoes.EmitidoCupomFiscal(),
+            new Situacoes.ImportadoDocumentoFiscal(), new Situacoes.Encerrado(), new Situacoes.Pronto(), new Situacoes.Devolvido(),
+            new Situacoes.Expirado(), new Situacoes.Iniciado(), new Situacoes.Desmontado(), new Situacoes.TransformadoEmDavDavOs()
         };
 
         /// <summary>
@@ -25,6 +26,25 @@ namespace MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao
         /// situation has it.
         /// </summary>
         public static SituacaoMovimentacao ObterPorCodigo(this int codigo) =>
-            codigo == 99 ? new Todos() : Dados.FirstOrDefault(x => x.Codigo == codigo);
+            codigo == 99 ? new Situacoes.Todos() : Dados.FirstOrDefault(x => x.Codigo == codigo);
+
+        /// <summary>
+        /// The situations the documents' services set and search by name.
+        /// </summary>
+        public static SituacaoMovimentacao Aguardando => new Situacoes.Aguardando();
+
+        public static SituacaoMovimentacao Concluido => new Situacoes.Concluido();
+
+        public static SituacaoMovimentacao Cancelado => new Situacoes.Cancelado();
+
+        public static SituacaoMovimentacao Rejeitado => new Situacoes.Rejeitado();
+
+        public static SituacaoMovimentacao Denegado => new Situacoes.Denegado();
+
+        public static SituacaoMovimentacao Inutilizado => new Situacoes.Inutilizado();
+
+        public static SituacaoMovimentacao Autorizado => new Situacoes.Autorizado();
+
+        public static SituacaoMovimentacao Contingencia => new Situacoes.Contingencia();
     }
 }
