@@ -6,6 +6,10 @@ namespace MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.Paises
     /// </summary>
     public class Pais
     {
+        protected Pais()
+        {
+        }
+
         public Pais(int codigoBacen, string nome, string sigla)
         {
             CodigoBacen = codigoBacen;
@@ -13,10 +17,10 @@ namespace MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.Paises
             Sigla = sigla;
         }
 
-        public int CodigoBacen { get; }
+        public int CodigoBacen { get; protected set; }
 
-        public string Nome { get; }
+        public string Nome { get; protected set; }
 
-        public string Sigla { get; }
+        public string Sigla { get; protected set; }
     }
 }
