@@ -1,0 +1,11 @@
+using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS;
+
+namespace MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS.Saidas
+{
+    /// <summary>
+    /// A CST of PIS and COFINS of an outgoing operation (01 to 49).
+    /// </summary>
+    public interface ICSTPISCOFINSSaida : ICSTPISCOFINS
+    {
+    }
+}
