@@ -7,8 +7,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Service.ApiIfood.Classes.V1_0.Prod
     /// <summary>
     /// One page of a list the API answers in pages: its elements (also read as Collection,
     /// contents and Content), the page number, the page size and the total count. A page is also
-    /// the sequence of its elements.
+    /// the sequence of its elements, and is read and written as a JSON object.
     /// </summary>
+    [JsonObject]
     public class Page<T> : IEnumerable<T>
     {
         public List<T> elements { get; set; } = new List<T>();
