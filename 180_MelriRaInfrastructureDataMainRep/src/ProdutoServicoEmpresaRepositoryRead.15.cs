@@ -1,15 +1,9 @@
-using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Contatos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Grupos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos;
-using MelriRa.Domain.Main.Aggregates.EmpresasAgg;
 using MelriRa.Infrastructure.Crosscutting.Dto.Relatorios;
-using MelriRa.Domain.Core.Extensions;
 using MongoDB.Bson;
 using MelriRa.Infrastructure.Data.Core;
-using MelriRa.Infrastructure.Crosscutting.ExtensionMethods;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos;
-using MelriRa.Domain.Main.Aggregates.CodigosAgg;
-using MelriRa.Domain.Main.Aggregates.FinanceiroAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using System.Linq.Expressions;
@@ -24,7 +18,7 @@ namespace MelriRa.Infrastructure.Data.Main.Repositories
     /// IProdutoServicoEmpresaRepositoryRead must be fully covered by members that base class
     /// already provides.
     /// </summary>
-    public class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
+    public partial class ProdutoServicoEmpresaRepositoryRead : RepositoryEmpresaRead<ProdutoServicoEmpresa>, IProdutoServicoEmpresaRepositoryRead
     {
 
     }

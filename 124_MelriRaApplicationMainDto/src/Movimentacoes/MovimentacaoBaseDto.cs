@@ -12,8 +12,6 @@ using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.FinalidadesEmissaoNFe;
 using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
-using MelriRa.Infrastructure.Crosscutting.NullObjects;
-using MelriRa.Application.Main.Dto.Auxiliares.Autorizacoes.NullObject;
 using MelriRa.Infrastructure.Crosscutting;
 using System.Collections.Generic;
 using System.Collections;
