@@ -54,7 +54,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Service.ApiDePagar.Classes.Boleto
 
         public CreateBoleto ComValor(decimal valor)
         {
-            valor = valor;
+            this.valor = valor;
             return this;
         }
 
