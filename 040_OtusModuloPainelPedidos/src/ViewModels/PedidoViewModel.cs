@@ -44,17 +44,17 @@ namespace Otus.Modulo.PainelPedidos.ViewModels
             Itens = new Lista<ItemPedidoRestauranteDto>();
             Itens.Adicionar(itens);
 
-            // Start is allowed only from Iniciado or Impresso and moves every item of the order to
-            // EmProducao.
+            // Start is allowed only from Recebido or Impresso and moves every item of the order to
+            // EmPreparo.
             IniciarCommand = new DelegateCommand(
-                () => { alterarSituacaoAction(Itens.Itens, SituacaoItemPedidoRestaurante.EmProducao); },
-                () => Situacao == SituacaoItemPedidoRestaurante.Iniciado ||
+                () => { alterarSituacaoAction(Itens.Itens, SituacaoItemPedidoRestaurante.EmPreparo); },
+                () => Situacao == SituacaoItemPedidoRestaurante.Recebido ||
                       Situacao == SituacaoItemPedidoRestaurante.Impresso);
 
-            // Finish is allowed only while EmProducao and marks every item Concluido.
+            // Finish is allowed only while EmPreparo and marks every item Preparado.
             TerminarCommand = new DelegateCommand(
-                () => { alterarSituacaoAction(Itens.Itens, SituacaoItemPedidoRestaurante.Concluido); },
-                () => Situacao == SituacaoItemPedidoRestaurante.EmProducao);
+                () => { alterarSituacaoAction(Itens.Itens, SituacaoItemPedidoRestaurante.Preparado); },
+                () => Situacao == SituacaoItemPedidoRestaurante.EmPreparo);
 
             // Delivers only the items selected for delivery when any are selected, otherwise the
             // whole order; no can-execute check applies.

@@ -143,7 +143,7 @@ namespace MelriRa.Domain.Main.Handlers
                 return;
 
             // No slip is looked up here, so the record points to ObjectId.Empty and is marked
-            // Alterado for the account change.
+            // Cancelado for the account change.
             var boleto = FluentFactory<DePagarFactory>.Init()
                                             .SetarAtivo(true)
                                             .SetarSincronizado(false)
@@ -151,7 +151,7 @@ namespace MelriRa.Domain.Main.Handlers
                                             .SetarParcelaReferencia(parcelaRecebimentoBoleto.Id)
                                             .SetarBoletoReferencia(ObjectId.Empty)
                                             .SetarIdDePagar(domainEvent.IdDePagar)
-                                            .SetarSituacao(SituacaoBoletoDePagar.Alterado)
+                                            .SetarSituacao(SituacaoBoletoDePagar.Cancelado)
                                             .Criar();
 
             // The record starts unsynchronised so that a later sync picks it up.
@@ -186,7 +186,7 @@ namespace MelriRa.Domain.Main.Handlers
                                        .SetarDataVencimento(parcelaRecebimentoBoleto.Vencimento)
                                        .SetarIdDePagar(parcelaRecebimentoBoleto.IdDePagar)
                                        .SetarIdempotencyKey(Guid.NewGuid().ToString())
-                                       .SetarSituacao(SituacaoBoletoDePagar.AlteradoVencimento)
+                                       .SetarSituacao(SituacaoBoletoDePagar.VencimentoAlterado)
                                        .Criar();
 
             _dePagarRepositoryWrite.AddAsync(boletoDev);
@@ -341,7 +341,7 @@ namespace MelriRa.Domain.Main.Handlers
         }
 
         /// <summary>
-        /// Queues a write-off (Baixado) record linked to the given slip. This only happens when the
+        /// Queues a write-off (Pago) record linked to the given slip. This only happens when the
         /// instalment has an IdDePagar.
         /// </summary>
         private void PreencherDePagar(ParcelaRecebimento parcelaRecebimento, ObjectId boletoId)
@@ -355,7 +355,7 @@ namespace MelriRa.Domain.Main.Handlers
                                             .SetarParcelaReferencia(parcelaRecebimento.Id)
                                             .SetarBoletoReferencia(boletoId)
                                             .SetarIdDePagar(parcelaRecebimento.IdDePagar)
-                                            .SetarSituacao(SituacaoBoletoDePagar.Baixado)
+                                            .SetarSituacao(SituacaoBoletoDePagar.Pago)
                                             .Criar();
 
             // The write is started with AddAsync and not awaited, so this handler returns before

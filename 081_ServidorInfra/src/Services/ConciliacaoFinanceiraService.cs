@@ -138,7 +138,7 @@ namespace Servidor.Infra.Services {
                                                                                               .ToListEmptyWhenNull()
                                                                                               .Where(x => x.PodeTentar());
             foreach (ConciliacaoFinanceira conciliacaoFinanceira in parcelas) {
-                var conciliacao = conciliacaoFinanceira.Tipo == MelriRa.Infrastructure.Crosscutting.Enum.TipoConciliacaoFinanceira.Conciliacao;
+                var conciliacao = conciliacaoFinanceira.Tipo == MelriRa.Infrastructure.Crosscutting.Enum.TipoConciliacaoFinanceira.BaseadaNaMovimentacao;
                 // Items are sent one at a time, each awaited before the next, so the tax service
                 // gets one call per company at a time.
                 await (conciliacao ?

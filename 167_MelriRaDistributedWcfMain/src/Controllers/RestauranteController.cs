@@ -85,14 +85,14 @@ namespace MelriRa.Distributed.Wcf.Main.Controllers
         /// </summary>
         public async Task<ApiData<bool>> IniciarPedido(string itens) => await _appService.AlterarSituacao(_usuarioIdentity.IdEmpresa, _usuarioIdentity.NomeUsuario, itens, SituacaoItemPedidoRestaurante.EmPreparo);
 
-        public async Task<ApiData<bool>> TerminarPedido(string itens) => await _appService.AlterarSituacao(_usuarioIdentity.IdEmpresa, _usuarioIdentity.NomeUsuario, itens, SituacaoItemPedidoRestaurante.Pronto);
+        public async Task<ApiData<bool>> TerminarPedido(string itens) => await _appService.AlterarSituacao(_usuarioIdentity.IdEmpresa, _usuarioIdentity.NomeUsuario, itens, SituacaoItemPedidoRestaurante.Preparado);
 
         public async Task<ApiData<bool>> EntregarPedido(string itens) => await _appService.AlterarSituacao(_usuarioIdentity.IdEmpresa, _usuarioIdentity.NomeUsuario, itens, SituacaoItemPedidoRestaurante.Entregue);
 
         /// <summary>
-        /// Reversing a delivery returns items to ProntoEntrega, not to Pronto.
+        /// Reversing a delivery marks items Estornado, not Preparado.
         /// </summary>
-        public async Task<ApiData<bool>> EstornarEntrega(string itens) => await _appService.AlterarSituacao(_usuarioIdentity.IdEmpresa, _usuarioIdentity.NomeUsuario, itens, SituacaoItemPedidoRestaurante.ProntoEntrega);
+        public async Task<ApiData<bool>> EstornarEntrega(string itens) => await _appService.AlterarSituacao(_usuarioIdentity.IdEmpresa, _usuarioIdentity.NomeUsuario, itens, SituacaoItemPedidoRestaurante.Estornado);
 
         /// <summary>
         /// The idEmpresa argument is ignored; the signed-in user's company is used so a client

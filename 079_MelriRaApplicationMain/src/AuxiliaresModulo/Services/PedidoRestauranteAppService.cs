@@ -253,9 +253,9 @@ namespace MelriRa.Application.Main.AuxiliaresModulo.Services
         protected void NotificarPedido(IEnumerable<ItemPedidoRestauranteBase> itens, SituacaoItemPedidoRestaurante situacao, long numeroMesaConta)
         {
             //define a mensagem a ser notificada quando pedido estiver pronto
-            if(situacao == SituacaoItemPedidoRestaurante.PedidoPronto)
+            if(situacao == SituacaoItemPedidoRestaurante.Preparado)
             {
-                // Only the PedidoPronto status produces a notice, and only one per call however
+                // Only the Preparado status produces a notice, and only one per call however
                 // many items changed. Its id and company come from the first item, so the caller
                 // must have found at least one item.
                 var notificacaoMensagem = new NotificacaoMensagem(itens.FirstOrDefault().Id.ToString(),

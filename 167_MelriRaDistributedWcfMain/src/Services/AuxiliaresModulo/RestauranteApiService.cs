@@ -95,14 +95,14 @@ namespace MelriRa.Distributed.Wcf.Main.Services.AuxiliaresModulo
         public async Task<ApiData<bool>> IniciarPedido(string itens)
         {
             return await _appService.AlterarSituacao(_usuarioIdentity.IdEmpresa, _usuarioIdentity.NomeUsuario, itens,
-                SituacaoItemPedidoRestaurante.Produzindo);
+                SituacaoItemPedidoRestaurante.EmPreparo);
         }
 
         [PermissaoAttribute(SecurityAction.Demand, Modulo = 109, Direito = 3)]
         public async Task<ApiData<bool>> TerminarPedido(string itens)
         {
             return await _appService.AlterarSituacao(_usuarioIdentity.IdEmpresa, _usuarioIdentity.NomeUsuario, itens,
-                SituacaoItemPedidoRestaurante.Produzido);
+                SituacaoItemPedidoRestaurante.Preparado);
         }
 
         [PermissaoAttribute(SecurityAction.Demand, Modulo = 109, Direito = 3)]

@@ -160,7 +160,7 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens
         /// Returns null, meaning no commission, when there is no physical-person technician, the
         /// product's commission percentage is zero or negative, or the calculated base is zero.
         /// </summary>
-        public virtual new Comissoes.ItemComissao ObterComissaoItem()
+        public virtual new FinanceirosAgg.Comissoes.ItemComissao ObterComissaoItem()
         {
             var colaborador = Tecnico as FisicaHistorico;
 
@@ -179,7 +179,7 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens
             if (baseCalculo == 0)
                 return null;
 
-            return Comissoes.ItemComissao
+            return FinanceirosAgg.Comissoes.ItemComissao
                             .Criar()
                             .ComBaseCalculo(baseCalculo)
                             .ComPercentual(percentualComissao)

@@ -1,4 +1,5 @@
 using System;
+using MelriRa.Domain.Core;
 using MelriRa.Domain.Main.Resources;
 using MelriRa.Infrastructure.Crosscutting.Validation;
 using MongoDB.Bson;

@@ -10,5 +10,10 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Precos
         public virtual AlteracaoPreco AlteracaoPreco { get; }
 
         public Alteracao() { }
+
+        public Alteracao(AlteracaoPreco alteracaoPreco)
+        {
+            AlteracaoPreco = alteracaoPreco;
+        }
     }
 }
