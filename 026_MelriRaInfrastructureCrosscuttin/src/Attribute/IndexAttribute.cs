@@ -13,6 +13,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Attribute
             Campo = campo;
         }
 
+        /// <summary>
+        /// On a property: the index is on the property itself.
+        /// </summary>
+        public IndexAttribute()
+        {
+        }
+
         public string Campo { get; }
     }
 }

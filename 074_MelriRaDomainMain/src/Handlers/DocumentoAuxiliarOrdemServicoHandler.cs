@@ -14,7 +14,7 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.MovimentacoesReferenciadas
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Domain.Main.Events.MovimentacoesEv;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
-using MelriRa.Infrastructure.Crosscutting.FluentFactory;
+using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Logging;
 using MelriRa.Infrastructure.Crosscutting.Model;

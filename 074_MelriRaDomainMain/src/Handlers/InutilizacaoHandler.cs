@@ -176,7 +176,7 @@ namespace MelriRa.Domain.Main.Handlers
 	            this._movimentacaoRepositoryBaseWrite.Update(movimentacao);
             }
 
-            // Each fuel item points to one dispense record; a missing record or one still Nascente
+            // Each fuel item points to one dispense record; a missing record or one still Pendente
             // is skipped.
             foreach (var item in movimentacao.ItensBase.OfType<ItemDocumentoFiscalSaidaCombustivelNfce>())
             {
@@ -186,13 +186,13 @@ namespace MelriRa.Domain.Main.Handlers
                 if (!HelperObject.IsNotNull(abastecimento))
                     continue;
 
-                if (abastecimento.RegistroC2.StatusDoAbastecimento == MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types.StatusDoAbastecimento.Nascente)
+                if (abastecimento.RegistroC2.StatusDoAbastecimento == MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types.StatusDoAbastecimento.Pendente)
                     continue;
 
-                // A dispense in any of these states ends the whole method, so later items,
+                // A dispense already on a fiscal receipt ends the whole method, so later items,
                 // instalment cancelling, item finalising and the event are all skipped for this
                 // invoice.
-                if (abastecimento.RegistroC2.StatusDoAbastecimento == MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types.StatusDoAbastecimento.Finalizado || abastecimento.RegistroC2.StatusDoAbastecimento == MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types.StatusDoAbastecimento.Cancelado || abastecimento.RegistroC2.StatusDoAbastecimento == MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types.StatusDoAbastecimento.TributadoNaSaida || abastecimento.RegistroC2.StatusDoAbastecimento == MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types.StatusDoAbastecimento.Tributado)
+                if (abastecimento.RegistroC2.StatusDoAbastecimento == MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types.StatusDoAbastecimento.EmitidoCupomFiscal || abastecimento.RegistroC2.StatusDoAbastecimento == MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types.StatusDoAbastecimento.EmitidoCupomFiscalCancelado || abastecimento.RegistroC2.StatusDoAbastecimento == MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types.StatusDoAbastecimento.EmitidoCupomFiscalManualmente || abastecimento.RegistroC2.StatusDoAbastecimento == MelriRa.Infrastructure.Crosscutting.RegistrosPafEcf.Types.StatusDoAbastecimento.EmitidoCupomFiscalAutomatico)
                     return;
 
                 // Saves the dispense with the invoice cancellation recorded under the movement's

@@ -7,7 +7,7 @@ namespace MelriRa.Domain.Main.Handlers
     using Core.Events;
     using Events.MovimentacoesEv;
     using Infrastructure.Crosscutting.Attribute;
-    using Infrastructure.Crosscutting.FluentFactory;
+    using Infrastructure.Crosscutting;
     using Infrastructure.Crosscutting.Helper;
     using Infrastructure.Crosscutting.Model.Senhas;
     using Infrastructure.Data.Core.Interfaces;

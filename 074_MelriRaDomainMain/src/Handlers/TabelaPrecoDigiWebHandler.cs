@@ -12,7 +12,7 @@ namespace MelriRa.Domain.Main.Handlers
     using Core.Events;
     using Events.CadastrosEv;
     using Infrastructure.Crosscutting.Attribute;
-    using Infrastructure.Crosscutting.FluentFactory;
+    using Infrastructure.Crosscutting;
     using Infrastructure.Crosscutting.Helper;
     using Infrastructure.Data.Core.Interfaces;
 

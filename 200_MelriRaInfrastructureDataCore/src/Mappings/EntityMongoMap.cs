@@ -70,9 +70,9 @@ namespace MelriRa.Infrastructure.Data.Core.Mappings
             {
                 var colecao = BaseDados.GetCollection<BsonDocument>(Util<object>.NomeColecao(tipo));
                 var campos = tipo.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                    .SelectMany(p => p.GetCustomAttributes(typeof(IndexAttribute), true).OfType<IndexAttribute>())
-                    .Concat(tipo.GetCustomAttributes(typeof(IndexAttribute), true).OfType<IndexAttribute>())
-                    .Select(a => a.Campo)
+                    .SelectMany(p => p.GetCustomAttributes(typeof(IndexAttribute), true).OfType<IndexAttribute>().Select(a => a.Campo ?? p.Name))
+                    .Concat(tipo.GetCustomAttributes(typeof(IndexAttribute), true).OfType<IndexAttribute>().Select(a => a.Campo))
+                    .Where(campo => campo != null)
                     .Distinct();
 
                 foreach (var campo in campos)

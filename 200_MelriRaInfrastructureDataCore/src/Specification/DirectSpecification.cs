@@ -7,7 +7,7 @@ namespace MelriRa.Infrastructure.Data.Core.Specification
     /// <summary>
     /// A specification given directly as a condition on the entity.
     /// </summary>
-    public class DirectSpecification<TEntity> : ISpecification<TEntity>
+    public class DirectSpecification<TEntity> : Specification<TEntity>
     {
         private readonly Expression<Func<TEntity, bool>> _condicao;
 
@@ -16,6 +16,6 @@ namespace MelriRa.Infrastructure.Data.Core.Specification
             _condicao = condicao ?? throw new ArgumentNullException(nameof(condicao));
         }
 
-        public Expression<Func<TEntity, bool>> SatisfiedBy() => _condicao;
+        public override Expression<Func<TEntity, bool>> SatisfiedBy() => _condicao;
     }
 }

@@ -7,7 +7,7 @@ namespace MelriRa.Infrastructure.Data.Core.Specification
     /// <summary>
     /// Satisfied when either specification is.
     /// </summary>
-    public class OrSpecification<TEntity> : ISpecification<TEntity>
+    public class OrSpecification<TEntity> : Specification<TEntity>
     {
         private readonly ISpecification<TEntity> _esquerda;
         private readonly ISpecification<TEntity> _direita;
@@ -18,7 +18,7 @@ namespace MelriRa.Infrastructure.Data.Core.Specification
             _direita = direita ?? throw new ArgumentNullException(nameof(direita));
         }
 
-        public Expression<Func<TEntity, bool>> SatisfiedBy() =>
+        public override Expression<Func<TEntity, bool>> SatisfiedBy() =>
             CombinacaoExpressoes.Combinar(_esquerda.SatisfiedBy(), _direita.SatisfiedBy(), Expression.OrElse);
     }
 }

@@ -7,8 +7,8 @@ namespace MelriRa.Infrastructure.Data.Core.Specification
     /// <summary>
     /// Satisfied by every entity.
     /// </summary>
-    public class TrueSpecification<TEntity> : ISpecification<TEntity>
+    public class TrueSpecification<TEntity> : Specification<TEntity>
     {
-        public Expression<Func<TEntity, bool>> SatisfiedBy() => x => true;
+        public override Expression<Func<TEntity, bool>> SatisfiedBy() => x => true;
     }
 }

@@ -225,13 +225,13 @@ namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg
                 string.Format("NF-e referenciada - {0} ", a.ChaveAcesso));
         }
 
-        private void AdicionarObservacaoCupomFiscalReferenciado(CupomFiscalReferenciado a)
+        private void AdicionarObservacaoCupomFiscalReferenciado(DocumentosFiscaisReferenciados.CupomFiscalReferenciado a)
         {
             this.AdicionarObservacaoCalculo(
                 string.Format(
                     "CF referenciado - Coo: {0} Ecf: {1} Emissão: {2} Número de fabricação do ECF: {3} ",
-                    a.Coo,
-                    a.NumeroEcf, a.DataEmissao.ToString(FormatoData.MM_YYYY),
+                    a.NumeroCoo,
+                    a.NumeroEcf, a.DataEmissaoCupomFiscal.ToString(FormatoData.MM_YYYY),
                     a.NumeroFabricacaoEcf));
         }
 

@@ -118,7 +118,7 @@ namespace MelriRa.Domain.Main.Services.MovimentacoesSer
         /// positive value is truncated toward zero, so 3.7 becomes 3 and 0.5 becomes 0. A value
         /// above Int32.MaxValue throws OverflowException.
         /// </summary>
-        private static Int32 EstoqueParaIfood(Decimal estoque)
+        private static Int32 EstoqueParaIfood(System.Decimal estoque)
         {
             if (estoque > 0)
             {

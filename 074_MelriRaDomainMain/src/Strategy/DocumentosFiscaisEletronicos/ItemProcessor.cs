@@ -8,6 +8,12 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos
 {
     public class ItemProcessor : Processor<IDocumentoFiscalEletronico, IEnumerable<IDetItemFacade>, IDetItemFacade>
     {
+        public ItemProcessor(IDocumentoFiscalEletronico documento, IConfiguracaoFacade configuracaoFacade) : base(documento)
+        {
+            if (documento != null)
+                Start(documento, configuracaoFacade);
+        }
+
         private void Start(IDocumentoFiscalEletronico documento, IConfiguracaoFacade configuracaoFacade)
         {
             // Every strategy is offered every item, so each strategy's own conditions decide which

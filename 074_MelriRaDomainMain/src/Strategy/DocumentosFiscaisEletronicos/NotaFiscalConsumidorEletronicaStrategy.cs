@@ -3,7 +3,7 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Transacoes;
 using MelriRa.Infrastructure.Crosscutting.CSharp;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
-using MelriRa.Infrastructure.Crosscutting.FluentFactory;
+using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresIeDestinatario;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.Nfe.ReceitaFederal.TabelasPafNt2014;

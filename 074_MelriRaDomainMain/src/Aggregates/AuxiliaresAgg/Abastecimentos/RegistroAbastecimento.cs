@@ -104,7 +104,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Abastecimentos
         // marked as cancelled.
         public virtual RegistroAbastecimento RegistrarCancelamento(string nomeUsuario)
         {
-            this.AtualizarStatus(StatusDoAbastecimento.CanceladoFechamento);
+            this.AtualizarStatus(StatusDoAbastecimento.EmitidoCupomFiscalCancelado);
             DomainEvent.Raise(new RetornouAbastecimentoEvent(this));
             this.SetarNomeUsuario(nomeUsuario);
             NotificaNaoConformidade();
@@ -131,18 +131,18 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Abastecimentos
 
         public virtual RegistroAbastecimento RegistrarEmissaoCupomFiscalAutomatico(int coo, DateTime dataHora, string numeroFabricacao )
         {
-            return RegistrarCupomFiscal(coo, dataHora, numeroFabricacao, StatusDoAbastecimento.CupomFiscalAutomatico);
+            return RegistrarCupomFiscal(coo, dataHora, numeroFabricacao, StatusDoAbastecimento.EmitidoCupomFiscalAutomatico);
         }
 
         public virtual RegistroAbastecimento RegistrarEmissaoCupomFiscalManualmente(int coo, DateTime dataHora, string numeroFabricacao, string nomeUsuario)
         {
             this.SetarNomeUsuario(nomeUsuario);
-            return RegistrarCupomFiscal(coo, dataHora, numeroFabricacao, StatusDoAbastecimento.CupomFiscalManual);
+            return RegistrarCupomFiscal(coo, dataHora, numeroFabricacao, StatusDoAbastecimento.EmitidoCupomFiscalManualmente);
         }
 
         // Shared by the manual, automatic and plain receipt paths; the status defaults to
-        // CupomFiscal when no other is passed.
-        private RegistroAbastecimento RegistrarCupomFiscal(int coo, DateTime dataHora, string numeroFabricacao, StatusDoAbastecimento status = StatusDoAbastecimento.CupomFiscal)
+        // EmitidoCupomFiscal when no other is passed.
+        private RegistroAbastecimento RegistrarCupomFiscal(int coo, DateTime dataHora, string numeroFabricacao, StatusDoAbastecimento status = StatusDoAbastecimento.EmitidoCupomFiscal)
         {
             // Captures hash validity before any field of RegistroC2 is written; checking after the
             // writes would always see a mismatch and never re-sign.
@@ -169,7 +169,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Abastecimentos
             // Same order as for receipts: validity first, then writes, then re-sign, so a valid
             // record stays valid after the invoice data is stored.
             var chavePafValida = this.ChavePafValida;
-            this.RegistroC2.StatusDoAbastecimento = StatusDoAbastecimento.NotaFiscal;
+            this.RegistroC2.StatusDoAbastecimento = StatusDoAbastecimento.EmitidoNotaFiscal;
             this.RegistroC2.NumeroDaNotaFiscal = numeroNotaFiscal;
             this.RegistroC2.VolumeComercializado = this.Abastecimento.Litros;
             if (chavePafValida)
@@ -196,28 +196,28 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.Abastecimentos
             return this;
         }
 
-        // Only a record still in Normal status gets the invoice; any other status is left as is,
+        // Only a record still in Pendente status gets the invoice; any other status is left as is,
         // though the persistence event is raised either way.
         public virtual RegistroAbastecimento RegistrarEmissaoNotaFiscal(IMovimentacaoEfetivacao movimentacao)
         {
             this.NotificaNaoConformidade();
 
-            if (this.RegistroC2.StatusDoAbastecimento == StatusDoAbastecimento.Normal)
+            if (this.RegistroC2.StatusDoAbastecimento == StatusDoAbastecimento.Pendente)
             {
                 return RegistrarEmissaoNotaFiscal(movimentacao.Numero, movimentacao.Historico.NomeUsuario);
             }
             return this;
         }
 
-        // Undoes an invoice only when the status is NotaFiscal: number and volume go back to 0,
-        // billing is cleared and the status returns to Normal.
+        // Undoes an invoice only when the status is EmitidoNotaFiscal: number and volume go back to 0,
+        // billing is cleared and the status returns to Pendente.
         public virtual RegistroAbastecimento RegistrarCancelamentoNotaFiscal(string nomeUsuario)
         {
-            if (this.RegistroC2.StatusDoAbastecimento == StatusDoAbastecimento.NotaFiscal)
+            if (this.RegistroC2.StatusDoAbastecimento == StatusDoAbastecimento.EmitidoNotaFiscal)
             {
                 var chavePafValida = this.ChavePafValida;
 
-                this.RegistroC2.StatusDoAbastecimento = StatusDoAbastecimento.Normal;
+                this.RegistroC2.StatusDoAbastecimento = StatusDoAbastecimento.Pendente;
 
                 this.RegistroC2.NumeroDaNotaFiscal = 0;
 

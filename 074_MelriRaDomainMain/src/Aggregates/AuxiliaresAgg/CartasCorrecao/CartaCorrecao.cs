@@ -37,7 +37,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.CartasCorrecao
         public virtual ObjectId MovimentacaoReferencia { [MethodImpl(MethodImplOptions.NoInlining)]get; [MethodImpl(MethodImplOptions.NoInlining)]protected set; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void Atualizar(string descricao, string nomeUsuario, bool ativo)
+        public virtual void Atualizar(string descricao, string nomeUsuario, bool ativo)
         {
             // Both inputs are checked before any state changes, so a failure leaves the letter
             // untouched.

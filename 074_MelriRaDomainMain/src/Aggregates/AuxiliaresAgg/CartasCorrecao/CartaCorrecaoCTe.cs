@@ -45,7 +45,7 @@ namespace MelriRa.Domain.Main.Aggregates.AuxiliaresAgg.CartasCorrecao
         /// Every accepted update appends an "Aguardando" history entry, so the history grows by one
         /// per call.
         /// </summary>
-        public override void Atualizar(IEnumerable<CorrecaoCTe> correcoes, string nomeUsuario, bool ativo)
+        public virtual void Atualizar(IEnumerable<CorrecaoCTe> correcoes, string nomeUsuario, bool ativo)
         {
             // Validation comes first; if it throws, the previous corrections and history stay
             // untouched.

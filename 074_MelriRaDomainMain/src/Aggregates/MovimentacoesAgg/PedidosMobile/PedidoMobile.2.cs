@@ -28,6 +28,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using NotaFiscalConsumidorEletronica = MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas.NotaFiscalConsumidorEletronica;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Infrastructure.Crosscutting.DFe.CupomFiscalEletronico.Classes.CupomFiscalEletronico;
-using MelriRa.Infrastructure.Crosscutting.FluentFactory;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PedidosMobile
 {

@@ -19,6 +19,7 @@ namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosSpedFiscal
     using MelriRa.Infrastructure.Crosscutting.Model.SituacoesMovimentacao;
     using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces;
     using MelriRa.Infrastructure.Crosscutting.SpedFiscal.Interfaces.BlocoC;
+    using CupomFiscalEletronico = MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas.CupomFiscalEletronico;
 
     public partial class ArquivoSpedFiscalBlocoC
     {

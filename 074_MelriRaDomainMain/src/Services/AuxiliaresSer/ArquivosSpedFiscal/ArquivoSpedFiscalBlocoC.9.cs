@@ -22,7 +22,7 @@ namespace MelriRa.Domain.Main.Services.AuxiliaresSer.ArquivosSpedFiscal
 {
     public partial class ArquivoSpedFiscalBlocoC
     {
-        private static void GerarRegistroC460(IEnumerable<CupomFiscal> cuponsFiscais, IRegistroC405 registroC405,ParametrosArquivoSpedFiscal parametros)
+        private static void GerarRegistroC460(IEnumerable<Aggregates.MovimentacoesAgg.Saidas.CupomFiscal> cuponsFiscais, IRegistroC405 registroC405,ParametrosArquivoSpedFiscal parametros)
         {
             // Coupon detail records are produced only for profile A; any other profile leaves the
             // C405 without C460 entries.

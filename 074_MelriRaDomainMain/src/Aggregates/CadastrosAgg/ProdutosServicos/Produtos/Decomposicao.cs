@@ -16,7 +16,7 @@ namespace MelriRa.Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Produtos 
     using Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
     using Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Estoques;
     using Domain.Main.Aggregates.CadastrosAgg.ProdutosServicos.Precos;
-    using Infrastructure.Crosscutting.FluentFactory;
+    using Infrastructure.Crosscutting;
     using Infrastructure.Crosscutting.Model.ProdutosServicos;
     using Infrastructure.Crosscutting.Model.UnidadesFarmacotecnicas;
     using Infrastructure.Crosscutting.Helper;

@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS.E
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using System.Runtime.CompilerServices;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Cofins
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Cof
         where TPISCOFINS : IGrupoPisCofinsAliq
         
     {
-        private readonly COFINSAliqFacadeFactory facadeFactory;
+        private readonly COFINSAliqFacadeFactory facadeFactory = FluentFactory<COFINSAliqFacadeFactory>.Init();
+
+        public COFINSAliqStrategy(object @class) : base(@class)
+        {
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IStrategy<Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal.ICOFINSAliqFacade> Instanciar()
         {

@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS.S
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using System.Runtime.CompilerServices;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Cofins
 {
@@ -12,7 +13,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Cof
     public class COFINSNTStrategy<TPISCOFINS> : Strategy<TPISCOFINS, MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal.ICOFINSNTFacade>
         where TPISCOFINS : IGrupoPisCofinsNt
     {
-        private readonly COFINSNTFacadeFactory facadeFactory;
+        private readonly COFINSNTFacadeFactory facadeFactory = FluentFactory<COFINSNTFacadeFactory>.Init();
+
+        public COFINSNTStrategy(object @class) : base(@class)
+        {
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IStrategy<Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal.ICOFINSNTFacade> Instanciar()
         {

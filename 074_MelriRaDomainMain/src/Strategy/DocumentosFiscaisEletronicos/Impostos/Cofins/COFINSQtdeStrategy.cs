@@ -3,6 +3,7 @@ using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS.Saidas;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Cofins
 {
@@ -12,7 +13,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Cof
     /// </summary>
     public class COFINSQtdeStrategy<TPISCOFINS> : Strategy<TPISCOFINS, ICOFINSQtdeFacade> where TPISCOFINS : IGrupoPisCofinsQtde
     {
-        private readonly COFINSQtdeFacadeFactory _cofinsQtdeFacadeFactory;
+        private readonly COFINSQtdeFacadeFactory _cofinsQtdeFacadeFactory = FluentFactory<COFINSQtdeFacadeFactory>.Init();
+
+        public COFINSQtdeStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<ICOFINSQtdeFacade> Instanciar()
         {

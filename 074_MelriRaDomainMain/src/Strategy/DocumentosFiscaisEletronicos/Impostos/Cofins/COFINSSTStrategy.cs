@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS.E
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Cofins
 {
@@ -11,7 +12,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Cof
     /// </summary>
     public class COFINSSTStrategy<TPISCOFINS> : Strategy<TPISCOFINS, ICOFINSSTFacade> where TPISCOFINS : IGrupoPisCofinsST
     {
-        private readonly COFINSSTFacadeFactory _cofinsStFacadeFactory;
+        private readonly COFINSSTFacadeFactory _cofinsStFacadeFactory = FluentFactory<COFINSSTFacadeFactory>.Init();
+
+        public COFINSSTStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<ICOFINSSTFacade> Instanciar()
         {

@@ -50,11 +50,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ibs
                 Criar();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IBSCBSProcessor()
+        public IBSCBSProcessor(IItemDocumentoAuxiliar item) : base(item)
         {
-            // The processor is set up in the constructor so it is ready before any item is
-            // processed.
-            CriarProcessador();
+            // The strategies are added by the base constructor; the item's IBS/CBS rates are kept
+            // for the group's own codes.
+            percentualReformaTributaria = item?.PercentualReformaTributaria;
         }
     }
 }

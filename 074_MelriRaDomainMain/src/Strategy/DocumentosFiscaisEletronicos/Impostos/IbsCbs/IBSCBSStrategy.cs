@@ -3,6 +3,7 @@ using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using System.Runtime.CompilerServices;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.Percentuais.Interfaces;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.IbsCbs
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ibs
     public class IBSCBSStrategy<TPercentual> : Strategy<TPercentual, Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal.IIBSCBSFacade>
         where TPercentual : IPercentualReformaTributaria
     {
-        private readonly IBSCBSFacadeFactory facadeFactory;
+        private readonly IBSCBSFacadeFactory facadeFactory = FluentFactory<IBSCBSFacadeFactory>.Init();
+
+        public IBSCBSStrategy(object @class) : base(@class)
+        {
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal.IIBSCBSFacade Obter()
         {

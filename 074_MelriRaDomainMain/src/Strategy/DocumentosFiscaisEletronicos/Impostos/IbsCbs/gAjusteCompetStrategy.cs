@@ -3,6 +3,7 @@ using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTIBSCBS.ClassificacoesTributariasIbsCbs;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.IbsCbs
 {
@@ -12,7 +13,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ibs
     /// </summary>
     public class gAjusteCompetStrategy<TPercentual> : Strategy<TPercentual, IgAjusteCompetFacade> where TPercentual : IGrupoIbsCbs811
     {
-        private readonly gAjusteCompetFacadeFactory descricao;
+        private readonly gAjusteCompetFacadeFactory descricao = FluentFactory<gAjusteCompetFacadeFactory>.Init();
+
+        public gAjusteCompetStrategy(object @class) : base(@class)
+        {
+        }
         
         public override IStrategy<IgAjusteCompetFacade> Instanciar()
         {

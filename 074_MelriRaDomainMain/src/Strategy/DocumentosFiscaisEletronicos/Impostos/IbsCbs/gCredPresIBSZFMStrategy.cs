@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesReformaTributaria.P
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.IbsCbs
 {
@@ -11,7 +12,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ibs
     /// </summary>
     public class gCredPresIBSZFMStrategy<TPercentual> : Strategy<TPercentual, IgCredPresIBSZFMFacade> where TPercentual : IGrupoIbsCbs810
     {
-        private readonly gCredPresIBSZFMFacadeFactory descricao;
+        private readonly gCredPresIBSZFMFacadeFactory descricao = FluentFactory<gCredPresIBSZFMFacadeFactory>.Init();
+
+        public gCredPresIBSZFMStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IgCredPresIBSZFMFacade> Instanciar()
         {

@@ -5,6 +5,7 @@ using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Model.FinalidadesEmissaoNFe;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTIBSCBS.ClassificacoesTributariasIbsCbs;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.IbsCbs
 {
@@ -14,7 +15,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ibs
     /// </summary>
     public class gEstornoCredStrategy<TPercentual> : Strategy<TPercentual, IgEstornoCredFacade> where TPercentual : IItemDocumentoAuxiliar
     {
-        private readonly gEstornoCredFacadeFactory descricao;
+        private readonly gEstornoCredFacadeFactory descricao = FluentFactory<gEstornoCredFacadeFactory>.Init();
+
+        public gEstornoCredStrategy(object @class) : base(@class)
+        {
+        }
         
         public override IStrategy<IgEstornoCredFacade> Instanciar()
         {

@@ -14,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ibs
     /// </summary>
     public class gIBSCBSMonoStrategy<TPercentual> : Strategy<TPercentual, IgIBSCBSMonoFacade> where TPercentual : IItemDocumentoAuxiliar
     {
-        private readonly gIBSCBSMonoFacadeFactory descricao;
+        private readonly gIBSCBSMonoFacadeFactory descricao = FluentFactory<gIBSCBSMonoFacadeFactory>.Init();
+
+        public gIBSCBSMonoStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IgIBSCBSMonoFacade> Instanciar()
         {

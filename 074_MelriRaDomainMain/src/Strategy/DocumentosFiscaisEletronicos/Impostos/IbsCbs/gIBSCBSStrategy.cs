@@ -20,6 +20,10 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ibs
     {
         private readonly gIBSCBSFacadeFactory _facadeFactory = new gIBSCBSFacadeFactory();
 
+        public gIBSCBSStrategy(object @class) : base(@class)
+        {
+        }
+
         public override IStrategy<IgIBSCBSFacade> Instanciar()
         {
             // A null percentage means the item has no IBS/CBS taxation, so no group is produced

@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using System.Runtime.CompilerServices;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.IbsCbs
 {
@@ -12,7 +13,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ibs
     public class gTransfCredStrategy<TItem> : Strategy<TItem, Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal.IgTransfCredFacade>
         where TItem : IItemDocumentoAuxiliar
     {
-        private readonly gTransfCredFacadeFactory facadeFactory;
+        private readonly gTransfCredFacadeFactory facadeFactory = FluentFactory<gTransfCredFacadeFactory>.Init();
+
+        public gTransfCredStrategy(object @class) : base(@class)
+        {
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IStrategy<Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal.IgTransfCredFacade> Instanciar()
         {

@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -11,7 +12,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     /// </summary>
     public class ICMS00Strategy<TPercentual> : Strategy<TPercentual, IICMS00Facade> where TPercentual : IGrupoIcms00
     {
-        private readonly ICMS00FacadeFactory _icms00FacadeFactory;
+        private readonly ICMS00FacadeFactory _icms00FacadeFactory = FluentFactory<ICMS00FacadeFactory>.Init();
+
+        public ICMS00Strategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IICMS00Facade> Instanciar()
         {

@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -11,7 +12,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     /// </summary>
     public class ICMS02Strategy<TPercentual> : Strategy<TPercentual, IICMS02Facade> where TPercentual : IGrupoIcms02
     {
-        private readonly ICMS02FacadeFactory _icms02FacadeFactory;
+        private readonly ICMS02FacadeFactory _icms02FacadeFactory = FluentFactory<ICMS02FacadeFactory>.Init();
+
+        public ICMS02Strategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IICMS02Facade> Instanciar()
         {

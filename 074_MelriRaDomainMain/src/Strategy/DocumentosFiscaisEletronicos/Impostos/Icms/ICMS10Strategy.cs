@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -11,9 +12,13 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     /// </summary>
     public class ICMS10Strategy<TPercentual> : Strategy<TPercentual, IICMS10Facade> where TPercentual : IGrupoIcms10
     {
+        public ICMS10Strategy(object @class) : base(@class)
+        {
+        }
+
         #region Proprieties
 
-        protected readonly ICMS10FacadeFactory Icms10FacadeFactory;
+        protected readonly ICMS10FacadeFactory Icms10FacadeFactory = FluentFactory<ICMS10FacadeFactory>.Init();
 
         #endregion
         

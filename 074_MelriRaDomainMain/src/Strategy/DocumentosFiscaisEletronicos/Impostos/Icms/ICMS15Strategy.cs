@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -11,9 +12,13 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     /// </summary>
     public class ICMS15Strategy<TPercentual> : Strategy<TPercentual, IICMS15Facade> where TPercentual : IGrupoIcms15
     {
+        public ICMS15Strategy(object @class) : base(@class)
+        {
+        }
+
         #region Proprieties
 
-        protected readonly ICMS15FacadeFactory Icms15FacadeFactory;
+        protected readonly ICMS15FacadeFactory Icms15FacadeFactory = FluentFactory<ICMS15FacadeFactory>.Init();
 
         #endregion
 

@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -11,7 +12,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     /// </summary>
     public class ICMS20Strategy<TPercentual> : Strategy<TPercentual, IICMS20Facade> where TPercentual : IGrupoIcms20
     {
-        private readonly ICMS20FacadeFactory _icms20FacadeFactory;
+        private readonly ICMS20FacadeFactory _icms20FacadeFactory = FluentFactory<ICMS20FacadeFactory>.Init();
+
+        public ICMS20Strategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IICMS20Facade> Instanciar()
         {

@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -11,7 +12,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     /// </summary>
     public class ICMS30Strategy<TPercentual> : Strategy<TPercentual, IICMS30Facade> where TPercentual : IGrupoIcms30
     {
-        private readonly ICMS30FacadeFactory _icms30FacadeFactory;
+        private readonly ICMS30FacadeFactory _icms30FacadeFactory = FluentFactory<ICMS30FacadeFactory>.Init();
+
+        public ICMS30Strategy(object @class) : base(@class)
+        {
+        }
 
         #region IStrategy Members
 

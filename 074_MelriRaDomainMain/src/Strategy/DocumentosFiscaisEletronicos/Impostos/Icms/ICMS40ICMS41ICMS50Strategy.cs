@@ -3,6 +3,7 @@ using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Utils;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -12,7 +13,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMS40ICMS41ICMS50Strategy<TPercentual> : Strategy<TPercentual, IICMS40Facade>
         where TPercentual : IGrupoIcms40Icms41Icms50
     {
-        private readonly ICMS40FacadeFactory _iCMS40FacadeFactory;
+        private readonly ICMS40FacadeFactory _iCMS40FacadeFactory = FluentFactory<ICMS40FacadeFactory>.Init();
+
+        public ICMS40ICMS41ICMS50Strategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IICMS40Facade> Instanciar()
         {

@@ -3,6 +3,7 @@ using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Utils;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -12,7 +13,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     /// </summary>
     public class ICMS51Strategy<TPercentual> : Strategy<TPercentual, IICMS51Facade> where TPercentual : IGrupoIcms51
     {
-        private readonly ICMS51FacadeFactory _iCMS51FacadeFactory;
+        private readonly ICMS51FacadeFactory _iCMS51FacadeFactory = FluentFactory<ICMS51FacadeFactory>.Init();
+
+        public ICMS51Strategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IICMS51Facade> Instanciar()
         {

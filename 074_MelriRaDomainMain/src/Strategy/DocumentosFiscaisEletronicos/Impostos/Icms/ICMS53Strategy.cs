@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -12,9 +13,13 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     /// </summary>
     public class ICMS53Strategy<TPercentual> : Strategy<TPercentual, IICMS53Facade> where TPercentual : IGrupoIcms53
     {
+        public ICMS53Strategy(object @class) : base(@class)
+        {
+        }
+
         #region Propriedades
 
-        private readonly ICMS53FacadeFactory _iCMS53FacadeFactory;
+        private readonly ICMS53FacadeFactory _iCMS53FacadeFactory = FluentFactory<ICMS53FacadeFactory>.Init();
         
         #endregion
 

@@ -5,6 +5,7 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -15,7 +16,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMS60Strategy<TPercentual> : Strategy<TPercentual, IICMS60Facade>
         where TPercentual : IGrupoIcms60
     {
-        readonly ICMS60FacadeFactory _facadeFactory;
+        readonly ICMS60FacadeFactory _facadeFactory = FluentFactory<ICMS60FacadeFactory>.Init();
+
+        public ICMS60Strategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IStrategy<IICMS60Facade> Instanciar()

@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMS61Strategy<TPercentual> : Strategy<TPercentual, IICMS61Facade>
         where TPercentual : IPercentualMonofasicoRetidoAnteriormente
     {
-        readonly ICMS61FacadeFactory _facadeFactory;
+        readonly ICMS61FacadeFactory _facadeFactory = FluentFactory<ICMS61FacadeFactory>.Init();
+
+        public ICMS61Strategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IStrategy<IICMS61Facade> Instanciar()

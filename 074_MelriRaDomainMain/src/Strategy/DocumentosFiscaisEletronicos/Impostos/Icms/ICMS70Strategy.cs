@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMS70Strategy<TPercentual> : Strategy<TPercentual, IICMS70Facade>
         where TPercentual : IGrupoIcms70
     {
-        readonly ICMS70FacadeFactory _facadeFactory;
+        readonly ICMS70FacadeFactory _facadeFactory = FluentFactory<ICMS70FacadeFactory>.Init();
+
+        public ICMS70Strategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IStrategy<IICMS70Facade> Instanciar()

@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -12,7 +13,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     /// </summary>
     public class ICMS90Strategy<TPercentual> : Strategy<TPercentual, IICMS90Facade> where TPercentual : IGrupoIcms90
     {
-        readonly ICMS90FacadeFactory _facadeFactory;
+        readonly ICMS90FacadeFactory _facadeFactory = FluentFactory<ICMS90FacadeFactory>.Init();
+
+        public ICMS90Strategy(object @class) : base(@class)
+        {
+        }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IStrategy<IICMS90Facade> Instanciar()

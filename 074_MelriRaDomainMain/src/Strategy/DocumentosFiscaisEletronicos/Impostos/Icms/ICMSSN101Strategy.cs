@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMSSN101Strategy<TPercentual> : Strategy<TPercentual, IICMSSN101Facade>
         where TPercentual : IGrupoIcmsSn101
     {
-        private readonly ICMSSN101FacadeFactory _iCMSSN101FacadeFactory;
+        private readonly ICMSSN101FacadeFactory _iCMSSN101FacadeFactory = FluentFactory<ICMSSN101FacadeFactory>.Init();
+
+        public ICMSSN101Strategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         public override IStrategy<IICMSSN101Facade> Instanciar()

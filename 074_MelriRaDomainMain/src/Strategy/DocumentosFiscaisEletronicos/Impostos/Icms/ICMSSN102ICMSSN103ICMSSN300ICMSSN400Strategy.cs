@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMSSN102ICMSSN103ICMSSN300ICMSSN400Strategy<TPercentual> : Strategy<TPercentual, IICMSSN102Facade>
         where TPercentual : IGrupoIcmsSn102IcmsSn103IcmsSn300IcmsSn400
     {
-        private readonly ICMSSN102FacadeFactory _iCMSSN102FacadeFactory;
+        private readonly ICMSSN102FacadeFactory _iCMSSN102FacadeFactory = FluentFactory<ICMSSN102FacadeFactory>.Init();
+
+        public ICMSSN102ICMSSN103ICMSSN300ICMSSN400Strategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         public override IStrategy<IICMSSN102Facade> Instanciar()

@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMSSN201Strategy<TPercentual> : Strategy<TPercentual, IICMSSN201Facade>
         where TPercentual : IGrupoIcmsSn201
     {
-        private readonly ICMSSN201FacadeFactory _iCMSSN201FacadeFactory;
+        private readonly ICMSSN201FacadeFactory _iCMSSN201FacadeFactory = FluentFactory<ICMSSN201FacadeFactory>.Init();
+
+        public ICMSSN201Strategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         public override IStrategy<IICMSSN201Facade> Instanciar()

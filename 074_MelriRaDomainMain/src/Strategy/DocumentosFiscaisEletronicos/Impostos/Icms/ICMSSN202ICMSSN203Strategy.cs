@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMSSN202ICMSSN203Strategy<TPercentual> : Strategy<TPercentual, IICMSSN202Facade>
         where TPercentual : IGrupoIcmsSn202IcmsSn203
     {
-        private readonly ICMSSN202FacadeFactory _iCMSSN202FacadeFactory;
+        private readonly ICMSSN202FacadeFactory _iCMSSN202FacadeFactory = FluentFactory<ICMSSN202FacadeFactory>.Init();
+
+        public ICMSSN202ICMSSN203Strategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         public override IStrategy<IICMSSN202Facade> Instanciar()

@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMSSN500Strategy<TPercentual> : Strategy<TPercentual, IICMSSN500Facade>
         where TPercentual : IGrupoIcmsSn500
     {
-        private readonly ICMSSN500FacadeFactory _iCMSSN500FacadeFactory;
+        private readonly ICMSSN500FacadeFactory _iCMSSN500FacadeFactory = FluentFactory<ICMSSN500FacadeFactory>.Init();
+
+        public ICMSSN500Strategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         public override IStrategy<IICMSSN500Facade> Instanciar()

@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMSSN900Strategy<TPercentual> : Strategy<TPercentual, IICMSSN900Facade>
         where TPercentual : IGrupoIcmsSn900
     {
-        private readonly ICMSSN900FacadeFactory _iCMSSN900FacadeFactory;
+        private readonly ICMSSN900FacadeFactory _iCMSSN900FacadeFactory = FluentFactory<ICMSSN900FacadeFactory>.Init();
+
+        public ICMSSN900Strategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         public override IStrategy<IICMSSN900Facade> Instanciar()

@@ -5,6 +5,7 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ProdutosServicosHistorico;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -14,7 +15,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMSSTStrategy<TPercentual> : Strategy<TPercentual, IICMSSTFacade>
         where TPercentual : IGrupoIcmsST
     {
-        private readonly ICMSSTFacadeFactory _iCMSTFacadeFactory;
+        private readonly ICMSSTFacadeFactory _iCMSTFacadeFactory = FluentFactory<ICMSSTFacadeFactory>.Init();
+
+        public ICMSSTStrategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         public override IStrategy<IICMSSTFacade> Instanciar()

@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesEstadual.Percentuai
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icms
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Icm
     public class ICMSUFDestStrategy<TPercentual> : Strategy<TPercentual, IICMSUFDestFacade>
         where TPercentual : IPercentualInterestadual, IPercentualInterno, IPercentualFundoCombatePobreza
     {
-        private readonly ICMSUFDestFacadeFactory _iCMSUFDestFacadeFactory;
+        private readonly ICMSUFDestFacadeFactory _iCMSUFDestFacadeFactory = FluentFactory<ICMSUFDestFacadeFactory>.Init();
+
+        public ICMSUFDestStrategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         public override IStrategy<IICMSUFDestFacade> Instanciar()

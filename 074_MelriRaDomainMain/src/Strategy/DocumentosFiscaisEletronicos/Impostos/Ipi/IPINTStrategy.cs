@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ipi
 {
@@ -10,7 +11,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ipi
     /// </summary>
     public class IPINTStrategy<TIPI> : Strategy<TIPI, IIPINTFacade> where TIPI : IGrupoIpiNaoTributado
     {
-        private readonly IPINTFacadeFactory _ipintFacadeFactory;
+        private readonly IPINTFacadeFactory _ipintFacadeFactory = FluentFactory<IPINTFacadeFactory>.Init();
+
+        public IPINTStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IIPINTFacade> Instanciar()
         {

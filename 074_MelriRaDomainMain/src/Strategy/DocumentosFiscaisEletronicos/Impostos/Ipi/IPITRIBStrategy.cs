@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.IPI;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ipi
 {
@@ -11,7 +12,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ipi
     /// </summary>
     public class IPITRIBStrategy<TIPI> : Strategy<TIPI, IIPITribFacade> where TIPI : IGrupoIpiTributado
     {
-        private readonly IPITribFacadeFactory _ipitribFacadeFactory;
+        private readonly IPITribFacadeFactory _ipitribFacadeFactory = FluentFactory<IPITribFacadeFactory>.Init();
+
+        public IPITRIBStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IIPITribFacade> Instanciar()
         {

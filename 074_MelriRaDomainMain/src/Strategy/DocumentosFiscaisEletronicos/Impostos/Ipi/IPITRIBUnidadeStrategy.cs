@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Services.MovimentacoesSer;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ipi
 {
@@ -12,7 +13,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ipi
     /// </summary>
     public class IPITRIBUnidadeStrategy<TIPI> : Strategy<TIPI, IIPITribFacade> where TIPI : IGrupoIpiTributadoPoUnidade
     {
-        private readonly IPITribFacadeFactory _ipiTribFacadeFactory;
+        private readonly IPITribFacadeFactory _ipiTribFacadeFactory = FluentFactory<IPITribFacadeFactory>.Init();
+
+        public IPITRIBUnidadeStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IIPITribFacade> Instanciar()
         {

@@ -11,6 +11,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Ipi
 
         private readonly IIPI _ipi;
 
+        public IpiProcessor(IIPI ipi) : base(ipi)
+        {
+            _ipi = ipi;
+        }
+
         /// <summary>
         /// One strategy per concrete type; each returns null unless the tax is exactly of its type,
         /// so at most the matching group is filled.

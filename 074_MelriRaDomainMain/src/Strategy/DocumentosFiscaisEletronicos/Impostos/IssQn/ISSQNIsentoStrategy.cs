@@ -3,6 +3,7 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.IssQn
 {
@@ -11,7 +12,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Iss
     /// </summary>
     public class ISSQNIsentoStrategy<TISS> : Strategy<TISS, IISSQNFacade> where TISS : IItemDocumentoFiscalServico
     {
-        private readonly ISSQNFacadeFactory _factory;
+        private readonly ISSQNFacadeFactory _factory = FluentFactory<ISSQNFacadeFactory>.Init();
+
+        public ISSQNIsentoStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IISSQNFacade> Instanciar()
         {

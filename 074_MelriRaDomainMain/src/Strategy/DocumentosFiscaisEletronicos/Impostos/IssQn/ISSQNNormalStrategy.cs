@@ -3,12 +3,17 @@ using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Itens;
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.IssQn
 {
     public class ISSQNNormalStrategy<TISS> : Strategy<TISS, IISSQNFacade> where TISS : IItemDocumentoFiscalServico
     {
-        private readonly ISSQNFacadeFactory _issqNFacadeFactory;
+        private readonly ISSQNFacadeFactory _issqNFacadeFactory = FluentFactory<ISSQNFacadeFactory>.Init();
+
+        public ISSQNNormalStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IISSQNFacade> Instanciar()
         {

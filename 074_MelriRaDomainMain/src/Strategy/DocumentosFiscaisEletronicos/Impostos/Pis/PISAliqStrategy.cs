@@ -11,6 +11,10 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
     {
         private readonly PISAliqFacadeFactory pisAliqFacadeFactory = FluentFactory<PISAliqFacadeFactory>.Init();
 
+        public PISAliqStrategy(object @class) : base(@class)
+        {
+        }
+
         public override IStrategy<IPISAliqFacade> Instanciar()
         {
             // Only the basic-rate or differentiated-rate CST belongs in the rate group; any other

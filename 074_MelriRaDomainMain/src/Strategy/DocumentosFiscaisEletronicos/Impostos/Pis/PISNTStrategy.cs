@@ -4,6 +4,7 @@ using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS.Saidas;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
 {
@@ -13,7 +14,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
     /// </summary>
     public class PISNTStrategy<TPISCOFINS> : Strategy<TPISCOFINS, IPISNTFacade> where TPISCOFINS : IGrupoPisCofinsNt
     {
-        private readonly PISNTFacadeFactory _pISNTFacadeFactory;
+        private readonly PISNTFacadeFactory _pISNTFacadeFactory = FluentFactory<PISNTFacadeFactory>.Init();
+
+        public PISNTStrategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IStrategy<IPISNTFacade> Instanciar()

@@ -6,6 +6,7 @@ using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS.Entradas;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS.Saidas;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
 {
@@ -15,7 +16,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
     /// </summary>
     public class PISOutrPercentualStrategy<TPISCOFINS> : Strategy<TPISCOFINS, IPISOutrFacade> where TPISCOFINS : IGrupoPisCofinsOutrPercentual
     {
-        private readonly PISOutrFacadeFactory _pISOutrFacadeFactory;
+        private readonly PISOutrFacadeFactory _pISOutrFacadeFactory = FluentFactory<PISOutrFacadeFactory>.Init();
+
+        public PISOutrPercentualStrategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IStrategy<IPISOutrFacade> Instanciar()

@@ -5,6 +5,7 @@ using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS.Entradas;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS.Saidas;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
 {
@@ -14,7 +15,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
     /// </summary>
     public class PISOutrQuantidadeStrategy<TPISCOFINS> : Strategy<TPISCOFINS, IPISOutrFacade> where TPISCOFINS : IGrupoPisCofinsOutrQuantidade
     {
-        private readonly PISOutrFacadeFactory _pISOutrFacadeFactory;
+        private readonly PISOutrFacadeFactory _pISOutrFacadeFactory = FluentFactory<PISOutrFacadeFactory>.Init();
+
+        public PISOutrQuantidadeStrategy(object @class) : base(@class)
+        {
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IStrategy<IPISOutrFacade> Instanciar()

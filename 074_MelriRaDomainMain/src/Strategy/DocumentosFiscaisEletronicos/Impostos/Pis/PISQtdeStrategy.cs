@@ -3,6 +3,7 @@ using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.CsSTPISCOFINS.Saidas;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
 {
@@ -12,7 +13,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
     /// </summary>
     public class PISQtdeStrategy<TPISCOFINS> : Strategy<TPISCOFINS, IPISQtdeFacade> where TPISCOFINS : IGrupoPisCofinsQtde
     {
-        private readonly PISQtdeFacadeFactory _factory;
+        private readonly PISQtdeFacadeFactory _factory = FluentFactory<PISQtdeFacadeFactory>.Init();
+
+        public PISQtdeStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IPISQtdeFacade> Instanciar()
         {

@@ -2,6 +2,7 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TributacoesFederal.PISCOFINS.E
 using MelriRa.Infrastructure.Crosscutting.DFe.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Facade.Nfe.DocumentoFiscal;
 using MelriRa.Infrastructure.Crosscutting.Helper;
+using MelriRa.Infrastructure.Crosscutting;
 
 namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
 {
@@ -10,7 +11,11 @@ namespace MelriRa.Domain.Main.Strategy.DocumentosFiscaisEletronicos.Impostos.Pis
     /// </summary>
     public class PISSTStrategy<TPISCOFINS> : Strategy<TPISCOFINS, IPISSTFacade> where TPISCOFINS : IGrupoPisCofinsST
     {
-        private readonly PISSTFacadeFactory _factory;
+        private readonly PISSTFacadeFactory _factory = FluentFactory<PISSTFacadeFactory>.Init();
+
+        public PISSTStrategy(object @class) : base(@class)
+        {
+        }
 
         public override IStrategy<IPISSTFacade> Instanciar()
         {
