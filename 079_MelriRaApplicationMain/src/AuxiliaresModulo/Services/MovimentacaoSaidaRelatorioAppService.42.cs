@@ -550,6 +550,60 @@ namespace MelriRa.Application.Main.AuxiliaresModulo.Services
             return movimentacao;
         }
 
+        /// <summary>
+        /// Each component line's quantity is the sold quantity times the component quantity,
+        /// truncated to two places. For example, 3 × 0.5 gives 1.50. It is priced at the child's
+        /// ValorVenda1. A null product or component list yields an empty list.
+        /// </summary>
+        private List<MovimentacaoItem> ObterComponentesItensVendidos(ProdutoServico produtoComponente, decimal quantidade)
+        {
+            var itensVendidos = new List<MovimentacaoItem>();
 
+            if (produtoComponente != null && produtoComponente.ProdutoServicoFilhoComponente != null)
+            {
+                foreach (var componente in produtoComponente.ProdutoServicoFilhoComponente)
+                {
+                    itensVendidos.Add(new MovimentacaoItem
+                    {
+                        CodigoInterno = componente.ProdutoServicoFilho.CodigoInterno,
+                        CodigoBarras = componente.ProdutoServicoFilho.CodigoBarras,
+                        Quantidade = HelperDecimal.TruncarDuasCasasDecimais(quantidade * componente.Quantidade),
+                        Desconto = 0M,
+                        OutrasDespesas = 0M,
+                        Valor = componente.ProdutoServicoFilho.ValorVenda1,
+                    });
+                }
+            }
+
+            return itensVendidos;
+        }
+
+        /// <summary>
+        /// Builds one line per fuel dispense linked to the product. A null or empty sequence yields
+        /// an empty list.
+        /// </summary>
+        private List<MovimentacaoItem> ObterAbastecimentosItensVendidos(IEnumerable<RegistroAbastecimento> abastecimentos, decimal valorMovimentacao)
+        {
+            var itensVendidos = new List<MovimentacaoItem>();
+
+            if (abastecimentos != null && abastecimentos.Any())
+            {
+                foreach (var abastecimento in abastecimentos)
+                {
+                    itensVendidos.Add(new MovimentacaoItem
+                    {
+                        CodigoInterno = abastecimento.Abastecimento.NumeroBomba + (abastecimento.Abastecimento.NumeroBico ?? 0),
+                        CodigoBarras = string.Empty,
+                        Quantidade = HelperDecimal.TruncarDuasCasasDecimais(valorMovimentacao / abastecimento.Abastecimento.ValorVenda.Value),
+                        Desconto = 0M,
+                        OutrasDespesas = 0M,
+                        Valor = abastecimento.Abastecimento.ValorVenda.Value,
+                        ComissionadoReferencia = abastecimento.FuncionarioReferencia
+                    });
+                }
+            }
+
+            return itensVendidos;
+        }
     }
 }
