@@ -19,5 +19,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// The owner's CNPJ as the printer holds it.
         /// </summary>
         public string CNPJUsuario { get; set; }
+
+        /// <summary>
+        /// The day's ISS withheld at source, as the printer totals it.
+        /// </summary>
+        public decimal IssRetidoFonte { get; set; }
     }
 }

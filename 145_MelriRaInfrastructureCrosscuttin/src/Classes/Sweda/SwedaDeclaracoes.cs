@@ -66,7 +66,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         public static extern int ECF_ContadoresTotalizadoresNaoFiscaisMFD(StringBuilder sb);
 
         [DllImport(Biblioteca)]
-        public static extern int ECF_DadosReducaoMFD(string parametro1, string sw);
+        public static extern int ECF_DadosReducaoMFD(string parametro1, StringBuilder sw);
 
         [DllImport(Biblioteca)]
         public static extern int ECF_DataHoraGravacaoUsuarioSWBasicoMFAdicional(StringBuilder dataHoraUsuario, StringBuilder dataHoraSoftwareBasico, StringBuilder mfAdicional);

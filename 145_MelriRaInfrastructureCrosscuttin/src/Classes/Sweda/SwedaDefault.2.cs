@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 {
@@ -65,9 +66,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             sb.Capacity = 599;
 
             var retorno = SwedaDeclaracoes.ECF_VerificaTotalizadoresNaoFiscaisMFD(sb);
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
-            var temp = sb.ToString().Split(new[] { ObterSeparador() }).ToArray();
+            var temp = sb.ToString().Split(new[] { FieldsSeparator() }).ToArray();
 
             for (var i = 0; i < temp.Length - 2; i++)
                 aux[i] = temp[i];
@@ -87,21 +88,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             sb.Capacity = 149;
 
             var retorno = SwedaDeclaracoes.ECF_ContadoresTotalizadoresNaoFiscaisMFD(sb);
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
-            return sb.ToString().Split(new[] { ObterSeparador() }).ToArray();
+            return sb.ToString().Split(new[] { FieldsSeparator() }).ToArray();
         }
 
         private EcfComprovanteNaoFiscal ConvertTotalizadorNaoFiscal(int indice, string nome, string contador)
         {
             var totalizadorNaoFiscal = new EcfComprovanteNaoFiscal();
-            totalizadorNaoFiscal.IndiceTotalizadorNaoFiscalSintegra = indice;
+            totalizadorNaoFiscal.Id = indice;
             // Codes are one-based and two digits, so index 0 becomes "01".
-            totalizadorNaoFiscal.CodigoTotalizadorNaoFiscal = (indice + 1).ToString("D2").PadLeft(2, '0');
+            totalizadorNaoFiscal.Indice = (indice + 1).ToString("D2").PadLeft(2, '0');
             totalizadorNaoFiscal.Descricao = nome.Trim();
             // The counter must be numeric; a blank or non-numeric field throws FormatException.
-            totalizadorNaoFiscal.Indexador = int.Parse(contador.Trim());
-            totalizadorNaoFiscal.ValorAcumulado = ConvertTotalizadorNaoFiscalToValor(nome.Trim());
+            totalizadorNaoFiscal.Contador = int.Parse(contador.Trim());
+            totalizadorNaoFiscal.Valor = ConvertTotalizadorNaoFiscalToValor(nome.Trim());
 
             return totalizadorNaoFiscal;
         }
@@ -114,7 +115,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             sb.Capacity = 14;
 
             var retorno = SwedaDeclaracoes.ECF_ValorTotalizadorNaoFiscalMFD(a, sb);
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
             var b = sb.ToString().Trim();
 
@@ -142,23 +143,23 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             sb.Capacity = 919;
 
             var retorno = SwedaDeclaracoes.ECF_VerificaFormasPagamentoMFD(sb);
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
-            return sb.ToString().Split(new[] { ObterSeparador() }).ToArray();
+            return sb.ToString().Split(new[] { FieldsSeparator() }).ToArray();
         }
 
         private EcfEspeciePagamento ConvertEspecie(int a, string b)
         {
             var especiePagamento = new EcfEspeciePagamento();
-            especiePagamento.IndiceFormaPagamentoSintegra = a;
-            especiePagamento.CodigoFormaPagamento = (a + 1).ToString("D2").PadLeft(2, '0');
+            especiePagamento.Id = a;
+            especiePagamento.Indice = (a + 1).ToString("D2").PadLeft(2, '0');
             // Each payment entry is fixed-width: name in columns 0-15, accumulated value in 16-29
-            // with two implied decimals, and the change flag at column 44, where 1 means change is
-            // allowed.
-            especiePagamento.FormaPagamento = b.Substring(0, 16).Trim();
+            // with two implied decimals, and the linked-receipt flag at column 44, where 1 means a
+            // linked receipt is allowed.
+            especiePagamento.Descricao = b.Substring(0, 16).Trim();
             // An entry shorter than 45 characters, or a blank flag column, throws here.
-            especiePagamento.PossuiTroco = int.Parse(b.Substring(44, 1).Trim()) == 1;
-            especiePagamento.ValorAcumulado = b.Substring(16, 14).Trim().ToDecimal(2, 0);
+            especiePagamento.PermiteVinculado = int.Parse(b.Substring(44, 1).Trim()) == 1;
+            especiePagamento.Valor = b.Substring(16, 14).Trim().ToDecimal(2, 0);
 
             return especiePagamento;
         }
@@ -169,9 +170,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             sb.Capacity = 6;
 
             var retorno = SwedaDeclaracoes.ECF_VersaoFirmwareMFD(sb);
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
-            SoftwareBasicoVersao = sb.ToString().Trim();
+            VersaoSoftwareBasico = sb.ToString().Trim();
 
             CarregarDataHoraGravacaoSoftwareBasico();
         }
@@ -188,9 +189,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             mfAdicional.Capacity = 5;
 
             // The date is set only when the call returns 1; otherwise the previous value is kept
-            // and no error is raised, unlike the calls checked by VerificarResposta.
+            // and no error is raised, unlike the calls checked by TratarRetornoDoComandoEx.
             if (SwedaDeclaracoes.ECF_DataHoraGravacaoUsuarioSWBasicoMFAdicional(dataHoraUsuario, dataHoraSoftwareBasico, mfAdicional) == 1)
-                SoftwareBasicoDtHrGravacao = DateTime.Parse(dataHoraSoftwareBasico.ToString().Trim());
+                DataHoraSoftwareBasico = DateTime.Parse(dataHoraSoftwareBasico.ToString().Trim());
         }
 
         public override void CarregarMarca()
@@ -210,7 +211,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             tipo.Capacity = 7;
 
             var retorno = SwedaDeclaracoes.ECF_MarcaModeloTipoImpressoraMFD(marca, modelo, tipo);
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
             Modelo = modelo.ToString().Trim();
         }
@@ -221,7 +222,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             sb.Capacity = 4;
 
             var retorno = SwedaDeclaracoes.ECF_NumeroCaixa(sb);
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
             // A non-numeric reply leaves the number as zero instead of throwing.
             int.TryParse(sb.ToString(), out var i);
@@ -235,9 +236,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             var retorno = SwedaDeclaracoes.ECF_NumeroSerieMFD(sb);
 
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
-            NumeroFabricacaoEcf = sb.ToString().Trim();
+            NumeroFabricacao = sb.ToString().Trim();
 
             CarregarMfAdicional();
         }
@@ -259,7 +260,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             // Only the first character is taken, and a failed call leaves the value empty rather
             // than raising.
-            MfAdicional = retorno == 1 ? mfAdicional.ToString().SubstringSeguro(0, 1, true) : string.Empty;
+            LetraMf = retorno == 1 ? mfAdicional.ToString().CopiarTexto(0, 1, true) : string.Empty;
         }
 
         public override void CarregarNumeroUsuario()
@@ -268,23 +269,23 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             sb.Capacity = 4;
 
             var retorno = SwedaDeclaracoes.ECF_NumeroSubstituicoesProprietario(sb);
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
             int.TryParse(sb.ToString(), out var i);
-            NumeroUsuarioEcf = i;
+            NumeroUsuario = i;
         }
 
         public override void CarregarPermissaoDescontoIss()
         {
             // Reset first so a failed call that throws does not leave an earlier true value.
-            PermissaoDescontoIss = false;
+            PermiteDescontoIss = false;
 
             var flags = 0;
             var retorno = SwedaDeclaracoes.ECF_FlagsFiscais3MFD(ref flags);
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
             // Bit 16 of the third fiscal flag set marks service-tax discounts as allowed.
-            PermissaoDescontoIss = ((flags & 16) > 0);
+            PermiteDescontoIss = ((flags & 16) > 0);
         }
 
         public override void CarregarRelatoriosGerenciais()
@@ -296,7 +297,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             RelatoriosGerenciais.Clear();
 
             for (var i = 0; i < total; i++)
-                RelatoriosGerenciais.Add(ConvertRelatorioGerencial(i, s[i]));
+                RelatoriosGerenciais.Add(obterItemRelatorioGerencial(i, s[i]));
         }
 
         private string[] ConsultarRelatoriosGerenciais()
@@ -305,9 +306,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             sb.Capacity = 659;
 
             var retorno = SwedaDeclaracoes.ECF_VerificaRelatorioGerencialMFD(sb);
-            VerificarResposta(retorno);
+            TratarRetornoDoComandoEx(retorno);
 
-            return sb.ToString().Split(new[] { ObterSeparador() }).ToArray();
+            return sb.ToString().Split(new[] { FieldsSeparator() }).ToArray();
         }
     }
 }

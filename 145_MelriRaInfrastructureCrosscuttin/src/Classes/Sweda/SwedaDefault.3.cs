@@ -4,6 +4,8 @@ using MelriRa.Infrastructure.Crosscutting.Ecf.Events;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Types;
 using System.Globalization;
+using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 {
@@ -12,15 +14,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         private new EcfRelatorioGerencial obterItemRelatorioGerencial(int indice, string descricao)
         {
             EcfRelatorioGerencial retorno = new EcfRelatorioGerencial();
-            retorno.Indice = indice;
-            // NumeroLinha is one-based and zero-padded to two digits, so indice 0 gives "01" and
+            retorno.Id = indice;
+            // Indice is one-based and zero-padded to two digits, so indice 0 gives "01" and
             // indice 11 gives "12".
-            retorno.NumeroLinha = (indice + 1).ToString().PadLeft(2, '0');
-            // The entry text begins with a four-character counter that becomes UltimoCupom; the
+            retorno.Indice = (indice + 1).ToString().PadLeft(2, '0');
+            // The entry text begins with a four-character counter that becomes Contador; the
             // rest, trimmed, is the description. Text shorter than four characters makes Substring
             // throw, and a non-numeric prefix makes int.Parse throw.
             retorno.Descricao = descricao.Substring(4, descricao.Length - 4).Trim();
-            retorno.UltimoCupom = int.Parse(descricao.Substring(0, 4));
+            retorno.Contador = int.Parse(descricao.Substring(0, 4));
             return retorno;
         }
 
@@ -31,22 +33,22 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             StringBuilder modelo = new StringBuilder(20);
             StringBuilder tipo = new StringBuilder(7);
             Int32 Retorno = SwedaDeclaracoes.ECF_MarcaModeloTipoImpressoraMFD(marca, modelo, tipo);
-            LancarExcecaoPorIndice(Retorno);
-            MarcaModelo = tipo.ToString().Trim();
+            TratarRetornoDoComandoEx(Retorno);
+            Tipo = tipo.ToString().Trim();
         }
 
         public override void ConfigurarIdAplicativo()
         {
             base.ConfigurarIdAplicativo();
-            Int32 Retorno = SwedaDeclaracoes.ECF_Registry_AplMensagem2("AP_MSG2:" + this.Idaplicativo1);
-            LancarExcecaoPorIndice(Retorno);
+            Int32 Retorno = SwedaDeclaracoes.ECF_Registry_AplMensagem2("AP_MSG2:" + this.IdAplicativo);
+            TratarRetornoDoComandoEx(Retorno);
         }
 
         public override void ConfigurarMd5()
         {
             base.ConfigurarMd5();
-            Int32 Retorno = SwedaDeclaracoes.ECF_Registry_AplMensagem1(this.MD5);
-            LancarExcecaoPorIndice(Retorno);
+            Int32 Retorno = SwedaDeclaracoes.ECF_Registry_AplMensagem1(this.Md5);
+            TratarRetornoDoComandoEx(Retorno);
         }
         #endregion
 
@@ -57,12 +59,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             // Both arguments are "0" before the power check runs.
             SwedaDeclaracoes.ECF_LigaDesligaJanelas("0", "0");
             Int32 Retorno = SwedaDeclaracoes.ECF_VerificaImpressoraLigada();
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
         }
 
         private void excecaoPor_Nenhuma_Impressora_Fiscal_Conectado()
         {
-            prepararComunicacao();
+            InicializarMensagens();
         }
 
 
@@ -77,7 +79,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             // Only a return code of 1 counts as powered on; the flag is set before any error is
             // thrown.
             Ligado = (Retorno == 1);
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
         }
 
         public override void VerificarTampaAberta()
@@ -93,7 +95,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             // Bit 0 (value 1) of the third fiscal-flags word means paper is low. The flag is set
             // before the return code is checked.
             PoucoPapel = ((retorno2 & 1) > 0);
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
         }
 
         public override void VerificarReducaoZPendente()
@@ -103,7 +105,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             ReducaoZPendente = false;
             status = new StringBuilder(1);
             Retorno = SwedaDeclaracoes.ECF_VerificaZPendente(status);
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
             // Only the exact text "1" counts as a pending closing.
             ReducaoZPendente = (status.ToString() == "1");
         }
@@ -115,7 +117,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             ReducaoZEmitidaHoje = false;
             retorno2 = 0;
             Retorno = SwedaDeclaracoes.ECF_FlagsFiscais(ref retorno2);
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
             // Bit 3 (value 8) of the fiscal-flags word means a daily closing was already issued
             // today.
             ReducaoZEmitidaHoje = ((retorno2 & 8) > 0);
@@ -128,7 +130,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             JornadaFiscalAberta = false;
             status = new StringBuilder(6);
             Retorno = SwedaDeclaracoes.ECF_DataMovimento(status);
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
             DateTime data;
             // TryParseExact ignores its own result. If the date does not parse, data stays
             // DateTime.MinValue, and only that case sets JornadaFiscalAberta to true.
@@ -148,7 +150,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             dataEmissao = new StringBuilder(2);
             horaEmissao = new StringBuilder(7);
             Retorno = SwedaDeclaracoes.ECF_UltimoDocumento(status, nLinhasComprovante, dataEmissao, horaEmissao);
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
             Int32 valorStatus;
             // The document type is read from the second buffer returned by ECF_UltimoDocumento,
             // not from status. A value that does not parse becomes 0, which maps to Nenhum.
@@ -195,7 +197,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                 case EcfTipo.Documento.CupomFiscal:
                 case EcfTipo.Documento.ComprovanteNaoFiscal:
                     Retorno = SwedaDeclaracoes.ECF_UltimoDocumento(status, nLinhasComprovante, dataEmissao, horaEmissao);
-                    LancarExcecaoPorIndice(Retorno);
+                    TratarRetornoDoComandoEx(Retorno);
                     // For receipts and non-fiscal slips, the stage comes from the third buffer of
                     // ECF_UltimoDocumento; an unparsable value counts as 0.
                     Int32.TryParse(dataEmissao.ToString(), out regra);
@@ -243,7 +245,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             // A status of 0 is read as drawer open. Status is assigned before the return code is
             // checked, so GavetaAberta can change even when the call then throws.
             GavetaAberta = (Status == 0);
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
         }
 
         public override void VerificarDataHora()
@@ -255,7 +257,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             dataEmissao = new StringBuilder(6);
             horaEmissao = new StringBuilder(6);
             Retorno = SwedaDeclaracoes.ECF_DataHoraImpressora(dataEmissao, horaEmissao);
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
             // Date and time are joined as "ddMMyy HHmmss", e.g. "310124 153045". If parsing fails,
             // DataHora becomes DateTime.MinValue and no exception is raised.
             DateTime.TryParseExact(string.Format("{0} {1}", dataEmissao, horaEmissao), "ddMMyy HHmmss", null, DateTimeStyles.AllowWhiteSpaces, out hora);
@@ -269,17 +271,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         {
             Int32 Retorno;
             Retorno = SwedaDeclaracoes.ECF_AberturaDoDia("0", string.Empty);
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
 
             // Reading the clock here matters because the event below is stamped with DataHora,
             // which must be the printer time after opening the day.
             VerificarDataHora();
 
-            OnDepoisEmitirLeituraX(new EcfDepoisEmitirLeituraXEventArgs(DataHora.tiraSeg(), NomePAF, Impressora.NumeroDeSerie, ContaCROCrypto, decimal.Zero, decimal.Zero));
+            OnEmitiuLeituraXAberturaJornadaFiscalEvent(new EcfDepoisEmitirLeituraXEventArgs(NumeroFabricacao, LetraMf, Modelo, DataHora, Coo, NumeroUsuario));
 
             // The opening float is recorded only after the day opens and the event is raised; if
             // the opening call throws, no cash movement is sent.
-            SangriaOuFundoCaixa(valorFundoDeCaixa);
+            EmitirSuprimento(valorFundoDeCaixa);
         }
 
         public override void AbrirJornadaFiscalAposReducaoZ()
@@ -289,33 +291,34 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
         public override void AbrirCupomFiscal()
         {
-            // LxJWYLZGBx is zeroed before every receipt opens, including when the open then fails.
-            LxJWYLZGBx = 0m;
+            // The net item value is zeroed before every receipt opens, including when the open then
+            // fails.
+            _ValorLiquidoItem = 0m;
             int retorno = SwedaDeclaracoes.ECF_AbreCupom("");
-            LancarExcecaoPorIndice(retorno);
+            TratarRetornoDoComandoEx(retorno);
         }
         public override void AbrirCupomFiscal(IEcfConsumidor consumidor)
         {
-            LxJWYLZGBx = 0m;
+            _ValorLiquidoItem = 0m;
             // Each customer field is sized to a fixed width before sending: document 20, name 30,
             // address 79.
-            int Retorno = SwedaDeclaracoes.ECF_AbreCupomMFD(consumidor.NumeroDeDocumento.ToStringOrPadL(20),
-                consumidor.Nome.ToStringOrPadL(30),
-                consumidor.Endereco.ToStringOrPadL(79));
-            LancarExcecaoPorIndice(Retorno);
+            int Retorno = SwedaDeclaracoes.ECF_AbreCupomMFD(consumidor.Documento.PreencherComCaractere(Direcao.Esquerda, 20),
+                consumidor.Nome.PreencherComCaractere(Direcao.Esquerda, 30),
+                consumidor.Endereco.PreencherComCaractere(Direcao.Esquerda, 79));
+            TratarRetornoDoComandoEx(Retorno);
         }
 
         public override void CancelarCupomFiscal()
         {
             Int32 Retorno = SwedaDeclaracoes.ECF_CancelaCupom();
-            LancarExcecaoPorIndice(Retorno);
+            TratarRetornoDoComandoEx(Retorno);
         }
 
         public override void CancelarItemCupomFiscal(Int32 numeroItem)
         {
             // The item number is sent zero-padded to three digits, e.g. 7 becomes "007".
-            Int32 Retorno = SwedaDeclaracoes.ECF_CancelaItemGenerico(numeroItem.ToString().PadL(3, '0'));
-            LancarExcecaoPorIndice(Retorno);
+            Int32 Retorno = SwedaDeclaracoes.ECF_CancelaItemGenerico(numeroItem.ToString().PadLeft(3, '0'));
+            TratarRetornoDoComandoEx(Retorno);
         }
 
         public override void EfetuarPagamentoCupomFiscal(IEcfEspeciePagamento especiePagamento)
@@ -323,8 +326,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             Int32 Retorno;
             // The amount loses its punctuation and is left-padded with '0' to 26 characters (2 +
             // 12 + 12). The payment description is trimmed and sized to 15 characters.
-            Retorno = SwedaDeclaracoes.ECF_EfetuaFormaPagamento(especiePagamento.Descricao.Trim().ToStringOrPadL(15), especiePagamento.Valor.removePontuação().ToStringOrPadL(2 + 12 + 12, '0'));
-            LancarExcecaoPorIndice(Retorno);
+            Retorno = SwedaDeclaracoes.ECF_EfetuaFormaPagamento(especiePagamento.Descricao.Trim().PreencherComCaractere(Direcao.Esquerda, 15), especiePagamento.Valor.FormatarCampoValor(2, 0, true).PreencherComCaractere(Direcao.Esquerda, 2 + 12 + 12, '0'));
+            TratarRetornoDoComandoEx(Retorno);
         }
 
         #endregion

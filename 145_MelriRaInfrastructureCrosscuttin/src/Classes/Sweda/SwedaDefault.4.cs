@@ -6,6 +6,7 @@ using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Types;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 {
@@ -45,9 +46,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         /// <param name="consumidor">Parametros com informações do consumidor.</param>
         public override void AbrirComprovanteNaoFiscal(IEcfConsumidor consumidor)
         {
-            var cpf = consumidor.CPF.Truncate(20);
-            var nome = consumidor.Nome.Truncate(30);
-            var endereco = consumidor.EnderecoCompleto.Truncate(80);
+            var cpf = consumidor.Documento.CopiarTexto(20);
+            var nome = consumidor.Nome.CopiarTexto(30);
+            var endereco = consumidor.Endereco.CopiarTexto(80);
             var retorno = SwedaDeclaracoes.ECF_AbreRecebimentoNaoFiscalMFD(cpf, nome, endereco);
             TratarRetornoDoComando(retorno);
         }
@@ -82,8 +83,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         {
             // Accents are removed before the description is cut to 15 characters, so the limit
             // counts the characters that are actually sent.
-            var formaPagamento = especiePagamento.Descricao.RemoveAccents().Truncate(15);
-            var valor = especiePagamento.Valor.FormatWithoutDigitSeparator(2, 13);
+            var formaPagamento = especiePagamento.Descricao.RemoveDiacritics().CopiarTexto(15);
+            var valor = especiePagamento.Valor.FormatarCampoValor(2, 13, true);
             var retorno = SwedaDeclaracoes.ECF_EfetuaFormaPagamento(formaPagamento, valor);
             TratarRetornoDoComando(retorno);
         }
@@ -112,18 +113,18 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             // The value uses width 12 here, while payments use 13 and vouchers use 14, because
             // each command has its own field size.
-            var valorItem = registrarItemComprovanteNaoFiscal.Valor.FormatWithoutDigitSeparator(2, 12);
-            var codigoTotalizadorNaoFiscal = RetornarTotalizadorNaoFiscal(registrarItemComprovanteNaoFiscal.DescricaoTotalizadorNaoFiscal);
+            var valorItem = registrarItemComprovanteNaoFiscal.Valor.FormatarCampoValor(2, 12, true);
+            var codigoTotalizadorNaoFiscal = RetornarTotalizadorNaoFiscal(registrarItemComprovanteNaoFiscal.Descricao);
 
             retorno = SwedaDeclaracoes.ECF_EfetuaRecebimentoNaoFiscalMFD(codigoTotalizadorNaoFiscal, valorItem);
             TratarRetornoDoComando(retorno);
 
             // Only an exact zero skips the adjustment. Any other value, including a negative one,
             // is sent with the indicator chosen from the type.
-            if (registrarItemComprovanteNaoFiscal.DescontoAcrescimoItem == decimal.Zero)
+            if (registrarItemComprovanteNaoFiscal.ValorDescontoAcrescimo == decimal.Zero)
                 return;
 
-            RetornarDescontoAcrescimo(registrarItemComprovanteNaoFiscal.TipoDescontoAcrescimoItem, registrarItemComprovanteNaoFiscal.DescontoAcrescimoItem, out var indicador, out var modalidade, out var valorDescontoAcrescimo);
+            RetornarDescontoAcrescimo(registrarItemComprovanteNaoFiscal.DescontoAcrescimo, registrarItemComprovanteNaoFiscal.ValorDescontoAcrescimo, out var indicador, out var modalidade, out var valorDescontoAcrescimo);
             // The first argument is left empty, so the adjustment applies to the item just
             // registered.
             retorno = SwedaDeclaracoes.ECF_AcrescimoItemNaoFiscalMFD(string.Empty, indicador, modalidade, valorDescontoAcrescimo);
@@ -168,11 +169,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         /// <param name="consumidor">Parametros com informações do consumidor.</param>
         public override void IdentificarConsumidor(IEcfConsumidor consumidor)
         {
-            var cpf = consumidor.CPF.Truncate(20);
-            var nome = consumidor.Nome.Truncate(30);
+            var cpf = consumidor.Documento.CopiarTexto(20);
+            var nome = consumidor.Nome.CopiarTexto(30);
             // The address is cut to 79 characters here but to 80 when opening a non-fiscal
             // receipt, because each command has its own limit.
-            var endereco = consumidor.EnderecoCompleto.Truncate(79);
+            var endereco = consumidor.Endereco.CopiarTexto(79);
 
             // The argument order differs from the non-fiscal opening, with name and address before
             // CPF.
@@ -189,7 +190,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             int retorno;
             var numeroItem = descontoAcrescimoItem.NumeroItem;
 
-            RetornarDescontoAcrescimo(descontoAcrescimoItem.TipoDescontoAcrescimoItem, descontoAcrescimoItem.DescontoAcrescimoItem, out var indicador, out var modalidade, out var valorAplicacao);
+            RetornarDescontoAcrescimo(descontoAcrescimoItem.Tipo, descontoAcrescimoItem.Valor, out var indicador, out var modalidade, out var valorAplicacao);
 
             // This uses the same three-digit padding as the non-fiscal item cancel, so 12 becomes
             // "012".
@@ -216,17 +217,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             // This resets the tracked value on every sale, so item adjustments always work from
             // the unit price of the most recently sold item.
-            LxJWYLZGBx = produtoServico.ValorUnitario;
+            _ValorLiquidoItem = produtoServico.PrecoUnitario;
 
-            var codigoItem = produtoServico.CodigoItem.RemoveAccents().Truncate(49);
-            var descricaoItem = produtoServico.Descricao.RemoveAccents().Truncate(201);
-            var tipoTributacao = EncontrarAliquota(produtoServico.Tributacao, produtoServico.PercentualAliquota);
+            var codigoItem = produtoServico.Codigo.RemoveDiacritics().CopiarTexto(49);
+            var descricaoItem = produtoServico.Descricao.RemoveDiacritics().CopiarTexto(201);
+            var tipoTributacao = EncontrarAliquota(produtoServico.TipoTributacao, produtoServico.PercentualAliquota);
             // Decimal places come from the configured unit price precision, so the text sent
             // changes with that setting even for the same price.
-            var valorUnitario = produtoServico.ValorUnitario.FormatWithoutDigitSeparator(CasasDecimaisPrecoUnitario, 9);
-            var quantidade = produtoServico.Quantidade.FormatWithoutDigitSeparator(CasasDecimaisQuantidade, 7, true);
+            var valorUnitario = produtoServico.PrecoUnitario.FormatarCampoValor(CasasDecimaisPrecoUnitario, 9, true);
+            var quantidade = produtoServico.Quantidade.FormatarCampoValor(CasasDecimaisQuantidade, 7, true);
             // The unit of measure is cut to two characters after removing accents.
-            var unidadeMedida = produtoServico.UnidadeMedida.RemoveAccents().Truncate(2);
+            var unidadeMedida = produtoServico.UnidadeMedida.RemoveDiacritics().CopiarTexto(2);
 
             // The fixed arguments "0", "0" and "01" are sent for every item.
             retorno = SwedaDeclaracoes.ECF_VendeItemDepartamento(
@@ -269,20 +270,20 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         public override string EncontrarAliquota(Tributacao tipoTributacao, decimal percentualAliquota)
         {
             var aliquota = Aliquotas.FirstOrDefault(c =>
-                c.PercentualAliquota == percentualAliquota && c.Tributacao == tipoTributacao);
+                c.Percentual == percentualAliquota && c.Tipo == tipoTributacao);
 
             // When no registered rate matches both the percentage and the taxation type, an empty
             // string goes to the sale command and the printer decides the outcome.
             if (aliquota == null)
                 return string.Empty;
 
-            // For ICMS and ISSQN the printer index is CodigoProtocolo plus 1, written as two
+            // For ICMS and ISSQN the printer index is the rate's position plus 1, written as two
             // digits. For example, 0 becomes "01" and 9 becomes "10", and values of 99 or more
             // give three digits.
-            if (aliquota.Tributacao == Tributacao.ICMS || aliquota.Tributacao == Tributacao.ISSQN)
-                return OrdenarIndiceAliquota((aliquota.CodigoProtocolo + 1).ToString("00"), aliquota.Aliquota);
+            if (aliquota.Tipo == Tributacao.ICMS || aliquota.Tipo == Tributacao.ISSQN)
+                return (aliquota.Id + 1).ToString("00");
 
-            return aliquota.Aliquota;
+            return aliquota.Indice;
         }
 
         /// <summary>
@@ -312,19 +313,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                     // Percentages are formatted to width 5 while amounts use width 12. Keep each
                     // width paired with its modalidade, or the printer reads the field with the
                     // wrong size.
-                    valorFormatado = valor.FormatWithoutDigitSeparator(2, 5);
+                    valorFormatado = valor.FormatarCampoValor(2, 5, true);
                     break;
 
                 case EcfTipo.DescontoAcrescimo.AcrescimoValor:
                     indicador = "A";
                     modalidade = "$";
-                    valorFormatado = valor.FormatWithoutDigitSeparator(2, 12);
+                    valorFormatado = valor.FormatarCampoValor(2, 12, true);
                     break;
 
                 case EcfTipo.DescontoAcrescimo.DescontoValor:
                     indicador = "D";
                     modalidade = "$";
-                    valorFormatado = valor.FormatWithoutDigitSeparator(2, 12);
+                    valorFormatado = valor.FormatarCampoValor(2, 12, true);
                     break;
 
                 // This default branch catches DescontoPercentual, Nenhum and any other value, so
@@ -332,7 +333,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                 default:
                     indicador = "D";
                     modalidade = "%";
-                    valorFormatado = valor.FormatWithoutDigitSeparator(2, 5);
+                    valorFormatado = valor.FormatarCampoValor(2, 5, true);
                     break;
             }
         }
@@ -343,7 +344,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         /// <param name="descontoAcrescimoItem">Parametros com informações do desconto e acrescimo do item.</param>
         private void AtualizarValorItem(IEcfDescontoAcrescimoItem descontoAcrescimoItem)
         {
-            var tipo = descontoAcrescimoItem.TipoDescontoAcrescimoItem;
+            var tipo = descontoAcrescimoItem.Tipo;
 
             switch (tipo)
             {
@@ -351,19 +352,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                     // Percentages apply to the value accumulated so far, so successive adjustments
                     // compound. For example, 10.00 with 10% becomes 11.00, and a second 10% makes
                     // it 12.10 rather than 12.00.
-                    LxJWYLZGBx += LxJWYLZGBx * descontoAcrescimoItem.DescontoAcrescimoItem / 100;
+                    _ValorLiquidoItem += _ValorLiquidoItem * descontoAcrescimoItem.Valor / 100;
                     break;
 
                 case EcfTipo.DescontoAcrescimo.AcrescimoValor:
-                    LxJWYLZGBx += descontoAcrescimoItem.DescontoAcrescimoItem;
+                    _ValorLiquidoItem += descontoAcrescimoItem.Valor;
                     break;
 
                 case EcfTipo.DescontoAcrescimo.DescontoValor:
-                    LxJWYLZGBx -= descontoAcrescimoItem.DescontoAcrescimoItem;
+                    _ValorLiquidoItem -= descontoAcrescimoItem.Valor;
                     break;
 
                 case EcfTipo.DescontoAcrescimo.DescontoPercentual:
-                    LxJWYLZGBx -= LxJWYLZGBx * descontoAcrescimoItem.DescontoAcrescimoItem / 100;
+                    _ValorLiquidoItem -= _ValorLiquidoItem * descontoAcrescimoItem.Valor / 100;
                     break;
 
                 case EcfTipo.DescontoAcrescimo.Nenhum:
@@ -392,7 +393,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                 TotalizadoresNaoFiscais.Where(
                     m => m.Descricao == descricao))
             {
-                totalizador = totalizadores.Valor;
+                totalizador = totalizadores.Indice;
                 return totalizador;
             }
             return totalizador;
@@ -406,10 +407,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         {
             // This description is truncated without removing accents, unlike the payment
             // description for non-fiscal receipts.
-            var meioPagamento = comprovanteCreditoDebito.EcfEspeciePagamento.Descricao.Truncate(15);
+            var meioPagamento = comprovanteCreditoDebito.EspeciePagamento.Descricao.CopiarTexto(15);
             // The receipt number is zero-padded to six digits, so 345 becomes "000345".
-            var numeroCupom = comprovanteCreditoDebito.NumeroCupom.ToString().PadLeft(6, '0');
-            var valor = comprovanteCreditoDebito.EcfEspeciePagamento.Valor.FormatWithoutDigitSeparator(2, 14);
+            var numeroCupom = comprovanteCreditoDebito.Documento.ToString().PadLeft(6, '0');
+            var valor = comprovanteCreditoDebito.EspeciePagamento.Valor.FormatarCampoValor(2, 14, true);
             var retorno = SwedaDeclaracoes.ECF_AbreComprovanteNaoFiscalVinculado(meioPagamento, valor, numeroCupom);
             
             TratarRetornoDoComando(retorno);

@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 {
@@ -17,6 +18,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         /// Either path may not exist if the download did not produce that file, so callers check
         /// File.Exists before using it.
         /// </summary>
+        /// <summary>
+        /// What the library adds to a memory file's name before its extension: nothing.
+        /// </summary>
+        private const string SufixoArquivoMemoria = "";
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string TratarArquivoMemoriaFiscal(string nomeArquivo, out string caminhoMFTemp)
         {
@@ -35,13 +41,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                 File.Delete(caminhoArquivoErro);
             }
 
-            // The download leaves its output in the DLL folder under a fixed name; it is moved
+            // The download leaves its output in the DLL folder named after the memory's serial
+            // number, as the detail-tape download does; it is moved
             // next to the requested file so later steps find it in CaminhoArquivos. File.Move
             // throws if the destination already exists, so a leftover file from an earlier run
             // makes this step fail.
-            var caminhoOrigem = Path.Combine(RetornarCaminhoDll(), NomeArquivoMFAntigo + SufixoArquivoMemoria + ".MF");
+            var caminhoOrigem = Path.Combine(RetornarCaminhoDll(), NumeroSerieMemoriaMfd + SufixoArquivoMemoria + ".MF");
 
-            var caminhoOrigemTemp = Path.Combine(RetornarCaminhoDll(), NomeArquivoMFAntigo + SufixoArquivoMemoria + ".~MF");
+            var caminhoOrigemTemp = Path.Combine(RetornarCaminhoDll(), NumeroSerieMemoriaMfd + SufixoArquivoMemoria + ".~MF");
 
             var nomeArquivoSemExtensao = Path.GetFileNameWithoutExtension(nomeArquivo);
 
@@ -73,14 +80,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         {
             var arquivoMemoriaFiscalData = (EcfArquivoMemoriaFiscalData)arquivoMemoriaFiscal;            
 
-            var nomeArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscalData.NomeArquivoMemoria);
+            var nomeArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscalData.NomeArquivoBinario);
 
             var caminhoDestino = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscalData.NomeArquivo);
 
-            var data_inicial = arquivoMemoriaFiscalData.Inicio
+            var data_inicial = arquivoMemoriaFiscalData.DataInicial
                 .FormatarData(FormatoData.AaaaMmDd);
 
-            var data_final = arquivoMemoriaFiscalData.Fim
+            var data_final = arquivoMemoriaFiscalData.DataFinal
                 .FormatarData(FormatoData.AaaaMmDd);
 
             string caminhoMFTemp;
@@ -89,11 +96,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             try
             {
-                GerarArquivoMfd(caminhoMF,
+                ReproduzirMemoriaFiscalMFD(caminhoMF,
                     caminhoDestino,
                     data_inicial,
                     data_final,
-                    TipoGeracaoArquivo.MemoriaFiscal);
+                    FormaGravacaoArquivoMemoriaFitaBascula.Binario);
             }
             catch
             {
@@ -128,15 +135,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         {
             var arquivoMemoriaTotalCoo = (EcfArquivoMemoriaTotalCoo)arquivoMemoriaTotal;
 
-            var nomeArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotalCoo.NomeArquivoMemoria);
+            var nomeArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotalCoo.NomeArquivoBinario);
 
             var caminhoDestino = Path.Combine(CaminhoArquivos, arquivoMemoriaTotalCoo.NomeArquivo);
 
             // COO bounds are padded to 7 digits for this call, while the detail-tape mirror pads
             // them to 6.
-            var coo_inicial = arquivoMemoriaTotalCoo.CooInicial.ToStringLeftPad(7);
+            var coo_inicial = arquivoMemoriaTotalCoo.CooInicial.ToStringLeftZero(7);
 
-            var coo_final = arquivoMemoriaTotalCoo.CooFinal.ToStringLeftPad(7);
+            var coo_final = arquivoMemoriaTotalCoo.CooFinal.ToStringLeftZero(7);
 
             string caminhoMFTemp;
 
@@ -144,11 +151,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             try
             {
-                GerarArquivoMfd(caminhoMF,
+                ReproduzirMemoriaFiscalMFD(caminhoMF,
                     caminhoDestino,
                     coo_inicial,
                     coo_final,
-                    TipoGeracaoArquivo.MemoriaTotal);
+                    FormaGravacaoArquivoMemoriaFitaBascula.Binario);
 
                 // The report step leaves .MFD and .~FD files named by the serial number in the DLL
                 // folder. They are deleted only on success; the catch block does not remove them.
@@ -185,14 +192,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         {
             var arquivoMemoriaTotalData = (EcfArquivoMemoriaTotalData)arquivoMemoriaTotal;
 
-            var nomeArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotalData.NomeArquivoMemoria);
+            var nomeArquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaTotalData.NomeArquivoBinario);
 
             var caminhoDestino = Path.Combine(CaminhoArquivos, arquivoMemoriaTotalData.NomeArquivo);
 
-            var data_inicial = arquivoMemoriaTotalData.Inicio
+            var data_inicial = arquivoMemoriaTotalData.DataInicial
                 .FormatarData(FormatoData.AaaaMmDd);
 
-            var data_final = arquivoMemoriaTotalData.Fim
+            var data_final = arquivoMemoriaTotalData.DataFinal
                 .FormatarData(FormatoData.AaaaMmDd);
 
             string caminhoMFTemp;
@@ -201,11 +208,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             try
             {
-                GerarArquivoMfd(caminhoMF,
+                ReproduzirMemoriaFiscalMFD(caminhoMF,
                     caminhoDestino,
                     data_inicial,
                     data_final,
-                    TipoGeracaoArquivo.MemoriaTotal);
+                    FormaGravacaoArquivoMemoriaFitaBascula.Binario);
 
                 var nomeArquivoMfd = Path.Combine(RetornarCaminhoDll(), NumeroSerieMemoriaMfd + ".MFD");
 
@@ -233,16 +240,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string GerarArquivoEspelhoMemoriaFitaDetalheCoo(IEcfArquivoMemoria arquivoEspelhoMemoriaFiscal)
         {
-            // Waits for the printer's command window before starting the long download.
-            AguardarHorarioComandosImpressora();
+            // Checks that the printer answers before starting the long download.
+            VerificarEcfLigado();
 
             var arquivoEspelhoMemoriaFitaDetalheCoo = (EcfArquivoEspelhoMemoriaFitaDetalheCoo)arquivoEspelhoMemoriaFiscal;
 
             var nomeArquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFitaDetalheCoo.NomeArquivo);
 
-            var coo_inicial = arquivoEspelhoMemoriaFitaDetalheCoo.CooInicial.ToStringLeftPad(6);
+            var coo_inicial = arquivoEspelhoMemoriaFitaDetalheCoo.CooInicial.ToStringLeftZero(6);
 
-            var coo_final = arquivoEspelhoMemoriaFitaDetalheCoo.CooFinal.ToStringLeftPad(6);
+            var coo_final = arquivoEspelhoMemoriaFitaDetalheCoo.CooFinal.ToStringLeftZero(6);
 
             // "2" selects a COO range and "1" a date range; the range arguments must match that
             // choice.
@@ -251,7 +258,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                     "2",
                     coo_inicial,
                     coo_final,
-                    TipoDownload.ToStringLeftPad(2)
+                    NumeroUsuario.ToStringLeftZero(2)
                 );
 
             TratarRetornoDoComando(retorno);
@@ -278,22 +285,22 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string GerarArquivoEspelhoMemoriaFitaDetalheData(IEcfArquivoMemoria arquivoEspelhoMemoriaFiscal)
         {
-            AguardarHorarioComandosImpressora();
+            VerificarEcfLigado();
 
             var arquivoEspelhoMemoriaFitaDetalheData = (EcfArquivoEspelhoMemoriaFitaDetalheData)arquivoEspelhoMemoriaFiscal;
 
             var nomeArquivo = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFitaDetalheData.NomeArquivo);
 
-            var data_inicial = arquivoEspelhoMemoriaFitaDetalheData.Inicio.FormatarData(FormatoData.AaaaMmDd);
+            var data_inicial = arquivoEspelhoMemoriaFitaDetalheData.DataInicial.FormatarData(FormatoData.AaaaMmDd);
 
-            var data_final = arquivoEspelhoMemoriaFitaDetalheData.Fim.FormatarData(FormatoData.AaaaMmDd);
+            var data_final = arquivoEspelhoMemoriaFitaDetalheData.DataFinal.FormatarData(FormatoData.AaaaMmDd);
 
             var retorno = SwedaDeclaracoes.ECF_DownloadMFD(
                 nomeArquivo,
                 "1",
                 data_inicial,
                 data_final,
-                TipoDownload.ToStringLeftPad(2)
+                NumeroUsuario.ToStringLeftZero(2)
             );
 
             TratarRetornoDoComando(retorno);
@@ -393,7 +400,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         public override void EmitirSangria(decimal valor)
         {
             // The withdrawal amount is formatted as 14 characters with 2 decimals.
-            var resultado = SwedaDeclaracoes.ECF_Sangria(valor.ToStringLeftPad(2, 14, false));
+            var resultado = SwedaDeclaracoes.ECF_Sangria(valor.FormatarCampoValor(2, 14, false));
 
             TratarRetornoDoComando(resultado);
         }
@@ -406,7 +413,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         {
             // The deposit amount is formatted as 15 characters, one more than the withdrawal, and
             // an empty string is passed as the second argument.
-            var resultado = SwedaDeclaracoes.ECF_Suprimento(valor.ToStringLeftPad(2, 15, false), string.Empty);
+            var resultado = SwedaDeclaracoes.ECF_Suprimento(valor.FormatarCampoValor(2, 15, false), string.Empty);
 
             TratarRetornoDoComando(resultado);
         }

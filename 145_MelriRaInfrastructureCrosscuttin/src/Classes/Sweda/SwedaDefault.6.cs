@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 
@@ -28,7 +29,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
 			//Programar totalizador parcial
 			retorno = SwedaDeclaracoes.ECF_ProgramaAliquota(Convert.ToDecimal(percentual.ToString("N2")).ToString("N2").Replace(",", "").Replace(".", "").PadLeft(4, '0'), (tipo == Tributacao.ICMS) ? 0 : 1);
-			VerificarRetorno(retorno);
+			TratarRetornoDoComando(retorno);
 		}
 		
 		
@@ -46,7 +47,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 			int retorno;
 			
 			//Ajusta o tamanho da descrição para maximo de 15 posições
-			descricao = descricao.Right(15);
+			descricao = descricao.CopiarTexto(Sentido.Direita, 15);
 
 			// The description is truncated before the base call, so the base and the device both
 			// receive the same 15 characters.
@@ -56,7 +57,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 			string permiteStr = (permiteVinculado == true) ? "1" : "0";
 			
 			retorno = SwedaDeclaracoes.ECF_ProgramaFormaPagamentoMFD(descricao, permiteStr);
-			VerificarRetorno(retorno);
+			TratarRetornoDoComando(retorno);
 		}
 
 		/// <param name="descricao">Descrição do totalizador não fiscal</param>
@@ -66,13 +67,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 			int retorno;
 
 			//Ajusta o tamanho da descrição para ter no maximo 13 posições
-			descricao = descricao.Right(13);
+			descricao = descricao.CopiarTexto(Sentido.Direita, 13);
 			
 			// The free index is picked after the base call, from the list as it stands then.
 			base.CadastrarTotalizadorNaoFiscal(descricao, entrada);
 
 			retorno = SwedaDeclaracoes.ECF_NomeiaTotalizadorNaoSujeitoIcms(RetornarProximoIndiceTotalizadorNaoFiscal(), descricao);
-			VerificarRetorno(retorno);
+			TratarRetornoDoComando(retorno);
 		}
 
 		/// <summary>
@@ -81,9 +82,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int RetornarProximoIndiceTotalizadorNaoFiscal()
 		{
-			// When every non-tax total is already programmed or the list is empty, FirstOrDefault
+			// A total without a description is not programmed. When every non-tax total is
+			// already programmed or the list is empty, FirstOrDefault
 			// on int yields 0, and index 0 is sent to the device.
-			return TotalizadoresNaoFiscais.Where(t => !t.Programado).Select(t => t.Indice).FirstOrDefault();
+			return TotalizadoresNaoFiscais.Where(t => string.IsNullOrWhiteSpace(t.Descricao)).Select(t => t.Id).FirstOrDefault();
 		}
 		
 		/// <param name="descricao">Descrição do relatorio gerencial</param>
@@ -98,7 +100,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 			}
 			
 			//Ajusta o tamanho da descrição para ter no maximo 13 posições
-			descricao = descricao.Right(13);
+			descricao = descricao.CopiarTexto(Sentido.Direita, 13);
 
 			// The reports are reloaded before the duplicate check, so the comparison uses the
 			// current list rather than a stale one.
@@ -113,7 +115,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 			
 			//Função seleciona o próximo indice que é usado para programar o relatório gerencial
 			retorno = SwedaDeclaracoes.ECF_NomeiaRelatorioGerencialMFD(RetornarProximoNomeRelatorioGerencial(), descricao);
-			VerificarRetorno(retorno);
+			TratarRetornoDoComando(retorno);
 		}
 
 		/// <summary>
@@ -122,9 +124,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string RetornarProximoNomeRelatorioGerencial()
 		{
-			// Yields null when every report name is already programmed; that null is then passed
+			// A report without a description is not programmed. Yields null when every report is
+			// already programmed; that null is then passed
 			// to the device call.
-			return RelatoriosGerenciais.Where(r => r.Programado == false).Select(r => r.Nome).FirstOrDefault();
+			return RelatoriosGerenciais.Where(r => string.IsNullOrWhiteSpace(r.Descricao)).Select(r => r.Indice).FirstOrDefault();
 		}
 		
 		/// <summary>
@@ -134,7 +137,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 		public override void AcionarGaveta()
 		{
 			int retorno = SwedaDeclaracoes.ECF_AcionaGaveta();
-			VerificarRetorno(retorno);
+			TratarRetornoDoComando(retorno);
 		}
 		
 
@@ -149,7 +152,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 			CarregarRelatoriosGerenciais();
 			
 			//Pesquisa o Relatório Gerencial
-			IEcfRelatorioGerencial relatorioGerencial = RelatoriosGerenciais.FirstOrDefault(r => r.Sequencia == sequencia);
+			IEcfRelatorioGerencial relatorioGerencial = RelatoriosGerenciais.FirstOrDefault(r => r.Id == sequencia);
 			if (relatorioGerencial == null)
 			{
 				// An unknown sequence returns 0, the same value as a report with a zero count.
@@ -157,7 +160,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 			}
 		
 			//Retorna o contador do relatório gerencial
-			return relatorioGerencial.Count;
+			return relatorioGerencial.Contador;
 		}
 	
 		
@@ -171,7 +174,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 			CarregarTotalizadoresNaoFiscais();
 			
 			//Pesquisa o Totalizador Não fiscal
-			IEcfComprovanteNaoFiscal totalizadorNaoFiscal = TotalizadoresNaoFiscais.FirstOrDefault(r => r.Sequencia == sequencia);
+			IEcfComprovanteNaoFiscal totalizadorNaoFiscal = TotalizadoresNaoFiscais.FirstOrDefault(r => r.Id == sequencia);
 			if (totalizadorNaoFiscal == null)
 			{
 				// An unknown sequence returns 0, the same value as a total with a zero count.
@@ -179,7 +182,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 			}
 		
 			//Retorna o cont dos comprovantes não fiscais
-			return totalizadorNaoFiscal.Count;
+			return totalizadorNaoFiscal.Contador;
 		}
 	}
 }

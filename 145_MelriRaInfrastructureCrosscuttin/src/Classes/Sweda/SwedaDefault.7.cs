@@ -7,6 +7,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
     public partial class SwedaDefault : EcfDefault
     { 
         /// <summary>
+        /// The messages for the library's negative return codes and for the printer's error codes
+        /// (ST3), filled by InicializarMensagens when communication starts.
+        /// </summary>
+        private Dictionary<int, string> _mensagensRetorno;
+        private Dictionary<int, string> _mensagensErro;
+
+        /// <summary>
         /// Fills the two lookup tables that turn printer return codes into readable messages. Both
         /// are built with collection initializers, which call Add for each entry, so a repeated key
         /// throws ArgumentException when this runs. Every new code must be unique within its own
@@ -17,7 +24,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             // Table for negative codes, used by TratarRetornoDoComandoEx. Only -1, -2, -3, -27 and
             // -30 have entries here. Its -27 text differs from the -27 text in the other table, so
             // the table used decides which message the operator sees.
-            HbpWqt9RDv = new Dictionary<int, string>{ 
+            _mensagensRetorno = new Dictionary<int, string>{ 
                 { -1, "Falta movimento em um dos arquivos binários." }, 
                 { -2, "Parâmetro inválido na função." }, 
                 { -3, "Não existe movimento." }, 
@@ -28,7 +35,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             // Table used by RetornarUltimoErro. Negative codes come first, then 0 as success and 1
             // to 208 as the ST3 error codes. Some codes share the same text (103 and 113, for
             // example), so a message alone does not always identify its code.
-            PAdWNck8a5 = new Dictionary<int, string>{ 
+            _mensagensErro = new Dictionary<int, string>{ 
                 { -1, "Erro de Execução na Função. Verifique!" }, 
                 { -2, "Parâmetro Inválido!" }, 
                 { -3, "Alíquota não programada!" }, 
@@ -221,14 +228,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
         /// <summary>
         /// Only negative codes are errors here; zero and positive values return without any action.
-        /// A negative code missing from HbpWqt9RDv, such as -4, makes the Dictionary indexer throw
+        /// A negative code missing from _mensagensRetorno, such as -4, makes the Dictionary indexer throw
         /// KeyNotFoundException instead of raising an exception with a message.
         /// </summary>
         public void TratarRetornoDoComandoEx( int codigoRetorno)
         { 
             if (codigoRetorno < 0) 
             { 
-                throw new Exception( HbpWqt9RDv[codigoRetorno]); 
+                throw new Exception( _mensagensRetorno[codigoRetorno]); 
             } 
         } 
 
@@ -315,12 +322,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                 default: 
                 { 
                     // Only positive codes throw, because 0 means COMANDO OK. A positive code with
-                    // no entry in PAdWNck8a5, such as 209, makes the Dictionary indexer throw
+                    // no entry in _mensagensErro, such as 209, makes the Dictionary indexer throw
                     // KeyNotFoundException instead of raising an exception with a message. New
                     // printer codes therefore need a table entry.
                     if (codigoErro > 0) 
                     { 
-                        throw new Exception( PAdWNck8a5[codigoErro]); 
+                        throw new Exception( _mensagensErro[codigoErro]); 
                     } 
                     break; 
                 } 

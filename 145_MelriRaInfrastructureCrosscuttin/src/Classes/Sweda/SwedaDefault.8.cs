@@ -19,7 +19,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             var sw = new StringBuilder("COMPLETO", 3000);
             try
             {
-                SwedaDeclaracoes.ECF_DadosReducaoMFD(this.NumeroUltimaReducaoZ.ToString(), sw);
+                SwedaDeclaracoes.ECF_DadosReducaoMFD(this.Crz.ToString(), sw);
             }
             catch
             {
@@ -28,11 +28,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                 return dados;
             }
             dados.NumeroFabricacao = this.NumeroFabricacao;
-            dados.NumeroSerieMFAdicional = this.NumeroSerieMFAdicional ?? string.Empty;
-            dados.MarcaMFAdicional = Marca.ToStringOrEmpty();
+            dados.MfAdicional = this.LetraMf ?? string.Empty;
+            dados.Marca = Marca.ToStringOrEmpty();
             dados.Modelo = this.Modelo;
-            dados.CRO = this.CRO ?? string.Empty;
-            dados.CRZ = this.CRZ;
+            dados.Cro = this.Cro;
+            dados.Crz = this.Crz;
             var conteudos = sw.ToString().Split(',');
             // Field 56 holds the movement date as DDMMYY; the two-digit year is built first and
             // then shifted by 2000, so "150623" gives 15/06/2023.
@@ -43,8 +43,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                 var hora = new StringBuilder(6);
                 SwedaDeclaracoes.ECF_DataHoraReducao(data, hora);
                 // Date and time come back as DDMMYY and HHMMSS; any failure reading or parsing
-                // them leaves Data unset instead of aborting the whole read.
-                dados.Data = new DateTime(
+                // them leaves DataHora unset instead of aborting the whole read.
+                dados.DataHora = new DateTime(
                   data.ToString().Substring(4, 2).ToInt(),
                   data.ToString().Substring(2, 2).ToInt(),
                   data.ToString().Substring(0, 2).ToInt(),
@@ -54,12 +54,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             }
             catch { }
             dados.GrandeTotal = conteudos[11].Substring(0, 4).ToInt();
-            dados.COD = conteudos[13].Substring(0, 6).ToInt();
-            dados.Contador = conteudos[10].Substring(0, 4).ToInt();
+            dados.Coo = conteudos[13].Substring(0, 6).ToInt();
+            dados.Cro = conteudos[10].Substring(0, 4).ToInt();
             // Field 22 holds 18 digits with the last two as cents, so a comma is placed before
             // them before parsing.
             dados.IssRetidoFonte = (conteudos[22].Substring(0, 16) + "," + conteudos[22].Substring(16, 2)).ToDecimal(2, 0);
-            dados.VendaBrutaDiaria = ObterValorComRegex(conteudos[40].Substring(0, 14));
+            dados.VendaBruta = ObterValorComRegex(conteudos[40].Substring(0, 14));
             var i = 0;
             // The list is a new container, but the tax entries themselves are shared with
             // this.Aliquotas, so setting Valor below also changes the printer's configured
@@ -67,7 +67,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             dados.Totalizadores = new List<IEcfAliquota>(this.Aliquotas);
             foreach (var aliquota in dados.Totalizadores)
             {
-                if (aliquota.Tipo == Tributacao.ICMS_Aliquota)
+                if (aliquota.Tipo == Tributacao.ICMS)
                 {
                     // Field 23 packs one 14-digit value per ICMS rate, in the order the rates
                     // appear in Aliquotas; i advances 14 per rate, so the second ICMS rate reads
@@ -88,7 +88,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                             aliquota.Valor = ObterValorComRegex(conteudos[26].Substring(0, 14));
                             break;
                         }
-                    case Tributacao.ISS_Aliquota:
+                    case Tributacao.ISSQN:
                         {
                             aliquota.Valor = ObterValorComRegex(conteudos[24].Substring(0, 14));
                             break;

@@ -112,7 +112,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ExecutarEmitiuLeituraXAberturaJornadaFiscal(object a, object c)
         {
-            ((EcfDefault)(a)).OnEmitiuLeituraXAberturaJornadaFiscalEvent(((MelriRa.Infrastructure.Crosscutting.Ecf.Events.EcfDepoisEmitirLeituraXEventArgs)(c)));
+            ((SwedaDefault)(a)).OnEmitiuLeituraXAberturaJornadaFiscalEvent(((MelriRa.Infrastructure.Crosscutting.Ecf.Events.EcfDepoisEmitirLeituraXEventArgs)(c)));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

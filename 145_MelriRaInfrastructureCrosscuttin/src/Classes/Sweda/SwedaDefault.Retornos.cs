@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Enum;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 {
@@ -32,21 +33,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
         public override void EmitirReducaoZ()
         {
-            // The day counter is read before the Z report runs, because closing the day changes
-            // the printer state it comes from.
-            CarregarStatusImpressora();
-            var numeroDoDia = NumeroDoDia;
+            // The closing data and the reduction counter are read before the Z report runs,
+            // because closing the day changes the printer state they come from.
+            ProcessarDadosUltimaReducaoZ();
+            var numeroDoDia = Crz;
 
             var retorno = SwedaDeclaracoes.ECF_FechamentoDoDia();
             TratarRetornoDoComandoEx(retorno);
 
-            // The stored sales-day number is the counter read before closing plus one. For
+            // The stored reduction number is the counter read before closing plus one. For
             // example, a counter of 57 stores 58.
-            DadosReducaoZ.NumeroVendaDiaria = numeroDoDia + 1;
+            DadosReducaoZ.Crz = numeroDoDia + 1;
             // The movement date is read after the close, so it is whatever date the printer
             // reports once the Z report has finished.
-            DadosReducaoZ.DataMovimento = LerData();
-            GravarDadosReducaoZ();
+            DadosReducaoZ.DataMovimento = DataMovimento;
+            SalvarDadosUltimaReducaoZ();
         }
 
         public override string EmitirLeituraMemoriaFiscalData(IEcfLeituraMemoriaFiscal leituraMemoriaFiscal)
@@ -56,11 +57,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             var dataInicio = reducaoZLeituraMemoriaFiscal.DataInicial.FormatarData(FormatoData.DiaMesAno);
             var dataFim = reducaoZLeituraMemoriaFiscal.DataFinal.FormatarData(FormatoData.DiaMesAno);
             // The library takes "S" for a simplified reading and "C" for a complete one.
-            var simplificado = reducaoZLeituraMemoriaFiscal.Simplificado ? "S" : "C";
+            var simplificado = reducaoZLeituraMemoriaFiscal.Completa ? "C" : "S";
 
             // The reading is either printed on the printer or sent to a file, and the base method
             // is called afterwards in both cases.
-            if (reducaoZLeituraMemoriaFiscal.ImprimirEcf)
+            if (reducaoZLeituraMemoriaFiscal.Impressa)
                 ImpressoraLeituraMemoriaFiscalData(dataInicio, dataFim, simplificado);
             else
                 ImpressoraLeituraMemoriaFiscalSerialData(dataInicio, dataFim, simplificado, reducaoZLeituraMemoriaFiscal.NomeArquivo);
@@ -95,9 +96,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             // formatting.
             var crzInicial = reducaoZLeituraMemoriaFiscal.CrzInicial.ToString(CultureInfo.InvariantCulture).PadLeft(4, '0');
             var crzFinal = reducaoZLeituraMemoriaFiscal.CrzFinal.ToString(CultureInfo.InvariantCulture).PadLeft(4, '0');
-            var simplificado = reducaoZLeituraMemoriaFiscal.Simplificado ? "S" : "C";
+            var simplificado = reducaoZLeituraMemoriaFiscal.Completa ? "C" : "S";
 
-            if (reducaoZLeituraMemoriaFiscal.ImprimirEcf)
+            if (reducaoZLeituraMemoriaFiscal.Impressa)
                 ImpressoraLeituraMemoriaFiscalReducao(crzInicial, crzFinal, simplificado);
             else
                 ImpressoraLeituraMemoriaFiscalSerialReducao(crzInicial, crzFinal, simplificado, reducaoZLeituraMemoriaFiscal.NomeArquivo);
@@ -139,9 +140,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
                 getPath.Append(CaminhoArquivos);
             }
 
-            // Backslashes are replaced with SeparadorCaminhoDll before the result is combined into
-            // file names.
-            return getPath.ToString().Replace("\\", SeparadorCaminhoDll);
+            // Backslashes are replaced with the system's folder separator before the result is
+            // combined into file names.
+            return getPath.ToString().Replace("\\", Path.DirectorySeparatorChar.ToString());
         }
 
         /// <summary>
@@ -154,12 +155,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             var arquivoMemoriaFitaDetalheCoo = (EcfArquivoMemoriaFitaDetalheCoo)arquivoMemoriaFitaDetalhe;
 
-            var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoMinuta);
-            var arquivoFinal = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoFinal);
-            // COO values are strings padded to seven digits. For example, "123" becomes "0000123".
-            // A value already longer than seven characters is left as it is.
-            var cooInicial = arquivoMemoriaFitaDetalheCoo.CooInicial.PadLeft(7, '0');
-            var cooFinal = arquivoMemoriaFitaDetalheCoo.CooFinal.PadLeft(7, '0');
+            var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
+            var arquivoFinal = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
+            // COO values are padded to seven digits. For example, 123 becomes "0000123". A value
+            // already longer than seven digits is left as it is.
+            var cooInicial = arquivoMemoriaFitaDetalheCoo.CooInicial.ToStringLeftZero(7);
+            var cooFinal = arquivoMemoriaFitaDetalheCoo.CooFinal.ToStringLeftZero(7);
 
             var destino = ImpressoraDownloadMFD(arquivoMinuta, arquivoFinal, out arquivoErro);
 
@@ -171,36 +172,36 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             }
             catch (Exception)
             {
-                if (ArquivoExiste(arquivoErro))
-                    ApagarArquivo(arquivoErro);
-                if (ArquivoExiste(destino))
-                    ApagarArquivo(destino);
-                if (ArquivoExiste(arquivoMinuta))
-                    ApagarArquivo(arquivoMinuta);
-                if (ArquivoExiste(arquivoFinal))
-                    ApagarArquivo(arquivoFinal);
+                if (System.IO.File.Exists(arquivoErro))
+                    ExcluirArquivo(arquivoErro);
+                if (System.IO.File.Exists(destino))
+                    ExcluirArquivo(destino);
+                if (System.IO.File.Exists(arquivoMinuta))
+                    ExcluirArquivo(arquivoMinuta);
+                if (System.IO.File.Exists(arquivoFinal))
+                    ExcluirArquivo(arquivoFinal);
                 throw;
             }
 
-            if (ArquivoExiste(arquivoErro))
-                ApagarArquivo(arquivoErro);
+            if (System.IO.File.Exists(arquivoErro))
+                ExcluirArquivo(arquivoErro);
 
             return GerarArquivoMemoriaFitaDetalhe(arquivoMemoriaFitaDetalhe);
         }
 
         private string ImpressoraDownloadMFD(string nomeArquivoMinuta, string nomeArquivoDownload, out string nomeArquivoErro, string dataInicial = "", string dataFinal = "")
         {
-            VerificarEstadoImpressora();
+            VerificarEcfLigado();
 
             // "0" and the empty dates are passed as given, and the user number is padded to two
             // digits. For example, "1" becomes "01".
-            var retorno = SwedaDeclaracoes.ECF_DownloadMFD(nomeArquivoDownload, "0", dataInicial, dataFinal, NumeroUsuario.PadLeft(2, '0'));
+            var retorno = SwedaDeclaracoes.ECF_DownloadMFD(nomeArquivoDownload, "0", dataInicial, dataFinal, NumeroUsuario.ToStringLeftZero(2));
             TratarRetornoDoComandoEx(retorno);
 
             // The download target is deleted after the command, so the only output kept is the
             // .MFD binary moved in below.
-            if (ArquivoExiste(nomeArquivoDownload))
-                ApagarArquivo(nomeArquivoDownload);
+            if (System.IO.File.Exists(nomeArquivoDownload))
+                ExcluirArquivo(nomeArquivoDownload);
 
             // The library writes its download into its own folder, named after the memory serial
             // number, with a .MFD extension for the binary and .~FD for the temporary file. Both
@@ -212,10 +213,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             var nomeArquivoMFDLocal = Path.Combine(CaminhoArquivos, string.Concat(nomeBase, ".MFD"));
             var nomeArquivoTemporarioLocal = Path.Combine(CaminhoArquivos, string.Concat(nomeBase, ".~FD"));
 
-            if (ArquivoExiste(nomeBinario))
+            if (System.IO.File.Exists(nomeBinario))
                 RenomearArquivo(nomeBinario, nomeArquivoMFDLocal);
 
-            if (ArquivoExiste(nomeTemporario))
+            if (System.IO.File.Exists(nomeTemporario))
                 RenomearArquivo(nomeTemporario, nomeArquivoTemporarioLocal);
 
             // The caller gets the local path of the temporary file as the error file. It is
@@ -242,10 +243,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             }
             catch (Exception)
             {
-                if (ArquivoExiste(nomeArquivoMemoriaFita))
-                    ApagarArquivo(nomeArquivoMemoriaFita);
-                if (ArquivoExiste(nomeArquivoDestino))
-                    ApagarArquivo(nomeArquivoDestino);
+                if (System.IO.File.Exists(nomeArquivoMemoriaFita))
+                    ExcluirArquivo(nomeArquivoMemoriaFita);
+                if (System.IO.File.Exists(nomeArquivoDestino))
+                    ExcluirArquivo(nomeArquivoDestino);
                 throw;
             }
         }
@@ -260,8 +261,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             var arquivoMemoriaFitaDetalheData = (EcfArquivoMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
 
-            var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoMinuta);
-            var arquivoFinal = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoFinal);
+            var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
+            var arquivoFinal = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
 
             var dataInicialFormatada = arquivoMemoriaFitaDetalheData.DataInicial.FormatarData(FormatoData.DiaMesAno);
             var dataFinalFormatada = arquivoMemoriaFitaDetalheData.DataFinal.FormatarData(FormatoData.DiaMesAno);
@@ -274,19 +275,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             }
             catch (Exception)
             {
-                if (ArquivoExiste(arquivoErro))
-                    ApagarArquivo(arquivoErro);
-                if (ArquivoExiste(destino))
-                    ApagarArquivo(destino);
-                if (ArquivoExiste(arquivoMinuta))
-                    ApagarArquivo(arquivoMinuta);
-                if (ArquivoExiste(arquivoFinal))
-                    ApagarArquivo(arquivoFinal);
+                if (System.IO.File.Exists(arquivoErro))
+                    ExcluirArquivo(arquivoErro);
+                if (System.IO.File.Exists(destino))
+                    ExcluirArquivo(destino);
+                if (System.IO.File.Exists(arquivoMinuta))
+                    ExcluirArquivo(arquivoMinuta);
+                if (System.IO.File.Exists(arquivoFinal))
+                    ExcluirArquivo(arquivoFinal);
                 throw;
             }
 
-            if (ArquivoExiste(arquivoErro))
-                ApagarArquivo(arquivoErro);
+            if (System.IO.File.Exists(arquivoErro))
+                ExcluirArquivo(arquivoErro);
 
             return GerarArquivoMemoriaFitaDetalhe(arquivoMemoriaFitaDetalhe);
         }
@@ -294,7 +295,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         public override string GerarArquivoBinarioMemoriaFitaDetalheData(IEcfArquivoMemoria arquivoMemoriaFitaDetalhe)
         {
             var arquivoMemoriaFitaDetalheBinarioData = (EcfArquivoBinarioMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
-            var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoMinuta);
+            var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
             var arquivoDownload = arquivoMinuta;
             var dataInicioFormatada = arquivoMemoriaFitaDetalheBinarioData.DataInicial.FormatarData(FormatoData.DiaMesAno);
             var dataFimFormatada = arquivoMemoriaFitaDetalheBinarioData.DataFinal.FormatarData(FormatoData.DiaMesAno);
@@ -305,8 +306,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             // Only the moved .MFD binary and the base-class result remain.
             ImpressoraDownloadMFD(arquivoMinuta, arquivoDownload, out arquivoErro, dataInicioFormatada, dataFimFormatada);
 
-            if (ArquivoExiste(arquivoErro))
-                ApagarArquivo(arquivoErro);
+            if (System.IO.File.Exists(arquivoErro))
+                ExcluirArquivo(arquivoErro);
 
             return GerarArquivoBinarioMemoriaFitaDetalhe(arquivoMemoriaFitaDetalhe);
         }
@@ -319,16 +320,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         {
             var arquivoMemoriaFiscalCrz = (EcfArquivoMemoriaFiscalCrz)arquivoMemoriaFiscal;
 
-            var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscalCrz.NomeArquivoMinuta);
-            var arquivoFinal = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscalCrz.NomeArquivoFinal);
-            // Reduction counters arrive as strings here and are padded to four digits, the same as
-            // the printed reading.
-            var crzInicial = arquivoMemoriaFiscalCrz.CrzInicial.PadLeft(4, '0');
-            var crzFinal = arquivoMemoriaFiscalCrz.CrzFinal.PadLeft(4, '0');
+            var arquivoMinuta = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscalCrz.NomeArquivoBinario);
+            var arquivoFinal = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscalCrz.NomeArquivo);
+            // Reduction counters are padded to four digits, the same as the printed reading.
+            var crzInicial = arquivoMemoriaFiscalCrz.CrzInicial.ToStringLeftZero(4);
+            var crzFinal = arquivoMemoriaFiscalCrz.CrzFinal.ToStringLeftZero(4);
 
             string arquivoErro, retornoDownload;
 
-            retornoDownload = ImpressoraDownloadMemoriaFiscal(arquivoMinuta, out arquivoErro);
+            retornoDownload = TratarArquivoMemoriaFiscal(arquivoMinuta, out arquivoErro);
 
             try
             {
@@ -336,14 +336,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             }
             catch (Exception)
             {
-                if (ArquivoExiste(arquivoErro))
-                    ApagarArquivo(arquivoErro);
-                if (ArquivoExiste(retornoDownload))
-                    ApagarArquivo(retornoDownload);
-                if (ArquivoExiste(arquivoMinuta))
-                    ApagarArquivo(arquivoMinuta);
-                if (ArquivoExiste(arquivoFinal))
-                    ApagarArquivo(arquivoFinal);
+                if (System.IO.File.Exists(arquivoErro))
+                    ExcluirArquivo(arquivoErro);
+                if (System.IO.File.Exists(retornoDownload))
+                    ExcluirArquivo(retornoDownload);
+                if (System.IO.File.Exists(arquivoMinuta))
+                    ExcluirArquivo(arquivoMinuta);
+                if (System.IO.File.Exists(arquivoFinal))
+                    ExcluirArquivo(arquivoFinal);
                 throw;
             }
 
@@ -351,8 +351,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             // path.
             RenomearArquivo(arquivoMinuta, retornoDownload);
 
-            if (ArquivoExiste(arquivoErro))
-                ApagarArquivo(arquivoErro);
+            if (System.IO.File.Exists(arquivoErro))
+                ExcluirArquivo(arquivoErro);
 
             return GerarArquivoMemoriaFiscal(arquivoMemoriaFiscal);
         }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Globalization;
 using System.Runtime.CompilerServices;
+using MelriRa.Infrastructure.Crosscutting.Enum;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 {
@@ -508,7 +509,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
             {
                 // Only CONVECF.dll is checked to decide whether the manufacturer library is
                 // present.
-                return Helper.FileIsExist("CONVECF.dll");
+                return VerificarDllInstalada("CONVECF.dll");
             }
 
         }
@@ -622,9 +623,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             int funcao = SwedaDeclaracoes.ECF_RetornoAliquotas(texto);
 
-            // The status code of the printer call is handed to TotalizadoresParciaisIcmsFromEcf
+            // The status code of the printer call is handed to TratarRetornoDoComandoEx
             // before the buffer is parsed.
-            TotalizadoresParciaisIcmsFromEcf(funcao);
+            TratarRetornoDoComandoEx(funcao);
 
             // The first 150 characters of the reply are the comma-separated rates. Character 150
             // is skipped, and the rest holds one entry per rate whose first character tells the
@@ -669,7 +670,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
 
             int funcao = SwedaDeclaracoes.ECF_VerificaTotalizadoresParciaisMFD(bufferRetorno);
 
-            TotalizadoresParciaisIcmsFromEcf(funcao);
+            TratarRetornoDoComandoEx(funcao);
 
             string[] retornoSintegra = bufferRetorno.ToString().Split(FieldsSeparator().ToString()[0]).ToArray<string>();
 
@@ -723,12 +724,25 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Sweda
         private Classes.EcfAliquota getAliquota(int codigo, string aliquota, decimal valorBaseCalculo)
         {
             Classes.EcfAliquota resultado = new Classes.EcfAliquota();
-            resultado.Indice = codigo;
-            resultado.Codigo = AliquotaCodigo(aliquota);
+            resultado.Id = codigo;
+            resultado.Indice = AliquotaCodigo(aliquota);
             resultado.Tipo = AliquotasClasse(aliquota);
-            resultado.TipoIcms = AliquotaTipo(aliquota);
-            resultado.ValorBaseCalculo = valorBaseCalculo;
+            resultado.Percentual = ConvertValorMonetario(aliquota);
+            resultado.Valor = valorBaseCalculo;
             return resultado;
+        }
+
+        /// <summary>
+        /// The taxation of a rate as CarregarAliquotas names it: a programmed rate, "T" or "S" and
+        /// its four digits, is ICMS or ISSQN; a fixed totalizer such as "TI1" or "SFS1" is the kind
+        /// its code after the first letter names.
+        /// </summary>
+        private Tributacao AliquotasClasse(string aliquota)
+        {
+            if (aliquota.Length == 5 && aliquota.Substring(1).All(char.IsDigit))
+                return aliquota[0] == 'S' ? Tributacao.ISSQN : Tributacao.ICMS;
+
+            return ConvertTributacao(aliquota.Substring(1));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
