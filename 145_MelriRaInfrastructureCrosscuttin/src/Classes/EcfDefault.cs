@@ -390,6 +390,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         public virtual bool DllsInstaladas { get; internal set; }
 
         /// <summary>
+        /// The owner's CNPJ as the printer holds it, kept with the closing data read back from the
+        /// printer; null where the driver does not read it.
+        /// </summary>
+        protected virtual string CNPJUsuario => null;
+
+        /// <summary>
         /// Whether the maker's library file is found where the program loads it from, the working
         /// folder.
         /// </summary>

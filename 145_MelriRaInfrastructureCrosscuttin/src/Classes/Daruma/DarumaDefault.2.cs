@@ -20,12 +20,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var comprovanteNaoFiscal = new EcfComprovanteNaoFiscal();
 
-            YZ423SkHXy7AQy3u5iq(comprovanteNaoFiscal, indice);
+            comprovanteNaoFiscal.Id = indice;
             // The code is built from the 1-based index over two positions.
-            WZwEJokNGKdMFZVlrKg(comprovanteNaoFiscal, KlrOLOk8kkOuQv6t9IF(indice + 1, 2));
-            J17OWTkuoMy6ZpRMhXc(comprovanteNaoFiscal, aVCMO1kVQMDIrn5wGAO(descricao));
-            zyTNE7kLtD9nduuwM1G(comprovanteNaoFiscal, fif1m2kFGQ2MEo2rLNn(this, indice));
-            a0XhltkAYOl862VND1Z(comprovanteNaoFiscal, valor);
+            comprovanteNaoFiscal.Indice = (indice + 1).ToStringLeftZero(2);
+            comprovanteNaoFiscal.Descricao = descricao.Trim();
+            comprovanteNaoFiscal.Contador = RetornarCon(indice);
+            comprovanteNaoFiscal.Valor = valor;
 
             return comprovanteNaoFiscal;
         }
@@ -41,7 +41,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             var quantidade = Enumerable.Count<string>(descricoes);
 
             // The list is emptied first so that a reload does not duplicate entries.
-            Xp9BfikcStWKlN5U8yb(EspeciesPagamento);
+            EspeciesPagamento.Clear();
 
             for (int i = 0; i < quantidade; i++)
             {
@@ -53,12 +53,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var resposta = new StringBuilder();
             // The buffer is given 330 characters of capacity before the native call fills it.
-            BqhYVVkIs4QsmlYpx5x(resposta, 318 + 12);
+            resposta.Capacity = 318 + 12;
             int retorno = DarumaDeclaracoes.rLerMeiosPagto_ECF_Daruma(resposta);
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            TratarRetornoDoComando(retorno);
             // Descriptions arrive in one string and are split into an array on a single separator
             // character.
-            return Enumerable.ToArray<string>(q134fikU9Ib00bBFVLE(resposta.ToString(), new char[] { nC70NikMNGspME6BlYK(YFkV39enW9()) }));
+            return Enumerable.ToArray<string>(resposta.ToString().Split(RetornaSeparadorRegDarumaFrameWork().ToCharArray()));
         }
 
         private decimal[] LerValoresAcumuladosEspeciesPagamento()
@@ -68,7 +68,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             int indice;
             decimal valor;
 
-            resposta = Jy1Vra6595("6", 260);
+            resposta = RetornarInformacao("6", 260);
 
             // This always holds exactly 20 values, whatever number of descriptions the printer
             // returns.
@@ -79,12 +79,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
                 // Each record is 13 digits: the first 11 are the integer part and the last 2 the
                 // cents, joined with a comma. For example, 0000001234567 becomes 00000012345,67. A
                 // record that fails to parse is left at 0.
-                decimal.TryParse((string)VlM5WrkxMnIt1Bpqny5(oxUlQfkEZDTWAQRGLcL(resposta, 0, 11), ",", oxUlQfkEZDTWAQRGLcL(resposta, 11, 2)), out valor);
+                decimal.TryParse(string.Concat(resposta.Substring(0, 11), ",", resposta.Substring(11, 2)), out valor);
                 valoresAcumulados[indice] = valor;
 
                 // Moves on to the next 13-character record. 260 characters hold 20 records of 13
                 // each.
-                resposta = (string)JJI6UNklo3Ll0ioxLf2(resposta, 0, 13);
+                resposta = resposta.Remove(0, 13);
             }
 
             return valoresAcumulados;
@@ -96,17 +96,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             // This is read again for every payment method. If the parse fails it stays 0, and the
             // flag below is then true for every index.
-            int.TryParse(Jy1Vra6595("133", 2), out quantidadeImpressaoValor);
+            int.TryParse(RetornarInformacao("133", 2), out quantidadeImpressaoValor);
 
             var especiePagamento = new EcfEspeciePagamento();
 
-            DcYxSFkmq0uC3ZGb216(especiePagamento, indice);
+            especiePagamento.Id = indice;
             // The code is the 1-based index, padded to two digits: index 0 gives 01 and index 9
             // gives 10.
-            uZahr9kzSfJUCvskLln(especiePagamento, ogQcd2kGri8U6YjNCtu((indice + 1).ToString((IFormatProvider)UrpGttkhXVOGQZpcV7g()), Direcao.Esquerda, 2, '0'));
-            wMjY1uOeDoXJki3PDRj(especiePagamento, aVCMO1kVQMDIrn5wGAO(descricao));
-            tgNjO4OilxerqcfRH3a(especiePagamento, indice >= quantidadeImpressaoValor);
-            ajBZmoOsNuQDwFZaDai(especiePagamento, valorAcumulado);
+            especiePagamento.Indice = (indice + 1).ToString(System.Globalization.CultureInfo.InvariantCulture).PreencherComCaractere(Direcao.Esquerda, 2, '0');
+            especiePagamento.Descricao = descricao.Trim();
+            especiePagamento.PermiteVinculado = indice >= quantidadeImpressaoValor;
+            especiePagamento.Valor = valorAcumulado;
 
             return especiePagamento;
         }
@@ -115,15 +115,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             string resposta;
 
-            resposta = Jy1Vra6595("83", 7);
+            resposta = RetornarInformacao("83", 7);
 
-            j9wU53OZkUrj73i9vxN(this, t26pl5k0hl6Zh2WKBhn(resposta, 7));
+            VersaoSoftwareBasico = resposta.CopiarTexto(7);
 
-            resposta = Jy1Vra6595("85", 14);
+            resposta = RetornarInformacao("85", 14);
 
             // The 14 characters are laid out as DDMMYYYYhhmmss. Digits that form no valid date or
             // time make the DateTime constructor throw.
-            hB8bvpO2WBUwf1VUHlj(this, new DateTime(aiKEGikWQG46ity1WLk(oxUlQfkEZDTWAQRGLcL(resposta, 4, 4)), aiKEGikWQG46ity1WLk(oxUlQfkEZDTWAQRGLcL(resposta, 2, 2)), aiKEGikWQG46ity1WLk(oxUlQfkEZDTWAQRGLcL(resposta, 0, 2)), aiKEGikWQG46ity1WLk(oxUlQfkEZDTWAQRGLcL(resposta, 8, 2)), aiKEGikWQG46ity1WLk(oxUlQfkEZDTWAQRGLcL(resposta, 10, 2)), aiKEGikWQG46ity1WLk(oxUlQfkEZDTWAQRGLcL(resposta, 12, 2))));
+            DataHoraSoftwareBasico = new DateTime(resposta.Substring(4, 4).ToInt(), resposta.Substring(2, 2).ToInt(), resposta.Substring(0, 2).ToInt(), resposta.Substring(8, 2).ToInt(), resposta.Substring(10, 2).ToInt(), resposta.Substring(12, 2).ToInt());
         }
 
         public override void CarregarMarca()
@@ -133,47 +133,47 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
         public override void CarregarModelo()
         {
-            string resposta = Jy1Vra6595("81", 20); // MODELO TEM 20 POSIÇÕES
+            string resposta = RetornarInformacao("81", 20); // MODELO TEM 20 POSIÇÕES
 
-            qMDK3COC3KImmW7DUTE(this, t26pl5k0hl6Zh2WKBhn(resposta, 20));
+            Modelo = resposta.CopiarTexto(20);
         }
 
         public override void CarregarNumeroEcf()
         {
             int numeroEcf;
 
-            int.TryParse(Jy1Vra6595("107", 3), out numeroEcf); // NUMERO DO CAIXA TEM 3 POSIÇÕES
+            int.TryParse(RetornarInformacao("107", 3), out numeroEcf); // NUMERO DO CAIXA TEM 3 POSIÇÕES
 
-            MoLlwsOw43OdYV8BA3i(this, numeroEcf);
+            NumeroEcf = numeroEcf;
         }
 
         public override void CarregarNumeroFabricacao()
         {
-            string resposta = Jy1Vra6595("78", 21); // NUMERO DE FABRICACAO TEM 21 POSIÇÕES
+            string resposta = RetornarInformacao("78", 21); // NUMERO DE FABRICACAO TEM 21 POSIÇÕES
 
             // Only the first 20 of the 21 positions go here.
-            qLPr6oOfy5ENelkBBYU(this, t26pl5k0hl6Zh2WKBhn(resposta, 20));
+            NumeroFabricacao = resposta.CopiarTexto(20);
             // The 21st character is kept only when the reply is exactly 21 characters long.
             // Otherwise the value is empty.
-            a46rPPOSpgsVnHuQ21e(this, RrGmUdkDtcaMy5A5Z8u(resposta) == 21 ? oxUlQfkEZDTWAQRGLcL(resposta, 20, 1) : string.Empty);
+            LetraMf = resposta.Length == 21 ? resposta.Substring(20, 1) : string.Empty;
         }
 
         public override void CarregarNumeroUsuario()
         {
             int numeroUsuario;
 
-            int.TryParse(Jy1Vra6595("94", 2), out numeroUsuario); // NUMERO DE USUARIO TEM 2 POSIÇÕES
+            int.TryParse(RetornarInformacao("94", 2), out numeroUsuario); // NUMERO DE USUARIO TEM 2 POSIÇÕES
 
-            YcUqsROYPZUCRdKvSIc(this, numeroUsuario);
+            NumeroUsuario = numeroUsuario;
         }
 
         public override void CarregarPermissaoDescontoIss()
         {
             int resposta;
 
-            int.TryParse(Jy1Vra6595("104", 1), out resposta);
+            int.TryParse(RetornarInformacao("104", 1), out resposta);
 
-            HkPixJOqQFgvf0dvAU1(this, resposta == 1);
+            PermiteDescontoIss = resposta == 1;
         }
 
         public override void CarregarRelatoriosGerenciais()
@@ -187,7 +187,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             quantidadeRelatorios = Enumerable.Count<string>(nomeRelatorios);
 
             // The list is emptied first so that a reload does not duplicate entries.
-            PmlV4fOQboHuem7VWl4(RelatoriosGerenciais);
+            RelatoriosGerenciais.Clear();
 
             for (indice = 0; indice < quantidadeRelatorios; indice++)
             {
@@ -198,30 +198,30 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         private string[] LerNomesRelatoriosGerenciais()
         {
             var nomeRelatorios = new StringBuilder();
-            BqhYVVkIs4QsmlYpx5x(nomeRelatorios, 360);
+            nomeRelatorios.Capacity = 360;
             int retorno = DarumaDeclaracoes.rLerRG_ECF_Daruma(nomeRelatorios);
-            W5aalEk9mgJNoKSkY7G(this, retorno);
-            return Enumerable.ToArray<string>(q134fikU9Ib00bBFVLE(nomeRelatorios.ToString(), new char[] { nC70NikMNGspME6BlYK(YFkV39enW9()) }));
+            TratarRetornoDoComando(retorno);
+            return Enumerable.ToArray<string>(nomeRelatorios.ToString().Split(RetornaSeparadorRegDarumaFrameWork().ToCharArray()));
         }
 
         private EcfRelatorioGerencial CriarRelatorioGerencial(int indice, String descricao)
         {
             var relatorio = new EcfRelatorioGerencial();
 
-            atbZJlOdgJegi4hKEWU(relatorio, indice);
+            relatorio.Id = indice;
             // The code is the 1-based index, padded to two digits, as for the payment methods.
-            USvWK2OXBnAaH2TI1TB(relatorio, ogQcd2kGri8U6YjNCtu((indice + 1).ToString((IFormatProvider)UrpGttkhXVOGQZpcV7g()), Direcao.Esquerda, 2, '0'));
-            L5oanLOTIna3aBJwxsf(relatorio, aVCMO1kVQMDIrn5wGAO(descricao));
-            XXZFKeO1cJqQOUGM35a(relatorio, BX8bSSOv5uliaAlyvMi(this, indice));
+            relatorio.Indice = (indice + 1).ToString(System.Globalization.CultureInfo.InvariantCulture).PreencherComCaractere(Direcao.Esquerda, 2, '0');
+            relatorio.Descricao = descricao.Trim();
+            relatorio.Contador = RetornarCer(indice);
 
             return relatorio;
         }
 
         public override void CarregarTipo()
         {
-            string resposta = Jy1Vra6595("79", 7); // TIPO TEM 7 POSIÇÕES
+            string resposta = RetornarInformacao("79", 7); // TIPO TEM 7 POSIÇÕES
 
-            XqbvjoO76sLwTRP42yO(this, t26pl5k0hl6Zh2WKBhn(resposta, 7));
+            Tipo = resposta.CopiarTexto(7);
         }
 
         public override void ConfigurarCaminhoArquivos()
@@ -236,16 +236,16 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             // A trailing backslash is appended when it is missing, so the same path works for both
             // keys below.
-            if (!aCV33IOj2VyZawDpqRi(CaminhoArquivos, "\\"))
+            if (!CaminhoArquivos.EndsWith("\\"))
             {
-                caminho = (string)aAnpjuOpKWLk3EGaZSg(caminho, "\\");
+                caminho = string.Concat(caminho, "\\");
             }
 
             retorno = DarumaDeclaracoes.regAlterarValor_Daruma(HelperEnum.RetornarDescricaoPeloValor<DescricaoAttribute>(ChavesXml.CaminhoArquivos), caminho);
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            TratarRetornoDoComando(retorno);
 
             retorno = DarumaDeclaracoes.regAlterarValor_Daruma(HelperEnum.RetornarDescricaoPeloValor<DescricaoAttribute>(ChavesXml.CaminhoArquivosRelatorios), caminho);
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         public override void ConfigurarIdAplicativo()
@@ -255,8 +255,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // The base class runs before the value is read and written to the Daruma register.
             base.ConfigurarIdAplicativo();
 
-            retorno = DarumaDeclaracoes.regAlterarValor_Daruma(HelperEnum.RetornarDescricaoPeloValor<DescricaoAttribute>(ChavesXml.MensagemAplicacao2), (String)Ei2Ef4OgwNfch6lFEYN(this));
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            retorno = DarumaDeclaracoes.regAlterarValor_Daruma(HelperEnum.RetornarDescricaoPeloValor<DescricaoAttribute>(ChavesXml.MensagemAplicacao2), IdAplicativo);
+            TratarRetornoDoComando(retorno);
         }
 
         public override void ConfigurarMd5()
@@ -266,8 +266,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // The base class runs before the value is read and written to the Daruma register.
             base.ConfigurarMd5();
 
-            retorno = DarumaDeclaracoes.regAlterarValor_Daruma(HelperEnum.RetornarDescricaoPeloValor<DescricaoAttribute>(ChavesXml.MensagemAplicacao1), (String)g8N2mRO4yfAsh3nU90O(this));
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            retorno = DarumaDeclaracoes.regAlterarValor_Daruma(HelperEnum.RetornarDescricaoPeloValor<DescricaoAttribute>(ChavesXml.MensagemAplicacao1), Md5);
+            TratarRetornoDoComando(retorno);
         }
 
         #endregion
@@ -277,7 +277,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         public override void IniciarComunicacao()
         {
             int retorno = DarumaDeclaracoes.eBuscarPortaVelocidade_ECF_Daruma();
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         public override void TerminarComunicacao()
@@ -297,7 +297,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // passed on.
             Ligado = retorno == 1;
 
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         public override void VerificarTampaAberta()
@@ -309,7 +309,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             retorno = DarumaDeclaracoes.rConsultaStatusImpressoraInt_ECF_Daruma(17, ref consultado);
 
             TampaAberta = consultado == 1;
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         public override void VerificarPoucoPapel()
@@ -322,7 +322,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             retorno = DarumaDeclaracoes.rConsultaStatusImpressoraInt_ECF_Daruma(7, ref consultado);
 
             PoucoPapel = consultado == 1;
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         public override void VerificarReducaoZPendente()
@@ -334,7 +334,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             retorno = DarumaDeclaracoes.rConsultaStatusImpressoraInt_ECF_Daruma(6, ref consultado);
 
             ReducaoZPendente = consultado == 1;
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         public override void VerificarReducaoZEmitidaHoje()
@@ -348,7 +348,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             ReducaoZEmitidaHoje = consultado == 1;
 
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         public override void VerificarJornadaFiscalAberta()
@@ -361,7 +361,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             retorno = DarumaDeclaracoes.rConsultaStatusImpressoraInt_ECF_Daruma(4, ref consultado);
 
             JornadaFiscalAberta = consultado == 1;
-            W5aalEk9mgJNoKSkY7G(this, retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         public override void VerificarDocumentoAberto()
@@ -369,7 +369,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             int retornoLeituraX;
 
             // A failed parse leaves 0, which falls through to Nenhum.
-            int.TryParse(Jy1Vra6595("56", 1), out retornoLeituraX);
+            int.TryParse(RetornarInformacao("56", 1), out retornoLeituraX);
 
             switch (retornoLeituraX)
             {
@@ -401,7 +401,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             {
                 case EcfTipo.Documento.CupomFiscal:
                 case EcfTipo.Documento.ComprovanteNaoFiscal:
-                    int.TryParse(Jy1Vra6595("57", 1), out estado);
+                    int.TryParse(RetornarInformacao("57", 1), out estado);
                     break;
                 case EcfTipo.Documento.ComprovanteCreditoDebito:
                 case EcfTipo.Documento.RelatorioGerencial:
@@ -414,7 +414,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
                     break;
             }
 
-            X2WVSVbtc3(estado);
+            AlterarEstadoDocumento(estado);
         }
 
         #endregion

@@ -76,7 +76,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // signal handled below.
             DarumaDeclaracoes.rDataHoraImpressora_ECF_Daruma(datagetCalendario, horagetRelogio);
 
-            // On an empty reply DataHoraEcf keeps its previous value instead of being cleared.
+            // On an empty reply DataHora keeps its previous value instead of being cleared.
             if (string.IsNullOrEmpty(datagetCalendario.ToString()) || string.IsNullOrEmpty(horagetRelogio.ToString()))
             {
                 return;
@@ -84,7 +84,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             // Example: date "25122023" and time "143005" give 2023-12-25 14:30:05. A shorter or
             // non-numeric reply throws from Substring, Convert or the DateTime constructor.
-            DataHoraEcf = new DateTime(Convert.ToInt32(datagetCalendario.ToString().Substring(4, 4)),
+            DataHora = new DateTime(Convert.ToInt32(datagetCalendario.ToString().Substring(4, 4)),
                                          Convert.ToInt32(datagetCalendario.ToString().Substring(2, 2)),
                                          Convert.ToInt32(datagetCalendario.ToString().Substring(0, 2)),
                                          Convert.ToInt32(horagetRelogio.ToString().Substring(0, 2)),
@@ -93,27 +93,23 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         }
 
         /// <summary>
-        /// Opening the fiscal day runs in a fixed order: Z reduction, fiscal memory reading,
-        /// X-reading event, then the cash float. The float is registered only after the readings
-        /// have been issued.
+        /// Opening the fiscal day runs in a fixed order: Z reduction, X reading, X-reading event,
+        /// then the cash float. The float is registered only after the readings have been issued.
         /// </summary>
         public override void AbrirJornadaFiscal(decimal valorFundoDeCaixa)
         {
             EmitirReducaoZ();
-            LeituraDaMemoriaFiscal();
+            EmitirLeituraX();
 
-            // Fields are padded to fixed widths: company name 49, CNPJ 18 zero-filled on the left,
-            // state registration 14, serial number 15 filled with 'N', register number 3
-            // zero-filled. Values longer than these widths are not truncated.
-            DepoisEmitirLeituraX(new EcfDepoisEmitirLeituraXEventArgs(ConfigEcf.RazaoSocialCfg.PadRight(49),
-                                                                      ConfigEcf.CNPJCfg.PadLeft(18, '0'),
-                                                                      ConfigEcf.InscricaoEstadualCfg.PadRight(14),
-                                                                      ModoUsoEcf.ToString().PadRight(1) == "S" ? "PAFNFCE" : string.Empty.PadRight(8),
-                                                                      NumeroDeSerieEcf.PadLeft(15, 'N'),
-                                                                      NumeroDoCaixaEcf.PadLeft(3, '0')
+            OnEmitiuLeituraXAberturaJornadaFiscalEvent(new EcfDepoisEmitirLeituraXEventArgs(NumeroFabricacao,
+                                                                      LetraMf,
+                                                                      Modelo,
+                                                                      DataHora,
+                                                                      Coo,
+                                                                      NumeroUsuario
                                                                       ));
 
-            RegistrarFundoDeCaixa(valorFundoDeCaixa);
+            EmitirSuprimento(valorFundoDeCaixa);
         }
 
         public override void AbrirJornadaFiscalAposReducaoZ()
@@ -132,8 +128,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // The same widths are used when identifying the consumer and when opening a non-fiscal
             // receipt.
             int retorno = DarumaDeclaracoes.iCFAbrir_ECF_Daruma(((string)FormatarDescricao(consumidor.Documento, 20)),
-                                                                ((string)FormatarDescricao(consumidor.NomeDoConsumidor, 30)),
-                                                                ((string)FormatarDescricao(consumidor.EnderecoDoConsumidor, 79)));
+                                                                ((string)FormatarDescricao(consumidor.Nome, 30)),
+                                                                ((string)FormatarDescricao(consumidor.Endereco, 79)));
             TratarRetornoDoComando(retorno);
         }
 
@@ -154,7 +150,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // The amount is formatted with 2 decimal places in a 13-wide field, and the payment
             // description is limited to 20 characters.
             int retorno = DarumaDeclaracoes.iCFEfetuarPagamentoFormatado_ECF_Daruma(((string)FormatarDescricao(especiePagamento.Descricao, 20)),
-                                                                                    ((string)(especiePagamento.ValorLancamento.ToStringDigitado(2, 13, false))));
+                                                                                    ((string)(especiePagamento.Valor.FormatarCampoValor(2, 13, false))));
             TratarRetornoDoComando(retorno);
         }
 
@@ -177,8 +173,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             documentoConsumidor = ((string)FormatarDescricao(consumidor.Documento, 20));
 
-            retornoIdentificarConsumidorCpfCnpj = DarumaDeclaracoes.iCFIdentificarConsumidor_ECF_Daruma(((string)FormatarDescricao(consumidor.NomeDoConsumidor, 30)),
-                                                                                                         ((string)FormatarDescricao(consumidor.EnderecoDoConsumidor, 79)),
+            retornoIdentificarConsumidorCpfCnpj = DarumaDeclaracoes.iCFIdentificarConsumidor_ECF_Daruma(((string)FormatarDescricao(consumidor.Nome, 30)),
+                                                                                                         ((string)FormatarDescricao(consumidor.Endereco, 79)),
                                                                                                          documentoConsumidor);
 
             TratarRetornoDoComando(retornoIdentificarConsumidorCpfCnpj);
@@ -190,9 +186,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             string modelo;
             int retorno;
 
-            VerificarDescontoAcrescimo(descontoAcrescimoItem.TipoDescontoAcrescimo, descontoAcrescimoItem.ValorDescontoAcrescimo, out descontoAcrescimo, out modelo);
+            VerificarDescontoAcrescimo(descontoAcrescimoItem.Tipo, descontoAcrescimoItem.Valor, out descontoAcrescimo, out modelo);
 
-            var tipoDescontoAcrescimo = descontoAcrescimoItem.TipoDescontoAcrescimo;
+            var tipoDescontoAcrescimo = descontoAcrescimoItem.Tipo;
             var numeroItem = descontoAcrescimoItem.NumeroItem;
 
             // Both surcharge types go to the item surcharge command. Every other type, including
@@ -221,20 +217,20 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             {
                 case EcfTipo.DescontoAcrescimo.DescontoValor:
                     descontoAcrescimo = "D$";
-                    modelo = (string)(valorDesconto.ToStringDigitado(2, 12, false));
+                    modelo = (string)(valorDesconto.FormatarCampoValor(2, 12, false));
                     break;
                 case EcfTipo.DescontoAcrescimo.AcrescimoValor:
                     descontoAcrescimo = "A$";
-                    modelo = (string)(valorDesconto.ToStringDigitado(2, 12, false));
+                    modelo = (string)(valorDesconto.FormatarCampoValor(2, 12, false));
                     break;
                 case EcfTipo.DescontoAcrescimo.AcrescimoPercentual:
                     descontoAcrescimo = "A%";
-                    modelo = (string)(valorDesconto.ToStringDigitado(2, 5, false));
+                    modelo = (string)(valorDesconto.FormatarCampoValor(2, 5, false));
                     break;
                 case EcfTipo.DescontoAcrescimo.DescontoPercentual:
                 default:
                     descontoAcrescimo = "D%";
-                    modelo = (string)(valorDesconto.ToStringDigitado(2, 5, false));
+                    modelo = (string)(valorDesconto.FormatarCampoValor(2, 5, false));
                     break;
             }
         }
@@ -248,7 +244,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // printer command is sent.
             base.TotalizarCupomFiscal(descontoAcrescimo);
 
-            VerificarDescontoAcrescimo(descontoAcrescimo.TipoDescontoAcrescimo, descontoAcrescimo.ValorDescontoAcrescimo, out descontoAcrescimoCima, out modelo);
+            VerificarDescontoAcrescimo(descontoAcrescimo.Tipo, descontoAcrescimo.Valor, out descontoAcrescimoCima, out modelo);
             int retorno = DarumaDeclaracoes.iCFTotalizarCupom_ECF_Daruma(descontoAcrescimoCima, modelo);
             TratarRetornoDoComando(retorno);
         }
@@ -263,11 +259,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // description can cut off the code. Quantity and unit price use the configured decimal
             // places, in 8 and 9 positions respectively.
             int retorno = DarumaDeclaracoes.iCFVenderSemDesc_ECF_Daruma(((string)FormatarDescricao(produtoServico.Descricao + FormatarDescricaoImprimirCodigoProduto(produtoServico), 200)),
-                                                                        ((string)(produtoServico.QuantidadeComprada.ToStringDigitado(CasasDecimaisQuantidade, 8, false))),
-                                                                        ((string)(produtoServico.ValorUnitario.ToStringDigitado(CasasDecimaisPrecoUnitario, 9, false))),
-                                                                        ((string)FormatarDescricao(produtoServico.SituacaoTributaria.AliquotaIss.ToDigitado(), 14)),
-                                                                        ((string)FormatarDescricao(produtoServico.Unidade, 3)),
-                                                                        ((string)FormatarDescricao(produtoServico.CodigoServico, 233)));
+                                                                        ((string)(produtoServico.Quantidade.FormatarCampoValor(CasasDecimaisQuantidade, 8, false))),
+                                                                        ((string)(produtoServico.PrecoUnitario.FormatarCampoValor(CasasDecimaisPrecoUnitario, 9, false))),
+                                                                        ((string)FormatarDescricao(EncontrarAliquota(produtoServico.TipoTributacao, produtoServico.PercentualAliquota), 14)),
+                                                                        ((string)FormatarDescricao(produtoServico.UnidadeMedida, 3)),
+                                                                        ((string)FormatarDescricao(produtoServico.Codigo, 233)));
 
             TratarRetornoDoComando(retorno);
         }
@@ -289,8 +285,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         public override void AbrirComprovanteNaoFiscal(IEcfConsumidor consumidor)
         {
             int retorno = DarumaDeclaracoes.iCNFAbrir_ECF_Daruma(((string)FormatarDescricao(consumidor.Documento, 20)),
-                                                                  ((string)FormatarDescricao(consumidor.NomeDoConsumidor, 30)),
-                                                                  ((string)FormatarDescricao(consumidor.EnderecoDoConsumidor, 79)));
+                                                                  ((string)FormatarDescricao(consumidor.Nome, 30)),
+                                                                  ((string)FormatarDescricao(consumidor.Endereco, 79)));
             TratarRetornoDoComando(retorno);
         }
 
@@ -308,7 +304,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
         public override void EfetuarPagamentoComprovanteNaoFiscal(IEcfEspeciePagamento especiePagamento)
         {
-            int retorno = DarumaDeclaracoes.iCNFEfetuarPagamentoFormatado_ECF_Daruma(((string)FormatarDescricao(especiePagamento.Descricao, 20)), ((string)(especiePagamento.ValorLancamento.ToStringDigitado(2, 13, false))));
+            int retorno = DarumaDeclaracoes.iCNFEfetuarPagamentoFormatado_ECF_Daruma(((string)FormatarDescricao(especiePagamento.Descricao, 20)), ((string)(especiePagamento.Valor.FormatarCampoValor(2, 13, false))));
             TratarRetornoDoComando(retorno);
         }
 
@@ -331,17 +327,34 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             // If no non-fiscal totalizer has a matching description, an empty string is sent as
             // the payment name.
-            formaPagamento = VincularTotalizadorNaoFiscalAFormaDePagamento(registrarItemComprovanteNaoFiscal.NomeFormaPagamento);
+            formaPagamento = VincularTotalizadorNaoFiscalAFormaDePagamento(registrarItemComprovanteNaoFiscal.Descricao);
             // The discount/surcharge code and its formatted value fill the third and fourth
             // arguments of the receive command.
-            VerificarDescontoAcrescimo(registrarItemComprovanteNaoFiscal.TipoDescontoAcrescimoComprovante, registrarItemComprovanteNaoFiscal.ValorDescontoAcrescimoComprovante, out aliquotaNomCod, out situacaoTrib);
+            VerificarDescontoAcrescimo(registrarItemComprovanteNaoFiscal.DescontoAcrescimo, registrarItemComprovanteNaoFiscal.ValorDescontoAcrescimo, out aliquotaNomCod, out situacaoTrib);
 
             retorno = DarumaDeclaracoes.iCNFReceber_ECF_Daruma(formaPagamento,
-                                                                ((string)(registrarItemComprovanteNaoFiscal.ValorTotalLancamento.ToStringDigitado(2, 12, false))),
+                                                                ((string)(registrarItemComprovanteNaoFiscal.Valor.FormatarCampoValor(2, 12, false))),
                                                                 aliquotaNomCod,
                                                                 situacaoTrib);
 
             TratarRetornoDoComando(retorno);
+        }
+
+        /// <summary>
+        /// The text made exactly tamanho characters long for a printer field: filled with spaces
+        /// on the right, or cut.
+        /// </summary>
+        private static object FormatarDescricao(string texto, int tamanho)
+        {
+            return HelperString.Formatar(texto, tamanho);
+        }
+
+        /// <summary>
+        /// The product's code as it follows the description on the coupon, after a space.
+        /// </summary>
+        private static string FormatarDescricaoImprimirCodigoProduto(IEcfProdutoServico produtoServico)
+        {
+            return string.IsNullOrWhiteSpace(produtoServico.Codigo) ? string.Empty : " " + produtoServico.Codigo;
         }
 
         /// <summary>

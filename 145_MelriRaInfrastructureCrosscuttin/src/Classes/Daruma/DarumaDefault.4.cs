@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
 using MelriRa.Infrastructure.Crosscutting.Attribute;
@@ -25,7 +26,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             // The discount or surcharge type and amount are converted into the string pair the
             // Daruma totalization call expects.
-            FormatarDescontoAcrescimo(descontoAcrescimo.Tipo, descontoAcrescimo.Valor, out tipo, out valor);
+            VerificarDescontoAcrescimo(descontoAcrescimo.Tipo, descontoAcrescimo.Valor, out tipo, out valor);
 
             var retorno = DarumaDeclaracoes.iCNFTotalizarComprovante_ECF_Daruma(tipo, valor);
 
@@ -41,11 +42,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             // The payment method description is cut to 20 characters before it is sent to the
             // printer.
-            var formaPagamento = comprovanteCreditoDebito.FormaPagamento.Descricao.Truncate(20);
-            var parcelas = comprovanteCreditoDebito.Parcelas.ToString(CultureInfo);
+            var formaPagamento = comprovanteCreditoDebito.EspeciePagamento.Descricao.CopiarTexto(20);
+            var parcelas = comprovanteCreditoDebito.NumeroParcelas.ToString(CultureInfo.InvariantCulture);
             // The COO is left-padded with zeros to 6 digits, so 123 becomes "000123".
-            var coo = comprovanteCreditoDebito.Coo.ToString(CultureInfo).PadLeft(Direcao.Esquerda, 6, '0');
-            var valor = comprovanteCreditoDebito.FormaPagamento.Valor.FormatValue(2, 12, false);
+            var coo = comprovanteCreditoDebito.Documento.ToString(CultureInfo.InvariantCulture).PreencherComCaractere(Direcao.Esquerda, 6, '0');
+            var valor = comprovanteCreditoDebito.EspeciePagamento.Valor.FormatarCampoValor(2, 12, false);
 
             var retorno = DarumaDeclaracoes.iCCDAbrirSimplificado_ECF_Daruma(formaPagamento, parcelas, coo, valor);
 
@@ -96,25 +97,25 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void EmitirReducaoZ()
         {
-            // The printer state is checked before the Z report is issued.
-            VerificarEstadoImpressora();
+            // The printer's closing data is read before the Z report is issued.
+            ProcessarDadosUltimaReducaoZ();
 
             // The Z counter is read before the report is issued. The value stored later is this
             // reading plus one.
-            var contador = RetornarContadorReducaoZ();
+            var contador = Crz;
 
             var retorno = DarumaDeclaracoes.iReducaoZ_ECF_Daruma(string.Empty, string.Empty);
             TratarRetornoDoComando(retorno);
 
-            // Cro is set to the counter read before the report plus one, for example 41 becomes
+            // Crz is set to the counter read before the report plus one, for example 41 becomes
             // 42. Coo is read after the report, so it comes from the printer's state once the Z
             // has run.
-            DadosReducaoZ.Cro = contador + 1;
-            DadosReducaoZ.Coo = RetornarCoo();
+            DadosReducaoZ.Crz = contador + 1;
+            DadosReducaoZ.Coo = Coo;
 
             // The Z data is saved only after the report command and both counters have been
             // handled.
-            GravarDadosReducaoZ();
+            SalvarDadosUltimaReducaoZ();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -128,9 +129,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             // The complete-reading setting is changed before either read is issued, so the read
             // that follows runs with it already in place.
-            AlterarLeituraMemoriaFiscalCompleta(dadosLeituraMemoriaFiscal.CompleteBook);
+            AlterarLeituraMemoriaFiscalCompleta(dadosLeituraMemoriaFiscal.Completa);
 
-            if (dadosLeituraMemoriaFiscal.Imprimir)
+            if (dadosLeituraMemoriaFiscal.Impressa)
                 LerMemoriaFiscal(inicio, final);
             else
                 LerMemoriaFiscalSerial(inicio, final, dadosLeituraMemoriaFiscal.NomeArquivo);
@@ -177,12 +178,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var dadosLeituraMemoriaFiscal = (EcfLeituraMemoriaFiscalCrz)leituraMemoriaFiscal;
             // CRZ bounds are left-padded with zeros to 4 digits, so 7 becomes "0007".
-            var inicio = dadosLeituraMemoriaFiscal.CrzInicial.ToString(CultureInfo).PadLeft(Direcao.Esquerda, 4, '0');
-            var final = dadosLeituraMemoriaFiscal.CrzFinal.ToString(CultureInfo).PadLeft(Direcao.Esquerda, 4, '0');
+            var inicio = dadosLeituraMemoriaFiscal.CrzInicial.ToString(CultureInfo.InvariantCulture).PreencherComCaractere(Direcao.Esquerda, 4, '0');
+            var final = dadosLeituraMemoriaFiscal.CrzFinal.ToString(CultureInfo.InvariantCulture).PreencherComCaractere(Direcao.Esquerda, 4, '0');
 
-            AlterarLeituraMemoriaFiscalCompleta(dadosLeituraMemoriaFiscal.CompleteBook);
+            AlterarLeituraMemoriaFiscalCompleta(dadosLeituraMemoriaFiscal.Completa);
 
-            if (dadosLeituraMemoriaFiscal.Imprimir)
+            if (dadosLeituraMemoriaFiscal.Impressa)
                 LerMemoriaFiscal(inicio, final);
             else
                 LerMemoriaFiscalSerial(inicio, final, dadosLeituraMemoriaFiscal.NomeArquivo);
@@ -199,12 +200,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var dadosArquivoMemoriaFitaDetalhe = (EcfArquivoMemoriaFitaDetalheCoo)arquivoMemoriaFitaDetalhe;
 
-            var inicio = dadosArquivoMemoriaFitaDetalhe.CooInicial.CompletarComZeros(6);
-            var final = dadosArquivoMemoriaFitaDetalhe.CooFinal.CompletarComZeros(6);
+            var inicio = dadosArquivoMemoriaFitaDetalhe.CooInicial.ToStringLeftZero(6);
+            var final = dadosArquivoMemoriaFitaDetalhe.CooFinal.ToStringLeftZero(6);
 
             // The detailed tape is downloaded for the COO range first. The report generated next
             // covers the same range.
-            var retorno = DarumaDeclaracoes.rEfetuarDownloadMFD_ECF_Daruma("COO", inicio, final, dadosArquivoMemoriaFitaDetalhe.ArquivoDownload);
+            var retorno = DarumaDeclaracoes.rEfetuarDownloadMFD_ECF_Daruma("COO", inicio, final, dadosArquivoMemoriaFitaDetalhe.NomeArquivoBinario);
             TratarRetornoDoComando(retorno);
 
             retorno = DarumaDeclaracoes.rGerarRelatorio_ECF_Daruma("MFD", "COO", inicio, final);
@@ -228,7 +229,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             var final = dadosArquivoMemoriaFitaDetalhe.DataFinal.FormatarData(FormatoData.Iso8601Utc);
 
             // Date ranges use the "DATAM" selector in both the download and the report call.
-            var retorno = DarumaDeclaracoes.rEfetuarDownloadMFD_ECF_Daruma("DATAM", inicio, final, dadosArquivoMemoriaFitaDetalhe.ArquivoDownload);
+            var retorno = DarumaDeclaracoes.rEfetuarDownloadMFD_ECF_Daruma("DATAM", inicio, final, dadosArquivoMemoriaFitaDetalhe.NomeArquivoBinario);
             TratarRetornoDoComando(retorno);
 
             retorno = DarumaDeclaracoes.rGerarRelatorio_ECF_Daruma("MFD", "DATAM", inicio, final);
@@ -253,7 +254,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             // In the binary export, only the download runs. No text report is generated and no
             // file is renamed here.
-            var retorno = DarumaDeclaracoes.rEfetuarDownloadMFD_ECF_Daruma("DATAM", inicio, final, dadosArquivoMemoriaFitaDetalhe.ArquivoDownload);
+            var retorno = DarumaDeclaracoes.rEfetuarDownloadMFD_ECF_Daruma("DATAM", inicio, final, dadosArquivoMemoriaFitaDetalhe.NomeArquivoBinario);
             TratarRetornoDoComando(retorno);
 
             return GerarArquivoBinarioMemoriaFitaDetalhe(arquivoMemoriaFitaDetalhe);
@@ -268,12 +269,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var dadosMemoriaFiscal = (EcfArquivoMemoriaFiscalCrz)arquivoMemoriaFiscal;
             // CRO bounds are padded to 4 digits, for example 12 becomes "0012".
-            var inicio = dadosMemoriaFiscal.CroInicial.CompletarComZeros(4);
-            var final = dadosMemoriaFiscal.CroFinal.CompletarComZeros(4);
+            var inicio = dadosMemoriaFiscal.CrzInicial.ToStringLeftZero(4);
+            var final = dadosMemoriaFiscal.CrzFinal.ToStringLeftZero(4);
 
             // This download call takes no range. The range applies only to the report generated
             // afterwards.
-            var retorno = DarumaDeclaracoes.rEfetuarDownloadMF_ECF_Daruma(dadosMemoriaFiscal.ArquivoDownload);
+            var retorno = DarumaDeclaracoes.rEfetuarDownloadMF_ECF_Daruma(dadosMemoriaFiscal.NomeArquivoBinario);
             TratarRetornoDoComando(retorno);
 
             // The report is selected by CRZ, using the padded CRO values as its bounds.
@@ -297,7 +298,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             // Here too the whole fiscal memory is downloaded, and only the report is limited by
             // date.
-            retorno = DarumaDeclaracoes.rEfetuarDownloadMF_ECF_Daruma(dadosMemoriaFiscalData.ArquivoDownload);
+            retorno = DarumaDeclaracoes.rEfetuarDownloadMF_ECF_Daruma(dadosMemoriaFiscalData.NomeArquivoBinario);
             TratarRetornoDoComando(retorno);
 
             retorno = DarumaDeclaracoes.rGerarRelatorio_ECF_Daruma("MF", "DATAM", inicio, final);
@@ -314,8 +315,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         public override string GerarArquivoMemoriaTotalCoo(IEcfArquivoMemoria arquivoMemoriaTotal)
         {
             var dadosMemoriaTotalCoo = (EcfArquivoMemoriaTotalCoo)arquivoMemoriaTotal;
-            var inicio = dadosMemoriaTotalCoo.CooInicial.CompletarComZeros(6);
-            var final = dadosMemoriaTotalCoo.CooFinal.CompletarComZeros(6);
+            var inicio = dadosMemoriaTotalCoo.CooInicial.ToStringLeftZero(6);
+            var final = dadosMemoriaTotalCoo.CooFinal.ToStringLeftZero(6);
 
             // The totals file has no download step. The report is generated directly for the COO
             // range, with bounds padded to 6 digits.

@@ -4,6 +4,7 @@ using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using System.Linq;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 {
@@ -27,7 +28,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             TratarRetornoDoComando(returnValue);
 
             var caminhoArquivo = Path.Combine(CaminhoArquivos, "ATO_TDM_DATA.TXT");
-            var nome = Path.Combine(CaminhoArquivos, GerarNomeArquivoMemoriaTotal(arquivoMemoriaTotal));
+            var nome = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivo);
 
             RenomearArquivo(nome, caminhoArquivo);
 
@@ -42,9 +43,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var escopo = (EcfArquivoEspelhoMemoriaFitaDetalheCoo) arquivoEspelhoMemoriaFiscal;
 
-            var inicio = escopo.CooInicial.PadLeft(6);
+            var inicio = escopo.CooInicial.ToString().PadLeft(6);
 
-            var fim = escopo.CooFinal.PadLeft(6);
+            var fim = escopo.CooFinal.ToString().PadLeft(6);
 
             var numeroRetorno = DarumaDeclaracoes.rGerarEspelhoMFD_ECF_Daruma("2", inicio, fim);
 
@@ -52,7 +53,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             var caminhoArquivo = Path.Combine(CaminhoArquivos, "ESPELHO_MFD.TXT");
 
-            var nome = Path.Combine(CaminhoArquivos, GerarNomeArquivoEspelhoMemoriaFitaDetalhe(arquivoEspelhoMemoriaFiscal));
+            var nome = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivo);
 
             RenomearArquivo(nome, caminhoArquivo);
 
@@ -76,7 +77,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             var caminhoArquivo = Path.Combine(CaminhoArquivos, "ESPELHO_MFD.TXT");
 
-            var nome = Path.Combine(CaminhoArquivos, GerarNomeArquivoEspelhoMemoriaFitaDetalhe(arquivoEspelhoMemoriaFiscal));
+            var nome = Path.Combine(CaminhoArquivos, arquivoEspelhoMemoriaFiscal.NomeArquivo);
 
             RenomearArquivo(nome, caminhoArquivo);
 
@@ -145,9 +146,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             base.CadastrarAliquota(tipo, percentual);
 
             // The rate is turned into a digit string with separators removed and left-padded with
-            // zeros to 4 characters, for example 7.5 becomes "0750" if Obter2Decimal keeps two
-            // decimals.
-            var parametro = percentual.Obter2Decimal(2, 5, false).ToString().Replace(",", "").Replace(".", "").Preencher(Enum.Direcao.Esquerda, 4, '0');
+            // zeros to 4 characters, for example 7.5 becomes "07,50" and then "0750".
+            var parametro = percentual.FormatarCampoValor(2, 5, false).Replace(",", "").Replace(".", "").PreencherComCaractere(Enum.Direcao.Esquerda, 4, '0');
 
             // The "S" prefix marks a service-tax rate; all other types are sent as plain digits.
             if (tipo == Enum.Tributacao.Issqn) parametro = "S" + parametro;
@@ -239,7 +239,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
             try
             {
-                return sb.ToString().TratarStringComParametrosDefault();
+                return sb.ToString().RemoverCaracteresNaoImprimiveis();
             }
             catch (Exception)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 using System.Text;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
@@ -28,49 +29,49 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
                 return dadosReducao;
             }
 
-            rPl8XwEaNDcP1F4txAx(dadosReducao, OwEcbiODdqoLJWAX9y5(this));
+            dadosReducao.NumeroUsuario = NumeroUsuario;
 
-            QdHr6CEJlei8crZCGT8(dadosReducao, QphJlWOy7ffoCjIwkfh(this) ?? string.Empty);
+            dadosReducao.CNPJUsuario = CNPJUsuario ?? string.Empty;
 
-            OVFGOFERJq10fhXDJZF(dadosReducao, B4LSBcOPoVH7IcPRAee((object)this.Marca));
+            dadosReducao.Marca = this.Marca.ToString();
 
-            xMLxw7Eos28t0wAtpGu(dadosReducao, F7rTH0OtcOUfZOweRS6(this));
+            dadosReducao.Modelo = Modelo;
 
-            Vp4IeTE05nNyu14ixxF(dadosReducao, v8980mEB74w1VRwKx2A(this) ?? string.Empty);
+            dadosReducao.NumeroFabricacao = NumeroFabricacao ?? string.Empty;
 
-            ana2CgErbDP5dxUAEi6(dadosReducao, v0p02eE3nuymxloWVgx(this));
+            dadosReducao.MfAdicional = LetraMf;
 
             // The raw report is one string of fields joined by a single separator character, and
             // every index used below refers to a fixed field position in that string.
             var tmpReducao = tmpStr.ToString().Split(Convert.ToChar(((0x73 - 0x53) / (0xE2 - 0xE0))));
 
             // Field 0 holds the report date as ddMMyyyy: day at 0, month at 2, year at 4.
-            UtbSiCEHuIQEgpFexRd(dadosReducao, new DateTime(Convert.ToInt32(tmpReducao[0].Substring(4, 4)), Convert.ToInt32(tmpReducao[0].Substring(2, 2)), Convert.ToInt32(tmpReducao[0].Substring(0, 2))));
+            dadosReducao.DataMovimento = (new DateTime(Convert.ToInt32(tmpReducao[0].Substring(4, 4)), Convert.ToInt32(tmpReducao[0].Substring(2, 2)), Convert.ToInt32(tmpReducao[0].Substring(0, 2))));
 
             // The date-time is read as ddMMyyyyHHmmss across 14 characters and parsed below only
             // when the check on it allows.
-            var tmpDataHora = Jy1Vra6595("154", 14);
+            var tmpDataHora = RetornarInformacao("154", 14);
 
-            if (!jobT98OkDddeFS9RjGB(tmpDataHora))
+            if (!string.IsNullOrWhiteSpace(tmpDataHora))
             {
-                iNTftNE8xSIEYdjZWCh(dadosReducao, new DateTime(Convert.ToInt32(tmpDataHora.Substring(4, 4)), Convert.ToInt32(tmpDataHora.Substring(2, 2)), Convert.ToInt32(tmpDataHora.Substring(0, 2)), Convert.ToInt32(tmpDataHora.Substring(8, 2)), Convert.ToInt32(tmpDataHora.Substring(10, 2)), Convert.ToInt32(tmpDataHora.Substring(12, 2))));
+                dadosReducao.DataHora = (new DateTime(Convert.ToInt32(tmpDataHora.Substring(4, 4)), Convert.ToInt32(tmpDataHora.Substring(2, 2)), Convert.ToInt32(tmpDataHora.Substring(0, 2)), Convert.ToInt32(tmpDataHora.Substring(8, 2)), Convert.ToInt32(tmpDataHora.Substring(10, 2)), Convert.ToInt32(tmpDataHora.Substring(12, 2))));
             }
 
-            VPSuH4ENdoHAhgwJKQx(dadosReducao, Convert.ToInt32(tmpReducao[28].Substring(0, 4)));
+            dadosReducao.Crz = Convert.ToInt32(tmpReducao[28].Substring(0, 4));
 
-            PAoLCKEuvvgB1jMSsn3(dadosReducao, Convert.ToInt32(tmpReducao[30].Substring(0, 6)));
+            dadosReducao.Coo = Convert.ToInt32(tmpReducao[30].Substring(0, 6));
 
-            UGmLXEEFP5n2kqUJo5Q(dadosReducao, Convert.ToInt32(tmpReducao[27].Substring(0, 4)));
+            dadosReducao.Cro = Convert.ToInt32(tmpReducao[27].Substring(0, 4));
 
             // Field 1 holds 18 digits; the last 2 are decimals, so a comma is inserted after the
             // first 16.
-            HGPBo0EAG4cRoFsxM2c(dadosReducao, Qp9GpeELJ2lKNhPWYH2(string.Concat(tmpReducao[1].Substring(0, 16), ",", tmpReducao[1].Substring(16, 2)), 2, 0));
+            dadosReducao.GrandeTotal = (HelperString.ToDecimal(string.Concat(tmpReducao[1].Substring(0, 16), ",", tmpReducao[1].Substring(16, 2)), 2, 0));
 
-            var tmpValor = Qp9GpeELJ2lKNhPWYH2(string.Concat(tmpReducao[2].Substring(0, 16), ",", tmpReducao[2].Substring(16, 2)), 2, 0);
+            var tmpValor = HelperString.ToDecimal(string.Concat(tmpReducao[2].Substring(0, 16), ",", tmpReducao[2].Substring(16, 2)), 2, 0);
 
             // This value is derived from what was stored just before, combined with field 2. That
             // call must therefore stay after the one above.
-            BtE0FdEh5xtHIRRC9g7(dadosReducao, jB8Xy8EmfUCw7YbQUTi(sQGtkdEcfbT3VrnufB8(dadosReducao), tmpValor));
+            dadosReducao.VendaBruta = dadosReducao.GrandeTotal - tmpValor;
 
             var tmpIndiceAliquota = 0;
 
@@ -173,7 +174,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // A value has 14 digits: 12 integer digits, then 2 decimal digits. For example,
             // "00000000012345" becomes "000000000123,45" before conversion, so a shorter string
             // throws.
-            return Qp9GpeELJ2lKNhPWYH2(string.Concat(valor.Substring(0, 12), ",", valor.Substring(12, 2)), 2, 0);
+            return HelperString.ToDecimal(string.Concat(valor.Substring(0, 12), ",", valor.Substring(12, 2)), 2, 0);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

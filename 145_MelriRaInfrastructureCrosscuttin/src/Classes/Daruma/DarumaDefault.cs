@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 {
@@ -15,7 +16,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
                 int ret = 0;
                 // When the reply does not parse as a number, the counter falls back to 0. The same
                 // rule applies to every integer counter below.
-                int.TryParse(RetornarStringECFSemAscii("30", 6), out ret);
+                int.TryParse(RetornarInformacao("30", 6), out ret);
                 return ret;
             }
         }
@@ -25,7 +26,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             get
             {
                 int ret = 0;
-                int.TryParse(RetornarStringECFSemAscii("45", 4), out ret);
+                int.TryParse(RetornarInformacao("45", 4), out ret);
                 return ret;
             }
         }
@@ -35,7 +36,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             get
             {
                 int ret = 0;
-                int.TryParse(RetornarStringECFSemAscii("26", 6), out ret);
+                int.TryParse(RetornarInformacao("26", 6), out ret);
                 return ret;
             }
         }
@@ -45,7 +46,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             get
             {
                 int ret = 0;
-                int.TryParse(RetornarStringECFSemAscii("23", 3), out ret);
+                int.TryParse(RetornarInformacao("23", 3), out ret);
                 return ret;
             }
         }
@@ -55,7 +56,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             get
             {
                 int ret = 0;
-                int.TryParse(RetornarStringECFSemAscii("24", 4), out ret);
+                int.TryParse(RetornarInformacao("24", 4), out ret);
                 return ret;
             }
         }
@@ -64,7 +65,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                var data = RetornarStringECFSemAscii("70", 8);
+                var data = RetornarInformacao("70", 8);
                 // The date comes back as 8 digits in ddMMyyyy order, so "05032021" gives year
                 // 2021, month 03, day 05. Unlike the counters, a malformed value throws here
                 // instead of falling back to a default.
@@ -76,7 +77,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("1", 18);
+                string retorno = RetornarInformacao("1", 18);
 
                 // An empty reply is replaced with 18 zeros so that the Insert below has at least
                 // two characters to work with. This makes the grand total 0.
@@ -91,9 +92,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
                 decimal numero;
                 decimal.TryParse(retorno, out numero);
 
-                // The second argument follows the field width plus 1, here 18 digits giving 19.
-                // The other amounts use the same rule: 12 gives 13, 13 gives 14, and 11 gives 12.
-                return numero.Arredondar(2, 19).ConverterParaPadraoDecimal();
+                // Rounded to the 2 decimal places the printer keeps.
+                return numero.Arredondar(2);
             }
         }
 
@@ -102,7 +102,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             get
             {
                 int ret = 0;
-                int.TryParse(RetornarStringECFSemAscii("28", 6), out ret);
+                int.TryParse(RetornarInformacao("28", 6), out ret);
                 return ret;
             }
         }
@@ -112,7 +112,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             get
             {
                 int ret = 0;
-                int.TryParse(RetornarStringECFSemAscii("33", 6), out ret);
+                int.TryParse(RetornarInformacao("33", 6), out ret);
                 return ret;
             }
         }
@@ -122,7 +122,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             get
             {
                 int ret = 0;
-                int.TryParse(RetornarStringECFSemAscii("58", 3), out ret);
+                int.TryParse(RetornarInformacao("58", 3), out ret);
                 return ret;
             }
         }
@@ -146,7 +146,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
                 // shorter than 2 characters makes Insert throw.
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 13).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -165,7 +165,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 13).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -176,12 +176,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("63", 12);
+                string retorno = RetornarInformacao("63", 12);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 13).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -189,12 +189,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("12", 13);
+                string retorno = RetornarInformacao("12", 13);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 14).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -202,12 +202,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("15", 13);
+                string retorno = RetornarInformacao("15", 13);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 14).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -215,12 +215,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("18", 13);
+                string retorno = RetornarInformacao("18", 13);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 14).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -228,12 +228,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("13", 13);
+                string retorno = RetornarInformacao("13", 13);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 14).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -241,12 +241,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("16", 13);
+                string retorno = RetornarInformacao("16", 13);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 14).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -254,12 +254,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("19", 13);
+                string retorno = RetornarInformacao("19", 13);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 14).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -267,12 +267,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("11", 13);
+                string retorno = RetornarInformacao("11", 13);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 14).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -280,12 +280,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("14", 13);
+                string retorno = RetornarInformacao("14", 13);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 14).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -293,12 +293,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("17", 13);
+                string retorno = RetornarInformacao("17", 13);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 14).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -306,12 +306,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             get
             {
-                string retorno = RetornarStringECFSemAscii("62", 11);
+                string retorno = RetornarInformacao("62", 11);
 
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 12).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -327,7 +327,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
                 decimal valor;
                 decimal.TryParse(retorno.Insert(retorno.Length - 2, ","), out valor);
 
-                return valor.Arredondar(2, 19).ConverterParaPadraoDecimal();
+                return valor.Arredondar(2);
             }
         }
 
@@ -338,7 +338,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             {
                 // Only DarumaFrameWork.dll is checked, since all device calls in this class go
                 // through it.
-                return DllInstalada("DarumaFrameWork.dll");
+                return VerificarDllInstalada("DarumaFrameWork.dll");
             }
         }
 
@@ -366,7 +366,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var buffer = new StringBuilder { Length = 150 };
             int ret = DarumaDeclaracoes.rLerAliquotas_ECF_Daruma(buffer);
-            ValidarRetornoComandoECF(ret);
+            TratarRetornoDoComando(ret);
 
             // The separator character is read from the DarumaFramework registry each time it is
             // needed. It is not hard-coded.
@@ -386,7 +386,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
 
         private decimal[] StatusAliquotasECFDaruma()
         {
-            string texto = RetornarStringECFSemAscii("3", 364);
+            string texto = RetornarInformacao("3", 364);
             decimal[] valores = new decimal[28];
 
             // Walks 28 fixed-width fields of 13 characters each (28 x 13 = 364, the requested
@@ -396,7 +396,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             {
                 // Any field that fails to parse is left at 0 in the array, because TryParse writes
                 // 0 on failure.
-                decimal.TryParse(texto.Substring(0, 11).PosicionarVirgulaEntre(",", texto.Substring(11, 2)), out valores[i]);
+                decimal.TryParse(texto.Substring(0, 11) + "," + texto.Substring(11, 2), out valores[i]);
                 // Drops the 13 characters just parsed so the next field always starts at index 0.
                 // If the device returns fewer than 364 characters, Substring throws partway
                 // through the loop.
@@ -410,11 +410,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var aliquotaTotalizada = new EcfAliquota
             {
-                NumeroIndice = pNumeroIndice,
-                Tipo = RetornarDescricaoE1Diferente(pStrAliquota),
-                Situacao = RetornarDescricaoEnum(pStrAliquota),
-                Aliquota = RetornarDescricaoAliquota(pStrAliquota),
-                Status = pStatusAliquota
+                Id = pNumeroIndice,
+                Indice = RetornarDescricaoE1Diferente(pStrAliquota),
+                Tipo = RetornarDescricaoEnum(pStrAliquota),
+                Percentual = RetornarDescricaoAliquota(pStrAliquota),
+                Valor = pStatusAliquota
             };
 
             return aliquotaTotalizada;
@@ -482,7 +482,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // 2 integer digits and 2 decimal digits. For example "T1800" becomes 18,00. Any other
             // length gives 0,00.
             if (id.Length == 5)
-                dado = id.Substring(1, 2).PosicionarVirgulaEntre(",", id.Substring(3, 2));
+                dado = id.Substring(1, 2) + "," + id.Substring(3, 2);
 
             decimal aliquota;
             decimal.TryParse(dado, out aliquota);
@@ -502,7 +502,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             // array holds 20 entries, so a list with more than 20 names throws.
             for (int i = 0; i < count; i++)
             {
-                TotalizadoresNaoFiscais.Add(MontarTotalizadorNaoFiscal(i, strTotalizadoresNFiscais[i],  valores[i]));
+                TotalizadoresNaoFiscais.Add(CriarComprovanteNaoFiscal(i, strTotalizadoresNFiscais[i],  valores[i]));
             }
         }
 
@@ -510,7 +510,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
         {
             var buffer = new StringBuilder { Length = 360 };
             int ret = DarumaDeclaracoes.rLerCNF_ECF_Daruma(buffer);
-            ValidarRetornoComandoECF(ret);
+            TratarRetornoDoComando(ret);
 
             string[] itens = buffer.ToString().Split(RetornaSeparadorRegDarumaFrameWork().ToCharArray()).ToArray();
 
@@ -523,15 +523,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Daruma
             decimal valor;
             // Totalizer 0 comes from its own 13-character field. The other 19 come from field "9",
             // which is 19 x 13 = 247 characters.
-            string texto = RetornarStringECFSemAscii("8", 13);
-            decimal.TryParse(texto.Substring(0, 11).PosicionarVirgulaEntre(",", texto.Substring(11, 2)), out valor);
+            string texto = RetornarInformacao("8", 13);
+            decimal.TryParse(texto.Substring(0, 11) + "," + texto.Substring(11, 2), out valor);
             valores.SetValue(valor, 0);
 
-            texto = RetornarStringECFSemAscii("9", 247);
+            texto = RetornarInformacao("9", 247);
 
             for (int i = 0; i < 19; i++)
             {
-                decimal.TryParse(texto.Substring(0, 11).PosicionarVirgulaEntre(",", texto.Substring(11, 2)), out valor);
+                decimal.TryParse(texto.Substring(0, 11) + "," + texto.Substring(11, 2), out valor);
  
                 valores.SetValue(valor, i+1);
                 // Advances 13 characters per totalizer, the same fixed-width layout as the

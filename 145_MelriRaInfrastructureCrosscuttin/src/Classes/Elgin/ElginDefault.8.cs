@@ -158,7 +158,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Elgin
         /// <summary>
         /// The owner's CNPJ as the printer holds it, trimmed.
         /// </summary>
-        protected string CNPJUsuario
+        protected override string CNPJUsuario
         {
             get
             {
