@@ -24,5 +24,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// The day's ISS withheld at source, as the printer totals it.
         /// </summary>
         public decimal IssRetidoFonte { get; set; }
+
+        /// <summary>
+        /// The order number the printer gives the closing's payments record.
+        /// </summary>
+        public int OrdemPagamento { get; set; }
+
+        /// <summary>
+        /// The number the closing's record starts at in the printer's memory.
+        /// </summary>
+        public int NumeroInicioEpromReducao { get; set; }
     }
 }

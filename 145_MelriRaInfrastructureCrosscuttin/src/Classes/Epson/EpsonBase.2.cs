@@ -4,12 +4,18 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
 {
     // Comandos específicos que devem ser sobrescritos nos comandos agregados.
     public partial class EpsonBase : EcfDefault
     {
+        /// <summary>
+        /// The maker's name as the printer reports it with its model and serial number.
+        /// </summary>
+        public string Fabricante { get; private set; }
+
         public override void CarregarTotalizadoresNaoFiscais()
         {
             var tabelaNaoFiscais = ObterTabelaNaoFiscaisEpson();
@@ -32,13 +38,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         private EcfComprovanteNaoFiscal CriarEcfComprovanteNaoFiscal(int indice, string numero, string descricao, string totalizador, string valor)
         {
             var ret = new EcfComprovanteNaoFiscal();
-            ret.Indice = indice;
-            ret.CodigoTotalizadorNaoFiscal = numero;
+            ret.Id = indice;
+            ret.Indice = numero;
             ret.Descricao = descricao.Trim();
             ret.Contador = valor.Trim().ToInt();
             // The total comes as 13 digits with two implied decimals; a comma goes before the last
             // two, e.g. "0000000012345" becomes "00000000123,45", which is 123.45.
-            ret.Acumulado = totalizador.Insert(totalizador.Length - 2, ",").ToDecimal(2, 0);
+            ret.Valor = totalizador.Insert(totalizador.Length - 2, ",").ToDecimal(2, 0);
 
             return ret;
         }
@@ -84,13 +90,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         private EcfEspeciePagamento CriarEcfEspeciePagamento(int indice, string formaPagamento, string descricao, string valor, string utilizaTroco)
         {
             var ret = new EcfEspeciePagamento();
-            ret.Indice = indice;
-            ret.CodigoSistema = formaPagamento.Trim();
+            ret.Id = indice;
+            ret.Indice = formaPagamento.Trim();
             ret.Descricao = descricao.Trim();
-            // Only an uppercase "S" enables change for the payment type.
-            ret.Troco = utilizaTroco == "S";
+            // Only an uppercase "S" marks the payment type as taking a linked receipt.
+            ret.PermiteVinculado = utilizaTroco == "S";
             // Same implied two decimals as the non-fiscal totals: "0000000000990" turns into 9.90.
-            ret.Acumulado = valor.Insert(valor.Length - 2, ",").ToDecimal(2, 0);
+            ret.Valor = valor.Insert(valor.Length - 2, ",").ToDecimal(2, 0);
 
             return ret;
         }
@@ -139,8 +145,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             // DateTime.MinValue and that value is stored.
             DateTime.TryParseExact(dataSWB + " " + horaSWB, "ddMMyyyy HHmmss", null, DateTimeStyles.AllowWhiteSpaces, out data);
 
-            SoftwareBasicoVersao = versao.ToString().Trim();
-            SoftwareBasicoData = data;
+            VersaoSoftwareBasico = versao.ToString().Trim();
+            DataHoraSoftwareBasico = data;
         }
 
         public override void CarregarMarca()
@@ -201,7 +207,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             TratarRetornoDoComando(EpsonDeclaracoes.EPSON_Obter_Desconto_Iss(desconto));
 
             // ISS discount is allowed only when the printer answers "S".
-            DescontoIss = (desconto.ToString().Trim() == "S");
+            PermiteDescontoIss = (desconto.ToString().Trim() == "S");
         }
 
         public override void CarregarRelatoriosGerenciais()
@@ -237,11 +243,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         private EcfRelatorioGerencial CriarEcfRelatorioGerencial(int indice, string dadoRelatorio)
         {
             var ret = new EcfRelatorioGerencial();
-            ret.Indice = indice;
+            ret.Id = indice;
             // Pads the report number on the left with zeros to two characters.
-            ret.Numero = dadoRelatorio.Substring(0, 2).AjustarDigitos(Direcao.Esquerda, 2, '0');
+            ret.Indice = dadoRelatorio.Substring(0, 2).PreencherComCaractere(Direcao.Esquerda, 2, '0');
             ret.Descricao = dadoRelatorio.Substring(2, 14).Trim();
-            ret.Posicao = dadoRelatorio.Substring(17, 4).Trim().ToInt();
+            ret.Contador = dadoRelatorio.Substring(17, 4).Trim().ToInt();
 
             return ret;
         }

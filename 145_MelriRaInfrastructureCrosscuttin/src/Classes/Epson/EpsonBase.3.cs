@@ -4,6 +4,7 @@ using MelriRa.Infrastructure.Crosscutting.Ecf.Events;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Types;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -157,42 +158,42 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             StringBuilder data = new StringBuilder(15);
             int retorno = EpsonDeclaracoes.EPSON_Obter_Hora_Relogio(data);
-            // A failed return code does not throw here. If the parse fails, DataHoraEcf becomes
+            // A failed return code does not throw here. If the parse fails, DataHora becomes
             // DateTime.MinValue.
             TratarRetornoDoComandoSemLancarExcecao(retorno);
             DateTime dataHora;
             // The clock text is 14 digits, day first. For example, 31122023235959 is read as
             // 31/12/2023 23:59:59.
             DateTime.TryParseExact(data.ToString(), "ddMMyyyyHHmmss", null, DateTimeStyles.AllowWhiteSpaces, out dataHora);
-            DataHoraEcf = dataHora;
+            DataHora = dataHora;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void AbrirJornadaFiscal(decimal valorFundoDeCaixa)
         {
             int retorno = EpsonDeclaracoes.EPSON_RelatorioFiscal_Abrir_Jornada();
-            // Only for this one return code does the method re-read the journey state and raise
-            // JornadaFiscalJaEmitida when a Z reduction was issued today. That happens before the
+            // Only for this one return code does the method re-read the journey state and, when a
+            // Z reduction was issued today, refresh JornadaFiscalAberta. That happens before the
             // generic handling of the code below.
             if (retorno == 0x00019004)
             {
                 VerificarReducaoZEmitidaHoje();
                 if (ReducaoZEmitidaHoje)
                 {
-                    JornadaFiscalJaEmitida();
+                    VerificarJornadaFiscalAberta();
                 }
             }
 
             // The opening float is always added afterwards, even when the return code was not
             // zero, because the handler here does not throw.
             TratarRetornoDoComandoSemLancarExcecao(retorno);
-            AdicionarSuprimentoFundoCaixa(valorFundoDeCaixa);
+            EmitirSuprimento(valorFundoDeCaixa);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void AbrirJornadaFiscalAposReducaoZ()
         {
-            ExecutarAbrirJornadaFiscalAposReducaoZ();
+            ExecutarComando(EpsonDeclaracoes.EPSON_RelatorioFiscal_Abrir_Jornada);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -200,14 +201,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             // The base implementation runs before any field is formatted or sent to the printer.
             base.VenderItemCupomFiscal(produtoServico);
-            string codigoTexto = produtoServico.Codigo.RemoverCaractereEspecial().Left(14);
-            string descricaoTexto = produtoServico.Descricao.RemoverCaractereEspecial().Left(233);
-            string unidadeMedidaTexto = produtoServico.UnidadeMedida.RemoverCaractereEspecial().Left(3);
+            string codigoTexto = produtoServico.Codigo.RemoverAcentos().CopiarTexto(14);
+            string descricaoTexto = produtoServico.Descricao.RemoverAcentos().CopiarTexto(233);
+            string unidadeMedidaTexto = produtoServico.UnidadeMedida.RemoverAcentos().CopiarTexto(3);
             // With removerSeparador set to true, the comma goes before padding. For example,
             // quantity 1.5 with 3 decimals becomes "1500" and then "0001500".
             string quantidadeTexto = FormatarValorNumerico(produtoServico.Quantidade, CasasDecimaisQuantidade, 7, true);
             string precoUnitarioTexto = FormatarValorNumerico(produtoServico.PrecoUnitario, CasasDecimaisPrecoUnitario, 9, true);
-            string aliquotaTexto = FormatarAliquotaOuRetornarNF(produtoServico.Aliquota.CodigoDeclaracao, produtoServico.Aliquota.Percentual);
+            string aliquotaTexto = EncontrarAliquota(produtoServico.TipoTributacao, produtoServico.PercentualAliquota);
             ExecutarComando(() => EpsonDeclaracoes.EPSON_Fiscal_Vender_Item(codigoTexto, descricaoTexto, quantidadeTexto, unidadeMedidaTexto, precoUnitarioTexto, "$", "", "0000", aliquotaTexto, "I", "", ""));
         }
 
@@ -226,9 +227,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void EfetuarPagamentoCupomFiscal(IEcfEspeciePagamento especiePagamento)
         {
-            // The label comes from the EcfDescricaoNoCupom attribute on the payment type's class,
-            // not from the instance, and it is cut to 20 characters.
-            string descricaoTexto = especiePagamento.GetType().GetAtributo<EcfDescricaoNoCupomAttribute>(true).Descricao.RemoverCaractereEspecial().Left(20);
+            // The label is the payment type's description, cut to 20 characters.
+            string descricaoTexto = especiePagamento.Descricao.RemoverAcentos().CopiarTexto(20);
             // Here the comma is removed after padding to 13, so the final text is one character
             // shorter than 13.
             string valorTexto = FormatarValorNumerico(especiePagamento.Valor, 2, 13, false).Replace(",", "");
@@ -260,7 +260,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             // Only the item from the most recent operation can take a discount or surcharge. Any
             // other item number is rejected as unsupported.
-            if (descontoAcrescimoItem.ItemNumero != NumeroItemUltimaOperacao)
+            if (descontoAcrescimoItem.NumeroItem != NumeroUltimoItem)
             {
                 throw new EcfFuncaoNaoSuportadaException();
             }
@@ -268,7 +268,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             bool ehDesconto;
             bool ehPercentual;
             string valorTexto;
-            TratarTipoEValorDescontoAcrescimo(descontoAcrescimoItem.TipoDescontoAcrescimo, descontoAcrescimoItem.Valor, out ehDesconto, out ehPercentual, out valorTexto);
+            TratarTipoEValorDescontoAcrescimo(descontoAcrescimoItem.Tipo, descontoAcrescimoItem.Valor, out ehDesconto, out ehPercentual, out valorTexto);
             ExecutarComando(() => EpsonDeclaracoes.EPSON_Fiscal_LancarDescAcrFlutuanteItem(ehDesconto ? "D" : "A", ehPercentual ? "%" : "$", valorTexto));
         }
 
@@ -338,15 +338,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             // The document is cut to 20 characters before its punctuation is removed, so the
             // digits sent can number fewer than 20.
-            string documento = consumidor.Documento.Left(20).Replace(".", "").Replace("-", "").Replace("/", "");
-            string nome = consumidor.Nome.Left(30);
-            string endereco1 = consumidor.Endereco.Left(40);
+            string documento = consumidor.Documento.CopiarTexto(20).Replace(".", "").Replace("-", "").Replace("/", "");
+            string nome = consumidor.Nome.CopiarTexto(30);
+            string endereco1 = consumidor.Endereco.CopiarTexto(40);
             string endereco2;
             // Addresses up to 40 characters fit on the first line. Anything longer spills onto a
             // second line of at most 39 characters, and text beyond 79 is dropped.
             if (consumidor.Endereco.Length > 40)
             {
-                endereco2 = consumidor.Endereco.Substring(40, consumidor.Endereco.Length - 40).Left(39);
+                endereco2 = consumidor.Endereco.Substring(40, consumidor.Endereco.Length - 40).CopiarTexto(39);
             }
             else
             {

@@ -22,10 +22,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             // Substring(0, 20) throws if the description has fewer than 20 characters, so callers
             // must supply at least that many.
-            var descricaoTexto = especiePagamento.Descricao.RemoveAccentsWithNotNormalized().Substring(0, 20);
+            var descricaoTexto = especiePagamento.Descricao.RemoveDiacritics().Substring(0, 20);
             // The comma is stripped so the amount goes as digits with two implied decimals, e.g.
             // 12,50 is sent as 1250.
-            var valorTexto = especiePagamento.Valor.ToString(2, 13, false).Replace(",", "");
+            var valorTexto = especiePagamento.Valor.FormatarCampoValor(2, 13, false).Replace(",", "");
             ExecutarComando(() => EpsonDeclaracoes.EPSON_NaoFiscal_Efetuar_Pagamento(descricaoTexto, valorTexto));
         }
 
@@ -39,10 +39,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         public override void RegistrarItemComprovanteNaoFiscal(IEcfRegistrarItemComprovanteNaoFiscal registrarItemComprovanteNaoFiscal)
         {
             base.RegistrarItemComprovanteNaoFiscal(registrarItemComprovanteNaoFiscal);
-            var valorTexto = registrarItemComprovanteNaoFiscal.Valor.ToString(2, 11, false).Replace(",", "");
+            var valorTexto = registrarItemComprovanteNaoFiscal.Valor.FormatarCampoValor(2, 11, false).Replace(",", "");
             // Returns an empty string when no totalizer matches the description; only the first
             // match is used.
-            var indiceTexto = ObterIndiceTotalizadorPorDescricao(registrarItemComprovanteNaoFiscal.TotalizadorNaoFiscal);
+            var indiceTexto = ObterIndiceTotalizadorPorDescricao(registrarItemComprovanteNaoFiscal.Descricao);
             ExecutarComando(() => EpsonDeclaracoes.EPSON_NaoFiscal_Lancar_Item(valorTexto, indiceTexto));
         }
 
@@ -62,19 +62,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         public override void TotalizarComprovanteNaoFiscal(IEcfDescontoAcrescimo descontoAcrescimo)
         {
             // A zero amount skips both the base handling and the printer command.
-            if (descontoAcrescimo.ValorDescontoAcrescimo != 0)
+            if (descontoAcrescimo.Valor != 0)
             {
                 base.TotalizarComprovanteNaoFiscal(descontoAcrescimo);
-                TratarTipoEValorDescontoAcrescimo(descontoAcrescimo.TipoDescontoAcrescimo, descontoAcrescimo.ValorDescontoAcrescimo, out var ehDesconto, out var ehPercentual, out var valorTexto);
+                TratarTipoEValorDescontoAcrescimo(descontoAcrescimo.Tipo, descontoAcrescimo.Valor, out var ehDesconto, out var ehPercentual, out var valorTexto);
                 ExecutarComando(() => EpsonDeclaracoes.EPSON_NaoFiscal_SubTotal_Desconto(ehDesconto, valorTexto, ehPercentual));
             }
         }
 
         public override void AbrirComprovanteCreditoDebito(IEcfComprovanteCreditoDebito comprovanteCreditoDebito)
         {
-            var valorTexto = comprovanteCreditoDebito.TotalComprovante.ToString(2, 12, false).Replace(",", "");
-            // Substring(0, 15) throws when the document number is shorter than 15 characters.
-            var descricaoTexto = comprovanteCreditoDebito.NumeroDocumento.RemoveAccentsWithNotNormalized().Substring(0, 15);
+            var valorTexto = comprovanteCreditoDebito.EspeciePagamento.Valor.FormatarCampoValor(2, 12, false).Replace(",", "");
+            // Substring(0, 15) throws when the payment description is shorter than 15 characters.
+            var descricaoTexto = comprovanteCreditoDebito.EspeciePagamento.Descricao.RemoveDiacritics().Substring(0, 15);
             var parcelasTexto = comprovanteCreditoDebito.NumeroParcelas.ToString(CultureInfo.CurrentCulture);
             ExecutarComando(() => EpsonDeclaracoes.EPSON_NaoFiscal_Abrir(valorTexto, descricaoTexto, parcelasTexto));
         }
@@ -90,7 +90,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             // each line.
             var linhasTexto = linhas.Aggregate(string.Empty, (current, linha) => current + linha);
             // The text is sent in pieces of at most 1000 characters, one command per piece.
-            var partesComprovante = linhasTexto.QuebrarStringEmPartes(1000);
+            var partesComprovante = linhasTexto.SplitInParts(1000);
             foreach (var parte in partesComprovante)
             {
                 // Copied to a local so each lambda captures its own piece.
@@ -106,7 +106,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 // Each blank line is sent and checked one at a time, so a printer error stops the
                 // feed at the failing line instead of after the loop.
                 var retorno = EpsonDeclaracoes.EPSON_NaoFiscal_Imprimir_Linha(" ");
-                TratarRetornoComando(retorno);
+                TratarRetornoDoComando(retorno);
             }
         }
 
@@ -126,7 +126,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             // 64 and 66.
             var retorno = new StringBuilder(68);
             var intRetorno = EpsonDeclaracoes.EPSON_Obter_Dados_Jornada(retorno);
-            TratarRetornoComando(intRetorno);
+            TratarRetornoDoComando(intRetorno);
             // Unless flag 64 is '0' and flag 66 is '1', this returns false and EmitirLeituraX
             // issues a plain X reading; otherwise the day-opening report is emitted here instead.
             if (retorno[64] != '0' || retorno[66] != '1')
@@ -134,44 +134,44 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 return false;
             }
             intRetorno = EpsonDeclaracoes.EPSON_RelatorioFiscal_Abrir_Jornada();
-            TratarRetornoComando(intRetorno);
-            // Refresh counters and raise the after-X event only on a zero return, so listeners see
+            TratarRetornoDoComando(intRetorno);
+            // Refresh the clock and raise the after-X event only on a zero return, so listeners see
             // values read after the report.
             if (intRetorno == 0)
             {
-                AtualizarDadosEcf();
-                OnDepoisEmitirLeituraX(new EcfDepoisEmitirLeituraXEventArgs(NumeroSerie, Marca, Modelo, Coo, Crz, Cro));
+                VerificarDataHora();
+                OnEmitiuLeituraXAberturaJornadaFiscalEvent(new EcfDepoisEmitirLeituraXEventArgs(NumeroFabricacao, LetraMf, Modelo, DataHora, Coo, NumeroUsuario));
             }
             return true;
         }
 
         public override void EmitirReducaoZ()
         {
-            OnAntesEmitirReducaoZ();
+            ProcessarDadosUltimaReducaoZ();
             // Crz is captured before the command so the recorded counter is the value before this
             // reduction plus one, e.g. 41 becomes 42.
             var crz = Crz;
             var valorTexto = new StringBuilder(5);
             var retorno = EpsonDeclaracoes.EPSON_RelatorioFiscal_RZ("", "", 9, valorTexto);
-            TratarRetornoComando(retorno);
+            TratarRetornoDoComando(retorno);
             DadosReducaoZ.Crz = crz + 1;
             DadosReducaoZ.DataMovimento = DataMovimento;
-            OnDepoisEmitirReducaoZ();
+            SalvarDadosUltimaReducaoZ();
         }
 
         public override string EmitirLeituraMemoriaFiscalData(IEcfLeituraMemoriaFiscal leituraMemoriaFiscal)
         {
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             var reducaoZ = (EcfLeituraMemoriaFiscalData)leituraMemoriaFiscal;
-            var dataFinalMfContruida = (string)reducaoZ.DataFinalMf.FormatarData(FormatoData.ddmmaa);
-            var dataInicialMfContruida = (string)reducaoZ.DataInicialMf.FormatarData(FormatoData.ddmmaa);
-            if (reducaoZ.LeituraSimplificada)
+            var dataFinalMfContruida = (string)reducaoZ.DataFinal.FormatarData(FormatoData.ddmmaa);
+            var dataInicialMfContruida = (string)reducaoZ.DataInicial.FormatarData(FormatoData.ddmmaa);
+            if (reducaoZ.Impressa)
             {
-                EmitirLeituraMemoriaFiscalDataSimplificada(dataInicialMfContruida, dataFinalMfContruida, reducaoZ.LeituraSintetizada ? 1 : 3);
+                EmitirLeituraMemoriaFiscalDataSimplificada(dataInicialMfContruida, dataFinalMfContruida, !reducaoZ.Completa ? 1 : 3);
             }
             else
             {
-                EmitirLeituraMemoriaFiscalDataCompleta(dataInicialMfContruida, dataFinalMfContruida, reducaoZ.LeituraSintetizada ? 1 : 3, PathComplementar.Combine(CaminhoArquivos, reducaoZ.NomeArquivoDestino));
+                EmitirLeituraMemoriaFiscalDataCompleta(dataInicialMfContruida, dataFinalMfContruida, !reducaoZ.Completa ? 1 : 3, Path.Combine(CaminhoArquivos, reducaoZ.NomeArquivo));
             }
             return EmitirLeituraMemoriaFiscal(leituraMemoriaFiscal);
         }
@@ -186,7 +186,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             // 2 for counter ranges, giving 5, 7, 4 or 6.
             estilo += 4;
             var retorno = EpsonDeclaracoes.EPSON_RelatorioFiscal_Leitura_MF(dataInicialMfContruida, dataFinalMfContruida, estilo, buffer, string.Empty, 0, 1024);
-            TratarRetornoComando(retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         private void EmitirLeituraMemoriaFiscalDataCompleta(string dataInicialMfContruida, string dataFinalMfContruida, int estilo, string caminhoArquivoDestino)
@@ -197,25 +197,25 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             // ends as 17, 19, 16 or 18.
             estilo += 16;
             var retorno = EpsonDeclaracoes.EPSON_RelatorioFiscal_Leitura_MF(dataInicialMfContruida, dataFinalMfContruida, estilo, buffer, caminhoArquivoDestino, 0, 1024);
-            TratarRetornoComando(retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         public override string EmitirLeituraMemoriaFiscalCrz(IEcfLeituraMemoriaFiscal leituraMemoriaFiscal)
         {
             var leituraMemoria = (EcfLeituraMemoriaFiscalCrz)leituraMemoriaFiscal;
-            var reducaoUm = ObterIntervaloCrz(leituraMemoria.ReducaoZUm);
-            var reducaoDois = ObterIntervaloCrz(leituraMemoria.ReducaoZDois);
-            if (leituraMemoria.LeituraSimplificada)
+            var reducaoUm = leituraMemoria.CrzInicial.ToStringLeftZero(4);
+            var reducaoDois = leituraMemoria.CrzFinal.ToStringLeftZero(4);
+            if (leituraMemoria.Impressa)
             {
                 // The Data helpers are reused with counter strings; the 0/2 base, rather than 1/3,
                 // is what tells the printer the range is by counter.
-                EmitirLeituraMemoriaFiscalDataSimplificada(reducaoUm, reducaoDois, leituraMemoria.LeituraSintetizada ? 0 : 2);
+                EmitirLeituraMemoriaFiscalDataSimplificada(reducaoUm, reducaoDois, !leituraMemoria.Completa ? 0 : 2);
             }
             else
             {
                 // Unlike the date variant, the destination name is passed as given, without being
                 // combined with CaminhoArquivos.
-                EmitirLeituraMemoriaFiscalDataCompleta(reducaoUm, reducaoDois, leituraMemoria.LeituraSintetizada ? 0 : 2, leituraMemoria.NomeArquivoDestino);
+                EmitirLeituraMemoriaFiscalDataCompleta(reducaoUm, reducaoDois, !leituraMemoria.Completa ? 0 : 2, leituraMemoria.NomeArquivo);
             }
             return EmitirLeituraMemoriaFiscal(leituraMemoriaFiscal);
         }
@@ -223,21 +223,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         public override string GerarArquivoMemoriaFitaDetalheData(IEcfArquivoMemoria arquivoMemoriaFitaDetalhe)
         {
             var parametroArquivoOrigem = (EcfArquivoMemoriaFitaDetalheData)arquivoMemoriaFitaDetalhe;
-            var nomeArquivoOrigem = PathComplementar.Combine(CaminhoArquivos, parametroArquivoOrigem.NomeArquivoOrigem);
-            var nomeArquivoDestino = PathComplementar.Combine(CaminhoArquivos, parametroArquivoOrigem.NomeArquivoDestino);
-            var inicio = (string)parametroArquivoOrigem.Inicio.FormatarData(FormatoData.ddmmaa);
-            var fim = (string)parametroArquivoOrigem.Fim.FormatarData(FormatoData.ddmmaa);
+            var nomeArquivoOrigem = Path.Combine(CaminhoArquivos, parametroArquivoOrigem.NomeArquivoBinario);
+            var nomeArquivoDestino = Path.Combine(CaminhoArquivos, parametroArquivoOrigem.NomeArquivo);
+            var inicio = (string)parametroArquivoOrigem.DataInicial.FormatarData(FormatoData.ddmmaa);
+            var fim = (string)parametroArquivoOrigem.DataFinal.FormatarData(FormatoData.ddmmaa);
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             var retorno = EpsonDeclaracoes.EPSON_Obter_Arquivo_Binario_MFD(nomeArquivoOrigem);
-            TratarRetornoComando(retorno);
-            // The export is written under a temporary name; the library appends "_CTP.txt", and
-            // the result is then renamed to the requested destination.
-            var arquivoDestinoTemporario = Path.GetFileNameWithoutExtension(nomeArquivoDestino).RenomearArquivoDestinoTemporario();
-            arquivoDestinoTemporario = PathComplementar.Combine(CaminhoArquivos, arquivoDestinoTemporario);
+            TratarRetornoDoComando(retorno);
+            // The export is written under the destination's base name, to which the library appends
+            // "_CTP.txt", and the result is then renamed to the requested destination.
+            var arquivoDestinoTemporario = Path.GetFileNameWithoutExtension(nomeArquivoDestino);
+            arquivoDestinoTemporario = Path.Combine(CaminhoArquivos, arquivoDestinoTemporario);
             // The binary tape is read into nomeArquivoOrigem first, and this call then exports the
             // requested date range.
             retorno = EpsonDeclaracoes.EPSON_Obter_Dados_MF_MFD(inicio, fim, 0, 0, 2, 0, arquivoDestinoTemporario);
-            TratarRetornoComando(retorno);
+            TratarRetornoDoComando(retorno);
             RenomearArquivo(nomeArquivoDestino, arquivoDestinoTemporario + "_CTP.txt");
             return GerarArquivoMemoriaFitaDetalhe(arquivoMemoriaFitaDetalhe);
         }

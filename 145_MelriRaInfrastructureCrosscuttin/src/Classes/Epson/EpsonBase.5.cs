@@ -18,10 +18,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             var arquivoMemoriaFitaDetalheTotal = new EcfArquivoMemoriaFitaDetalheTotal();
             var caminhoArquivo = ColocarArquivoBinarioNaMeioria(arquivoMemoriaFitaDetalheTotal);
-            // The same file name with the Identificador part swapped for the printer serial number
+            // The same file name with the placeholder swapped for the printer's manufacturing number
             // is looked for first, so a copy named after the device is returned ahead of the
             // generic path from the export.
-            var caminhoArquivoBinario = CaminhoArquivos + arquivoMemoriaFitaDetalheTotal.NomeArquivo.Replace(arquivoMemoriaFitaDetalheTotal.Identificador, NumeroSerie);
+            var caminhoArquivoBinario = CaminhoArquivos + arquivoMemoriaFitaDetalheTotal.NomeArquivo.Replace(arquivoMemoriaFitaDetalheTotal.CaractereSubstituir, NumeroFabricacao);
             if (File.Exists(caminhoArquivoBinario))
             {
                 return caminhoArquivoBinario;
@@ -35,17 +35,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             int check;
             var caminhoArquivo = CaminhoArquivos + arquivoMemoriaFitaDetalheData.NomeArquivo;
 
-            var caminhoArquivoBinario = CaminhoArquivos + arquivoMemoriaFitaDetalheData.NomeArquivoBin;
+            var caminhoArquivoBinario = CaminhoArquivos + arquivoMemoriaFitaDetalheData.NomeArquivoBinario;
             // The range always runs from reduction 1 to the current reduction counter, so this
             // export covers the whole history.
             var crzInicio = 1.ToString();
-            var crzFim = ContadorReducaoZ.ToString();
+            var crzFim = Crz.ToString();
 
             // Every export turns the EAD setting off before asking the library for data, so the
             // files are written without that step.
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             check = EpsonDeclaracoes.EPSON_Obter_Arquivo_Binario_MFD(caminhoArquivo);
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
 
             // The output is given as a base path with no extension; the library adds its own
             // suffix, which is why the "_CTP.txt" name is rebuilt below before renaming.
@@ -53,17 +53,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             caminhoArquivoSaida = CaminhoArquivos + caminhoArquivoSaida;
 
             check = EpsonDeclaracoes.EPSON_Obter_Dados_MF_MFD(crzInicio, crzFim, 1, 0, 2, 0, caminhoArquivoSaida);
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
 
             var arquivoTemporario = caminhoArquivoSaida + "_CTP.txt";
 
             // The library's "_CTP.txt" output is renamed to the expected binary name before the
             // base class reads it, so the base generator always finds the file under
-            // NomeArquivoBin.
+            // NomeArquivoBinario.
             RenomearArquivo(caminhoArquivoBinario, arquivoTemporario);
 
             // The binary download and the data export must both succeed first, because
-            // VerificarRetornoECF is called after each one before this point is reached.
+            // TratarRetornoDoComando is called after each one before this point is reached.
             return GerarArquivoMemoriaFitaDetalhe(arquivoMemoriaFitaDetalheData);
         }
 
@@ -74,21 +74,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             var arquivoMemoriaFiscalCrz = (EcfArquivoMemoriaFiscalCrz)arquivoMemoriaFiscal;
             var caminhoArquivo = CaminhoArquivos + arquivoMemoriaFiscalCrz.NomeArquivo;
 
-            var caminhoArquivoBinario = CaminhoArquivos + arquivoMemoriaFiscalCrz.NomeArquivoBin;
+            var caminhoArquivoBinario = CaminhoArquivos + arquivoMemoriaFiscalCrz.NomeArquivoBinario;
             // Only the last four characters of the reduction counter are sent. Example: "000123"
             // becomes "0123". A string shorter than four characters throws.
-            var posicaoInicial = arquivoMemoriaFiscalCrz.CrzInicio.Substring(arquivoMemoriaFiscalCrz.CrzInicio.Length - 4, 4);
-            var posicaoFinal = arquivoMemoriaFiscalCrz.CrzFim.Substring(arquivoMemoriaFiscalCrz.CrzFim.Length - 4, 4);
+            var posicaoInicial = arquivoMemoriaFiscalCrz.CrzInicial.ToStringLeftZero(4);
+            var posicaoFinal = arquivoMemoriaFiscalCrz.CrzFinal.ToStringLeftZero(4);
 
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             check = EpsonDeclaracoes.EPSON_Obter_Arquivo_Binario_MF(caminhoArquivo);
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
 
             var caminhoArquivoSaida = Path.GetFileNameWithoutExtension(Path.GetFileName(caminhoArquivoBinario));
             caminhoArquivoSaida = CaminhoArquivos + caminhoArquivoSaida;
 
             check = EpsonDeclaracoes.EPSON_Obter_Dados_MF_MFD(posicaoInicial, posicaoFinal, 1, 0, 1, 0, caminhoArquivoSaida);
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
 
             var arquivoTemporario = caminhoArquivoSaida + "_CTP.txt";
 
@@ -104,19 +104,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             var arquivoMemoriaFiscalData = (EcfArquivoMemoriaFiscalData)arquivoMemoriaFiscal;
             var caminhoArquivo = CaminhoArquivos + arquivoMemoriaFiscalData.NomeArquivo;
 
-            var caminhoArquivoBinario = CaminhoArquivos + arquivoMemoriaFiscalData.NomeArquivoBin;
+            var caminhoArquivoBinario = CaminhoArquivos + arquivoMemoriaFiscalData.NomeArquivoBinario;
             var dataInicio = arquivoMemoriaFiscalData.DataInicial.FormatarData(FormatoData.AaaaMmDd);
             var dataFim = arquivoMemoriaFiscalData.DataFinal.FormatarData(FormatoData.AaaaMmDd);
 
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             check = EpsonDeclaracoes.EPSON_Obter_Arquivo_Binario_MF(caminhoArquivo);
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
 
             var caminhoArquivoSaida = Path.GetFileNameWithoutExtension(Path.GetFileName(caminhoArquivoBinario));
             caminhoArquivoSaida = CaminhoArquivos + caminhoArquivoSaida;
 
             check = EpsonDeclaracoes.EPSON_Obter_Dados_MF_MFD(dataInicio, dataFim, 0, 0, 1, 0, caminhoArquivoSaida);
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
             var arquivoTemporario = caminhoArquivoSaida + "_CTP.txt";
 
             RenomearArquivo(caminhoArquivoBinario, arquivoTemporario);
@@ -130,7 +130,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             int check;
             var arquivoMemoriaTotalData = (EcfArquivoMemoriaTotalData)arquivoMemoriaTotal;
 
-            var caminhoArquivoTotal = CaminhoArquivos + arquivoMemoriaTotalData.NomeArquivoBin;
+            var caminhoArquivoTotal = CaminhoArquivos + arquivoMemoriaTotalData.NomeArquivoBinario;
 
             var dataInicio = arquivoMemoriaTotalData.DataInicial.FormatarData(FormatoData.AaaaMmDd);
             var dataFim = arquivoMemoriaTotalData.DataFinal.FormatarData(FormatoData.AaaaMmDd);
@@ -139,7 +139,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             var caminhoArquivoSaida = Path.GetFileNameWithoutExtension(Path.GetFileName(caminhoArquivoTotal));
             caminhoArquivoSaida = CaminhoArquivos + caminhoArquivoSaida;
             check = EpsonDeclaracoes.EPSON_Obter_Dados_MF_MFD(dataInicio, dataFim, 0, 0, 3, 0, caminhoArquivoSaida);
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
 
             var arquivoTemporario = caminhoArquivoSaida + "_CTP.txt";
 
@@ -153,13 +153,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             int check;
             var arquivoEspelhoMemoriaFitaDetalheCoo = (EcfArquivoEspelhoMemoriaFitaDetalheCoo)arquivoEspelhoMemoriaFiscal;
 
-            var caminhoArquivoBinario = CaminhoArquivos + arquivoEspelhoMemoriaFitaDetalheCoo.NomeArquivoBin;
+            var caminhoArquivoBinario = CaminhoArquivos + arquivoEspelhoMemoriaFitaDetalheCoo.NomeArquivoBinario;
 
-            // Only the last six characters of each receipt number are sent. A string shorter than
-            // six characters throws.
-            var cooInicio = arquivoEspelhoMemoriaFitaDetalheCoo.CooInicial.Substring(arquivoEspelhoMemoriaFitaDetalheCoo.CooInicial.Length - 6, 6);
+            // Each receipt number is sent as six digits.
+            var cooInicio = arquivoEspelhoMemoriaFitaDetalheCoo.CooInicial.ToStringLeftZero(6);
 
-            var cooFim = arquivoEspelhoMemoriaFitaDetalheCoo.CooFinal.Substring(arquivoEspelhoMemoriaFitaDetalheCoo.CooFinal.Length - 6, 6);
+            var cooFim = arquivoEspelhoMemoriaFitaDetalheCoo.CooFinal.ToStringLeftZero(6);
 
             EpsonDeclaracoes.EPSON_Config_Habilita_EAD(false);
             var caminhoArquivoSaida = Path.GetFileNameWithoutExtension(Path.GetFileName(caminhoArquivoBinario));
@@ -168,7 +167,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             // argument and 0 in the fifth, and their output carries the "_ESP.txt" suffix instead
             // of "_CTP.txt".
             check = EpsonDeclaracoes.EPSON_Obter_Dados_MF_MFD(cooInicio, cooFim, 2, 65535, 0, 0, caminhoArquivoSaida);
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
 
             var arquivoTemporario = caminhoArquivoSaida + "_ESP.txt";
 
@@ -181,7 +180,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             int check;
             var arquivoEspelhoMemoriaFitaDetalheData = (EcfArquivoEspelhoMemoriaFitaDetalheData)arquivoEspelhoMemoriaFiscal;
-            var caminhoArquivoBinario = CaminhoArquivos + arquivoEspelhoMemoriaFitaDetalheData.NomeArquivoBin;
+            var caminhoArquivoBinario = CaminhoArquivos + arquivoEspelhoMemoriaFitaDetalheData.NomeArquivoBinario;
             var dataInicio = arquivoEspelhoMemoriaFitaDetalheData.DataInicial.FormatarData(FormatoData.AaaaMmDd);
             var dataFim = arquivoEspelhoMemoriaFitaDetalheData.DataFinal.FormatarData(FormatoData.AaaaMmDd);
 
@@ -189,7 +188,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             var caminhoArquivoSaida = Path.GetFileNameWithoutExtension(Path.GetFileName(caminhoArquivoBinario));
             caminhoArquivoSaida = CaminhoArquivos + caminhoArquivoSaida;
             check = EpsonDeclaracoes.EPSON_Obter_Dados_MF_MFD(dataInicio, dataFim, 0, 65535, 0, 0, caminhoArquivoSaida);
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
 
             var arquivoTemporario = caminhoArquivoSaida + "_ESP.txt";
 
@@ -202,13 +201,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             int check;
             var arquivoMemoriaFiscalData = (EcfArquivoBinarioMemoriaFiscalData)arquivoMemoriaFiscal;
-            var dataInicio = arquivoMemoriaFiscalData.DataInicio.FormatarData(FormatoData.AaaaMmDd);
-            var dataFim = arquivoMemoriaFiscalData.DataFim.FormatarData(FormatoData.AaaaMmDd);
+            var dataInicio = arquivoMemoriaFiscalData.DataInicial.FormatarData(FormatoData.AaaaMmDd);
+            var dataFim = arquivoMemoriaFiscalData.DataFinal.FormatarData(FormatoData.AaaaMmDd);
             // The fiscal-memory dump goes to NomeArquivo and the detail-tape dump to NomeArquivo +
             // "_mfd". The detail-tape variant below swaps these roles, so each method keeps its
             // own file under the plain name.
             check = EpsonDeclaracoes.EPSON_Obter_Arquivos_Binarios(dataInicio, dataFim, 0, arquivoMemoriaFiscalData.NomeArquivo, arquivoMemoriaFiscalData.NomeArquivo + "_mfd");
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
 
             return GerarArquivoBinarioMemoriaFiscal(arquivoMemoriaFiscal);
         }
@@ -222,7 +221,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             // Here the detail-tape dump is written to the plain name and the fiscal-memory dump to
             // NomeArquivo + "_mf".
             check = EpsonDeclaracoes.EPSON_Obter_Arquivos_Binarios(dataInicio, dataFim, 0, arquivoMemoriaFiscalData.NomeArquivo + "_mf", arquivoMemoriaFiscalData.NomeArquivo);
-            VerificarRetornoECF(check);
+            TratarRetornoDoComando(check);
 
             return GerarArquivoBinarioMemoriaFitaDetalhe(arquivoMemoriaFiscal);
         }
@@ -247,7 +246,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             // together.
             var linhasQuebradas = linhas
                 .Aggregate(string.Empty, (a, b) => a + b)
-                .QuebrarStringEmPartes(1000);
+                .SplitInParts(1000);
 
             foreach (var linha in linhasQuebradas)
             {
@@ -266,7 +265,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 // Each blank line is sent as a separate single-space print. A count of zero or
                 // less prints nothing.
                 var resultado = EpsonDeclaracoes.EPSON_NaoFiscal_Imprimir_Linha(" ");
-                VerificarRetornoECF(resultado);
+                TratarRetornoDoComando(resultado);
             }
         }
 
@@ -291,7 +290,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             var param = percentual.ToString("000.00").Replace(",", "").Replace(".", "");
             var isencao = tipo == Tributacao.ISENCAO;
             var resultado = EpsonDeclaracoes.EPSON_Config_Aliquota(param, isencao);
-            VerificarRetornoECF(resultado);
+            TratarRetornoDoComando(resultado);
 
         }
 

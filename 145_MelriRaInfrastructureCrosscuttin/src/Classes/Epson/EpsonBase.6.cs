@@ -26,7 +26,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 throw new EcfInformacaoInvalidaException("Máx. 15 caracteres");
 
             var direct = EpsonDeclaracoes.EPSON_Config_Forma_PagamentoEX(permiteVinculado, descricao);
-            ValidarRetornoDoComando(direct);
+            TratarRetornoDoComando(direct);
         }
 
         public override void CadastrarRelatorioGerencial(string descricao)
@@ -39,7 +39,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             base.CadastrarRelatorioGerencial(descricao);
 
             var direct = EpsonDeclaracoes.EPSON_Config_Relatorio_Gerencial(descricao);
-            ValidarRetornoDoComando(direct);
+            TratarRetornoDoComando(direct);
         }
 
         /// <summary>
@@ -48,29 +48,29 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         public override void AcionarGaveta()
         {
             var retorno = EpsonDeclaracoes.EPSON_Impressora_Abrir_Gaveta();
-            ValidarRetornoDoComando(retorno);
+            TratarRetornoDoComando(retorno);
         }
 
         /// <summary>
-        /// Refreshes reduction data first, then returns the Aliquota of the matching management
+        /// Refreshes the management reports first, then returns the counter of the matching
         /// report, or 0 if none matches.
         /// </summary>
         public override int RetornarCer(int sequencia)
         {
-            ReducaoZ();
+            CarregarRelatoriosGerenciais();
 
-            return RelatoriosGerenciais.FirstOrDefault(_ => _.NumeroComprovante == sequencia)?.Aliquota ?? 0;
+            return RelatoriosGerenciais.FirstOrDefault(_ => _.Id == sequencia)?.Contador ?? 0;
         }
 
         /// <summary>
-        /// Refreshes reduction data first, then returns SequenciaMao of the matching non-fiscal
+        /// Refreshes the non-fiscal totalizers first, then returns the counter of the matching
         /// totalizer, or 0 if none matches.
         /// </summary>
         public override int RetornarCon(int sequencia)
         {
-            ReducaoZ();
+            CarregarTotalizadoresNaoFiscais();
 
-            return TotalizadoresNaoFiscais.FirstOrDefault(_ => _.NumeroComprovante == sequencia)?.SequenciaMao ?? 0;
+            return TotalizadoresNaoFiscais.FirstOrDefault(_ => _.Id == sequencia)?.Contador ?? 0;
         }
 
         /// <summary>
@@ -236,12 +236,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 return dadosReducaoZ;
             }
 
-            dadosReducaoZ.GrandeTotal = ObterGrandeTotal();
-            dadosReducaoZ.ECFFabricacao = ObterNumeroFabricacao() ?? string.Empty;
+            dadosReducaoZ.GrandeTotal = GrandeTotal;
+            dadosReducaoZ.NumeroFabricacao = NumeroFabricacao ?? string.Empty;
             dadosReducaoZ.Marca = Marca.ToString();
-            dadosReducaoZ.VersaoSoftBasicoMfAdicional = ObterVersaoSoftwareBasico();
-            dadosReducaoZ.MFAdicional = ObterMfAdicional() ?? string.Empty;
-            dadosReducaoZ.CodigoSimplificado = ObterCodigoSimplificado();
+            dadosReducaoZ.VersaoSB = VersaoSoftwareBasico;
+            dadosReducaoZ.MfAdicional = LetraMf ?? string.Empty;
+            dadosReducaoZ.Modelo = Modelo;
 
             string dados1 = buffer.ToString();
 
@@ -253,24 +253,24 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                                                        dados1.CopiarTexto(1159, 2).ToInt()); // dia
             // Reduction timestamp is read from the start of the buffer as DDMMYYYYhhmmss, so
             // offsets 0, 2, 4, 8, 10 and 12 must stay in step.
-            dadosReducaoZ.Data = new DateTime(dados1.CopiarTexto(4, 4).ToInt(), // ano
+            dadosReducaoZ.DataHora = new DateTime(dados1.CopiarTexto(4, 4).ToInt(), // ano
                                               dados1.CopiarTexto(2, 2).ToInt(), // mes
                                               dados1.CopiarTexto(0, 2).ToInt(), // dia
                                               dados1.CopiarTexto(8, 2).ToInt(), // hora
                                               dados1.CopiarTexto(10, 2).ToInt(), // minuto
                                               dados1.CopiarTexto(12, 2).ToInt()); // segundo
-            dadosReducaoZ.NumeroReducao = dados1.CopiarTexto(26, 6).ToInt();
+            dadosReducaoZ.Crz = dados1.CopiarTexto(26, 6).ToInt();
             dadosReducaoZ.NumeroInicioEpromReducao = dados1.CopiarTexto(32, 6).ToInt();
             dadosReducaoZ.OrdemPagamento = dados1.CopiarTexto(20, 6).ToInt();
             // Gross daily sale spans 18 digits: 16 integer digits at 86 and 2 decimals at 102.
-            dadosReducaoZ.VendaBrutaDiaria = (dados1.CopiarTexto(86, 16) + "," + dados1.CopiarTexto(102, 2)).ToDecimal(2, 0);
+            dadosReducaoZ.VendaBruta = (dados1.CopiarTexto(86, 16) + "," + dados1.CopiarTexto(102, 2)).ToDecimal(2, 0);
 
             try
             {
                 // Journey totals are optional; any failure leaves VendaBruta at its default
                 // instead of aborting the whole reduction read.
                 var sbTotJornada = new StringBuilder(602);
-                EpsonDeclaracoes.EPSON_Obter_Total_JornadaEX("T", this.NumeroReducao.ToString(), sbTotJornada);
+                EpsonDeclaracoes.EPSON_Obter_Total_JornadaEX("T", this.Crz.ToString(), sbTotJornada);
                 var TotJornada = sbTotJornada.ToString();
 
                 // Value is 12 integer digits at 16 plus 2 decimals at 28.
@@ -288,7 +288,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
             // unindexed rate would shift all later totals by 17 chars.
             foreach (var aliquota in dadosReducaoZ.Totalizadores)
             {
-                switch (aliquota.Tributacao)
+                switch (aliquota.Tipo)
                 {
                     case Tributacao.Cancelamento:
                     case Tributacao.Desconto:
@@ -296,7 +296,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                         continue;
                 }
 
-                switch (aliquota.Tributacao)
+                switch (aliquota.Tipo)
                 {
                     case Tributacao.Acrescimo:
                     case Tributacao.Arredondamento:
@@ -309,7 +309,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
 
                 // Each field is 15 integer digits plus 2 decimals, e.g. "00000000000123456"
                 // becomes 1234,56.
-                aliquota.ValorTotalizado = this.ConverterValor(dados1.CopiarTexto(baseOfInitialParse, 17));
+                aliquota.Valor = this.ConverterValor(dados1.CopiarTexto(baseOfInitialParse, 17));
                 baseOfInitialParse += 17;
             }
 
@@ -331,9 +331,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         {
             var retornoComando = EpsonDeclaracoes.EPSON_NaoFiscal_Imprimir_Codigo_Barras(4 /* padrão CODE39 */, /* altura: padrão 100 bytes*/ 100,
                 /* largura */ 2, /* posição */ 2, /* HRI */ 0, informacao);
-            ValidarRetornoDoComando(retornoComando);
+            TratarRetornoDoComando(retornoComando);
         }
         private int ConfigurarMensagemAplicacao()
-            => EpsonDeclaracoes.EPSON_Config_Mensagem_Aplicacao(this.ObterCodigoSoftwareBasico(), this.ObterMensagemAplicacao());
+            => EpsonDeclaracoes.EPSON_Config_Mensagem_Aplicacao(this.Md5, this.IdAplicativo);
     }
 }

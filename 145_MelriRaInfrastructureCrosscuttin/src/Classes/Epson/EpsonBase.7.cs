@@ -418,7 +418,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DispararEmitiuLeituraX(object ecf, object argumentos)
 		{
-			((EcfDefault)ecf).OnEmitiuLeituraXAberturaJornadaFiscalEvent((EcfDepoisEmitirLeituraXEventArgs)argumentos);
+			((EpsonBase)ecf).OnEmitiuLeituraXAberturaJornadaFiscalEvent((EcfDepoisEmitirLeituraXEventArgs)argumentos);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
 {
@@ -72,7 +73,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 // The printer returns the grand total as digits with two implied decimals, so a
                 // comma is inserted before the last two, e.g. "000000000012345" becomes
                 // "0000000000123,45".
-                return szGt.ToString().Insert(szGt.Length - 2, ",").ToDecimalParse(2, 0);
+                return szGt.ToString().Insert(szGt.Length - 2, ",").ToDecimal(2);
             }
         }
         public override int Gnf
@@ -117,8 +118,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 // The subtotal is left-padded with '0' to 13 characters before the implied-decimal
                 // comma is inserted, so an answer shorter than two digits still gets a comma
                 // position.
-                var final = subTotal.ToString().ParseString(Direcao.Esquerda, 13, '0');
-                return final.ToString().Insert(final.Length - 2, ",").ToDecimalParse(2, 0);
+                var final = subTotal.ToString().PreencherComCaractere(Direcao.Esquerda, 13, '0');
+                return final.ToString().Insert(final.Length - 2, ",").ToDecimal(2);
             }
         }
         public override decimal TrocoDocumentoAtual
@@ -134,7 +135,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                     // values buffer; any comma there is stripped so the comma insertion below only
                     // places the implied decimal.
                     var valor = listaValorCupom.ToString().Substring(188, 12).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -157,7 +158,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                     // ICMS, 17 for ISS and 34 for non-fiscal. The cancellation and discount
                     // getters below use the same layout.
                     var valor = totalAcrescimos.ToString().Substring(0, 17).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -175,7 +176,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 try
                 {
                     var valor = totalAcrescimos.ToString().Substring(17, 17).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -194,7 +195,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 try
                 {
                     var valor = totalAcrescimos.ToString().Substring(34, 17).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -212,7 +213,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 try
                 {
                     var valor = totalCancelamentos.ToString().Substring(0, 17).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -230,7 +231,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 try
                 {
                     var valor = totalCancelamentos.ToString().Substring(17, 17).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -248,7 +249,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 try
                 {
                     var valor = totalCancelamentos.ToString().Substring(34, 17).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -266,7 +267,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 try
                 {
                     var valor = totalDescontos.ToString().Substring(0, 17).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -284,7 +285,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 try
                 {
                     var valor = totalDescontos.ToString().Substring(17, 17).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -302,7 +303,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 try
                 {
                     var valor = totalDescontos.ToString().Substring(34, 17).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -317,11 +318,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 var sb = new StringBuilder(76);
                 try
                 {
-                    EpsonDeclaracoes.EPSON_Obter_Informacao_Item(NumeroItem.ToString(), sb);
+                    EpsonDeclaracoes.EPSON_Obter_Informacao_Item(NumeroUltimoItem.ToString(), sb);
                     // The item's net value is read from offset 39, 12 characters long, in the
-                    // information returned for the item numbered NumeroItem.
+                    // information returned for the last item sold.
                     var valor = sb.ToString().Substring(39, 12).Replace(",", "");
-                    return valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+                    return valor.Insert(valor.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -341,7 +342,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
                 {
                     // The insertion index comes from sb.Length before commas are removed, so it is
                     // only right while the returned text has no comma.
-                    return sb.ToString().Replace(",", "").Insert(sb.Length - 2, ",").ToDecimalParse(2, 0);
+                    return sb.ToString().Replace(",", "").Insert(sb.Length - 2, ",").ToDecimal(2);
                 }
                 catch (Exception)
                 {
@@ -381,12 +382,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         private EcfAliquota CriarAliquota(int indice, string tipo, string percentual, string valor)
         {
             var aliquota = new EcfAliquota();
-            aliquota.Indice = indice;
-            aliquota.Codigo = tipo.Trim();
-            aliquota.Tributacao = VerificarTributacao(tipo.Trim());
+            aliquota.Id = indice;
+            aliquota.Indice = tipo.Trim();
+            aliquota.Tipo = VerificarTributacao(tipo.Trim());
             // The percentage "1800" becomes "18,00", which is 18.00.
-            aliquota.Percentual = percentual.Insert(percentual.Length - 2, ",").ToDecimalParse(2, 5);
-            aliquota.Valor = valor.Insert(valor.Length - 2, ",").ToDecimalParse(2, 0);
+            aliquota.Percentual = percentual.Insert(percentual.Length - 2, ",").ToDecimal(2);
+            aliquota.Valor = valor.Insert(valor.Length - 2, ",").ToDecimal(2);
             return aliquota;
         }
 
@@ -433,13 +434,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         }
 
         /// <summary>
-        /// Splits the rate table into 23-character records and throws through VerificarRetorno when
+        /// Splits the rate table into 23-character records and throws through TratarRetornoDoComando when
         /// the printer call fails.
         /// </summary>
         private string[] ObterTabelaAliquotas()
         {
             var sbCota = new StringBuilder(553);
-            VerificarRetorno(EpsonDeclaracoes.EPSON_Obter_Tabela_Aliquotas(sbCota));
+            TratarRetornoDoComando(EpsonDeclaracoes.EPSON_Obter_Tabela_Aliquotas(sbCota));
             var aliquotas = new List<string>();
             // Substring(i, 23) throws if the returned length is not a multiple of 23, because the
             // last slice would run past the end.

@@ -138,7 +138,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         public static extern int EPSON_NaoFiscal_Fechar_Com_Autenticacao();
 
         [DllImport(Biblioteca)]
-        public static extern int EPSON_NaoFiscal_Imprimir_Codigo_Barras(int parametro1, int parametro2, string parametro3, string parametro4, string parametro5, string informacao);
+        public static extern int EPSON_NaoFiscal_Imprimir_Codigo_Barras(int parametro1, int parametro2, int parametro3, int parametro4, int parametro5, string informacao);
 
         [DllImport(Biblioteca)]
         public static extern int EPSON_NaoFiscal_Imprimir_Info_TEF(string parteTexto);
@@ -165,7 +165,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         public static extern int EPSON_Obter_Arquivo_Binario_MFD(string caminhoArquivo);
 
         [DllImport(Biblioteca)]
-        public static extern int EPSON_Obter_Arquivos_Binarios(string dataInicio, string dataFim, string parametro3, string nomeArquivo, string parametro5);
+        public static extern int EPSON_Obter_Arquivos_Binarios(string dataInicio, string dataFim, int parametro3, string nomeArquivo, string parametro5);
 
         [DllImport(Biblioteca)]
         public static extern int EPSON_Obter_Contadores(StringBuilder contador);
@@ -201,7 +201,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         public static extern int EPSON_Obter_Hora_Relogio(StringBuilder data);
 
         [DllImport(Biblioteca)]
-        public static extern int EPSON_Obter_Informacao_Item(string parametro1, string sb);
+        public static extern int EPSON_Obter_Informacao_Item(string parametro1, StringBuilder sb);
 
         [DllImport(Biblioteca)]
         public static extern int EPSON_Obter_Numero_ECF_Loja(StringBuilder numero);
@@ -234,7 +234,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Epson
         public static extern int EPSON_Obter_Total_Descontos(StringBuilder totalDescontos);
 
         [DllImport(Biblioteca)]
-        public static extern int EPSON_Obter_Total_JornadaEX(string parametro1, string parametro2, string sbTotJornada);
+        public static extern int EPSON_Obter_Total_JornadaEX(string parametro1, string parametro2, StringBuilder sbTotJornada);
 
         [DllImport(Biblioteca)]
         public static extern int EPSON_Obter_Valores_Cupom(StringBuilder listaValorCupom);
