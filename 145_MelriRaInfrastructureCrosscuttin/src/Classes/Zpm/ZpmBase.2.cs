@@ -1,5 +1,6 @@
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -46,7 +47,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
                 {
                     // A total that fails to read is skipped. This leaves the totals array shorter
                     // than the names array.
-                    totais.Add(ObterRegistradorDoEcf(ZpmBase.Registradores.TotalDiaNaoFiscal, indice.ToString()).ToEcfSaida(2));
+                    totais.Add(ObterRegistradorDoEcf(ZpmBase.Registradores.TotalDiaNaoFiscal, indice.ToString()).FormatarParaDecimal(2));
                 }
                 catch (Exception)
                 {
@@ -60,12 +61,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         private IEcfComprovanteNaoFiscal CriarComprovanteNaoFiscal(int indice, string descricao, decimal total)
         {
             EcfComprovanteNaoFiscal comprovante = new EcfComprovanteNaoFiscal();
-            comprovante.InformarIndice(indice);
+            comprovante.Id = indice;
             // Non-fiscal codes are one-based: index 0 becomes code 1, zero-filled to two places.
-            comprovante.InformarCodNaoFiscal((indice + 1).Zerofill(2));
-            comprovante.InformarDescricao(descricao.TratarLixo());
-            comprovante.InformarAcumulado(this.RetornarCon(indice));
-            comprovante.InformarTotal(total);
+            comprovante.Indice = (indice + 1).ToStringLeftZero(2);
+            comprovante.Descricao = descricao.RemoverCaracteresNaoImprimiveis();
+            comprovante.Contador = this.RetornarCon(indice);
+            comprovante.Valor = total;
             return comprovante;
         }
 
@@ -140,7 +141,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         {
             // The cash total comes from its own register and is added first. That keeps it in line
             // with "Dinheiro" at index 0 of the names array.
-            List<decimal> totais = new List<decimal>() { this.ObterRegistradorDoEcf(ZpmBase.Registradores.TotalDiaDinheiro, "").ToEcfSaida(2) };
+            List<decimal> totais = new List<decimal>() { this.ObterRegistradorDoEcf(ZpmBase.Registradores.TotalDiaDinheiro, "").FormatarParaDecimal(2) };
             int indice = 0;
             // Totals are read for indices 0 to nomes.Length - 1 after the cash entry. A read that
             // throws adds nothing, so every later total moves up one position.
@@ -148,7 +149,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             {
                 try
                 {
-                    totais.Add(ObterRegistradorDoEcf(ZpmBase.Registradores.TotalDiaMeioPagamento, indice.ToString()).ToEcfSaida(2));
+                    totais.Add(ObterRegistradorDoEcf(ZpmBase.Registradores.TotalDiaMeioPagamento, indice.ToString()).FormatarParaDecimal(2));
                 }
                 catch (Exception)
                 {
@@ -162,11 +163,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         private static IEcfEspeciePagamento CriarEspeciePagamento(int indice, object nome, decimal total)
         {
             EcfEspeciePagamento especie = new EcfEspeciePagamento();
-            especie.InformarIndice(indice);
-            especie.InformarCodEspecie(ZpmBase.ObterCodigoEspecie(indice, nome));
-            especie.InformarDescricao(nome.ToString().Replace('ÿ', ' ').TratarLixo());
-            especie.InformarVinculado(nome.ToString().Contains('ÿ'));
-            especie.InformarTotal(total);
+            especie.Id = indice;
+            especie.Indice = ZpmBase.ObterCodigoEspecie(indice, nome);
+            especie.Descricao = nome.ToString().Replace('ÿ', ' ').RemoverCaracteresNaoImprimiveis();
+            especie.PermiteVinculado = nome.ToString().Contains('ÿ');
+            especie.Valor = total;
             return especie;
         }
 
@@ -175,13 +176,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             // Cash gets the fixed code "-2". Any other method gets its index minus one,
             // zero-filled, so index 3 gives 2 padded to two places.
             if (nome.ToString().ToLower() != "dinheiro")
-                return (indice - 1).Zerofill(2);
+                return (indice - 1).ToStringLeftZero(2);
             else return "-2";
         }
 
         public override void CarregarDadosSoftwareBasico()
         {
-            this.DadosSoftwareBasico = ObterRegistradorDoEcf(ZpmBase.Registradores.VersaoSw, "");
+            this.VersaoSoftwareBasico = ObterRegistradorDoEcf(ZpmBase.Registradores.VersaoSw, "");
         }
 
         public override void CarregarMarca()
@@ -191,7 +192,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
         public override void CarregarModelo()
         {
-            this.Modelo = ObterRegistradorDoEcf(ZpmBase.Registradores.Modelo, "").Zerofill(20);
+            this.Modelo = ObterRegistradorDoEcf(ZpmBase.Registradores.Modelo, "").PreencherComCaractere(Direcao.Esquerda, 20, '0');
         }
 
         public override void CarregarNumeroEcf()
@@ -204,20 +205,20 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         public override void CarregarNumeroFabricacao()
         {
             string numeroSerie = ObterRegistradorDoEcf(ZpmBase.Registradores.NumeroSerieEcf, "");
-            this.NumeroFabricacao = numeroSerie.Zerofill(20);
-            // A 21-character serial carries one extra trailing character, which is kept as
-            // NumeroVenda. Any other length gives an empty NumeroVenda.
-            this.NumeroVenda = numeroSerie.Count() == 21 ? (numeroSerie.Substring(20, 1)) : string.Empty;
+            this.NumeroFabricacao = numeroSerie.PreencherComCaractere(Direcao.Esquerda, 20, '0');
+            // A 21-character serial carries one extra trailing character, the letter of the
+            // additional fiscal memory. Any other length gives an empty LetraMf.
+            this.LetraMf = numeroSerie.Count() == 21 ? (numeroSerie.Substring(20, 1)) : string.Empty;
         }
 
         public override void CarregarNumeroUsuario()
         {
-            this.NumUsuario = ObterRegistradorDoEcf(ZpmBase.Registradores.ContadorProprietarios, "").ToInt32();
+            this.NumeroUsuario = ObterRegistradorDoEcf(ZpmBase.Registradores.ContadorProprietarios, "").ToInt();
         }
 
         public override void CarregarPermissaoDescontoIss()
         {
-            this.PermitirDescontoIssqn = false;
+            this.PermiteDescontoIss = false;
         }
 
         public override void CarregarRelatoriosGerenciais()
@@ -254,11 +255,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         private IEcfRelatorioGerencial CriarRelatorioGerencial(int indice, string descricao)
         {
             EcfRelatorioGerencial relatorio = new EcfRelatorioGerencial();
-            relatorio.InformarIndice(indice);
+            relatorio.Id = indice;
             // Report codes are one-based: index 0 becomes code 1, zero-filled to two places.
-            relatorio.InformarCodigo((indice + 1).Zerofill(2));
-            relatorio.InformarDescricao(descricao.TratarLixo());
-            relatorio.InformarEquipamento(FepqbuqcKT(indice));
+            relatorio.Indice = (indice + 1).ToStringLeftZero(2);
+            relatorio.Descricao = descricao.RemoverCaracteresNaoImprimiveis();
+            relatorio.Contador = RetornarCer(indice);
             return relatorio;
         }
 
@@ -273,24 +274,24 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         public override void CarregarTipo()
         {
             var tipo = this.ObterRegistradorDoEcf(ZpmBase.Registradores.TipoEcf, "");
-            this.TipoEcf = tipo.Zerofill(7);
+            this.Tipo = tipo.PreencherComCaractere(Direcao.Esquerda, 7, '0');
         }
 
         public override void IniciarComunicacao()
         {
-            TraceSource.TraceInformation("ZpmBase - Iniciando comunicação");
-            TraceSource.TraceInformation($"  -> Porta: {Porta}");
-            TraceSource.TraceInformation("  -> DLLG2_IniciaDriver");
-            CjVj8XWquV = ZpmDeclaracoes.DLLG2_IniciaDriver(Porta);
-            TraceSource.TraceInformation($"  -> Driver iniciado. Canal:  {CjVj8XWquV}");
-            TraceSource.TraceInformation($"  -> DLLG2_DefineTimeout({CjVj8XWquV}, 240)");
+            Trace.TraceInformation("ZpmBase - Iniciando comunicação");
+            Trace.TraceInformation($"  -> Porta: {Porta}");
+            Trace.TraceInformation("  -> DLLG2_IniciaDriver");
+            _canal = ZpmDeclaracoes.DLLG2_IniciaDriver(Porta);
+            Trace.TraceInformation($"  -> Driver iniciado. Canal:  {_canal}");
+            Trace.TraceInformation($"  -> DLLG2_DefineTimeout({_canal}, 240)");
             // The timeout of 240 is set on the channel before the result of IniciaDriver is
             // checked.
-            ZpmDeclaracoes.DLLG2_DefineTimeout(CjVj8XWquV, 240);
-            TraceSource.TraceInformation("  -> Timeout definido: 240");
-            TraceSource.TraceInformation($"  -> Canal: {CjVj8XWquV}");
+            ZpmDeclaracoes.DLLG2_DefineTimeout(_canal, 240);
+            Trace.TraceInformation("  -> Timeout definido: 240");
+            Trace.TraceInformation($"  -> Canal: {_canal}");
             // The channel value returned by IniciaDriver is checked as a command return.
-            TratarRetornoDoComando(CjVj8XWquV);
+            TratarRetornoDoComando(_canal);
         }
 
         public override void TerminarComunicacao()

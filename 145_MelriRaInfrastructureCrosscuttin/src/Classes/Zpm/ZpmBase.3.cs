@@ -115,7 +115,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             // "093005", which is 09:30:05. Any value that is not numeric makes Convert.ToInt32
             // throw.
             string hora = ObterRegistradorDoEcf(ZpmBase.Registradores.Hora, "").Replace(":", string.Empty).PadLeft(6, '0');
-            this.DateTimeEcf = new DateTime(
+            this.DataHora = new DateTime(
                 Convert.ToInt32(data.Substring(4, 4)), 
                 Convert.ToInt32(data.Substring(2, 2)), 
                 Convert.ToInt32(data.Substring(0, 2)),
@@ -130,16 +130,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         /// <param name="valorFundoDeCaixa">Valor de fundo de caixa.</param>
         public override void AbrirJornadaFiscal(decimal valorFundoDeCaixa)
         {
-            this.VerificarReducaoZ();
-            this.LeituraX();
+            this.VerificarReducaoZPendente();
+            this.EmitirLeituraX();
             // The cash fund value is added as a parameter here, but no command is executed
             // afterwards in this method.
             this.AdicionarParametro("Valor", valorFundoDeCaixa, 2);
 
-            // The last five characters of the serial number are passed separately. A serial
-            // shorter than five characters makes Substring throw, and a null serial makes this
-            // line throw.
-            this.EventoAposEmitirLeituraX(new EcfDepoisEmitirLeituraXEventArgs(this.ModeloEcf, this.NumeroSerieFabricacaoEcf, this.NumeroSerieFabricacaoEcf.Substring(this.NumeroSerieFabricacaoEcf.Length - 5), this.DateTimeEcf, this.NumeroAndarBuffer, this.NumeroPrimeiroClichePulso));
+            this.OnEmitiuLeituraXAberturaJornadaFiscalEvent(new EcfDepoisEmitirLeituraXEventArgs(this.NumeroFabricacao, this.LetraMf, this.Modelo, this.DataHora, this.Coo, this.NumeroUsuario));
         }
 
         public override void AbrirJornadaFiscalAposReducaoZ()
@@ -186,19 +183,19 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             this.LimparParametrosDoEcf();
             // The payment code is converted to an integer, so a code that is not numeric makes
             // this line throw before anything is sent.
-            this.AdicionarParametro("CodMeioPagamento", Convert.ToInt32(especiePagamento.Codigo));
+            this.AdicionarParametro("CodMeioPagamento", Convert.ToInt32(especiePagamento.Indice));
             this.AdicionarParametro("Valor", especiePagamento.Valor, 2);
             this.ExecutarComandoNoEcf("PagaCupom");
         }
 
         public override void IdentificarConsumidor(IEcfConsumidor consumidor)
         {
-            this.VQWjiy9qdo = consumidor;
+            this._consumidorCpfNota = consumidor;
         }
 
         public override void EncerrarCupomFiscal(IList<IEcfMensagemPromocional> mensagem)
         {
-            var msgTitulo = new EcfMensagemPromocional() { Texto = this.TituloPromocional, QuebrarLinha = true };
+            var msgTitulo = new EcfMensagemPromocional() { Texto = this.Md5, QuebrarLinha = true };
             // The promotional title always goes first. Inserting it changes the list the caller
             // passed in, and a read-only list makes this call throw.
             mensagem.Insert(0, msgTitulo);
@@ -220,15 +217,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             // The consumer stored by IdentificarConsumidor is sent after the promotional text and
             // before EncerraDocumento. It is then cleared, so it is never carried over to the next
             // receipt.
-            if (this.VQWjiy9qdo != null)
+            if (this._consumidorCpfNota != null)
             {
                 this.LimparParametrosDoEcf();
-                this.AdicionarParametro("EnderecoConsumidor", HelperString.CopiarTexto(this.VQWjiy9qdo.Endereco, 80));
-                this.AdicionarParametro("IdConsumidor", HelperString.CopiarTexto(this.VQWjiy9qdo.Documento, 29));
-                this.AdicionarParametro("NomeConsumidor", HelperString.CopiarTexto(this.VQWjiy9qdo.Nome, 30));
+                this.AdicionarParametro("EnderecoConsumidor", HelperString.CopiarTexto(this._consumidorCpfNota.Endereco, 80));
+                this.AdicionarParametro("IdConsumidor", HelperString.CopiarTexto(this._consumidorCpfNota.Documento, 29));
+                this.AdicionarParametro("NomeConsumidor", HelperString.CopiarTexto(this._consumidorCpfNota.Nome, 30));
                 this.ExecutarComandoNoEcf("IdentificaConsumidor");
             }
-            this.VQWjiy9qdo = null;
+            this._consumidorCpfNota = null;
 
             this.LimparParametrosDoEcf();
             this.ExecutarComandoNoEcf("EncerraDocumento");
@@ -271,7 +268,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             // command is sent without an item.
             if(descontoAcrescimoItem.NumeroItem > 0)
                 this.AdicionarParametro("NumItem", descontoAcrescimoItem.NumeroItem);
-            this.ObterTipoAcrescimoDesconto(descontoAcrescimoItem.Tipo, descontoAcrescimoItem.ValorPercentual);
+            this.ObterTipoAcrescimoDesconto(descontoAcrescimoItem.Tipo, descontoAcrescimoItem.Valor);
             this.ExecutarComandoNoEcf("AcresceItemFiscal");
         }
 
@@ -319,12 +316,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             base.TotalizarCupomFiscal(descontoAcrescimo);
             {
                 this.LimparParametrosDoEcf();
-                if (descontoAcrescimo.ValorPercentual == 0)
+                if (descontoAcrescimo.Valor == 0)
                 {
                     return;
                 }
                 this.AdicionarParametro("Cancelar", false);
-                this.ObterTipoAcrescimoDesconto(descontoAcrescimo.Tipo, descontoAcrescimo.ValorPercentual);
+                this.ObterTipoAcrescimoDesconto(descontoAcrescimo.Tipo, descontoAcrescimo.Valor);
                 this.ExecutarComandoNoEcf("AcresceSubtotal");
             }
         }

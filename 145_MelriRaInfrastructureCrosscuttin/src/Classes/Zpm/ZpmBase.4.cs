@@ -31,24 +31,24 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             base.RegistrarItemComprovanteNaoFiscal(registrarItemComprovanteNaoFiscal);
 
             // The surcharge is sent with AcresceItemNaoFiscal before the item itself is issued. A
-            // zero or negative ValorAcrescimo skips that step.
-            if (registrarItemComprovanteNaoFiscal.ValorAcrescimo > 0)
+            // zero or negative ValorDescontoAcrescimo skips that step.
+            if (registrarItemComprovanteNaoFiscal.ValorDescontoAcrescimo > 0)
             {
                 LimparParametrosDoEcf();
 
                 AdicionarParametro("Cancelar", false);
 
-                AdicionarParametrosPercentualValor(registrarItemComprovanteNaoFiscal.PercentualAcrescimo, registrarItemComprovanteNaoFiscal.ValorAcrescimo);
+                ObterTipoAcrescimoDesconto(registrarItemComprovanteNaoFiscal.DescontoAcrescimo, registrarItemComprovanteNaoFiscal.ValorDescontoAcrescimo);
 
                 ExecutarComandoNoEcf("AcresceItemNaoFiscal");
             }
 
             LimparParametrosDoEcf();
-            var codigo = ObterCodigoTotalizadorNaoFiscal(registrarItemComprovanteNaoFiscal.ArmazemComprovanteNaoFiscal.CodigoMeioPagamentoDefinicao);
+            var codigo = ObterCodigoTotalizadorNaoFiscal(registrarItemComprovanteNaoFiscal.Descricao);
 
             AdicionarParametro("CodNaoFiscal", Convert.ToInt32(codigo));
 
-            AdicionarParametro("Valor", registrarItemComprovanteNaoFiscal.ValorLiquido, 2);
+            AdicionarParametro("Valor", registrarItemComprovanteNaoFiscal.Valor, 2);
 
             ExecutarComandoNoEcf("EmiteItemNaoFiscal");
         }
@@ -63,7 +63,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             using (var totalizadorNaoFiscal = TotalizadoresNaoFiscais.Where(t => t.Descricao == descricao).GetEnumerator())
             {
                 if (totalizadorNaoFiscal.MoveNext())
-                    totalizador = totalizadorNaoFiscal.Current.NumeroSimplificado.ToString();
+                    totalizador = totalizadorNaoFiscal.Current.Indice.ToString();
             }
 
             return totalizador;
@@ -81,12 +81,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
             // "Cancelar" is queued before this check. When there is no positive discount value,
             // the method returns with that parameter left set and no command sent.
-            if (descontoAcrescimo.ValorDescontoNovo <= 0)
+            if (descontoAcrescimo.Valor <= 0)
             {
                 return;
             }
 
-            AdicionarParametrosPercentualValor(descontoAcrescimo.PercentualDescontoNovo, descontoAcrescimo.ValorDescontoNovo);
+            ObterTipoAcrescimoDesconto(descontoAcrescimo.Tipo, descontoAcrescimo.Valor);
 
             ExecutarComandoNoEcf("AcresceSubtotal");
         }
@@ -96,9 +96,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         {
             LimparParametrosDoEcf();
 
-            AdicionarParametro("CodMeioPagamento", Convert.ToInt32(comprovanteCreditoDebito.MeioPagamento.Codigo));
+            AdicionarParametro("CodMeioPagamento", Convert.ToInt32(comprovanteCreditoDebito.EspeciePagamento.Indice));
 
-            AdicionarParametro("Valor", comprovanteCreditoDebito.MeioPagamento.Valor, 2);
+            AdicionarParametro("Valor", comprovanteCreditoDebito.EspeciePagamento.Valor, 2);
 
             ExecutarComandoNoEcf("AbreCreditoDebito");
         }
@@ -193,7 +193,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
             AdicionarParametro("ImprimeBitmap", true);
 
-            ConfigurarTempoEspera(120);
+            ConfigurarTimeOut(120);
 
             ExecutarComandoNoEcf("EmiteLeituraX");
         }
@@ -201,24 +201,24 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void EmitirReducaoZ()
         {
-            IniciarReducaoZ();
+            ProcessarDadosUltimaReducaoZ();
 
             LimparParametrosDoEcf();
 
-            ConfigurarTempoEspera(360);
+            ConfigurarTimeOut(360);
 
             // The counter is read before EmiteReducaoZ. The stored value is that reading plus one,
             // for example 57 becomes 58, on the assumption that the Z reduction just issued raised
             // it by one.
-            var cont = ObterContadorReducaoZInventario();
+            var cont = Crz;
 
             ExecutarComandoNoEcf("EmiteReducaoZ");
 
-            DadosReducaoZ.ContadorReducaoZ = cont + 1;
+            DadosReducaoZ.Crz = cont + 1;
 
-            DadosReducaoZ.DadosInventario = ObterDadosReducaoZInventario();
+            DadosReducaoZ.Coo = Coo;
 
-            FinalizarReducaoZ();
+            SalvarDadosUltimaReducaoZ();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -230,21 +230,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
             LimparParametrosDoEcf();
 
-            ConfigurarTempoEspera(360);
+            ConfigurarTimeOut(360);
 
             AdicionarParametro("DataFinal", leituraMemoriaFiscalData.DataFinal);
 
             AdicionarParametro("DataInicial", leituraMemoriaFiscalData.DataInicial);
 
-            ConfigurarLeituraMemoriaFiscalData(leituraMemoriaFiscalData.ApenasTotais);
+            ConfigurarLeituraMemoriaFiscalData(!leituraMemoriaFiscalData.Completa);
 
-            if (leituraMemoriaFiscalData.Imprimir)
+            if (leituraMemoriaFiscalData.Impressa)
             {
                 EmitirLeituraMemoriaFiscalData();
             }
             else
             {
-                EmitirLeituraMemoriaFiscalArquivo(leituraMemoriaFiscalData.CaminhoArquivo);
+                EmitirLeituraMemoriaFiscalArquivo(leituraMemoriaFiscalData.NomeArquivo);
             }
 
             return EmitirLeituraMemoriaFiscal(leituraMemoriaFiscal);
@@ -282,7 +282,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         internal void GerarArquivoMemoriaFita(string caminho)
         {
             // StreamWriter overwrites any existing file at the resolved path.
-            using (var arquivo = new StreamWriter(CaminhoArquivos.ObterCaminhoCompleto(caminho)))
+            using (var arquivo = new StreamWriter(Path.Combine(CaminhoArquivos, caminho)))
             {
                 arquivo.Write(ObterConteudoMemoriaFita().ToString());
             }
@@ -379,21 +379,21 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
             LimparParametrosDoEcf();
 
-            ConfigurarTempoEspera(360);
+            ConfigurarTimeOut(360);
 
-            AdicionarParametro("ReducaoFinal", leituraMemoriaFiscalCrz.ReducaoFinal);
+            AdicionarParametro("ReducaoFinal", leituraMemoriaFiscalCrz.CrzFinal);
 
-            AdicionarParametro("ReducaoInicial", leituraMemoriaFiscalCrz.ReducaoInicial);
+            AdicionarParametro("ReducaoInicial", leituraMemoriaFiscalCrz.CrzInicial);
 
-            ConfigurarLeituraMemoriaFiscalData(leituraMemoriaFiscalCrz.ApenasTotais);
+            ConfigurarLeituraMemoriaFiscalData(!leituraMemoriaFiscalCrz.Completa);
 
-            if (leituraMemoriaFiscalCrz.Imprimir)
+            if (leituraMemoriaFiscalCrz.Impressa)
             {
                 EmitirLeituraMemoriaFiscalData();
             }
             else
             {
-                EmitirLeituraMemoriaFiscalArquivo(leituraMemoriaFiscalCrz.CaminhoArquivo);
+                EmitirLeituraMemoriaFiscalArquivo(leituraMemoriaFiscalCrz.NomeArquivo);
             }
 
             return EmitirLeituraMemoriaFiscal(leituraMemoriaFiscal);
@@ -404,9 +404,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         {
             var arquivoMemoriaFitaDetalheCoo = (EcfArquivoMemoriaFitaDetalheCoo) arquivoMemoriaFitaDetalhe;
 
-            var caminho = CaminhoArquivos.ObterCaminhoCompleto(arquivoMemoriaFitaDetalheCoo.Arquivo);
+            var caminho = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalheCoo.NomeArquivoBinario);
 
-            var arquivo = CaminhoArquivos.ObterCaminhoCompleto(arquivoMemoriaFitaDetalheCoo.CaminhoRetornoComando);
+            var arquivo = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalheCoo.NomeArquivo);
 
             var cooInicial = arquivoMemoriaFitaDetalheCoo.CooInicial;
 
@@ -431,20 +431,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void GerarArquivoMemoriaFitaDetalheCoo(string caminho, string arquivo, string cooInicial, string cooFinal, char tipoCriterio, string tipo)
         {
-            // These steps run in a fixed order. The user number is read after
-            // IniciarGeracaoArquivo and before ConfigurarGeracaoArquivo, and the target file is
-            // prepared before generation starts.
-            IniciarGeracaoArquivo();
+            // These steps run in a fixed order: the user number is read, the memory is read into
+            // the binary file, and the text file is generated from it.
+            var usuario = NumeroUsuario.ToString();
 
-            var usuario = ObterNumeroUsuario().ToString();
+            LerArquivoMemoriaBinario(caminho);
 
-            ConfigurarGeracaoArquivo();
-
-            PrepararArquivo(caminho);
-
-            GerarArquivoMemoria(caminho, arquivo, cooInicial, cooFinal, tipoCriterio, usuario, tipo);
-
-            FinalizarGeracaoArquivo();
+            GerarArquivoTextoMemoria(caminho, arquivo, cooInicial, cooFinal, tipoCriterio, usuario, tipo);
         }
     }
 }

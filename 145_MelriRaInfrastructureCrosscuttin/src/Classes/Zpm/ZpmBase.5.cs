@@ -7,6 +7,7 @@ using System.Threading;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Exceptions;
 using MelriRa.Infrastructure.Crosscutting.Ecf.Interfaces;
 using MelriRa.Infrastructure.Crosscutting.Enum;
+using MelriRa.Infrastructure.Crosscutting.Helper;
 using static MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm.ZpmDeclaracoes;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
@@ -116,7 +117,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var dadoInicial = arqMemoriaFitaDetalheData.DataInicial.FormatarData(FormatoData.AaMmDd);
             var dadoFinal = arqMemoriaFitaDetalheData.DataFinal.FormatarData(FormatoData.AaMmDd);
 
-            GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "MFD");
+            GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', NumeroUsuario.ToString(), "MFD");
 
             return GerarArquivoMemoriaFitaDetalhe(arquivoMemoriaFitaDetalhe);
         }
@@ -128,13 +129,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivoBinario);
             var nomeArquivoTexto = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivo);
 
-            int inicio = arqMemoriaFiscalCrz.ContadorReducaoZInicio;
+            int inicio = arqMemoriaFiscalCrz.CrzInicial;
             // Counters are zero-padded to four digits; for example, 7 becomes "0007".
             var dadoInicial = inicio.ToString().PadLeft(4, '0');
-            inicio = arqMemoriaFiscalCrz.ContadorReducaoZFim;
+            inicio = arqMemoriaFiscalCrz.CrzFinal;
             var dadoFinal = inicio.ToString().PadLeft(4, '0');
 
-            GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'C', "MF");
+            GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'C', NumeroUsuario.ToString(), "MF");
 
             return GerarArquivoMemoriaFiscal(arquivoMemoriaFiscal);
         }
@@ -149,7 +150,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var dadoInicial = arqMemoriaFiscalData.DataInicial.FormatarData(FormatoData.AaMmDd);
             var dadoFinal = arqMemoriaFiscalData.DataFinal.FormatarData(FormatoData.AaMmDd);
 
-            GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "MF");
+            GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', NumeroUsuario.ToString(), "MF");
 
             return GerarArquivoMemoriaFiscal(arquivoMemoriaFiscal);
         }
@@ -161,13 +162,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivoBinario);
             var nomeArquivoTexto = Path.Combine(CaminhoArquivos, arquivoMemoriaTotal.NomeArquivo);
 
-            int inicio = arqMemoriaTotal.COOInicial;
+            int inicio = arqMemoriaTotal.CooInicial;
             // COOs are zero-padded to six digits; for example, 42 becomes "000042".
             var dadoInicial = inicio.ToString().PadLeft(6, '0');
-            inicio = arqMemoriaTotal.COOFinal;
+            inicio = arqMemoriaTotal.CooFinal;
             var dadoFinal = inicio.ToString().PadLeft(6, '0');
 
-            GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'C', "TDM");
+            GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'C', NumeroUsuario.ToString(), "TDM");
 
             return GerarArquivoMemoriaTotal(arquivoMemoriaTotal);
         }
@@ -184,7 +185,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var dadoInicial = arqMemoriaTotal.DataInicial.FormatarData(FormatoData.MesDiaAno);
             var dadoFinal = arqMemoriaTotal.DataFinal.FormatarData(FormatoData.MesDiaAno);
 
-            GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "TDM");
+            GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', NumeroUsuario.ToString(), "TDM");
 
             return GerarArquivoMemoriaTotal(arquivoMemoriaTotal);
         }
@@ -194,25 +195,25 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var arqEspelho = (EcfArquivoEspelhoMemoriaFitaDetalheCoo)arquivoEspelhoMemoriaFiscal;
 
             LimparParametrosDoEcf();
-            AdicionarParametro("COOFinal", arqEspelho.COOFinal);
-            AdicionarParametro("COOInicial", arqEspelho.COOInicial);
+            AdicionarParametro("COOFinal", arqEspelho.CooFinal);
+            AdicionarParametro("COOInicial", arqEspelho.CooInicial);
             AdicionarParametro("Destino", "S");
 
             // The wait time grows with the number of COOs requested and is never below 30; for
             // example, COO 100 to 110 gives 10, which is raised to 30.
-            var diferenca = arqEspelho.COOFinal - arqEspelho.COOInicial;
+            var diferenca = arqEspelho.CooFinal - arqEspelho.CooInicial;
 
             if (diferenca < 30)
             {
                 diferenca = 30;
             }
 
-            DefinirTempoEspera(diferenca);
+            ConfigurarTimeOut(diferenca);
 
             ExecutarComandoNoEcf("EmiteLeituraFitaDetalhe");
 
             // The mirror file is processed only after the device command has finished.
-            ProcessarArquivoEspelho(arquivoEspelhoMemoriaFiscal.NomeArquivo);
+            GerarArquivoMemoriaFita(arquivoEspelhoMemoriaFiscal.NomeArquivo);
 
             return GerarArquivoEspelhoMemoriaFitaDetalhe(arquivoEspelhoMemoriaFiscal);
         }
@@ -239,11 +240,11 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
                 diferenca = 30;
             }
 
-            DefinirTempoEspera(diferenca);
+            ConfigurarTimeOut(diferenca);
 
             ExecutarComandoNoEcf("EmiteLeituraFitaDetalhe");
 
-            ProcessarArquivoEspelho(arquivoEspelhoMemoriaFiscal.NomeArquivo);
+            GerarArquivoMemoriaFita(arquivoEspelhoMemoriaFiscal.NomeArquivo);
 
             return GerarArquivoEspelhoMemoriaFitaDetalhe(arquivoEspelhoMemoriaFiscal);
         }
@@ -265,7 +266,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
         public override void ImprimirRelatorioGerencial(IList<string> linhas)
         {
-            ImprimirLinhasRelatorioGerencial(linhas);
+            ImprimirComprovante(linhas);
         }
 
         public override void AvancarLinhasRelatorioGerencial(int numeroLinhas)
@@ -285,7 +286,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             // The totalizer is matched after normalizing and removing spaces, hyphens and
             // underscores, so a name such as "Sangria" with any of those separators in it still
             // matches. The first match is used.
-            var totalizadorSangria = TotalizadoresNaoFiscais.FirstOrDefault(e => e.Descricao.Normalizar().Substitua(" ", "").Substitua("-", "").Substitua("_", "") == "sangria");
+            var totalizadorSangria = TotalizadoresNaoFiscais.FirstOrDefault(e => e.Descricao.RemoveDiacritics().ToLowerInvariant().Replace(" ", "").Replace("-", "").Replace("_", "") == "sangria");
 
             if (totalizadorSangria != null)
             {
@@ -303,8 +304,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         {
             // The withdrawal is a non-fiscal receipt with one item and no payment step. The order
             // is open, then register, then close.
-            AbrirComprovanteNaoFiscalVinculado();
-            RegistrarComprovanteNaoFiscalVinculado(new EcfRegistrarItemComprovanteNaoFiscal { Descricao = totalizadorDescricao, Valor = valor });
+            AbrirComprovanteNaoFiscal();
+            RegistrarItemComprovanteNaoFiscal(new EcfRegistrarItemComprovanteNaoFiscal { Descricao = totalizadorDescricao, Valor = valor });
             EncerrarComprovanteNaoFiscal(new List<IEcfMensagemPromocional>());
         }
 
@@ -312,22 +313,22 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         {
             // Unlike the withdrawal, the supply receipt also records a payment form before it is
             // closed.
-            AbrirComprovanteNaoFiscalVinculado();
-            RegistrarComprovanteNaoFiscalVinculado(new EcfRegistrarItemComprovanteNaoFiscal { Descricao = totalizadorDescricao, Valor = valor });
-            RegistrarFormaPagamentoNaoFiscalVinculado(especiePagamento);
+            AbrirComprovanteNaoFiscal();
+            RegistrarItemComprovanteNaoFiscal(new EcfRegistrarItemComprovanteNaoFiscal { Descricao = totalizadorDescricao, Valor = valor });
+            EfetuarPagamentoComprovanteNaoFiscal(especiePagamento);
             EncerrarComprovanteNaoFiscal(new List<IEcfMensagemPromocional>());
         }
 
         public override void EmitirSuprimento(decimal valor)
         {
             // Uses the same name normalization as the withdrawal lookup.
-            var totalizadorSuprimento = TotalizadoresNaoFiscais.FirstOrDefault(e => e.Descricao.Normalizar().Substitua(" ", "").Substitua("-", "").Substitua("_", "") == "suprimento");
+            var totalizadorSuprimento = TotalizadoresNaoFiscais.FirstOrDefault(e => e.Descricao.RemoveDiacritics().ToLowerInvariant().Replace(" ", "").Replace("-", "").Replace("_", "") == "suprimento");
 
             if (totalizadorSuprimento != null)
             {
                 // The cash payment type is found by its normalized description, and its value is
                 // set to the supply amount before the receipt is issued.
-                var dinheiro = EspeciesPagamento.FirstOrDefault(e => e.Descricao.Normalizar() == "dinheiro");
+                var dinheiro = EspeciesPagamento.FirstOrDefault(e => e.Descricao.RemoveDiacritics().ToLowerInvariant() == "dinheiro");
 
                 dinheiro.Valor = valor;
 

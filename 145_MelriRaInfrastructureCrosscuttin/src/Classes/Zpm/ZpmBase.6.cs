@@ -31,7 +31,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         {
             try
             {
-                ZpmDeclaracoes.DLLG2_DefineTimeout(CjVj8XWquV, tempoEmMilisegundos);
+                ZpmDeclaracoes.DLLG2_DefineTimeout(_canal, tempoEmMilisegundos);
             }
             catch (Exception ex)
             {
@@ -49,32 +49,32 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         /// </summary>
         protected void AdicionarParametro(string parametro, int valor)
         {
-            ZpmDeclaracoes.DLLG2_AdicionaParam(CjVj8XWquV, parametro, valor.ToString(), 4);
+            ZpmDeclaracoes.DLLG2_AdicionaParam(_canal, parametro, valor.ToString(), 4);
         }
 
         protected void AdicionarParametro(string parametro, string valor)
         {
-            ZpmDeclaracoes.DLLG2_AdicionaParam(CjVj8XWquV, parametro, valor, 7);
+            ZpmDeclaracoes.DLLG2_AdicionaParam(_canal, parametro, valor, 7);
         }
 
         protected void AdicionarParametro(string parametro, decimal valor, int casasDecimais = 2)
         {
             // The separator is dropped, so the value is sent as an implied-decimal integer. For
             // example, 12.5 with 2 places becomes "1250".
-            var valorStr = valor.FormatDecimalWithSeparator(casasDecimais, 10, false)
+            var valorStr = valor.FormatarCampoValor(casasDecimais, 10, false)
                 .Replace(".", "");
-            ZpmDeclaracoes.DLLG2_AdicionaParam(CjVj8XWquV, parametro, valorStr, 6);
+            ZpmDeclaracoes.DLLG2_AdicionaParam(_canal, parametro, valorStr, 6);
         }
 
         protected void AdicionarParametro(string parametro, bool valor)
         {
-            ZpmDeclaracoes.DLLG2_AdicionaParam(CjVj8XWquV, parametro, valor ? "True" : "False", 0);
+            ZpmDeclaracoes.DLLG2_AdicionaParam(_canal, parametro, valor ? "True" : "False", 0);
         }
 
         protected void AdicionarParametro(string parametro, DateTime valor)
         {
             // The date is sent as year, month and day, in that order.
-            ZpmDeclaracoes.DLLG2_AdicionaParam(CjVj8XWquV, parametro, valor.FormatarData(FormatoData.AaMmDd), 2);
+            ZpmDeclaracoes.DLLG2_AdicionaParam(_canal, parametro, valor.FormatarData(FormatoData.AaMmDd), 2);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         /// </summary>
         protected void LimparParametrosDoEcf()
         {
-            ZpmDeclaracoes.DLLG2_LimpaParams(CjVj8XWquV);
+            ZpmDeclaracoes.DLLG2_LimpaParams(_canal);
         }
 
         #endregion
@@ -105,13 +105,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
             // An index is only added when one is given. For example, "3" turns the register name
             // into name + "[3]" to pick one entry of an indexed register.
-            if (!indice.IsNullOrEmptyOrWhiteSpace())
+            if (!string.IsNullOrWhiteSpace(indice))
                 indice = "[" + indice + "]";
 
             // The register is stored before the command runs so that a failure logged in
             // TratarRetornoAposExecutarComando can name the register that was being read.
-            VMRjSWgmCc = registrador;
-            ZpmDeclaracoes.DLLG2_LeRegistrador(CjVj8XWquV,
+            _ultimoRegistradorConsultado = registrador;
+            ZpmDeclaracoes.DLLG2_LeRegistrador(_canal,
                 HelperEnum.RetornarDescricaoPeloValor<DescricaoAttribute>(registrador) + indice, retorno, 50);
 
             // The text read from the register is run as a command. Only the first returned entry's
@@ -154,7 +154,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
                 if (tempoAtual > 3)
                     break;
 
-                codigoRetorno = ZpmDeclaracoes.DLLG2_ExecutaComando(CjVj8XWquV, comando);
+                codigoRetorno = ZpmDeclaracoes.DLLG2_ExecutaComando(_canal, comando);
 
                 LoggerFactory.CreateLog()
                     .LogInfo(string.Format("ExecutarComandoNoEcf - {0} - Tentativa #{1} - Retorno: {2}", comando,
@@ -179,10 +179,10 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             // negative, an empty dictionary comes back.
             if (codigoRetorno > 0)
             {
-                var ret = ZpmDeclaracoes.DLLG2_ObtemCodErro(CjVj8XWquV);
+                var ret = ZpmDeclaracoes.DLLG2_ObtemCodErro(_canal);
                 if (ret == 0)
                 {
-                    var retornos = ZpmDeclaracoes.DLLG2_TotalRetornos(CjVj8XWquV);
+                    var retornos = ZpmDeclaracoes.DLLG2_TotalRetornos(_canal);
                     // Setting Length fills the builders with that many characters, so the library
                     // gets buffers of the size passed in the call below (50 and 4000).
                     var nomeRetorno = new StringBuilder {Length = 50};
@@ -191,7 +191,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
                     {
                         // Return positions are 1-based, so the 0-based loop counter is shifted by
                         // one. Entries where the call answers zero or less are skipped.
-                        var i = ZpmDeclaracoes.DLLG2_Retorno(CjVj8XWquV, contadorRetorno + 1, nomeRetorno,
+                        var i = ZpmDeclaracoes.DLLG2_Retorno(_canal, contadorRetorno + 1, nomeRetorno,
                             50, conteudoRetorno, 4000);
                         if (i > 0)
                             dicretorno.Add(nomeRetorno.ToStringOrEmpty().LimparEspacos(),
@@ -224,9 +224,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
                 // The failure is written to the file only when the file already exists. The
                 // exception is then rethrown unchanged.
                 if (File.Exists("LogUrano.txt"))
-                    string.Format("{0} - {1} - {2}", comando,
-                            HelperEnum.RetornarDescricaoPeloValor<DescricaoAttribute>(VMRjSWgmCc), ex.Message)
-                        .ToFile("LogUrano.txt");
+                    File.AppendAllText("LogUrano.txt", string.Format("{0} - {1} - {2}", comando,
+                            HelperEnum.RetornarDescricaoPeloValor<DescricaoAttribute>(_ultimoRegistradorConsultado), ex.Message)
+                        + Environment.NewLine);
 
                 throw;
             }
@@ -318,17 +318,17 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
                 return dadosReducaoZ;
             }
 
-            dadosReducaoZ.NumeroUsuarioSb = NumeroUsuarioSb;
+            dadosReducaoZ.NumeroUsuario = NumeroUsuario;
 
-            dadosReducaoZ.NumeroSerieFabricacao = MarcaSerieEcf ?? string.Empty;
+            dadosReducaoZ.CNPJUsuario = CNPJUsuario ?? string.Empty;
 
             dadosReducaoZ.Marca = Marca.ToStringOrEmpty();
 
-            dadosReducaoZ.PercentualAliquotaISS = PercentualAliquotaISS;
+            dadosReducaoZ.Modelo = Modelo;
 
-            dadosReducaoZ.IdentificacaoPafEcf = IdentificacaoPafEcf ?? string.Empty;
+            dadosReducaoZ.NumeroFabricacao = NumeroFabricacao ?? string.Empty;
 
-            dadosReducaoZ.NumeroIncialNFCe = NumeroIncialNFCe;
+            dadosReducaoZ.MfAdicional = LetraMf;
 
             #region ParseData
 
@@ -339,7 +339,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
                 registradorString.Substring(584, 2).ToInt(),
                 registradorString.Substring(582, 2).ToInt()).AddYears(2000);
 
-            var indice = LeituraXSeries.ToString();
+            var indice = Crz.ToString();
 
             // Every read after this point is optional. A failure leaves the field at its default
             // instead of ending the collection.
@@ -350,7 +350,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
                 var hora = ObterRegistradorDoEcf(Registradores.HoraReducao, indice).Replace(":", "");
                 // The date comes as dd/MM/yyyy and the time as HH:mm:ss, both read after their
                 // separators are removed.
-                dadosReducaoZ.DataHoraImpressao = new DateTime(
+                dadosReducaoZ.DataHora = new DateTime(
                     data.Substring(4, 4).ToInt(),
                     data.Substring(2, 2).ToInt(),
                     data.Substring(0, 2).ToInt(),
@@ -362,13 +362,13 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             {
             }
 
-            dadosReducaoZ.ContadorReducaoZ = LeituraXSeries;
+            dadosReducaoZ.Crz = Crz;
 
-            dadosReducaoZ.CroReset = registradorString.Substring(568, 6).ToInt();
+            dadosReducaoZ.Coo = registradorString.Substring(568, 6).ToInt();
 
             try
             {
-                dadosReducaoZ.ContadorReinicios =
+                dadosReducaoZ.Cro =
                     ObterRegistradorDoEcf(Registradores.ContadorReinicioReducao, indice).ToInt();
             }
             catch
@@ -378,12 +378,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             // 16 integer digits and 2 cents digits are joined with a comma. For example,
             // "0000000000012345" and "67" give 12345,67.
             dadosReducaoZ.GrandeTotal = (registradorString.Substring(2, 16) + "," +
-                                         registradorString.Substring(18, 2)).ToDecimalFormat(2, 0);
+                                         registradorString.Substring(18, 2)).ToDecimal(2, 0);
 
             try
             {
                 dadosReducaoZ.VendaBruta = ObterRegistradorDoEcf(Registradores.VendaBrutaReducao, indice)
-                    .ToDecimalFormat(2, 0);
+                    .ToDecimal(2, 0);
             }
             catch
             {
@@ -427,7 +427,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
                     case Tributacao.Isento:
                         // The register is found by its description, built from the rate's index.
                         registrador =
-                            HelperEnum.RetornarValorPelaDescription<Registradores>("TotalAliquota" +
+                            HelperString.RetornarValorPelaDescription<Registradores>("TotalAliquota" +
                                                                                    aliquota.Indice + "Reducao");
                         break;
                     case Tributacao.Preenchido:
@@ -447,8 +447,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
                 try
                 {
-                    aliquota.TotalDocumentado =
-                        ObterRegistradorDoEcf(registrador, indice).ToDecimalFormat(2, 0);
+                    aliquota.Valor =
+                        ObterRegistradorDoEcf(registrador, indice).ToDecimal(2, 0);
                 }
                 catch
                 {
@@ -473,7 +473,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
         public override void ImprimirCodigoBarras(string informacao)
         {
-            ImprimirCodigoBarras(new List<string> {informacao});
+            ImprimirComprovante(new List<string> {informacao});
         }
 
         #endregion
@@ -482,8 +482,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
         bool EhDocumentoNaoFiscalComValoresSomados(string codigo)
         {
-            // True only for "T0000", and only when that code is not in VS8jA0w6DP.
-            return codigo.In("T0000") && !codigo.In(VS8jA0w6DP);
+            // True only for "T0000", and only when that code is not among the fixed tax registers.
+            return codigo.StringIn("T0000") && !codigo.StringIn(_registradoresImpostos);
         }
 
         #endregion
@@ -497,9 +497,9 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
             string erroStr;
             // Unknown codes leave erroStr null, so no exception is thrown for them.
-            ppNjCe5tpd.TryGetValue(codigoErro, out erroStr);
+            _parametrosEcf.TryGetValue(codigoErro, out erroStr);
 
-            if (!erroStr.IsNullOrEmptyOrWhiteSpace())
+            if (!string.IsNullOrWhiteSpace(erroStr))
                 throw new Exception(erroStr);
         }
 

@@ -38,7 +38,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void Inicializar() {
-            Inicializador.Inicializar();
+            global::ModuleInitialization.ModuleInitializer.Initialize();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DefinirLoggerFactory(object a) {
@@ -68,7 +68,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ChamarMontarValorAliquota(int a, object c, decimal d) {
-            return MontarValorAliquota(a, c, d);
+            return PreencherImposto(a, c, d);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object Concatenar(object a, object c) {
@@ -111,7 +111,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ChamarRetornarIndiceAliquota(object a, int c) {
-            return RetornarIndiceAliquota(a, c);
+            return GetErroImpressoraAtualFiscal(a, c);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DefinirIndiceAliquota(object a, object c) {
@@ -119,7 +119,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Tributacao ChamarRetornarTributacao(object a) {
-            return RetornarTributacao(a);
+            return GetDescricaoTipoTributacao(a);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DefinirTipoAliquota(object a, Tributacao value) {
@@ -127,7 +127,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static decimal ChamarRetornarValorAliquota(object a) {
-            return RetornarValorAliquota(a);
+            return RetornarOMetodoCorretoParaOTipoQueEstaSendoPassado(a);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DefinirPercentualAliquota(object a, decimal value) {
@@ -200,7 +200,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ChamarMontarValorEspeciePagamento(int a, object c, decimal d) {
-            return MontarValorEspeciePagamento(a, c, d);
+            return CriarEspeciePagamento(a, c, d);
         }
         /// <summary>
         /// The payment-type setters require a concrete EcfEspeciePagamento.
@@ -211,7 +211,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ChamarRetornarIndiceEspeciePagamento(int a, object c) {
-            return RetornarIndiceEspeciePagamento(a, c);
+            return ObterCodigoEspecie(a, c);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DefinirIndiceEspeciePagamento(object a, object c) {
@@ -347,7 +347,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ChamarOnEmitiuLeituraXAberturaJornadaFiscalEvent(object a, object c) {
-            ((EcfDefault)a).OnEmitiuLeituraXAberturaJornadaFiscalEvent((EcfDepoisEmitirLeituraXEventArgs)c);
+            ((ZpmBase)a).OnEmitiuLeituraXAberturaJornadaFiscalEvent((EcfDepoisEmitirLeituraXEventArgs)c);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ChamarEmitirSuprimento(object a, decimal valor) {

@@ -11,10 +11,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
     {
         private int _indiceAliquotaPartirDaQualTotalizadorDeImpostoEhZerado;
         private IEcfConsumidor _consumidorCpfNota;
-        private readonly string[] _registradoresImpostos;
+        private readonly string[] _registradoresImpostos = { "TF1", "TI1", "TN1", "SFS1", "SIS1", "SNS1" };
+
+        /// <summary>
+        /// The channel DLLG2_IniciaDriver opened, which every later library call names.
+        /// </summary>
+        private int _canal;
         private Registradores _ultimoRegistradorConsultado;
 
-        private readonly Dictionary<int, string> _parametrosEcf;
+        private readonly Dictionary<int, string> _parametrosEcf = new Dictionary<int, string>();
 
         #region Metodos para utilizar em todas as impressoras
 
@@ -259,7 +264,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         public override bool DllsInstaladas
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return DependenciaDaImpressora("DLLG2.dll"); }
+            get { return VerificarDllInstalada("DLLG2.dll"); }
         }
         #endregion
         #region Metodos Utilidades da Impressora
@@ -398,15 +403,15 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         {
             var linhaAliquota = new EcfAliquota();
 
-            linhaAliquota.Indice = indice;
+            linhaAliquota.Id = indice;
             // For programmable slots this becomes the slot index written in base 2. For example,
             // index 5 gives "101".
-            linhaAliquota.Aliquota = GetErroImpressoraAtualFiscal(registrador, indice);
+            linhaAliquota.Indice = GetErroImpressoraAtualFiscal(registrador, indice);
 
-            linhaAliquota.TipoTributacao = GetDescricaoTipoTributacao(registrador);
-            linhaAliquota.ValorAliquota = RetornarOMetodoCorretoParaOTipoQueEstaSendoPassado(registrador);
+            linhaAliquota.Tipo = GetDescricaoTipoTributacao(registrador);
+            linhaAliquota.Percentual = RetornarOMetodoCorretoParaOTipoQueEstaSendoPassado(registrador);
 
-            linhaAliquota.ValorTotalDoDiaTributado = valorTotal;
+            linhaAliquota.Valor = valorTotal;
             return linhaAliquota;
         }
 
@@ -510,8 +515,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         {
             // The names are read first and their totals second, because the totals are looked up
             // from the name list.
-            string[] tiposTotalizadoresNaoFiscais = LerTotalizadoresNaoFiscais();
-            decimal[] totalizadoresParciaisNaoFiscais = LerTotalizadoresParciaisNaoFiscais(tiposTotalizadoresNaoFiscais);
+            string[] tiposTotalizadoresNaoFiscais = ObterNomesNaoFiscais();
+            decimal[] totalizadoresParciaisNaoFiscais = ObterTotaisNaoFiscais(tiposTotalizadoresNaoFiscais);
 
             #region  Preenche Totalizadores
 
@@ -522,7 +527,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             {
                 // Names and totals are paired by index, so both arrays must come back in the same
                 // order and with at least as many totals as names.
-                TotalizadoresNaoFiscais.Add(NomeTotalizadoresNaoFiscais(indice, tiposTotalizadoresNaoFiscais[indice],
+                TotalizadoresNaoFiscais.Add(CriarComprovanteNaoFiscal(indice, tiposTotalizadoresNaoFiscais[indice],
                     totalizadoresParciaisNaoFiscais[indice]));
             }
 
