@@ -441,6 +441,35 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
 
         #endregion
 
+        #region Construtor
+
+        /// <summary>
+        ///   Every driver's Carregar* job clears and refills the printer's lists, so they exist,
+        ///   empty, from the start. The lines are 48 columns wide, as the drivers' own line cuts
+        ///   take them, and the promotional message holds up to 8 of those lines (384 characters,
+        ///   the closing commands' limit). The bold markers are the ones this driver's
+        ///   AdicionarFormatacaoNegrito puts around a text, which FormatarMensagemPromocional
+        ///   takes from the padding width.
+        /// </summary>
+        protected EcfDefault()
+        {
+            this.Aliquotas = new List<IEcfAliquota>();
+            this.EspeciesPagamento = new List<IEcfEspeciePagamento>();
+            this.RelatoriosGerenciais = new List<IEcfRelatorioGerencial>();
+            this.TotalizadoresNaoFiscais = new List<IEcfComprovanteNaoFiscal>();
+
+            this.NumeroColunas = 48;
+            this.TamanhoMaximoMensagemPromocional = 8 * this.NumeroColunas;
+
+            const char marcaTexto = '\0';
+            var marcado = this.AdicionarFormatacaoNegrito(marcaTexto.ToString());
+            var posicao = marcado.IndexOf(marcaTexto);
+            this.CaracterInicioNegrito = marcado.Substring(0, posicao);
+            this.CaracterFimNegrito = marcado.Substring(posicao + 1);
+        }
+
+        #endregion
+
         #region Métodos
 
         #region Públicos

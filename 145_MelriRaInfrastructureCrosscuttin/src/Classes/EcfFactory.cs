@@ -145,6 +145,31 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         EventHandler eventoAdicional19;
         #endregion Fields
 
+        #region Constructors
+
+        /// <summary>
+        /// Builds the brand's default driver, as EcfService does for Sweda, Daruma and Elgin.
+        /// </summary>
+        public EcfFactory()
+        {
+            this.marcaFactory = new T();
+            this.ecf = this.marcaFactory.CriarEcf();
+            this.Constructor();
+        }
+
+        /// <summary>
+        /// Builds the brand's driver for the given model, as EcfService does for Bematech, Epson
+        /// and Zpm.
+        /// </summary>
+        public EcfFactory(ModeloEcf modelo)
+        {
+            this.marcaFactory = new T();
+            this.ecf = this.marcaFactory.CriarEcf(modelo);
+            this.Constructor();
+        }
+
+        #endregion Constructors
+
         #region Properties
 
         /// <summary>
