@@ -390,6 +390,12 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         public virtual bool DllsInstaladas { get; internal set; }
 
         /// <summary>
+        /// The owner's CNPJ as the printer holds it, kept with the closing data read back from the
+        /// printer; null where the driver does not read it.
+        /// </summary>
+        protected virtual string CNPJUsuario => null;
+
+        /// <summary>
         /// Whether the maker's library file is found where the program loads it from, the working
         /// folder.
         /// </summary>
@@ -432,6 +438,35 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// </summary>
         public string CaracterFimNegrito { get; internal set; }
         #endregion Integrador
+
+        #endregion
+
+        #region Construtor
+
+        /// <summary>
+        ///   Every driver's Carregar* job clears and refills the printer's lists, so they exist,
+        ///   empty, from the start. The lines are 48 columns wide, as the drivers' own line cuts
+        ///   take them, and the promotional message holds up to 8 of those lines (384 characters,
+        ///   the closing commands' limit). The bold markers are the ones this driver's
+        ///   AdicionarFormatacaoNegrito puts around a text, which FormatarMensagemPromocional
+        ///   takes from the padding width.
+        /// </summary>
+        protected EcfDefault()
+        {
+            this.Aliquotas = new List<IEcfAliquota>();
+            this.EspeciesPagamento = new List<IEcfEspeciePagamento>();
+            this.RelatoriosGerenciais = new List<IEcfRelatorioGerencial>();
+            this.TotalizadoresNaoFiscais = new List<IEcfComprovanteNaoFiscal>();
+
+            this.NumeroColunas = 48;
+            this.TamanhoMaximoMensagemPromocional = 8 * this.NumeroColunas;
+
+            const char marcaTexto = '\0';
+            var marcado = this.AdicionarFormatacaoNegrito(marcaTexto.ToString());
+            var posicao = marcado.IndexOf(marcaTexto);
+            this.CaracterInicioNegrito = marcado.Substring(0, posicao);
+            this.CaracterFimNegrito = marcado.Substring(posicao + 1);
+        }
 
         #endregion
 
