@@ -23,6 +23,11 @@ namespace TalriBex.Framework.Helpers
 
         public static bool IsNull(this object obj) => obj == null;
 
+        /// <summary>
+        /// Whether the value is there at all (not null).
+        /// </summary>
+        public static bool Is(this object obj) => obj != null;
+
         public static bool IsFalse(this bool valor) => !valor;
 
         #endregion
@@ -60,7 +65,7 @@ namespace TalriBex.Framework.Helpers
         public static int? ToNullableInt(this string valor)
             => int.TryParse(valor?.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var numero) ? numero : (int?) null;
 
-        public static int ToDefaultInt(this int? valor, int padrao) => valor ?? padrao;
+        public static int ToDefaultInt(int? valor, int padrao) => valor ?? padrao;
 
         public static long ToLong(this string valor)
             => long.TryParse(valor?.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var numero) ? numero : 0L;
@@ -95,7 +100,15 @@ namespace TalriBex.Framework.Helpers
 
         #region Text
 
-        public static string ToStringEmpty(this string valor) => valor ?? string.Empty;
+        /// <summary>
+        /// The value's text, or an empty string for null; ToStringEmpty(texto) is the same for a
+        /// string called by its simple name.
+        /// </summary>
+        public static string ToStringEmpty(this object valor) => valor?.ToString() ?? string.Empty;
+
+        public static string ToStringEmpty(string valor) => valor ?? string.Empty;
+
+        public static bool IsNullOrEmpty(this string valor) => string.IsNullOrEmpty(valor);
 
         public static string ToDefaultString(this string valor, string padrao) => string.IsNullOrWhiteSpace(valor) ? padrao : valor;
 
@@ -156,6 +169,8 @@ namespace TalriBex.Framework.Helpers
             => new string((valor ?? string.Empty).Where(c => !char.IsControl(c) || c == '\r' || c == '\n' || c == '\t').ToArray());
 
         public static byte[] ValidarByte(this byte[] valor) => valor ?? new byte[0];
+
+        public static List<T> ToEmptyList<T>(this IEnumerable<T> valores) => valores?.ToList() ?? new List<T>();
 
         #endregion
 
@@ -218,6 +233,11 @@ namespace TalriBex.Framework.Helpers
                 : default(T);
 
         /// <summary>
+        /// StringToEnum called by its simple name, on the value's text.
+        /// </summary>
+        public static T StringToEnum<T>(object valor) where T : struct => (valor?.ToString()).StringToEnum<T>();
+
+        /// <summary>
         /// The member of T with the same name as the given member of another enum.
         /// </summary>
         public static T AnotherToEnum<T>(this Enum valor) where T : struct => valor?.ToString().StringToEnum<T>() ?? default(T);
@@ -238,6 +258,12 @@ namespace TalriBex.Framework.Helpers
         }
 
         public static int ObterCodigoEnum(this Enum valor) => Convert.ToInt32(valor);
+
+        /// <summary>
+        /// The value when it is a member of its enum, the given default when it is not (an unset 0
+        /// of an enum that starts at 1, a number the source invented).
+        /// </summary>
+        public static T ToDefaultEnum<T>(this T valor, T padrao) where T : struct => Enum.IsDefined(typeof(T), valor) ? valor : padrao;
 
         /// <summary>
         /// The member whose description (or name) is the text, compared without case; the enum's

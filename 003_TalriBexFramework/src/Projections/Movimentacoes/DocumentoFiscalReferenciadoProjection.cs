@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.Modelos;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.UFs;
+using CupomFiscalReferenciado = TalriBex.Framework.Models.Movimentacoes.Objects.Referenciadas.DocumentosFiscais.CupomFiscalReferenciado;
 
 namespace TalriBex.Framework.Projections.Movimentacoes
 {

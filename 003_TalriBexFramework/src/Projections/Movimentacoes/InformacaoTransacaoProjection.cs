@@ -4,6 +4,8 @@ using TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos.Itens;
 using TalriBex.Framework.Projections.Pessoas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using MelriRa.Infrastructure.Crosscutting;
+using ItemPagamento = TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos.Itens.ItemPagamento;
+using ItemPagamentoCartao = TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos.Itens.ItemPagamentoCartao;
 
 namespace TalriBex.Framework.Projections.Movimentacoes
 {

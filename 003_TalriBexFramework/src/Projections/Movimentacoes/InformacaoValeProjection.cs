@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos.Itens;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
+using ItemPagamento = TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos.Itens.ItemPagamento;
+using ItemPagamentoVale = TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos.Itens.ItemPagamentoVale;
 
 namespace TalriBex.Framework.Projections.Movimentacoes
 {

@@ -19,6 +19,8 @@ namespace TalriBex.Framework.Projections.Movimentacoes
     using Projections.ProdutosEServicos;
 
     using Services.Dados;
+    using Item = TalriBex.Framework.Models.Movimentacoes.Objects.Itens.Item;
+    using PessoaHistorico = MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico.PessoaHistorico;
 
     /// <summary>
     /// Projeção de itens documento auxiliar

@@ -8,6 +8,8 @@ namespace TalriBex.Framework.Projections.Movimentacoes
 
     using Models.Enums.Movimentacoes;
     using Models.Movimentacoes.Objects.Itens;
+    using Item = TalriBex.Framework.Models.Movimentacoes.Objects.Itens.Item;
+    using PessoaHistorico = MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.PessoasHistorico.PessoaHistorico;
 
     /// <summary>
     /// Projeção de itens

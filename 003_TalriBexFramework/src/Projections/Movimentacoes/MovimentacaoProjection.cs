@@ -22,6 +22,8 @@ using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFin
 using MelriRa.Infrastructure.Crosscutting.Model.ModalidadesFrete;
 using MelriRa.Infrastructure.Crosscutting.Model.Prioridades;
 using MelriRa.Infrastructure.Crosscutting.ValueObject.CadastrosVO.UFs;
+using NotaFiscal = MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ModelosDocumentoFiscal.NotaFiscal;
+using NotaFiscalEletronica = MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.ModelosDocumentoFiscal.NotaFiscalEletronica;
 
 namespace TalriBex.Framework.Projections.Movimentacoes
 {

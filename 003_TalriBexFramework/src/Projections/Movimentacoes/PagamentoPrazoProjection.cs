@@ -2,6 +2,7 @@ using TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos.Parcelas;
 using MelriRa.Domain.Main.Aggregates.MovimentacoesAgg.Saidas;
 using System.Collections.Generic;
 using System.Linq;
+using ItemPagamentoPrazo = TalriBex.Framework.Models.Movimentacoes.Objects.Pagamentos.Parcelas.ItemPagamentoPrazo;
 
 namespace TalriBex.Framework.Projections.Movimentacoes
 {

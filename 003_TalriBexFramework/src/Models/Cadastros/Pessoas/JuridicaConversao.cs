@@ -70,7 +70,7 @@ namespace TalriBex.Framework.Models.Cadastros.Pessoas
         {
             // Replaces the null object, so the card network is only validated as a real value once
             // this has been called.
-            AdministradoraCartao = new AdministradoraCartao(redesAdministradoraDeCartao: redesAdministradoraDeCartao);
+            AdministradoraCartao = new AdministradoraCartao(redes: redesAdministradoraDeCartao);
         }
 
         #endregion

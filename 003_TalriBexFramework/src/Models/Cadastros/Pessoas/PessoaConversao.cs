@@ -131,7 +131,7 @@ namespace TalriBex.Framework.Models.Cadastros.Pessoas
 
         private void SetarCliente(DateTime? dataUltimaVendaCliente, decimal? limiteCreditoCliente, int? idTabelaDePreco, int? idVendedor)
         {
-            Cliente = new Cliente(dataUltimaVendaCliente: dataUltimaVendaCliente, limiteCredito: limiteCreditoCliente, idTabelaDePreco: idTabelaDePreco, idVendedor: idVendedor);
+            Cliente = new Cliente(dataUltimaVenda: dataUltimaVendaCliente, limiteCredito: limiteCreditoCliente, idTabelaDePreco: idTabelaDePreco, idVendedor: idVendedor);
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace TalriBex.Framework.Models.Cadastros.Pessoas
 
         private void SetarFornecedor(DateTime? dataUltimaCompraFornecedor)
         {
-            Fornecedor = new Fornecedor(dataUltimaCompraFornecedor: dataUltimaCompraFornecedor);
+            Fornecedor = new Fornecedor(dataUltimaCompra: dataUltimaCompraFornecedor);
         }
 
         /// <summary>
