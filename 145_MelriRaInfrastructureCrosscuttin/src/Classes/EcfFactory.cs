@@ -26,6 +26,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         /// never cached here.
         /// </summary>
         readonly IEcf ecf;
+
+        private IEcf hZvaWNskMl => ecf;
         /// <summary>
         /// Not readonly and not set in this part. NomeArquivoAuxiliar dereferences it directly, so
         /// it must be assigned before that property is read.
@@ -306,14 +308,14 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes
         public string NumeroFabricacao { get { return ecf.NumeroFabricacao; } }
 
         /// <summary>
-        /// Computed on every read by VerificarNumeroFabricacaoPciGerenciador rather than stored, so
+        /// Computed on every read from the auxiliary file rather than stored, so
         /// the cost and any side effects of that method apply to each access.
         /// </summary>
         public string NumeroFabricacaoArquivoAuxiliar
         {
             get
             {
-                return VerificarNumeroFabricacaoPciGerenciador();
+                return ObterNumeroFabricacaoArquivoAuxiliar();
             }
         }
 

@@ -11,6 +11,7 @@ using static MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm.ZpmDeclaracoes;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 {
+    using File = System.IO.File;
     public partial class ZpmBase : EcfDefault
     {
         private void LerArquivoMemoriaBinario(string nomeArquivoBinario)
@@ -112,8 +113,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivoBinario);
             var nomeArquivoTexto = Path.Combine(CaminhoArquivos, arquivoMemoriaFitaDetalhe.NomeArquivo);
 
-            var dadoInicial = arqMemoriaFitaDetalheData.DataInicio.FormatarDataHora(FormatoData.FormatoDataZpm);
-            var dadoFinal = arqMemoriaFitaDetalheData.DataFim.FormatarDataHora(FormatoData.FormatoDataZpm);
+            var dadoInicial = arqMemoriaFitaDetalheData.DataInicial.FormatarData(FormatoData.AaMmDd);
+            var dadoFinal = arqMemoriaFitaDetalheData.DataFinal.FormatarData(FormatoData.AaMmDd);
 
             GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "MFD");
 
@@ -145,8 +146,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
             var nomeArquivoBinario = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivoBinario);
             var nomeArquivoTexto = Path.Combine(CaminhoArquivos, arquivoMemoriaFiscal.NomeArquivo);
 
-            var dadoInicial = arqMemoriaFiscalData.DataInicial.FormatarDataHora(FormatoData.FormatoDataZpm);
-            var dadoFinal = arqMemoriaFiscalData.DataFinal.FormatarDataHora(FormatoData.FormatoDataZpm);
+            var dadoInicial = arqMemoriaFiscalData.DataInicial.FormatarData(FormatoData.AaMmDd);
+            var dadoFinal = arqMemoriaFiscalData.DataFinal.FormatarData(FormatoData.AaMmDd);
 
             GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "MF");
 
@@ -180,8 +181,8 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 
             // This range is formatted with the American date format, unlike the other date-based
             // readings, which use the Zpm format.
-            var dadoInicial = arqMemoriaTotal.DataInicio.FormatarDataHora(FormatoData.FormatoDataAmericano);
-            var dadoFinal = arqMemoriaTotal.DataFim.FormatarDataHora(FormatoData.FormatoDataAmericano);
+            var dadoInicial = arqMemoriaTotal.DataInicial.FormatarData(FormatoData.MesDiaAno);
+            var dadoFinal = arqMemoriaTotal.DataFinal.FormatarData(FormatoData.MesDiaAno);
 
             GerarArquivoTextoMemoria(nomeArquivoBinario, nomeArquivoTexto, dadoInicial, dadoFinal, 'M', "TDM");
 

@@ -16,6 +16,7 @@ using MelriRa.Infrastructure.Crosscutting.Logging;
 
 namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
 {
+    using File = System.IO.File;
     public partial class ZpmBase : EcfDefault
     {
         #region Methods
@@ -73,7 +74,7 @@ namespace MelriRa.Infrastructure.Crosscutting.Ecf.Classes.Zpm
         protected void AdicionarParametro(string parametro, DateTime valor)
         {
             // The date is sent as year, month and day, in that order.
-            ZpmDeclaracoes.DLLG2_AdicionaParam(CjVj8XWquV, parametro, valor.FormatarToString(FormatoData.YYMMDD), 2);
+            ZpmDeclaracoes.DLLG2_AdicionaParam(CjVj8XWquV, parametro, valor.FormatarData(FormatoData.AaMmDd), 2);
         }
 
         /// <summary>

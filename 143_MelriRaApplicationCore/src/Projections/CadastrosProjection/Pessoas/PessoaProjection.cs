@@ -4,10 +4,8 @@ using System.Linq;
 using MelriRa.Application.Core.Projections.AuxiliaresProjection;
 using MelriRa.Application.Core.Projections.CadastrosProjection.TiposPersonalizado;
 using MelriRa.Application.Core.Projections.CadastrosProjection.TiposSegmentacao;
-using MelriRa.Application.Core.Projections.CadastrosProjection.TiposSegmentacao.SetoresSegmentacao;
 using MelriRa.Application.Main.Dto;
 using MelriRa.Application.Main.Dto.Cadastros.Pessoas;
-using MelriRa.Application.Main.Dto.Cadastros.Pessoas.EnderecosEletronicos;
 using MelriRa.Application.Main.Dto.Cadastros.RelacoesProdutoFornecedor;
 using MelriRa.Application.Main.Dto.Cadastros.RelacoesVendedorCliente;
 using MelriRa.Application.Main.Dto.Financeiros.Boleto;
@@ -25,13 +23,15 @@ using MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.Veiculos;
 using MelriRa.Domain.Main.Aggregates.CadastrosAgg.TiposSegmentacao;
 using MelriRa.Infrastructure.Crosscutting;
 using MelriRa.Infrastructure.Crosscutting.Helper;
-using MelriRa.Infrastructure.Crosscutting.Model.IndicadoresOperacaoConsumidorFinal;
-using MelriRa.Infrastructure.Crosscutting.Projection;
 using EnderecoEletronico = MelriRa.Domain.Main.Aggregates.CadastrosAgg.Pessoas.EnderecosEletronico.EnderecoEletronico;
 using EnderecoEletronicoProjection = MelriRa.Application.Core.Projections.AuxiliaresProjection.EnderecoEletronicoProjection;
 
 namespace MelriRa.Application.Core.Projections.CadastrosProjection.Pessoas
 {
+    // The commission records of Financeiros.Comissoes, not the commission kinds of Cadastros.Pessoas.
+    using ComissaoDto = MelriRa.Application.Main.Dto.Financeiros.Comissoes.ComissaoDto;
+    using ComissaoDtoNull = MelriRa.Application.Main.Dto.Financeiros.Comissoes.ComissaoDtoNull;
+
     public static class PessoaProjection
     {
         public static PessoaDto ProjectedAsDto(this Pessoa pessoa)
