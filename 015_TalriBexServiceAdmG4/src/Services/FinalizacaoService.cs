@@ -21,7 +21,7 @@ namespace TalriBex.ServiceAdmG4.Services
         /// </summary>
         public async Task ExecutarScriptFinalizacao(string tipoSistema)
         {
-            var query = InfraLerAtualizacao.ObteSqlsAtualizacao(tipoSistema: tipoSistema, tipo: "Finalizar");
+            var query = InfraLerAtualizacao.ObteSqlsAtualizacao(sistema: tipoSistema, ordemExecucao: "Finalizar");
             foreach (var sql in query)
             {
                 await _firebirdContext.ExecuteAsync(sql);

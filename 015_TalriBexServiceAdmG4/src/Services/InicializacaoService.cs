@@ -20,7 +20,7 @@ namespace TalriBex.ServiceAdmG4.Services
         /// </summary>
         public async Task ExecutarScriptInicializacao(string tipoSistema)
         {
-            var query = InfraLerAtualizacao.ObteSqlsAtualizacao(tipoSistema: tipoSistema, tipo: "Iniciar");
+            var query = InfraLerAtualizacao.ObteSqlsAtualizacao(sistema: tipoSistema, ordemExecucao: "Iniciar");
             foreach (var sql in query)
             {
                 await _firebirdContext.ExecuteAsync(sql);

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using TalriBex.Dapper.Framework.Context.SQLServer;
+using TalriBex.Dapper.Framework.Context.SqlServer;
 using TalriBex.ServicesSic.Services.Interfaces;
 
 namespace TalriBex.ServicesSic.Services

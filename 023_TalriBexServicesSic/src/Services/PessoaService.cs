@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using TalriBex.Dapper.Framework.Context.SQLServer;
+using TalriBex.Dapper.Framework.Context.SqlServer;
 using TalriBex.ServicesSic.Objects.Pessoas;
 using TalriBex.ServicesSic.Queries;
 using TalriBex.ServicesSic.Services.Interfaces;

@@ -87,7 +87,7 @@ namespace TalriBex.Framework.Projections.PagamentosRecebimentos
             }
             catch (Exception e)
             {
-                ErrorInfo.AdicionarLog<PagamentoRecebimentoConversao>(nameof(PagarReceber), e.Message, pagamentoRecebimento);
+                ErrorInfo.AdicionarLog<PagamentoRecebimentoConversao>("PagarReceber", e.Message, pagamentoRecebimento);
                 return null;
             }
         }

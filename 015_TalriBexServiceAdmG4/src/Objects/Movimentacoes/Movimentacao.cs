@@ -10,7 +10,6 @@ using TalriBex.ServiceAdmG4.Objects.Pessoas;
 using TalriBex.ServiceAdmG4.Objects.ProdutosEServico;
 using TalriBex.ServiceAdmG4.Objects.ProdutosEServico.Tributacoes.Federal;
 using TalriBex.ServiceAdmG4.Types;
-using TalriBex.ServiceAdmG4.Utils;
 
 namespace TalriBex.ServiceAdmG4.Objects.Movimentacoes
 {

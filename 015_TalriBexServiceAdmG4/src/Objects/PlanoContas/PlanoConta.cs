@@ -1,4 +1,3 @@
-using TalriBex.Framework.Dapper;
 using TalriBex.ServiceAdmG4.Types;
 
 namespace TalriBex.ServiceAdmG4.Objects.PlanoContas

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using TalriBex.Framework.Dapper;
 using TalriBex.Framework.Helpers;
 using TalriBex.ServiceAdmG4.Types;
 

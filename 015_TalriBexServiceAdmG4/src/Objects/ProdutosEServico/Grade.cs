@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TalriBex.Framework.Helpers;
-using TalriBex.Infra.Core.Attributes.ClassHolding;
 using TalriBex.Infra.Core.Attributes.PropertyHolding;
-using TalriBex.ServiceAdm.Objects;
 
 namespace TalriBex.ServiceAdmG4.Objects.ProdutosEServico
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TalriBex.Framework.Errors;
 using TalriBex.Framework.Helpers;
-using TalriBex.ServiceAdm.Objects;
 using TalriBex.ServiceAdmG4.Objects.CamposPersonalizados;
 using TalriBex.ServiceAdmG4.Objects.ProdutosEServico.Tributacoes.Federal;
 using TalriBex.ServiceAdmG4.Types;

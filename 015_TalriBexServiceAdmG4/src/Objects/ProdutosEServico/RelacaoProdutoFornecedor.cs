@@ -1,4 +1,3 @@
-using TalriBex.Infra.Core.Attributes.ClassHolding;
 using TalriBex.Infra.Core.Attributes.PropertyHolding;
 
 namespace TalriBex.ServiceAdmG4.Objects.ProdutosEServico

@@ -3,6 +3,7 @@ using TalriBex.Framework.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ProdutoEServicoEmpresa = TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa;
 
 namespace TalriBex.ServiceDbf.Objects.ProdutosEServicos
 {
@@ -69,7 +70,7 @@ namespace TalriBex.ServiceDbf.Objects.ProdutosEServicos
             // Any text starting with "A", in any case, means rounding; null, empty or anything
             // else means truncation.
             Iat = iat?.ToUpper().StartsWith("A") == true
-                ? ProdutoEServicoEmpresa.IndicadorArredondamentoTruncamento.ArredondamentoMatematico
+                ? ProdutoEServicoEmpresa.IndicadorArredondamentoTruncamento.Arredondamento
                 : ProdutoEServicoEmpresa.IndicadorArredondamentoTruncamento.Truncamento;
         }
 
@@ -78,7 +79,7 @@ namespace TalriBex.ServiceDbf.Objects.ProdutosEServicos
             // Text starting with "P" means own production; anything else, including null, means
             // third party.
             Ippt = ippt?.ToUpper().StartsWith("P") == true
-                   ? ProdutoEServicoEmpresa.IndicadorProducaoPropriaTerceiro.Propria
+                   ? ProdutoEServicoEmpresa.IndicadorProducaoPropriaTerceiro.Proprio
                    : ProdutoEServicoEmpresa.IndicadorProducaoPropriaTerceiro.Terceiro;
         }
 

@@ -92,7 +92,7 @@ namespace TalriBex.ServiceDfe.Objects.ProdutosEServicos
 
         private void SetarTipoItem(bool servico)
         {
-            TipoItem = servico ? TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa.TipoItem.Servicos : TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa.TipoItem.MercadoriaParaRevenda;
+            TipoItem = servico ? TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa.TipoItem.Servicos : TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa.TipoItem.MercadoriaRevenda;
         }
 
         public int Id { get; }

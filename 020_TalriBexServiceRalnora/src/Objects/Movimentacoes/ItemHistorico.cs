@@ -1,5 +1,6 @@
 using TalriBex.Framework.Models.Enums;
 using TalriBex.ServiceRalnora.Objects.Estoques;
+using ProdutoEServicoEmpresa = TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa;
 
 namespace TalriBex.ServiceRalnora.Objects.Movimentacoes
 {

@@ -3,6 +3,7 @@ using TalriBex.Framework.Helpers;
 using TalriBex.Framework.Models.Cadastros.TributacoesEstaduais.Objects;
 using TalriBex.Framework.Models.Enums;
 using TalriBex.Framework.Services.Dados;
+using ProdutoEServicoEmpresa = TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa;
 
 namespace TalriBex.ServiceRalnora.Objects.Movimentacoes
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TalriBex.Framework.Helpers;
-using TalriBex.Framework.Objects;
 
 namespace TalriBex.ServiceAdmG4.Objects.Movimentacoes.Objects
 {

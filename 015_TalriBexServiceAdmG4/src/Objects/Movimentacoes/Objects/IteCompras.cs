@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TalriBex.Framework.Errors;
 using TalriBex.Framework.Helpers;
-using TalriBex.Framework.Objects;
 
 namespace TalriBex.ServiceAdmG4.Objects.Movimentacoes.Objects
 {

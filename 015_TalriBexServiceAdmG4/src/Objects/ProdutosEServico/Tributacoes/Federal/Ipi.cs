@@ -1,4 +1,3 @@
-using TalriBex.Framework.Dapper;
 
 namespace TalriBex.ServiceAdmG4.Objects.ProdutosEServico.Tributacoes.Federal
 {
