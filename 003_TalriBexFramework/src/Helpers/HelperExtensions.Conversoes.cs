@@ -242,20 +242,29 @@ namespace TalriBex.Framework.Helpers
         /// </summary>
         public static T AnotherToEnum<T>(this Enum valor) where T : struct => valor?.ToString().StringToEnum<T>() ?? default(T);
 
-        public static string GetNameEnum(this Enum valor) => valor == null ? null : Enum.GetName(valor.GetType(), valor) ?? valor.ToString();
+        /// <summary>
+        /// The name of the first member declared with the value: where a source spells a member
+        /// another way (an alias declared after it), the original name is given.
+        /// </summary>
+        public static string GetNameEnum(this Enum valor) => valor == null ? null : CampoEnum(valor)?.Name ?? valor.ToString();
 
         /// <summary>
-        /// The member's Description attribute, or its name when it has none.
+        /// The Description attribute of the first member declared with the value, or its name when
+        /// it has none.
         /// </summary>
         public static string GetDescriptionEnum(this Enum valor)
         {
             if (valor == null)
                 return null;
 
-            var campo = valor.GetType().GetField(valor.ToString());
+            var campo = CampoEnum(valor);
             var descricao = campo?.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault();
-            return descricao?.Description ?? valor.ToString();
+            return descricao?.Description ?? campo?.Name ?? valor.ToString();
         }
+
+        private static System.Reflection.FieldInfo CampoEnum(Enum valor)
+            => valor.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static)
+                   .FirstOrDefault(campo => Equals(campo.GetValue(null), valor));
 
         public static int ObterCodigoEnum(this Enum valor) => Convert.ToInt32(valor);
 

@@ -6,6 +6,8 @@ namespace TalriBex.ServiceAdmG4.Types
     public enum Classificacao
     {
         NaoContribuinte,
-        Contribuinte
+        Contribuinte,
+        ContribuinteICMS = 2,
+        Isento = 3
     }
 }

@@ -21,6 +21,8 @@ namespace TalriBex.ServiceAdmG4.Types
         [Description("Consumo")]
         ConsumoProprio,
         [Description("Serviço")]
-        Servico
+        Servico,
+        Lote = 7,
+        Produto_Servico = 8
     }
 }

@@ -7,6 +7,8 @@ namespace TalriBex.ServiceAdmG4.Types
     {
         ContribuinteIcms = 1,
         ContribuinteIsentoInscricaoIcms,
-        NaoContribuinte = 9
+        NaoContribuinte = 9,
+        Contribuinte = 10,
+        Isento = 11
     }
 }

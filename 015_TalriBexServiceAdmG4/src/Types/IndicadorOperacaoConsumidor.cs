@@ -6,6 +6,7 @@ namespace TalriBex.ServiceAdmG4.Types
     public enum IndicadorOperacaoConsumidor
     {
         Nao,
-        ConsumidorFinal
+        ConsumidorFinal,
+        NaoConsumidorFinal = 2
     }
 }

@@ -6,5 +6,6 @@ namespace TalriBex.ServiceAdmG4.Types
     public enum ModalidadeBaseCalculoSt
     {
         MargemValorAgregado = 0,
+        ValorTabelado = 1
     }
 }

@@ -58,5 +58,25 @@ namespace TalriBex.ServiceAdmG4.Types
         /// This member has no summary; it is the only origin above the NF-e pair, numbered 11.
         /// </summary>
         NotaFiscalDeVendaConsumidorFinal = 11,
+        DAV = 12,
+        NotaCompra = 13,
+        NotaCompraEletronica = 14,
+        NotaConsumidorEletronica = 15,
+        NotaEletronica = 16,
+        NotaFiscalDeCompra = 17,
+        NotaFiscalDeVenda = 18,
+        NotaManual = 19,
+        NotaServico = 20,
+        OrdemServico = 21,
+        PedidoCompra = 22,
+        Producao = 23,
+        RetOcorrenciaICMS = 24,
+        RetOcorrenciaICMSSt = 25,
+        RetOcorrenciaIPI = 26,
+        RetOcorrenciaPisCofins = 27,
+        RetOcorrenciaPisCofinsSt = 28,
+        Transferencia = 29,
+        VendaAPrazo = 30,
+        VendaRapida = 31
     }
 }

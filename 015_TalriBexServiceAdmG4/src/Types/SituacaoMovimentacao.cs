@@ -20,5 +20,6 @@ namespace TalriBex.ServiceAdmG4.Types
         Recebido = 9,
 
         ImportadoDocumentoFiscal = 15,
+        Desdobrada = 16
     }
 }

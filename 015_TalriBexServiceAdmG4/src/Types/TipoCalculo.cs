@@ -7,5 +7,7 @@ namespace TalriBex.ServiceAdmG4.Types
     {
         NaoContribuinte = 0,
         Contribuinte = 1,
+        Interestadual = 2,
+        Interna = 3
     }
 }

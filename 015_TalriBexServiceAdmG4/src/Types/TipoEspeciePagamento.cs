@@ -13,5 +13,7 @@ namespace TalriBex.ServiceAdmG4.Types
         Convenio = 5,
         CartaoPos = 6,
         Boleto = 7,
+        TEF = 8,
+        Ted = 9
     }
 }

@@ -15,5 +15,6 @@ namespace TalriBex.ServiceAdmG4.Types
         ValePresente = 12,
         ValeCombustivel = 13,
         Outros = 99,
+        CartaoDebito = 100
     }
 }

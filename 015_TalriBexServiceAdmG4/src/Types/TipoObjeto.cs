@@ -7,5 +7,6 @@ namespace TalriBex.ServiceAdmG4.Types
     {
         Outro = 0,
         Veiculo = 1,
+        Cliente = 2
     }
 }

@@ -30,6 +30,7 @@ namespace TalriBex.ServiceAdmG4.Types
         [Description("Meios Próprios")]
         MeiosProprios,
         [Description("Entrada/Saída Ficta")]
-        EntradaSaidaFicta
+        EntradaSaidaFicta,
+        TipoViaTransporteNaoDefinido = 11
     }
 }

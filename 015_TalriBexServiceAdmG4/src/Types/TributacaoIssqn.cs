@@ -18,5 +18,6 @@ namespace TalriBex.ServiceAdmG4.Types
 
         [Description("I")]
         Isenta,
+        NaoTributado = 4
     }
 }

@@ -10,7 +10,11 @@ namespace TalriBex.ServiceNordetra.Types
 		[Description("T")]
 		Truncamento,
 		[Description("A")]
-		Arredondamento
+		Arredondamento,
+		AVencerOuVencido = 2,
+		Pago = 3,
+		PessoaFisica = 4,
+		PessoaJuridica = 5
 	}
 
 	/// <summary>

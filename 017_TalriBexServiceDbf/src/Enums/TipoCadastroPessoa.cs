@@ -9,6 +9,7 @@ namespace TalriBex.ServiceDbf.Enums {
         UnidadeDeMedida = 3,
         Grupo = 4,
         Marca = 5,
-        ProdutoEServico = 6
+        ProdutoEServico = 6,
+        Representante = 7
     }
 }

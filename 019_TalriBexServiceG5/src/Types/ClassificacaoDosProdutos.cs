@@ -26,6 +26,8 @@ namespace TalriBex.ServiceG5.Types
         ConsumoProprio = 6,
 
         [Description("Medicamento")]
-        Controlado = 7
+        Controlado = 7,
+        Medicamento = 8,
+        Relacionado = 9
     }
 }

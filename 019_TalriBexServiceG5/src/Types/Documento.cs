@@ -53,6 +53,13 @@ namespace TalriBex.ServiceG5.Types
         [Description("LF - Número da Licença de Funcionamento")]
         Lf,
         [Description("AF - Número da Autorização de Funcionamento")]
-        Af
+        Af,
+        InscricaoMunicipal = 21,
+        Nenhum = 22,
+        OutroDocumento = 23,
+        Passaporte = 24,
+        Pis = 25,
+        TituloEleitoral = 26,
+        ZonaEleitoral = 27
     }
 }

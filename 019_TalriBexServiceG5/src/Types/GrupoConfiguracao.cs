@@ -19,6 +19,15 @@ namespace TalriBex.ServiceG5.Types
         Restaurante,
         AbcFarma,
         Posto,
-        RevendaAutorizada
+        RevendaAutorizada,
+        AplicacoesRegrasTabelas = 14,
+        AssociacaoBico = 15,
+        Auxiliar = 16,
+        ConfiguracaoDiversas = 17,
+        ConfiguracoesServidor = 18,
+        EntradaECO = 19,
+        Identificacao = 20,
+        Servicos = 21,
+        Servidor = 22
     }
 }

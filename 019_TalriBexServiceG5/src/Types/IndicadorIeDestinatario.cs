@@ -12,6 +12,7 @@ namespace TalriBex.ServiceG5.Types
         [Description("Contribuinte isento de Inscrição do ICMS")]
         ContribuinteIsentoInscricaoIcms = 2,
         [Description("Não Contribuinte")]
-        NaoContribuinte = 9
+        NaoContribuinte = 9,
+        Padrao = 10
     }
 }

@@ -11,6 +11,7 @@ namespace TalriBex.ServiceG5.Types
         [Description("Normal")]
         Nao = 0,
         [Description("Consumidor final")]
-        ConsumidorFinal = 1
+        ConsumidorFinal = 1,
+        Padrao = 2
     }
 }

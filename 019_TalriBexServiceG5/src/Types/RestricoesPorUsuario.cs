@@ -75,6 +75,27 @@ namespace TalriBex.ServiceG5.Types
         /// This is bit 25, the highest flag here; values still fit in a 32-bit int.
         /// </summary>
         [Description("PermiteLançarProdutoComQuantidadeIndisponívelNoEstoqueNoDavDavOs")]
-        PermitirLancarProdutoComQuantidadeIndisponivelNoEstoqueNoDavEDavOs = 33554432
+        PermitirLancarProdutoComQuantidadeIndisponivelNoEstoqueNoDavEDavOs = 33554432,
+        AcessarCodigoBarra = 33554433,
+        AcessarListaContasMesasOutrosOperadores = 33554434,
+        Adicionar = 33554435,
+        AplicarAcrescimo = 33554436,
+        AplicarAcrescimoRestricotaForaTurno = 33554437,
+        AplicarDesconto = 33554438,
+        AplicarDescontoRestricotaForaTurno = 33554439,
+        AutorizarLiberarManutencao = 33554440,
+        CancelarItem = 33554441,
+        CancelarMovimentacao = 33554442,
+        CoBloqueiaAlteracoesQuandoOProdutoEstaEmPromocaoVigente = 33554443,
+        Criar = 33554444,
+        DarPermissao = 33554445,
+        DevolverItem = 33554446,
+        Excluir = 33554447,
+        LimitarApenasParaOsSetoresDestePerfil = 33554448,
+        Manutencao = 33554449,
+        NaocontabilizaNasEstatisticas = 33554450,
+        NecessarioSupervisorParaFinalizarMovimentacao = 33554451,
+        TransferirMesas = 33554452,
+        TransferirProdutoPara = 33554453
     }
 }

@@ -43,6 +43,12 @@ namespace TalriBex.ServiceG5.Types
         [Description("Contingência FS-DA")]
         ContingenciaFsDa,
         [Description("Todos")]
-        Todos
+        Todos,
+        Cancelada = 20,
+        Efetuando = 21,
+        Excluida = 22,
+        Finalizada = 23,
+        Incompleta = 24,
+        RegistrandoDevolucao = 25
     }
 }

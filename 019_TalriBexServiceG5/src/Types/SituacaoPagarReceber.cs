@@ -21,6 +21,12 @@ namespace TalriBex.ServiceG5.Types
         [Description("Cancelados")]
         Cancelados,
         [Description("Aguardando")]
-        Aguardando
+        Aguardando,
+        Cancelado = 7,
+        EfetivadoRecebidoPago = 8,
+        PagarReceberAberto = 9,
+        PagarReceberBaixado = 10,
+        PagarReceberEstornado = 11,
+        PagarReceberLiquidado = 12
     }
 }

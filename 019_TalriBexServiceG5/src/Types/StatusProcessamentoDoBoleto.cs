@@ -18,6 +18,8 @@ namespace TalriBex.ServiceG5.Types
         [Description("Liquidado")]
         Liquidado,
         [Description("Liquidação após baixa ou não registrado")]
-        LiquidacaoAposBaixaOuNaoRegistrado
+        LiquidacaoAposBaixaOuNaoRegistrado,
+        NaoProcessado = 6,
+        Processado = 7
     }
 }

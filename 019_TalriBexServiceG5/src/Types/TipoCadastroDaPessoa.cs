@@ -40,6 +40,7 @@ namespace TalriBex.ServiceG5.Types
         [Description("Entregador")]
         Entregador = 15,
         [Description("Frentista")]
-        Frentista = 16
+        Frentista = 16,
+        TipoMecanico = 17
     }
 }

@@ -18,6 +18,7 @@ namespace TalriBex.ServiceG5.Types
         [Description("Público")]
         Publico,
         [Description("Contribuinte Simples Nacional")]
-        ContribuinteSimplesNacional
+        ContribuinteSimplesNacional,
+        ValidaClassificacaoPessoa = 6
     }
 }

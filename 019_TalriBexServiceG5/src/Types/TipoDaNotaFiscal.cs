@@ -16,6 +16,7 @@ namespace TalriBex.ServiceG5.Types
         Nfp,
         Compra,
         Retorno,
-        Normal = 99
+        Normal = 99,
+        Entrada = 100
     }
 }

@@ -28,5 +28,8 @@ namespace TalriBex.ServiceG5.Types
         ValeCombustivel = 13,
         [Description("Outros")]
         Outros = 99,
+        CartaoDebito = 100,
+        CartãoLigacaoDebito = 101,
+        Debito = 102
     }
 }

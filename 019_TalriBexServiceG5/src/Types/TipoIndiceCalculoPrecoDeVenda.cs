@@ -11,5 +11,7 @@ namespace TalriBex.ServiceG5.Types
         Markup = 0,
         [Description("Margem bruta")]
         MargemBruta = 1,
+        MargemDeLucro = 2,
+        Percentual = 3
     }
 }

@@ -25,5 +25,11 @@ namespace TalriBex.ServiceG5.Types
         ProdutoControlado = 7,
         [Description("Servico")]
         Servico = 8,
+        Combustivel = 9,
+        GRADE = 10,
+        LOTE = 11,
+        Produto = 12,
+        SERIAL = 13,
+        Servicos = 14
     }
 }

@@ -10,5 +10,11 @@ namespace TalriBex.ServiceG5.Types
         NfpReferenciada = 2,
         CupomFiscalReferenciado = 3,
         Outros = 4,
+        CupomFiscal = 5,
+        NotaFicalEletronica = 6,
+        NotaFiscalEletronica = 7,
+        NotaFiscalModelo55Complementar = 8,
+        NotaFiscalProdutorRural = 9,
+        VendasNf1EModelo4 = 10
     }
 }

@@ -11,5 +11,6 @@ namespace TalriBex.ServiceG5.Types
         Entrada = 0,
         [Description("Saída")]
         Saida = 1,
+        Compra = 2
     }
 }

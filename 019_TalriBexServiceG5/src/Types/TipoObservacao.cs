@@ -16,5 +16,7 @@ namespace TalriBex.ServiceG5.Types
         Calculos = 2,
         [Description("Documentos importados")]
         DocumentosImportados = 3,
+        FisicoNotaFiscal = 4,
+        LivroFiscal = 5
     }
 }

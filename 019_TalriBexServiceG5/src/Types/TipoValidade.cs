@@ -11,5 +11,6 @@ namespace TalriBex.ServiceG5.Types
         Dias = 0,
         [Description("Meses")]
         Meses = 1,
+        TempoLimitado = 2
     }
 }

@@ -14,6 +14,7 @@ namespace TalriBex.ServiceG5.Types
         [Description("Substituta")]
         Substituta = 2,
         [Description("Isenta")]
-        Isenta = 3
+        Isenta = 3,
+        NaoIncidenteIss = 4
     }
 }

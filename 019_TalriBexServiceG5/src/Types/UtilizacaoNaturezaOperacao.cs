@@ -11,5 +11,7 @@ namespace TalriBex.ServiceG5.Types
         Entrada = 0,
         [Description("Saída")]
         Saida = 1,
+        Compras = 2,
+        Vendas = 3
     }
 }

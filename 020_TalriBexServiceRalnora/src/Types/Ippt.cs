@@ -10,6 +10,7 @@ namespace TalriBex.ServiceRalnora.Types
         [Description("P")]
         Proprio = 0,
         [Description("T")]
-        Terceiro = 1
+        Terceiro = 1,
+        Produzido = 2
     }
 }

@@ -9,6 +9,17 @@ namespace TalriBex.ServiceRalnora.Types
         NotaFiscalEletronicaSaida = 10,
         NotaFiscalEletronicaEntrada = 5,
         NotaFiscalDeVendaConsumidorFinal = 11,
-        Compra = 4
+        Compra = 4,
+        CtrlFacilItem = 12,
+        EcfNfceItem = 13,
+        EntradaNfe = 14,
+        NotaCompra = 15,
+        NotaFiscalCompra = 16,
+        NotaFiscalConsumidorEletronica = 17,
+        SaidaNFCe = 18,
+        SaidaNFe = 19,
+        Venda = 20,
+        WebPedido = 21,
+        WebPedidoTecnico = 22
     }
 }

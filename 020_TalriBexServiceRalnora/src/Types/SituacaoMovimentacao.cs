@@ -6,6 +6,7 @@ namespace TalriBex.ServiceRalnora.Types
     public enum SituacaoMovimentacao
     {
         Cancelado = 0,
-        Concluido = 1
+        Concluido = 1,
+        Cancelada = 2
     }
 }

@@ -10,6 +10,7 @@ namespace TalriBex.ServiceRalnora.Types
         Tecnico = 2,
         Fornecedor = 3,
         Cliente = 4,
-        Transportadora = 5
+        Transportadora = 5,
+        Funcionario = 6
     }
 }

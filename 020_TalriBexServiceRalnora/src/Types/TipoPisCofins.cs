@@ -6,6 +6,7 @@ namespace TalriBex.ServiceRalnora.Types
     public enum TipoPisCofins
     {
         Pis = 0,
-        Cofins = 1
+        Cofins = 1,
+        PIS = 2
     }
 }

@@ -30,6 +30,7 @@ namespace TalriBex.IxdeTor.Types
         /// <summary>
         /// 5 = Cliente
         /// </summary>
-        Cliente
+        Cliente,
+        Transportadora = 6
     }
 }

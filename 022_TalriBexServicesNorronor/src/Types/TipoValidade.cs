@@ -6,6 +6,8 @@ namespace TalriBex.ServicesNorronor.Types
         /// Dias is value 0, the default shelf-life unit when unassigned.
         /// </summary>
         Dias,
-        Meses
+        Meses,
+        Kit = 2,
+        Normal = 3
     }
 }

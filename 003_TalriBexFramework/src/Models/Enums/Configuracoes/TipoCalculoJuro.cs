@@ -7,5 +7,8 @@ namespace TalriBex.Framework.Models.Enums.Configuracoes
     {
         Simples = 1,
         Composto = 2,
+        JurosSimples = Simples,
+        JurosComposto = Composto,
+        ValorFixo = 3,
     }
 }

@@ -6,5 +6,6 @@ namespace TalriBex.Framework.Models.Enums.Configuracoes
     public enum TipoModalidadeContingenciaPadraoNfce
     {
         ContingenciaOffilineNfce = 9,
+        ContingenciaOffLine = ContingenciaOffilineNfce,
     }
 }

@@ -14,5 +14,9 @@ namespace TalriBex.Framework.Models.Enums.Movimentacoes
         CartaoPOS = 7,
         Boleto = 8,
         Convenio = 9,
+        CartaoCredito = 10,
+        Duplicata = 11,
+        Digital = 12,
+        Outros = 99,
     }
 }

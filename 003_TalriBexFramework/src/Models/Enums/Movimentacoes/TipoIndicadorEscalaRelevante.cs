@@ -8,5 +8,10 @@ namespace TalriBex.Framework.Models.Enums.Movimentacoes
         NaoAplicavel = 0,
         ProduzidoEscalaRelevante = 1,
         ProduzidoEscalaNaoRelevante = 2,
+        NaoDefinido = NaoAplicavel,
+        NaoInformado = NaoAplicavel,
+        Nulo = NaoAplicavel,
+        Sim = ProduzidoEscalaRelevante,
+        NaoRelevante = ProduzidoEscalaNaoRelevante,
     }
 }

@@ -15,5 +15,6 @@ namespace TalriBex.Framework.Models.Enums.Movimentacoes
         PorContaTerceiro = 2,
         [Description("Sem frete")]
         SemFrete = 9,
+        SemCobrancaFrete = SemFrete,
     }
 }

@@ -36,5 +36,14 @@ namespace TalriBex.Framework.Models.Enums.Movimentacoes
         Delivery = 13,
         [Description("Orçamento")]
         Orcamento = 14,
+        Compra = NotaFiscalCompra,
+        NfeDeEntrada = NotaFiscalCompra,
+        Entrada = NotaFiscalEletronicaEntrada,
+        Saida = NotaFiscalEletronicaSaida,
+        SaidaConsumidor = NotaFiscalConsumidorEletronica,
+        Cfe = CupomFiscalEletronico,
+        Fmu = CupomFiscal,
+        Ndf = 15,
+        AjusteEstoque = 16,
     }
 }

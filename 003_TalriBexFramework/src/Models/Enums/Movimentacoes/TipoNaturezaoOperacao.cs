@@ -33,5 +33,7 @@ namespace TalriBex.Framework.Models.Enums.Movimentacoes
         Compra = 10,
         [Description("Feira")]
         Feira = 11,
+        CompraMercadoria = Compra,
+        VendaMercadoria = Venda,
     }
 }

@@ -7,5 +7,8 @@ namespace TalriBex.Framework.Models.Enums.Movimentacoes
     {
         Entrada = 0,
         Saida = 1,
+        NfEntrada = Entrada,
+        NfSaida = Saida,
+        Emitida = Saida,
     }
 }

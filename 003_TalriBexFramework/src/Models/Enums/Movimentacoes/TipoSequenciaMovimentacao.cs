@@ -23,5 +23,7 @@ namespace TalriBex.Framework.Models.Enums.Movimentacoes
         /// others.
         /// </summary>
         ControleEntrega = 13,
+        NFe = SequenciaNFe,
+        NFCe = SequenciaNFCe,
     }
 }

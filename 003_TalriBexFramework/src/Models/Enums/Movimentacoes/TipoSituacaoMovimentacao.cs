@@ -26,5 +26,7 @@ namespace TalriBex.Framework.Models.Enums.Movimentacoes
         /// state a movement can hold.
         /// </summary>
         Todas = 99,
+        Ativo = Concluido,
+        Cancelada = Cancelado,
     }
 }

@@ -9,5 +9,7 @@ namespace TalriBex.Framework.Models.Enums.PagamentosRecebimentos
         Receber = 0,
         Pagar = 1,
         LancamentoManual = 2,
+        Pagamento = Pagar,
+        Recebimento = Receber,
     }
 }

@@ -7,5 +7,9 @@ namespace TalriBex.Framework.Models.Enums.PagamentosRecebimentos
     {
         Pagar = 0,
         Receber = 1,
+        Pagamento = Pagar,
+        Recebimento = Receber,
+        DFePagar = Pagar,
+        DFeReceber = Receber,
     }
 }

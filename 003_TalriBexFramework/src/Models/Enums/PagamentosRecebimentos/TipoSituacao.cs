@@ -13,5 +13,7 @@ namespace TalriBex.Framework.Models.Enums.PagamentosRecebimentos
         Aguardando = 6,
         Todas = 7,
         Cancelados = 8,
+        Pago = Quitados,
+        Autorizado = Pendentes,
     }
 }

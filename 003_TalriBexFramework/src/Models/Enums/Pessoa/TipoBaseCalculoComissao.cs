@@ -8,5 +8,7 @@ namespace TalriBex.Framework.Models.Enums.Pessoa
         TotalBruto = 0,
         Total = 1,
         TotalLiquido = 2,
+        Recebimentos = Total,
+        ValorVendaMenosImposto = TotalLiquido,
     }
 }

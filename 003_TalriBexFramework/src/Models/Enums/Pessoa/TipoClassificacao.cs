@@ -24,5 +24,15 @@ namespace TalriBex.Framework.Models.Enums.Pessoa
         ContribuinteSimplesNacional = 5,
         [Description("Não Contribuinte")]
         NaoContribuinte = 6,
+        ContribuinteICMS = Contribuinte,
+        CONTRIBUINTE = Contribuinte,
+        Normal = Contribuinte,
+        ClienteFornecedor = Contribuinte,
+        Comercializa = Contribuinte,
+        ConsumidorFinal = NaoContribuinte,
+        CONSUMIDORFINAL = NaoContribuinte,
+        NAO_CONTRIBUINTE = NaoContribuinte,
+        Nenhum = NaoContribuinte,
+        Outros = NaoContribuinte,
     }
 }

@@ -11,5 +11,8 @@ namespace TalriBex.Framework.Models.Enums.Pessoa
         TotalVenda = 1,
         [Description("Parcela recebida")]
         ParcelaRecebida = 2,
+        Operador = 3,
+        OverPrice = 4,
+        Valor = 5,
     }
 }

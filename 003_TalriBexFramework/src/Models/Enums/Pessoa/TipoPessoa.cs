@@ -9,5 +9,13 @@ namespace TalriBex.Framework.Models.Enums.Pessoa
         Juridica = 3,
         Estrangeira = 4,
         Consumidor = 5,
+        PessoaFisica = Fisica,
+        FISICA = Fisica,
+        PessoaJuridica = Juridica,
+        JURIDICA = Juridica,
+        Empresa = Juridica,
+        Estrangeiro = Estrangeira,
+        SEM_CPF_CNPJ = Consumidor,
+        Nenhum = Consumidor,
     }
 }

@@ -15,5 +15,8 @@ namespace TalriBex.Framework.Models.Enums.Pessoa
         [Description("Regime Normal")]
         RegimeNormal = 3,
         NaoInformado = 4,
+        SimplesNacionalSubExcessoReceita = SimplesNacionalReceitaBruta,
+        RegimeNormalRecolhimentoLucroPresumido = RegimeNormal,
+        ExceçaoSimplesCredito = SimplesNacional,
     }
 }

@@ -12,5 +12,6 @@ namespace TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa
         Terceiro = 1,
         [Description("P")]
         Proprio = 0,
+        ProducaoPropria = Proprio,
     }
 }

@@ -15,5 +15,8 @@ namespace TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa
         PrecoTabeladoMax = 2,
         [Description("Valor da operação")]
         ValorDaOperacao = 3,
+        MARGEM_VALOR_AGREGADO = MargemValorAgregado,
+        Percentual = MargemValorAgregado,
+        ValorOperacao = ValorDaOperacao,
     }
 }

@@ -20,5 +20,7 @@ namespace TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa
         MargemValorAgregado = 4,
         [Description("Pauta")]
         Pauta = 5,
+        PERCENTUAL_MARGEM_VALOR_ADICIONADO = MargemValorAgregado,
+        PrecoTabeladoMaximo = PrecoTabeladoOuMaximoSugerido,
     }
 }

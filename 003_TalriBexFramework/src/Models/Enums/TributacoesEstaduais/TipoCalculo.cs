@@ -12,5 +12,15 @@ namespace TalriBex.Framework.Models.Enums.TributacoesEstaduais
         IndustriaSimplesNacional = 3,
         Publico = 4,
         ContribuinteSimplesNacional = 5,
+        Interna = NaoContribuinte,
+        Interestadual = Contribuinte,
+        Interno = NaoContribuinte,
+        Externo = Contribuinte,
+        Valor = NaoContribuinte,
+        Aliquota = Contribuinte,
+        Insercao = NaoContribuinte,
+        Retencao = Contribuinte,
+        NormalTributavam = NaoContribuinte,
+        INICIALIZACAO = NaoContribuinte,
     }
 }

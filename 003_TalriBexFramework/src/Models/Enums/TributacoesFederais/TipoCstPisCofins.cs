@@ -8,5 +8,7 @@ namespace TalriBex.Framework.Models.Enums.TributacoesFederais
     {
         Entrada = 0,
         Saida = 1,
+        PisCofinsEntrada = Entrada,
+        PisCofinsSaida = Saida,
     }
 }

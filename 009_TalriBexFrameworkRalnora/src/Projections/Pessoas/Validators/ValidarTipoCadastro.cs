@@ -8,7 +8,7 @@ namespace TalriBex.FrameworkRalnora.Projections.Pessoas.Validators
     public class ValidarTipoCadastro
     {
         /// <summary>
-        /// Only TipoPessoa.Jurica takes the legal-entity path; every other value, including
+        /// Only TipoPessoa.Juridica takes the legal-entity path; every other value, including
         /// unrecognised ones, is handled as a natural person.
         /// </summary>
         public static TipoCadastroPessoaConversao ValidaTipoCadastro(Pessoa pessoa)
@@ -17,7 +17,7 @@ namespace TalriBex.FrameworkRalnora.Projections.Pessoas.Validators
 
             switch (tipoPessoa)
             {
-                case TipoPessoa.Jurica:
+                case TipoPessoa.Juridica:
                     return ValidaTipoCadastroJuridica(pessoa);
                 default:
                     return ValidaTipoCadastroFisica(pessoa);
