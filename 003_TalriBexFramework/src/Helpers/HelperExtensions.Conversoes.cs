@@ -172,6 +172,11 @@ namespace TalriBex.Framework.Helpers
 
         public static List<T> ToEmptyList<T>(this IEnumerable<T> valores) => valores?.ToList() ?? new List<T>();
 
+        /// <summary>
+        /// A new sequence with the item after the given ones; the given sequence is not changed.
+        /// </summary>
+        public static IEnumerable<T> Add<T>(this IEnumerable<T> valores, T item) => (valores ?? Enumerable.Empty<T>()).Concat(new[] { item }).ToList();
+
         #endregion
 
         #region Documents

@@ -10,11 +10,7 @@ namespace TalriBex.ServiceNordetra.Types
 		[Description("T")]
 		Truncamento,
 		[Description("A")]
-		Arredondamento,
-		AVencerOuVencido = 2,
-		Pago = 3,
-		PessoaFisica = 4,
-		PessoaJuridica = 5
+		Arredondamento
 	}
 
 	/// <summary>
@@ -41,6 +37,8 @@ namespace TalriBex.ServiceNordetra.Types
         Estornados,
         Pendentes,
         Quitados,
+        AVencerOuVencido = 3,
+        Pago = 4
     }
 
 	public enum TipoAjusteValor
@@ -56,7 +54,9 @@ namespace TalriBex.ServiceNordetra.Types
         Tecnico,
         Fornecedor,
         Cliente,
-        AdministradoraCartao
+        AdministradoraCartao,
+        PessoaFisica = 6,
+        PessoaJuridica = 7
     }
 
     public enum TipoPagarReceber

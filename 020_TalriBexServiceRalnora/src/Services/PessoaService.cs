@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using TalriBex.Dapper.Framework.Context.Firebird;
 using TalriBex.Framework.Helpers;
-using TalriBex.ServiceRalnora.Objects.Interfaces;
 using TalriBex.ServiceRalnora.Objects.Pessoas;
 using TalriBex.ServiceRalnora.Queries;
 using TalriBex.ServiceRalnora.Services.Interfaces;

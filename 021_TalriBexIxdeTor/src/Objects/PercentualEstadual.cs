@@ -1,4 +1,4 @@
-using TalriBex.Framework.Models.Enums.Destinatario;
+using TalriBex.Framework.Models.Enums.Pessoa;
 using TalriBex.Framework.Models.Enums.ProdutoEServicoEmpresa;
 using TalriBex.Framework.Models.Enums.TributacoesEstaduais;
 using TalriBex.Framework.Services.Dados;
@@ -25,7 +25,7 @@ namespace TalriBex.IxdeTor.Objects
             // The Simples Nacional credit rate equals the rate only when the selected company is
             // under that regime, and is otherwise zero; this is read from global state when the
             // object is built.
-            PercentualCreditoSimplesNacional = InformacaoPadrao.RegimeTributarioEmpresaSelecionada == RegimeTributario.SimplesNacional ? percentual : decimal.Zero;
+            PercentualCreditoSimplesNacional = InformacaoPadrao.RegimeTributarioEmpresaSelecionada == (int) TipoRegimeTributario.SimplesNacional ? percentual : decimal.Zero;
             Mva = mva;
         }
 

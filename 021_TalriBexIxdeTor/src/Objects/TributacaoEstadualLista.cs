@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using TalriBex.Framework.Helpers;
-using TalriBex.Framework.Models.Cadastros.TributacoesEstaduais.Enums;
+using TalriBex.Framework.Models.Enums.Pessoa;
 using TalriBex.Framework.Models.Enums.TributacoesEstaduais;
 using TalriBex.Framework.Services.Dados;
 
@@ -32,7 +32,7 @@ namespace TalriBex.IxdeTor.Objects
                 // Under Simples Nacional products are matched on CSOSN, otherwise on CST; each
                 // group pairs one code with one MVA (Piva), so two products sharing a code but
                 // differing in MVA produce two separate rules.
-                var estoquesCalculoTributacoesEstaduais = InformacaoPadrao.RegimeTributarioEmpresaSelecionada == RegimesTributarios.SimplesNacional
+                var estoquesCalculoTributacoesEstaduais = InformacaoPadrao.RegimeTributarioEmpresaSelecionada == (int) TipoRegimeTributario.SimplesNacional
                                                             ? estoques.Where(e => e.Csosn == icm.Csosn && e.Csosn.RemoverCaracteresInvalidos().IsNotNullOrEmpty())
                                                                       .GroupBy(i => new { Codigo = i.Csosn, Percentual = i.Piva }).ToList()
                                                             : estoques.Where(e => e.Cst == icm.Cst && e.Cst.RemoverCaracteresInvalidos().IsNotNullOrEmpty())

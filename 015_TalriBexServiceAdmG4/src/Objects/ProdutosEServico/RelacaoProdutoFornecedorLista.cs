@@ -34,7 +34,13 @@ using TalriBex.Framework.Helpers;
 
                 // Stock rows whose code matches no product are skipped.
                 if (produtoEServico.IsNull()) continue;
-                RelacoesProdutosFornecedores.Add();
+
+                // The supplier is the person among whose supplier codes the row's code stands;
+                // rows of a supplier that was not read are skipped too.
+                var fornecedor = _pessoas.FirstOrDefault(p => p.CodigoFornecedor.Split(',').Contains(forEstoque.CodFornecedor));
+                if (fornecedor.IsNull()) continue;
+
+                RelacoesProdutosFornecedores.Add(new RelacaoProdutoFornecedor(produtoEServico.Codigo, forEstoque.CodProdutoFornecedor, fornecedor.Codigo.ToInt()));
             }
         }
 

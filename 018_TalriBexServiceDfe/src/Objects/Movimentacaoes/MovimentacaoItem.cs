@@ -214,7 +214,7 @@ namespace TalriBex.ServiceDfe.Objects.Movimentacaoes
             // Only the PISNT group receives the PIS ST data. The other PIS groups ignore pisSt, so
             // ST values beside them are dropped.
             if (pis.PISNT.IsNotNull())
-                this.Pis = new ItemPis(pis.PISNT, tipoPisCofins).SetarPisSt(pisSt);
+                this.Pis = (IItemPisCofins) new ItemPis(pis.PISNT, tipoPisCofins).SetarPisSt(pisSt);
         }
 
         private void SetarPis(CFe.Q01.PIS pis, CFe.R01.PISST pisSt, TipoOrigemMovimento origemMovimento)
@@ -234,7 +234,7 @@ namespace TalriBex.ServiceDfe.Objects.Movimentacaoes
                 this.Pis = new ItemPis(pis.PISQtde, tipoPisCofins);
 
             if (pis.PISNT.IsNotNull())
-                this.Pis = new ItemPis(pis.PISNT, tipoPisCofins).SetarPisSt(pisSt);
+                this.Pis = (IItemPisCofins) new ItemPis(pis.PISNT, tipoPisCofins).SetarPisSt(pisSt);
         }
 
         private void SetarCofins(COFINS cofins, COFINSST cofinsSt, TipoOrigemMovimento origemMovimento)
@@ -255,7 +255,7 @@ namespace TalriBex.ServiceDfe.Objects.Movimentacaoes
 
             // As with PIS, only the COFINSNT group receives the COFINS ST data.
             if (cofins.COFINSNT.IsNotNull())
-                this.Cofins = new ItemCofins(cofins.COFINSNT, tipoPisCofins).SetarCofinsSt(cofinsSt);
+                this.Cofins = (IItemPisCofins) new ItemCofins(cofins.COFINSNT, tipoPisCofins).SetarCofinsSt(cofinsSt);
         }
 
         private void SetarCofins(CFe.S01.COFINS cofins, CFe.T01.COFINSST cofinsSt, TipoOrigemMovimento origemMovimento)
@@ -275,7 +275,7 @@ namespace TalriBex.ServiceDfe.Objects.Movimentacaoes
                 this.Cofins = new ItemCofins(cofins.COFINSQtde, tipoPisCofins);
 
             if (cofins.COFINSNT.IsNotNull())
-                this.Cofins = new ItemCofins(cofins.COFINSNT, tipoPisCofins).SetarCofinsSt(cofinsSt);
+                this.Cofins = (IItemPisCofins) new ItemCofins(cofins.COFINSNT, tipoPisCofins).SetarCofinsSt(cofinsSt);
         }
 
         private void SetarIpi(IPI ipi, TipoOrigemMovimento origemMovimento)

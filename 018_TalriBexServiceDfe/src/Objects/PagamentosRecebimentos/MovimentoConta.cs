@@ -1,5 +1,4 @@
 using TalriBex.Framework.Models.Enums.PagamentosRecebimentos;
-using TalriBex.ServiceDfe.Objects.PagarReceber;
 using System;
 
 namespace TalriBex.ServiceDfe.Objects.PagamentosRecebimentos

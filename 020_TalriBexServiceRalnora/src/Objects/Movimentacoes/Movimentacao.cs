@@ -182,7 +182,7 @@ namespace TalriBex.ServiceRalnora.Objects.Movimentacoes
         public Volume VolumeTransporte { get; }
         public IdentificacaoNfe IdentificacaoNfe { get; }
         public IEnumerable<int> Parcelas { get; }
-        public IEnumerable<EspeciePagamento> EspeciesPagamento { get; }
+        public IList<EspeciePagamento> EspeciesPagamento { get; }
         public IEnumerable<MovimentacaoItem> Itens { get; }
         public IList<Referenciada> Referenciadas { get; set; }
         public int CodigoNaturezaOperacao { get; }

@@ -1,5 +1,5 @@
-using TalriBex.Framework.Models.Cadastros.TributacoesFederais.Objects.CstIpi;
-using TalriBex.Framework.Models.Cadastros.TributacoesFederais.Objects.CstPisCofins;
+using static TalriBex.Framework.Models.Cadastros.TributacoesFederais.Objects.CstIpi;
+using static TalriBex.Framework.Models.Cadastros.TributacoesFederais.Objects.CstPisCofins;
 using TalriBex.Framework.Models.Enums.TributacoesFederais;
 
 namespace TalriBex.ServicesNorronor.Objects.ProdutosServicos {

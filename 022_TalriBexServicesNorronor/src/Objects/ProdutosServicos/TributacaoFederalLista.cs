@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using TalriBex.Framework.Helpers;
-using TalriBex.Framework.Models.Cadastros.TributacoesFederais.Objects.CstIpi;
-using TalriBex.Framework.Models.Cadastros.TributacoesFederais.Objects.CstPisCofins;
+using static TalriBex.Framework.Models.Cadastros.TributacoesFederais.Objects.CstIpi;
+using static TalriBex.Framework.Models.Cadastros.TributacoesFederais.Objects.CstPisCofins;
 using TalriBex.Framework.Models.Enums.TributacoesFederais;
 
 namespace TalriBex.ServicesNorronor.Objects.ProdutosServicos {

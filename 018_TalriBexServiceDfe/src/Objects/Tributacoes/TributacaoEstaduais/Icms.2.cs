@@ -120,7 +120,7 @@ namespace TalriBex.ServiceDfe.Objects.Tributacoes.TributacaoEstaduais
         /// a constructor set; a null group leaves the object unchanged. Returns this so the call
         /// can follow construction.
         /// </summary>
-        public IIcms SetarIcmsDestinatario(MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.N01.ICMSUFDest icmsUfDest)
+        public Icms SetarIcmsDestinatario(MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.N01.ICMSUFDest icmsUfDest)
         {
             if (icmsUfDest.IsNull())
                 return this;
@@ -288,7 +288,7 @@ namespace TalriBex.ServiceDfe.Objects.Tributacoes.TributacaoEstaduais
         /// Same behaviour as the CSOSN version: a null group returns the object unchanged,
         /// otherwise the destination-state rate overwrites the fund share.
         /// </summary>
-        public IIcms SetarIcmsDestinatario(MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.N01.ICMSUFDest icmsUfDest)
+        public Icms SetarIcmsDestinatario(MelriRa.Infrastructure.Crosscutting.DFe.NotaFiscalEletronica.Classes.NotaFiscal.GruposNFe.N01.ICMSUFDest icmsUfDest)
         {
             if (icmsUfDest.IsNull())
                 return this;

@@ -71,5 +71,14 @@ namespace TalriBex.ServiceDfe.Objects.Movimentacaoes.Impostos.Icms
         /// Never deferred for these groups, so this is fixed at zero.
         /// </summary>
         public decimal ValorDiferimento => decimal.Zero;
+
+        /// <summary>
+        /// The destination-state fund share as the tax rule sets it, for the item's ICMS.
+        /// </summary>
+        public new IItemIcms SetarIcmsDestinatario(ICMSUFDest icmsUfDest)
+        {
+            base.SetarIcmsDestinatario(icmsUfDest);
+            return this;
+        }
     }
 }

@@ -100,5 +100,14 @@ namespace TalriBex.ServiceDfe.Objects.Movimentacaoes.Impostos.Icms
         public decimal ValorBaseCalculoSt { get; }
         public decimal ValorSt { get; }
         public decimal ValorDiferimento { get; }
+
+        /// <summary>
+        /// The destination-state fund share as the tax rule sets it, for the item's ICMS.
+        /// </summary>
+        public new IItemIcms SetarIcmsDestinatario(ICMSUFDest icmsUfDest)
+        {
+            base.SetarIcmsDestinatario(icmsUfDest);
+            return this;
+        }
     }
 }
