@@ -7,7 +7,7 @@ namespace TalriBex.ServiceAdmG4.Types
     {
         NaoContribuinte,
         Contribuinte,
-        ContribuinteICMS = 2,
-        Isento = 3
+        ContribuinteICMS = Contribuinte,
+        Isento = NaoContribuinte
     }
 }

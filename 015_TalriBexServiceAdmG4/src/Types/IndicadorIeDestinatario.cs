@@ -8,7 +8,7 @@ namespace TalriBex.ServiceAdmG4.Types
         ContribuinteIcms = 1,
         ContribuinteIsentoInscricaoIcms,
         NaoContribuinte = 9,
-        Contribuinte = 10,
-        Isento = 11
+        Contribuinte = ContribuinteIcms,
+        Isento = ContribuinteIsentoInscricaoIcms
     }
 }

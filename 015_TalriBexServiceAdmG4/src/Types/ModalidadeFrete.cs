@@ -9,7 +9,7 @@ namespace TalriBex.ServiceAdmG4.Types
         PorContaDestinatarioRemetente = 2,
         PorContaTerceiro = 3,
         SemFrete = 9,
-        FretePorContaDoDestinatario = 10,
-        FretePorContaDoRemetente = 11
+        FretePorContaDoDestinatario = PorContaDestinatarioRemetente,
+        FretePorContaDoRemetente = PorContaEmitente
     }
 }

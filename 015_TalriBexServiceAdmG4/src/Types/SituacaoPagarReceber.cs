@@ -7,8 +7,8 @@ namespace TalriBex.ServiceAdmG4.Types
     {
         Pendentes = 0,
         Quitados = 1,
-        EmAberto = 2,
-        Liquidado = 3
+        EmAberto = Pendentes,
+        Liquidado = Quitados
 
     }
 }

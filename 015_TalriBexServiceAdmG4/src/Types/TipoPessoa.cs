@@ -8,6 +8,6 @@ namespace TalriBex.ServiceAdmG4.Types
         Fisica = 0,
         Juridica = 1,
         Estrangeiro = 2,
-        Estrangeira = 3
+        Estrangeira = Estrangeiro
     }
 }

@@ -37,8 +37,8 @@ namespace TalriBex.ServiceNordetra.Types
         Estornados,
         Pendentes,
         Quitados,
-        AVencerOuVencido = 3,
-        Pago = 4
+        AVencerOuVencido = Pendentes,
+        Pago = Quitados
     }
 
 	public enum TipoAjusteValor

@@ -44,11 +44,11 @@ namespace TalriBex.ServiceG5.Types
         ContingenciaFsDa,
         [Description("Todos")]
         Todos,
-        Cancelada = 20,
-        Efetuando = 21,
-        Excluida = 22,
-        Finalizada = 23,
-        Incompleta = 24,
+        Cancelada = Cancelado,
+        Efetuando = Aguardando,
+        Excluida = Cancelado,
+        Finalizada = Concluido,
+        Incompleta = Aguardando,
         RegistrandoDevolucao = 25
     }
 }

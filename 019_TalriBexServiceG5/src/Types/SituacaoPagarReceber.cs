@@ -22,11 +22,11 @@ namespace TalriBex.ServiceG5.Types
         Cancelados,
         [Description("Aguardando")]
         Aguardando,
-        Cancelado = 7,
-        EfetivadoRecebidoPago = 8,
-        PagarReceberAberto = 9,
-        PagarReceberBaixado = 10,
-        PagarReceberEstornado = 11,
-        PagarReceberLiquidado = 12
+        Cancelado = Cancelados,
+        EfetivadoRecebidoPago = Quitados,
+        PagarReceberAberto = Pendentes,
+        PagarReceberBaixado = Quitados,
+        PagarReceberEstornado = Estornados,
+        PagarReceberLiquidado = Quitados
     }
 }

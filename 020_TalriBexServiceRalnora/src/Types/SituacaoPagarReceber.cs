@@ -6,6 +6,7 @@ namespace TalriBex.ServiceRalnora.Types
     public enum SituacaoPagarReceber
     {
         Pendentes = 0,
-        Quitados = 1
+        Quitados = 1,
+        Paga = Quitados
     }
 }
