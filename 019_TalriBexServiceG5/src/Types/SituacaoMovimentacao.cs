@@ -43,6 +43,12 @@ namespace TalriBex.ServiceG5.Types
         [Description("Contingência FS-DA")]
         ContingenciaFsDa,
         [Description("Todos")]
-        Todos
+        Todos,
+        Cancelada = Cancelado,
+        Efetuando = Aguardando,
+        Excluida = Cancelado,
+        Finalizada = Concluido,
+        Incompleta = Aguardando,
+        RegistrandoDevolucao = 25
     }
 }

@@ -21,6 +21,12 @@ namespace TalriBex.ServiceG5.Types
         [Description("Cancelados")]
         Cancelados,
         [Description("Aguardando")]
-        Aguardando
+        Aguardando,
+        Cancelado = Cancelados,
+        EfetivadoRecebidoPago = Quitados,
+        PagarReceberAberto = Pendentes,
+        PagarReceberBaixado = Quitados,
+        PagarReceberEstornado = Estornados,
+        PagarReceberLiquidado = Quitados
     }
 }
