@@ -37,6 +37,8 @@ namespace TalriBex.ServiceNordetra.Types
         Estornados,
         Pendentes,
         Quitados,
+        AVencerOuVencido = Pendentes,
+        Pago = Quitados
     }
 
 	public enum TipoAjusteValor
@@ -52,7 +54,9 @@ namespace TalriBex.ServiceNordetra.Types
         Tecnico,
         Fornecedor,
         Cliente,
-        AdministradoraCartao
+        AdministradoraCartao,
+        PessoaFisica = 6,
+        PessoaJuridica = 7
     }
 
     public enum TipoPagarReceber
